@@ -1,0 +1,12 @@
+using Logic;
+using UnityEngine;
+
+
+/// <summary>
+/// Description and attribute pair for one record row.
+/// </summary>
+public class RecordAttr : MonoBehaviour
+{
+    public UILabel m_labDesc;
+    public UILabel m_labAttr;
+}
