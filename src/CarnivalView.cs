@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using GameClient;
-using Protocol;
-using ProtoTable;
 using UnityEngine;
 
 /// <summary>

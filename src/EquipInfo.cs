@@ -1,7 +1,4 @@
-using Protocol;
-using ProtoTable;
 using UnityEngine;
-using GameClient;
 
 /// <summary>
 /// Holds references to the equipment detail panel's labels, set icons and buttons; it contains no

@@ -1,7 +1,4 @@
-using Protocol;
-using ProtoTable;
 using UnityEngine;
-using GameClient;
 
 /// <summary>
 /// Holds references to the equipment advancement panel: current and next attributes, experience

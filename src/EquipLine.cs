@@ -1,7 +1,4 @@
-using GameClient;
 using UnityEngine;
-using Protocol;
-using ProtoTable;
 
 /// <summary>
 /// One row in the equipment list, showing the item, its owner, its levels and the use and checked

@@ -1,7 +1,4 @@
-using Protocol;
-using ProtoTable;
 using UnityEngine;
-using GameClient;
 
 /// <summary>
 /// Holds references to the strengthening panel: current and next level and attributes, cost, and a

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CustomData_ZX;
+using static CustomData_ZX;
 
 /// <summary>
 /// Holds references to the lucky wheel widgets; it has no behaviour of its own.

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using CustomData_ZX;
+using static CustomData_ZX;
 
 /// <summary>
 /// Mailbox window; callbackDic must hold an EventDelegate.Callback under "Close".

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using CustomData_ZX;
+using static CustomData_ZX;
 
 public class MailItem : MonoBehaviour
 {

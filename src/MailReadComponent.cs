@@ -1,6 +1,6 @@
 using System.Collections;
 using UnityEngine;
-using CustomData_ZX;
+using static CustomData_ZX;
 
 /// <summary>
 /// Mail reading view; callbackDic must hold an EventDelegate.Callback under "Close".

@@ -1,6 +1,6 @@
 using System.Collections;
 using UnityEngine;
-using CustomData_ZX;
+using static CustomData_ZX;
 
 /// <summary>
 /// Reward pop-up; callbackDic must hold an EventDelegate.Callback under "Sure".

@@ -1,5 +1,5 @@
 using UnityEngine;
-using CustomData_ZX;
+using static CustomData_ZX;
 
 /// <summary>
 /// Character detail panel. Awake looks up its labels and icon by fixed hierarchy paths, so renaming

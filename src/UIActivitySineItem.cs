@@ -1,5 +1,5 @@
 using UnityEngine;
-using CustomData_ZX;
+using static CustomData_ZX;
 
 /// <summary>
 /// One sign-in slot, holding its icon, count, VIP level, star and quality visuals.

@@ -1,4 +1,3 @@
-using U3D_Render;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CustomData_ZX;
+using static CustomData_ZX;
 
 /// <summary>
 /// Ranking screen: shows the player's own rank and points, the weekly reward tier they reach, and a

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CustomData_ZX;
+using static CustomData_ZX;
 
 /// <summary>
 /// Battle record screen: one recycled row per fight, showing the opponent's icon, result text, win

@@ -1,12 +1,5 @@
-using BaseData_ZX;
-using CustomData_ZX;
-using GameStruct_ZX;
-using GameDefine_ZX;
-using GameSysData_ZX;
-using File_ZX;
-using MemoryPool_ZX;
+using static CustomData_ZX;
 using System.Collections.Generic;
-using GameTable_ZX;
 using UnityEngine;
 
 /// <summary>

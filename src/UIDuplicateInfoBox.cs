@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CustomData_ZX;
+using static CustomData_ZX;
 
 /// <summary>
 /// Shared popup for a stage before play; OnShow adjusts the buttons, stars and tries for each

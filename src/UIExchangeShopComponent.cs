@@ -1,4 +1,4 @@
-using CustomData_ZX;
+using static CustomData_ZX;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using CustomData_ZX;
+using static CustomData_ZX;
 using UnityEngine;
 
 /// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CustomData_ZX;
+using static CustomData_ZX;
 
 /// <summary>
 /// Panel for blessing a companion to its next rank: current and next portrait, bless progress,

@@ -1,6 +1,4 @@
 using UnityEngine;
-using GF;
-using GF.Client.Character;
 
 public class UIIconComponent : MonoBehaviour
 {

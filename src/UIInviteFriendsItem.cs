@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CustomData_ZX;
+using static CustomData_ZX;
 
 public class UIInviteFriendsItem : MonoBehaviour
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CustomData_ZX;
+using static CustomData_ZX;
 
 
 /// <summary>

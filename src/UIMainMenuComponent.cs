@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CSProtocol;
 
 /// <summary>
 /// Main menu: binds every button to a handler taken by name from a table and renders a model

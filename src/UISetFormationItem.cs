@@ -1,5 +1,5 @@
 using UnityEngine;
-using CustomData_ZX;
+using static CustomData_ZX;
 using System;
 
 public class UISetFormationItem : MonoBehaviour 

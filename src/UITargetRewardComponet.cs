@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Logic;
 
 /// <summary>
 /// Target-reward list window driven by the UIMaster lifecycle.

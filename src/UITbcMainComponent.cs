@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using CustomData_ZX;
+using static CustomData_ZX;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using GF.Client.Character;
 
 /// <summary>
 /// Shows an upgrade as a before/after pair. In every array here, index 0 is the state before the
