@@ -1,1 +1,99 @@
-public class NGUIPlaceholder {}
+// Stand-in for NGUI's NGUITools: child creation, recursive (de)activation, parent search and destruction helpers.
+using UnityEngine;
+
+public static class NGUITools
+{
+    public static float soundVolume = 1f;
+
+    /// A new empty child of parent, at the parent's origin and on its layer.
+    public static GameObject AddChild(GameObject parent)
+    {
+        GameObject go = new GameObject();
+        if (parent != null) Attach(parent, go);
+        return go;
+    }
+
+    /// A copy of prefab (Object.Instantiate) put under parent, at its origin, unrotated, unscaled, on its layer.
+    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    {
+        GameObject go = Object.Instantiate(prefab) as GameObject;
+        if (go != null && parent != null) Attach(parent, go);
+        return go;
+    }
+
+    public static T AddChild<T>(GameObject parent) where T : Component
+    {
+        GameObject go = AddChild(parent);
+        go.name = typeof(T).ToString();
+        return go.AddComponent<T>();
+    }
+
+    static void Attach(GameObject parent, GameObject go)
+    {
+        Transform t = go.transform;
+        t.parent = parent.transform;
+        t.localPosition = Vector3.zero;
+        t.localRotation = Quaternion.identity;
+        t.localScale = Vector3.one;
+        go.layer = parent.layer;
+    }
+
+    public static bool GetActive(Behaviour mb) { return mb != null && mb.enabled && mb.gameObject.activeInHierarchy; }
+    public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
+
+    public static void SetActive(GameObject go, bool state) { SetActive(go, state, true); }
+
+    /// Deactivating turns off go itself. Activating turns on go and, when all of its children are
+    /// inactive (the older nested scheme), each child in turn, recursively.
+    public static void SetActive(GameObject go, bool state, bool compatibilityMode)
+    {
+        if (go == null) return;
+        if (state) Activate(go.transform, compatibilityMode);
+        else go.SetActive(false);
+    }
+
+    static void Activate(Transform t, bool compatibilityMode)
+    {
+        t.gameObject.SetActive(true);
+        if (!compatibilityMode) return;
+        for (int i = 0, imax = t.childCount; i < imax; ++i)
+            if (t.GetChild(i).gameObject.activeSelf) return;
+        for (int i = 0, imax = t.childCount; i < imax; ++i)
+            Activate(t.GetChild(i), true);
+    }
+
+    public static void SetActiveSelf(GameObject go, bool state) { go.SetActive(state); }
+
+    public static void SetActiveChildren(GameObject go, bool state)
+    {
+        Transform t = go.transform;
+        for (int i = 0, imax = t.childCount; i < imax; ++i) SetActive(t.GetChild(i).gameObject, state);
+    }
+
+    public static T FindInParents<T>(GameObject go) where T : Component
+    {
+        if (go == null) return null;
+        T comp = go.GetComponent<T>();
+        for (Transform t = go.transform.parent; t != null && comp == null; t = t.parent) comp = t.gameObject.GetComponent<T>();
+        return comp;
+    }
+
+    public static T FindInParents<T>(Transform trans) where T : Component
+    {
+        return trans == null ? null : FindInParents<T>(trans.gameObject);
+    }
+
+    /// Destroys obj at the end of the frame; a GameObject leaves its parent at once.
+    public static void Destroy(Object obj)
+    {
+        if (obj == null) return;
+        GameObject go = obj as GameObject;
+        if (go != null) go.transform.parent = null;
+        Object.Destroy(obj);
+    }
+
+    public static void DestroyImmediate(Object obj)
+    {
+        if (obj != null) Object.DestroyImmediate(obj);
+    }
+}

@@ -1,0 +1,113 @@
+// Stand-in for NGUI's UIRect and UIWidget: keeps a widget's size, colour, depth, pivot and anchors; draws nothing.
+using UnityEngine;
+
+public abstract class UIRect : MonoBehaviour
+{
+    [System.Serializable]
+    public class AnchorPoint
+    {
+        public Transform target;
+        public float relative = 0f;
+        public int absolute = 0;
+        public AnchorPoint() { }
+        public AnchorPoint(float relative) { this.relative = relative; }
+        public void Set(float relative, float absolute) { this.relative = relative; this.absolute = Mathf.FloorToInt(absolute + 0.5f); }
+        public void Set(Transform target, float relative, float absolute) { this.target = target; Set(relative, absolute); }
+    }
+
+    public AnchorPoint leftAnchor = new AnchorPoint();
+    public AnchorPoint rightAnchor = new AnchorPoint(1f);
+    public AnchorPoint bottomAnchor = new AnchorPoint();
+    public AnchorPoint topAnchor = new AnchorPoint(1f);
+
+    public abstract float alpha { get; set; }
+    public abstract Vector3[] worldCorners { get; }
+    public Transform cachedTransform { get { return transform; } }
+    public GameObject cachedGameObject { get { return gameObject; } }
+}
+
+public class UIWidget : UIRect
+{
+    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+
+    [SerializeField] protected Color mColor = Color.white;
+    [SerializeField] protected Pivot mPivot = Pivot.Center;
+    [SerializeField] protected int mWidth = 100;
+    [SerializeField] protected int mHeight = 100;
+    [SerializeField] protected int mDepth = 0;
+    public bool autoResizeBoxCollider = false;
+    public Vector4 drawRegion = new Vector4(0f, 0f, 1f, 1f);
+    [System.NonSerialized] public UIDrawCall drawCall;
+    [System.NonSerialized] public UIPanel panel;
+
+    public Color color { get { return mColor; } set { mColor = value; } }
+    public override float alpha { get { return mColor.a; } set { mColor.a = value; } }
+    public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
+    public int depth { get { return mDepth; } set { mDepth = value; } }
+    public virtual int minWidth { get { return 2; } }
+    public virtual int minHeight { get { return 2; } }
+
+    public int width
+    {
+        get { return mWidth; }
+        set { SetDimensions(value, mHeight); }
+    }
+
+    public int height
+    {
+        get { return mHeight; }
+        set { SetDimensions(mWidth, value); }
+    }
+
+    public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
+    public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
+
+    public void SetDimensions(int w, int h)
+    {
+        mWidth = Mathf.Max(w, minWidth);
+        mHeight = Mathf.Max(h, minHeight);
+        if (autoResizeBoxCollider) ResizeCollider();
+    }
+
+    public void ResizeCollider()
+    {
+        BoxCollider box = GetComponent<BoxCollider>();
+        if (box == null) return;
+        Vector4 r = drawingDimensions;
+        box.center = new Vector3((r.x + r.z) * 0.5f, (r.y + r.w) * 0.5f, box.center.z);
+        box.size = new Vector3(r.z - r.x, r.w - r.y, box.size.z);
+    }
+
+    /// Local rectangle (left, bottom, right, top) of the widget around its pivot.
+    public virtual Vector4 drawingDimensions
+    {
+        get
+        {
+            Vector2 po = pivotOffset;
+            float x0 = -po.x * mWidth, y0 = -po.y * mHeight;
+            return new Vector4(x0, y0, x0 + mWidth, y0 + mHeight);
+        }
+    }
+
+    public Vector3[] localCorners
+    {
+        get
+        {
+            Vector4 r = drawingDimensions;
+            return new Vector3[] { new Vector3(r.x, r.y), new Vector3(r.x, r.w), new Vector3(r.z, r.w), new Vector3(r.z, r.y) };
+        }
+    }
+
+    public override Vector3[] worldCorners
+    {
+        get
+        {
+            Vector3[] c = localCorners;
+            for (int i = 0; i < 4; ++i) c[i] = transform.TransformPoint(c[i]);
+            return c;
+        }
+    }
+
+    public virtual void MarkAsChanged() { }
+    public virtual void MakePixelPerfect() { }
+}
