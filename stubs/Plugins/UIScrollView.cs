@@ -1,0 +1,139 @@
+// Stand-in for NGUI's UIScrollView: moves its panel's content (transform and clip offset) by drag amount, relative moves and scrolling, kept within the content bounds; no touch dragging.
+using UnityEngine;
+
+public class UIScrollView : MonoBehaviour
+{
+    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public enum DragEffect { None, Momentum, MomentumAndSpring }
+    public delegate void OnDragNotification();
+
+    public Movement movement = Movement.Horizontal;
+    public DragEffect dragEffect = DragEffect.MomentumAndSpring;
+    public bool restrictWithinPanel = true;
+    public bool disableDragIfFits = false;
+    public float scrollWheelFactor = 0.25f;
+    public float momentumAmount = 35f;
+    public Vector2 customMovement = new Vector2(1f, 0f);
+    public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
+    public OnDragNotification onDragStarted;
+    public OnDragNotification onDragFinished;
+    public OnDragNotification onMomentumMove;
+    public OnDragNotification onStoppedMoving;
+    [System.NonSerialized] public Vector3 currentMomentum = Vector3.zero;
+
+    [System.NonSerialized] UIPanel mPanel;
+
+    public UIPanel panel { get { if (mPanel == null) mPanel = GetComponent<UIPanel>(); return mPanel; } }
+
+    public bool canMoveHorizontally
+    {
+        get { return movement == Movement.Horizontal || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.x != 0f); }
+    }
+
+    public bool canMoveVertically
+    {
+        get { return movement == Movement.Vertical || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.y != 0f); }
+    }
+
+    /// Bounds of the widgets under the scroll view, in the panel's local space.
+    public Bounds bounds { get { return NGUIMath.CalculateRelativeWidgetBounds(transform, transform); } }
+
+    public bool shouldMove
+    {
+        get
+        {
+            if (panel == null || !disableDragIfFits) return true;
+            Bounds b = bounds;
+            Vector4 clip = panel.finalClipRegion;
+            return (canMoveHorizontally && b.size.x > clip.z) || (canMoveVertically && b.size.y > clip.w);
+        }
+    }
+
+    public void DisableSpring()
+    {
+        SpringPanel sp = GetComponent<SpringPanel>();
+        if (sp != null) sp.enabled = false;
+    }
+
+    /// Moves the content back to its start (the content pivot's corner at the panel's).
+    public void ResetPosition()
+    {
+        if (!NGUITools.GetActive(this)) return;
+        Vector2 pv = NGUIMath.GetPivotOffset(contentPivot);
+        SetDragAmount(pv.x, 1f - pv.y, false);
+        SetDragAmount(pv.x, 1f - pv.y, true);
+    }
+
+    /// Scrolls to a fraction of the content: x 0 = left edge, 1 = right; y 0 = top, 1 = bottom.
+    public void SetDragAmount(float x, float y, bool updateScrollbars)
+    {
+        if (panel == null) return;
+        DisableSpring();
+        Bounds b = bounds;
+        if (b.min.x == b.max.x || b.min.y == b.max.y) return;
+        Vector4 clip = panel.finalClipRegion;
+        float hx = clip.z * 0.5f, hy = clip.w * 0.5f;
+        float left = b.min.x + hx, right = b.max.x - hx, bottom = b.min.y + hy, top = b.max.y - hy;
+        if (panel.clipping == UIDrawCall.Clipping.SoftClip)
+        {
+            left -= panel.clipSoftness.x; right += panel.clipSoftness.x;
+            bottom -= panel.clipSoftness.y; top += panel.clipSoftness.y;
+        }
+        float ox = Mathf.Lerp(left, right, x), oy = Mathf.Lerp(top, bottom, y);
+        if (!updateScrollbars)
+        {
+            Vector3 pos = transform.localPosition;
+            if (canMoveHorizontally) pos.x += clip.x - ox;
+            if (canMoveVertically) pos.y += clip.y - oy;
+            transform.localPosition = pos;
+        }
+        if (canMoveHorizontally) clip.x = ox;
+        if (canMoveVertically) clip.y = oy;
+        Vector4 cr = panel.baseClipRegion;
+        panel.clipOffset = new Vector2(clip.x - cr.x, clip.y - cr.y);
+    }
+
+    /// Moves the content by 'relative' (local units), the clip region the other way.
+    public void MoveRelative(Vector3 relative)
+    {
+        transform.localPosition += relative;
+        if (panel == null) return;
+        Vector2 co = panel.clipOffset;
+        co.x -= relative.x;
+        co.y -= relative.y;
+        panel.clipOffset = co;
+    }
+
+    public void MoveAbsolute(Vector3 absolute)
+    {
+        MoveRelative(transform.InverseTransformPoint(absolute) - transform.InverseTransformPoint(Vector3.zero));
+    }
+
+    /// Moves the content back inside the clip region: at once, or springing there over frames.
+    public bool RestrictWithinBounds(bool instant)
+    {
+        if (panel == null) return false;
+        Bounds b = bounds;
+        Vector3 constraint = panel.CalculateConstrainOffset(b.min, b.max);
+        if (!canMoveHorizontally) constraint.x = 0f;
+        if (!canMoveVertically) constraint.y = 0f;
+        if (constraint.sqrMagnitude <= 0.1f) return false;
+        if (instant) { MoveRelative(constraint); currentMomentum = Vector3.zero; }
+        else SpringPanel.Begin(gameObject, transform.localPosition + constraint, 13f).strength = 8f;
+        return true;
+    }
+
+    /// A mouse-wheel step: moves the content along its axis (delta × scrollWheelFactor × 100 units, up/left for positive delta), then back within bounds.
+    public void Scroll(float delta)
+    {
+        if (!enabled || !NGUITools.GetActive(gameObject) || scrollWheelFactor == 0f) return;
+        DisableSpring();
+        float d = delta * scrollWheelFactor * 100f;
+        Vector3 offset = canMoveVertically ? new Vector3(0f, -d, 0f) : new Vector3(d, 0f, 0f);
+        MoveRelative(offset);
+        if (restrictWithinPanel) RestrictWithinBounds(true);
+    }
+
+    public void UpdateScrollbars(bool recalculateBounds) { }
+    public void InvalidateBounds() { }
+}
