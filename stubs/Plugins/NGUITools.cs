@@ -1,1 +1,1 @@
-public class NGUIPlaceholder {}
+// Stand-in for NGUI (being written).
