@@ -8,7 +8,6 @@ public class UIEventListener : MonoBehaviour
     public delegate void FloatDelegate(GameObject go, float delta);
     public delegate void VectorDelegate(GameObject go, Vector2 delta);
     public delegate void ObjectDelegate(GameObject go, GameObject draggedObject);
-    public delegate void KeyCodeDelegate(GameObject go, KeyCode key);
 
     public object parameter;
 
@@ -25,7 +24,6 @@ public class UIEventListener : MonoBehaviour
     public VoidDelegate onDragOut;
     public VoidDelegate onDragEnd;
     public ObjectDelegate onDrop;
-    public KeyCodeDelegate onKey;
     public BoolDelegate onTooltip;
 
     void OnSubmit() { if (onSubmit != null) onSubmit(gameObject); }
@@ -41,7 +39,6 @@ public class UIEventListener : MonoBehaviour
     void OnDragOut() { if (onDragOut != null) onDragOut(gameObject); }
     void OnDragEnd() { if (onDragEnd != null) onDragEnd(gameObject); }
     void OnDrop(GameObject go) { if (onDrop != null) onDrop(gameObject, go); }
-    void OnKey(KeyCode key) { if (onKey != null) onKey(gameObject, key); }
     void OnTooltip(bool show) { if (onTooltip != null) onTooltip(gameObject, show); }
 
     /// The object's listener, added when it has none.

@@ -57,8 +57,7 @@ public class UITable : MonoBehaviour
         {
             Bounds b = NGUIMath.CalculateRelativeWidgetBounds(t, t, !hideInactive);
             Vector3 scale = t.localScale;
-            b.min = Vector3.Scale(b.min, scale);
-            b.max = Vector3.Scale(b.max, scale);
+            b = new Bounds(Vector3.Scale(b.center, scale), Vector3.Scale(b.size, scale));
             bounds[y, x] = b;
             boundsRows[x].Encapsulate(b);
             boundsCols[y].Encapsulate(b);

@@ -22,6 +22,8 @@ public abstract class UIRect : MonoBehaviour
 
     public abstract float alpha { get; set; }
     public abstract Vector3[] worldCorners { get; }
+    /// The nearest widget or panel above this one.
+    public UIRect parent { get { Transform p = transform.parent; return p != null ? NGUITools.FindInParents<UIRect>(p.gameObject) : null; } }
     public Transform cachedTransform { get { return transform; } }
     public GameObject cachedGameObject { get { return gameObject; } }
 }
