@@ -184,6 +184,7 @@ namespace UnityEngine
             Host.HierarchyActiveChanged(this, was);
         }
         public bool CompareTag(string t) { return tag == t; }
+        public Collider collider { get { return GetComponent<Collider>(); } }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)

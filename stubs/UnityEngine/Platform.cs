@@ -268,6 +268,7 @@ namespace UnityEngine
         public bool Play(string name, PlayMode mode) { return Play(name); }
         public bool Play(PlayMode mode) { return Play(); }
         public void CrossFade(string name) { Play(name); }
+        public AnimationState CrossFadeQueued(string name) { Play(name); return this[name]; }
         public void Stop() { m_Playing = null; }
         public void Stop(string name) { if (m_Playing == name) m_Playing = null; }
         public bool IsPlaying(string name) { return m_Playing == name; }
