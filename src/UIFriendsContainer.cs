@@ -50,7 +50,7 @@ public class UIFriendsContainer : MonoBehaviour
                 if (clone.GetComponent<UIFriendItem>().GetFriendData().m_CountDownTime == 0)
                 {
                     clone.GetComponent<UIFriendItem>().SetCountDownTime(0);
-                    if (clone.GetComponent<UIFriendItem>().GetFriendData().m_State == UIFriendItem.FriendData.OnlineState.OS_ONLINE)
+                    if (clone.GetComponent<UIFriendItem>().GetFriendData().m_Online)
                     {
                         continue;
                     }
