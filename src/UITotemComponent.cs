@@ -211,7 +211,7 @@ public class UITotemComponent : MonoBehaviour
                 m_TotemData[i].m_Tips.text = _canNotUse.Split('$')[(i-1)];
             }
             // These steps read _data[i] for every slot, so _data needs at least three entries.
-            NGUITools.SetActive(m_TotemData[i].m_Tips.gameObject, !(_data[i].m_defineid == 0));
+            NGUITools.SetActive(m_TotemData[i].m_Tips.gameObject, _data[i].m_defineid == 0);
             NGUITools.SetActive(m_TotemData[i].m_info, !(_data[i].m_defineid == 0));
             NGUITools.SetActive(m_TotemData[i].m_add.gameObject, (_data[i].m_defineid != 0) && (i < _canUseNum));
 

@@ -1,0 +1,106 @@
+// Jobs J39–J52: totems, mail, friends, invitations, missions, achievements and leisure.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class G4_SocialTests
+{
+    static GameObject Scene(string name, params string[] specs)
+    {
+        GameObject root = Ui.Make(name, specs);
+        LogicHelper.GetUIString = key => "<" + key + ">";
+        UILogicHelper.m_delegateGetAtlasByName = atlas => null;
+        return root;
+    }
+
+    static T Add<T>(GameObject root, string path) where T : Component { return Ui.Path(root, path).AddComponent<T>(); }
+
+    static bool On(GameObject root, string path) { return root.transform.Find(path).gameObject.activeSelf; }
+
+    /// An icon as the prefabs hold it: a quality frame with "icon" and "amount" children.
+    static UIIconComponent Icon(GameObject root, string path)
+    {
+        Ui.Build(root, path + ":UISprite", path + "/icon:UISprite", path + "/amount:UILabel");
+        return Ui.Path(root, path).AddComponent<UIIconComponent>();
+    }
+
+    static UITotemItemComponent TotemSlot(GameObject root, int i)
+    {
+        string s = "Slot" + i + "/";
+        Ui.Build(root, "Slot" + i + ":UISprite", s + "eq_kuang:UIWidget", s + "Bar:UISlider", s + "Exp:UILabel", s + "Cost/Gold:UILabel",
+            s + "Lv:UILabel", s + "Name:UILabel", s + "Tips:UILabel", s + "Add:UISprite", s + "Bg:UISprite", s + "Quality:UISprite",
+            s + "Kzb/Yes", s + "Kzb/No", s + "Info", s + "Hit:UIEventListener", s + "High");
+        UITotemItemComponent t = Add<UITotemItemComponent>(root, "Slot" + i);
+        t.m_totemIcon = Icon(root, s + "Icon");
+        t.m_expBar = Ui.Get<UISlider>(root, s + "Bar"); t.m_expText = Ui.Get<UILabel>(root, s + "Exp");
+        t.m_gold = Ui.Get<UILabel>(root, s + "Cost/Gold"); t.m_lv = Ui.Get<UILabel>(root, s + "Lv");
+        t.m_name = Ui.Get<UILabel>(root, s + "Name"); t.m_Tips = Ui.Get<UILabel>(root, s + "Tips");
+        t.m_add = Ui.Get<UISprite>(root, s + "Add"); t.m_sprBg = Ui.Get<UISprite>(root, s + "Bg");
+        t.m_sprQuality = Ui.Get<UISprite>(root, s + "Quality");
+        t.m_add_kzb = Ui.Path(root, s + "Kzb/Yes"); t.m_add_no_kzb = Ui.Path(root, s + "Kzb/No");
+        t.m_info = Ui.Path(root, s + "Info"); t.m_item = Ui.Get<UIEventListener>(root, s + "Hit"); t.m_highlight = Ui.Path(root, s + "High");
+        return t;
+    }
+
+    static UITotemComponent.CTotemData Totem(uint id, string name, uint lv, uint cur, uint max)
+    {
+        return new UITotemComponent.CTotemData { m_defineid = id, m_iconId = id + 100, m_quality = 3, m_name = name, m_lv = lv, m_curExp = cur, m_maxExp = max, m_fontcolor = Color.green, m_goldCost = 50 * lv };
+    }
+
+    [Fact]
+    public void J39_TotemPanel_ShowsSlotsSelectsAndReportsActions()
+    {
+        GameObject root = Scene("TotemPanel", "BtnTunshi:UIButton", "BtnTunshi/Label:UILabel", "BtnReplace:UIButton", "BtnList:UILabel");
+        UITotemComponent panel = root.AddComponent<UITotemComponent>();
+        panel.m_btnTunshi = Ui.Get<UIButton>(root, "BtnTunshi"); panel.m_btnReplace = Ui.Get<UIButton>(root, "BtnReplace");
+        panel.m_labBtn = Ui.Get<UILabel>(root, "BtnList");
+        for (int i = 0; i < 3; i++) panel.m_TotemData[i] = TotemSlot(root, i);
+        var log = new List<string>();
+        panel.Init(go => log.Add("icon"), () => log.Add("swallow"), go => log.Add("slot " + go.transform.parent.name), go => log.Add("minus"),
+            () => log.Add("replace"), new List<string> { "Swallow", "", "", "MAX", "List" }, (go, b) => log.Add("press"));
+        Assert.Equal("Swallow", Ui.Text(root, "BtnTunshi/Label"));
+        Assert.False(panel.m_btnTunshi.isEnabled);
+
+        // One filled slot, one empty open slot, one locked slot (the harmless "" data).
+        panel.SetTotemEquip(new List<UITotemComponent.CTotemData> { Totem(7, "Fire", 3, 30, 120), Totem(0, "", 0, 0, 0), Totem(0, "", 0, 0, 0) },
+            2, "Tap to equip", "Lv.20$Lv.40");
+        Assert.Equal("Lv.3", Ui.Text(root, "Slot0/Lv"));
+        Assert.Equal("30/120", Ui.Text(root, "Slot0/Exp"));
+        Assert.Equal(0.25f, panel.m_TotemData[0].m_expBar.value, 3);
+        Assert.Equal("107", Ui.Get<UISprite>(root, "Slot0/Icon/icon").spriteName);
+        Assert.False(On(root, "Slot0/Tips"));
+        Assert.True(On(root, "Slot0/Info"));
+        Assert.False(On(root, "Slot0/Add"));
+        Assert.Equal("Tap to equip", Ui.Text(root, "Slot1/Tips"));
+        Assert.True(On(root, "Slot1/Tips"));
+        Assert.Equal("ui_cross_green", Ui.Get<UISprite>(root, "Slot1/Add").spriteName);
+        Assert.Equal("Lv.40", Ui.Text(root, "Slot2/Tips"));
+        Assert.True(On(root, "Slot2/Tips"));
+        Assert.Equal("ui_cross_black", Ui.Get<UISprite>(root, "Slot2/Add").spriteName);
+
+        Ui.Click(root, "Slot0/Hit");
+        panel.SelItem(0);
+        Assert.True(On(root, "Slot0/High"));
+        Assert.False(On(root, "Slot1/High"));
+        Ui.Click(root, "BtnTunshi");
+        Ui.Click(root, "BtnReplace");
+        panel.SetExpBar(90, 120, 3);
+        panel.SetCost(150, false);
+        Assert.Equal("90/120", Ui.Text(root, "Slot0/Exp"));
+        Assert.Equal("150", Ui.Text(root, "Slot0/Cost/Gold"));
+        Assert.Equal(Color.red, panel.m_TotemData[0].m_gold.color);
+        panel.SetExpBar(0, 0, 4, "MAX");
+        Assert.Equal("MAX", Ui.Text(root, "Slot0/Exp"));
+
+        panel.SetCallBack((EventDelegate.Callback)(() => log.Add("done")));
+        panel.StartCallBack();
+        Ui.Frames(3);
+        Assert.DoesNotContain("done", log);
+        Host.RunSeconds(0.4f);
+        Assert.Equal(new[] { "slot Slot0", "swallow", "replace", "done" }, log);
+        Assert.Empty(Host.Errors);
+    }
+}
