@@ -103,4 +103,62 @@ public class G4_SocialTests
         Assert.Equal(new[] { "slot Slot0", "swallow", "replace", "done" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J40_TotemCompound_ListsTargetsAndRingsShards()
+    {
+        GameObject root = Scene("TotemCompound", "Frame/Btn_Close:UIButton", "Frame/Title/Label:UILabel", "BtnCompound:UIButton",
+            "Scroll:UIGrid", "Name:UILabel", "Fx3", "Fx4", "Fx5", "Fx6", "Template/highLight");
+        UITotemCompoundComponent view = root.AddComponent<UITotemCompoundComponent>();
+        view.m_btnCompound = Ui.Get<UIButton>(root, "BtnCompound");
+        view.m_scroll = Ui.Get<UIGrid>(root, "Scroll");
+        view.m_NameLabel = Ui.Get<UILabel>(root, "Name");
+        view.m_axis = Icon(root, "Axis");
+        for (int i = 0; i < 6; i++) view.m_icons[i] = Icon(root, "Ring/" + i);
+        Ui.Path(root, "Ring").transform.localPosition = new Vector3(0, 100, 0); // the ring sits off the axis
+        for (int i = 0; i < 4; i++) view.m_Effects[i] = Ui.Path(root, "Fx" + (i + 3));
+        view.m_TotemItem = Icon(root, "Template");
+        var log = new List<string>();
+        view.Init(() => log.Add("compound"), go => log.Add("axis"), go => log.Add("shard " + go.name), () => log.Add("close"), "Compound");
+        Assert.Equal("Compound", Ui.Text(root, "Frame/Title/Label"));
+
+        var T = CustomData_ZX.EIconType.TOTEM;
+        view.SetTargetList(new List<CustomData_ZX.IconData> { new CustomData_ZX.IconData(1, 11, 2, T), new CustomData_ZX.IconData(2, 12, 4, T) },
+            go => log.Add("target " + go.name));
+        Transform scroll = view.m_scroll.transform;
+        Assert.Equal(2, scroll.childCount);
+        Assert.Equal("12", scroll.Find("1/icon").GetComponent<UISprite>().spriteName);
+        Ui.Click(scroll.Find("1").gameObject);
+        view.SelectIcon(1);
+        Assert.True(scroll.Find("1/highLight").gameObject.activeSelf);
+        Assert.False(scroll.Find("0/highLight").gameObject.activeSelf);
+
+        // Three shards, one of them not held (the zero count the code greys out).
+        view.SetMergeView(new CustomData_ZX.IconData(9, 19, 5, T), new List<CustomData_ZX.IconData> {
+            new CustomData_ZX.IconData(3, 13, 2, T, 4), new CustomData_ZX.IconData(4, 14, 2, T, 0), new CustomData_ZX.IconData(5, 15, 2, T, 1) }, 9, "Dragon");
+        Assert.Equal("Dragon", Ui.Text(root, "Name"));
+        Assert.Equal(9u, view.m_currentID);
+        Assert.Equal(new[] { true, true, true, false, false, false }, view.m_icons.Select(i => i.gameObject.activeSelf));
+        Assert.Equal("4", Ui.Text(root, "Ring/0/amount"));
+        Assert.Equal("0", Ui.Text(root, "Ring/1/amount"));
+        Assert.Equal(Color.gray, Ui.Get<UISprite>(root, "Ring/1/icon").color);
+        Assert.Equal(-86.6f, view.m_icons[1].transform.position.x, 1); // 120 degrees round the axis
+        Assert.Equal(-50f, view.m_icons[1].transform.position.y, 1);
+        view.PlayEffect();
+        Assert.True(On(root, "Fx3"));
+        int updated = 0;
+        view.SetDelegate(() => updated++);
+        root.SendMessage("PlayDelegate"); // the effect's animation event
+        Ui.Click(root, "Ring/1");
+        Ui.Click(root, "Axis");
+        Ui.Click(root, "BtnCompound");
+        Ui.Click(root, "Frame/Btn_Close");
+
+        // A shorter list hides the surplus clone.
+        view.SetTargetList(new List<CustomData_ZX.IconData> { new CustomData_ZX.IconData(5, 15, 1, T) });
+        Assert.False(scroll.Find("1").gameObject.activeSelf);
+        Assert.Equal(1, updated);
+        Assert.Equal(new[] { "target 1", "shard 1", "axis", "compound", "close" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
