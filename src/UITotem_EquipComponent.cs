@@ -81,7 +81,6 @@ public class UITotem_EquipComponent : UIMaster
         // handler.
         List<UITotemComponent.CTotemData> _data = (List<UITotemComponent.CTotemData>)_args[1];
         SetListData(_data);
-        // Each call of OnShow adds new clones and new handlers without removing old ones.
         for (int i = 0; i < m_clones.Count; i++)
         {
             // All replace buttons share one callback, which must find the clicked row itself.
@@ -132,6 +131,8 @@ public class UITotem_EquipComponent : UIMaster
     }
     private void SetListData(List<UITotemComponent.CTotemData> _data)
     {
+        foreach (GameObject _old in m_clones) Destroy(_old);
+        m_clones.Clear();
         // Clones the template once per entry and names it by index, which handlers can read back.
         for (int i = 0; i < _data.Count; i++)
         {   //clone出一个背包item

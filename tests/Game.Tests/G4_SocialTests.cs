@@ -161,4 +161,65 @@ public class G4_SocialTests
         Assert.Equal(new[] { "target 1", "shard 1", "axis", "compound", "close" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J41_TotemTipAndEquip_ConfirmsAndListsReplacements()
+    {
+        GameObject root = Scene("TotemTip", "Cur:UILabel", "Cur/Value:UILabel", "Tar:UILabel", "Tar/Value:UILabel", "Cost:UILabel",
+            "Cost/Value:UILabel", "CurName:UILabel", "TarName:UILabel", "Ok:UIButton", "Ok/Label:UILabel", "No:UIButton", "No/Label:UILabel");
+        UITotemTipComponent tip = root.AddComponent<UITotemTipComponent>();
+        tip.m_curLvl = Ui.Get<UILabel>(root, "Cur/Value"); tip.m_tarLvl = Ui.Get<UILabel>(root, "Tar/Value");
+        tip.m_cost = Ui.Get<UILabel>(root, "Cost/Value"); tip.m_curName = Ui.Get<UILabel>(root, "CurName");
+        tip.m_tarName = Ui.Get<UILabel>(root, "TarName"); tip.m_btnOK = Ui.Get<UIButton>(root, "Ok"); tip.m_btncancel = Ui.Get<UIButton>(root, "No");
+        var log = new List<string>();
+        tip.Init(() => log.Add("ok"), () => log.Add("cancel"), Totem(7, "Fire", 3, 0, 0), Totem(7, "Fire", 4, 0, 0),
+            new List<string> { "Now", "Next", "Cost", "OK", "Cancel" });
+        Assert.Equal(new[] { "Now", "Next", "Cost", "OK", "Cancel" }, new[] { "Cur", "Tar", "Cost", "Ok/Label", "No/Label" }.Select(p => Ui.Text(root, p)));
+        Assert.Equal("Lv.3|Lv.4|200|[3E89C7]Fire[FFFFFF]", string.Join("|", Ui.Text(root, "Cur/Value"), Ui.Text(root, "Tar/Value"),
+            Ui.Text(root, "Cost/Value"), Ui.Text(root, "TarName")));
+        Ui.Click(root, "Ok");
+        Ui.Click(root, "No");
+
+        GameObject equip = Scene("TotemEquip", "Close:UIButton", "View:UIPanel+UIScrollView", "View/Scroll:UIGrid+LoopScrollView_ZX",
+            "Item/qihun", "Item/Info/Name:UILabel", "Item/Info/desc0:UILabel", "Item/Info/desc1:UILabel", "Item/Info/desc2:UILabel",
+            "Item/Info/desc3:UILabel", "Item/btn_replace:UIButton", "Item/btn_replace/Label:UILabel");
+        Icon(equip, "Item/Icon_kuang");
+        foreach (Transform d in equip.transform.Find("Item/Info")) if (d.name != "Name") d.gameObject.SetActive(false);
+        UITotem_EquipComponent panel = equip.AddComponent<UITotem_EquipComponent>();
+        panel.m_item = Ui.Path(equip, "Item"); panel.m_btnClose = Ui.Get<UIButton>(equip, "Close");
+        panel.m_scroll = Ui.Get<UIGrid>(equip, "View/Scroll");
+        panel.m_scroll.GetComponent<LoopScrollView_ZX>().m_scrollView = Ui.Get<UIScrollView>(equip, "View");
+        Assert.False(equip.activeSelf);
+        UITotemComponent.CTotemData water = Totem(8, "Water", 2, 0, 0);
+        water.m_Attr = new[] { "Atk+5", "Def+3" }; water.m_bActiveQiHun = true;
+        var rows = new List<UITotemComponent.CTotemData> { Totem(7, "Fire", 3, 0, 0), water };
+        EventDelegate.Callback replace = () => log.Add("replace " + UIButton.current.transform.parent.name), close = () => log.Add("close");
+        UIEventListener.BoolDelegate press = (go, down) => log.Add("press " + go.transform.parent.name);
+        panel.Show(null, rows, close, replace, null, null, "Use", null, press);
+        Ui.Frames(1);
+        // Opened again for another slot: the list is rebuilt, not doubled.
+        panel.Show(null, rows, close, replace, null, null, "Use", null, press);
+        Ui.Frames(1);
+        Transform scroll = panel.m_scroll.transform;
+        Assert.True(equip.activeSelf);
+        Assert.Equal(2, scroll.childCount);
+        Assert.Equal("Water", scroll.Find("1/Info/Name").GetComponent<UILabel>().text);
+        Assert.Equal("Def+3", scroll.Find("1/Info/desc1").GetComponent<UILabel>().text);
+        Assert.True(scroll.Find("1/Info/desc1").gameObject.activeSelf);
+        Assert.False(scroll.Find("1/Info/desc2").gameObject.activeSelf);
+        Assert.True(scroll.Find("1/qihun").gameObject.activeSelf);
+        Assert.False(scroll.Find("0/qihun").gameObject.activeSelf);
+        Assert.Equal("Use", scroll.Find("0/btn_replace/Label").GetComponent<UILabel>().text);
+        Assert.False(panel.m_item.activeSelf);
+        Ui.Click(scroll.Find("1/btn_replace").gameObject);
+        UICamera.Notify(scroll.Find("0/Icon_kuang").gameObject, "OnPress", true);
+        Ui.Click(equip, "Close");
+        bool closed = false;
+        panel.Close((UIMaster.CloseCallback)(b => closed = true));
+        Ui.Frames(2);
+        Assert.True(closed);
+        Assert.False(equip.activeSelf);
+        Assert.Equal(new[] { "ok", "cancel", "replace 1", "press 0", "close" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
