@@ -144,22 +144,15 @@ public class UITotemRobResultComponent : UIMaster {
     {
         m_RewardHonor.text = _honor.ToString();
 
-        // Zero honor or gold hides its label; nothing here shows it again, so a reused window
-        // keeps it hidden.
-        if (_honor == 0)
-        {
-            NGUITools.SetActive(m_RewardHonor.gameObject, false);
-        }
+        // Zero honor or gold hides its label.
+        NGUITools.SetActive(m_RewardHonor.gameObject, _honor != 0);
     }
 
     if (m_RewardGold != null)
     {
         m_RewardGold.text = _gold.ToString();
 
-        if (_gold == 0)
-        {
-            NGUITools.SetActive(m_RewardGold.gameObject, false);
-        }
+        NGUITools.SetActive(m_RewardGold.gameObject, _gold != 0);
     }
 
     //额外奖励;

@@ -222,4 +222,83 @@ public class G4_SocialTests
         Assert.Equal(new[] { "ok", "cancel", "replace 1", "press 0", "close" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J42_TotemRob_ShowsOpponentsReportsRobsAndResults()
+    {
+        GameObject root = Scene("TotemRob", "Close:UIButton", "Refresh:UIButton", "Power:UILabel", "Energy:UILabel", "Cost:UILabel",
+            "Head:UITexture", "RoleName:UILabel");
+        for (int i = 0; i < 3; i++)
+        {
+            string e = "Frame/Enemy/" + i + "/";
+            Ui.Build(root, e + "btnRob:UIButton", e + "btnRob_bug:UIButton", e + "BG/Level/Label:UILabel", e + "BG/Name:UILabel",
+                e + "BG/Power:UILabel", e + "BG/Probability:UILabel");
+            Icon(root, e + "BG/Icon");
+        }
+        UITotemRobComponent rob = root.AddComponent<UITotemRobComponent>();
+        rob.m_btnClose = Ui.Get<UIButton>(root, "Close"); rob.m_btnRefresh = Ui.Get<UIButton>(root, "Refresh");
+        rob.m_power = Ui.Get<UILabel>(root, "Power"); rob.m_curEnergy = Ui.Get<UILabel>(root, "Energy");
+        rob.m_expendEnergy = Ui.Get<UILabel>(root, "Cost"); rob.m_RoleHeadIcon = Ui.Get<UITexture>(root, "Head");
+        rob.m_RoleName = Ui.Get<UILabel>(root, "RoleName");
+        var log = new List<string>();
+        rob.Show();
+        rob.Init(() => log.Add("formation"), () => log.Add("rob " + UIButton.current.transform.parent.name), () => log.Add("close"),
+            () => log.Add("refresh"), () => log.Add("rob2 " + UIButton.current.transform.parent.name));
+        var partners = new List<CustomData_ZX.IconData> { new CustomData_ZX.IconData(1, 21, 3, CustomData_ZX.EIconType.MONSTER) };
+        rob.SetOur(new CustomData_ZX.SocialItemData("Me", 5000, 30, partners));
+        rob.SetEnemy(new List<CustomData_ZX.SocialItemData> { new CustomData_ZX.SocialItemData("Weak", 4000, 28, partners),
+            new CustomData_ZX.SocialItemData("Strong", 6000, 33, partners) }, new List<string> { "80%", "20%" });
+        rob.SetEnergy("20", "2");
+        Assert.Equal("Me|5000|20|2", string.Join("|", Ui.Text(root, "RoleName"), Ui.Text(root, "Power"), Ui.Text(root, "Energy"), Ui.Text(root, "Cost")));
+        Assert.Equal("Strong|Lv.33|6000|20%", string.Join("|", new[] { "Name", "Level/Label", "Power", "Probability" }
+            .Select(p => Ui.Text(root, "Frame/Enemy/1/BG/" + p))));
+        Assert.Equal("icon_21", Ui.Get<UISprite>(root, "Frame/Enemy/0/BG/Icon/icon").spriteName);
+        Assert.True(On(root, "Frame/Enemy/0/btnRob_bug"));
+        Assert.False(On(root, "Frame/Enemy/1/btnRob_bug"));
+        Assert.False(On(root, "Frame/Enemy/2"));
+        Ui.Click(root, "Frame/Enemy/1/btnRob");
+        Ui.Click(root, "Frame/Enemy/0/btnRob_bug");
+        Ui.Click(root, "Refresh");
+        Ui.Click(root, "Close");
+        rob.Close((EventDelegate.Callback)(() => log.Add("closed")));
+        Ui.Frames(2);
+        Assert.False(root.activeSelf);
+
+        GameObject res = Scene("RobResult", "Win", "Lose", "Title:UILabel", "Energy:UILabel", "Honor:UILabel", "Gold:UILabel",
+            "Retry:UIEventListener", "Esc:UIEventListener", "Effect:UITexture", "Panel");
+        Ui.Path(res, "Panel").SetActive(false);
+        UITotemRobResultComponent result = res.AddComponent<UITotemRobResultComponent>();
+        result.m_RobResultSuccess = Ui.Path(res, "Win"); result.m_RobResultFailed = Ui.Path(res, "Lose");
+        result.m_RobSuccess = Ui.Get<UILabel>(res, "Title"); result.m_RewardEnergy = Ui.Get<UILabel>(res, "Energy");
+        result.m_RewardHonor = Ui.Get<UILabel>(res, "Honor"); result.m_RewardGold = Ui.Get<UILabel>(res, "Gold");
+        result.m_btnRetry = Ui.Path(res, "Retry"); result.m_btnEsc = Ui.Path(res, "Esc");
+        result.m_RobEffect = Ui.Get<UITexture>(res, "Effect"); result.m_ResultPanel = Ui.Path(res, "Panel");
+        result.Show((UIEventListener.VoidDelegate)(go => log.Add("retry")), (UIEventListener.VoidDelegate)(go => log.Add("esc")));
+        result.SetUIData(true, "Robbed!", 2, 0, 300, null);
+        Assert.Equal("Robbed!|2|300", string.Join("|", Ui.Text(res, "Title"), Ui.Text(res, "Energy"), Ui.Text(res, "Gold")));
+        Assert.True(On(res, "Win"));
+        Assert.False(On(res, "Honor"));
+        Ui.Frames(3);
+        Assert.False(On(res, "Panel"));
+        Host.RunSeconds(2.1f);
+        Assert.False(On(res, "Effect"));
+        Assert.True(On(res, "Panel"));
+        // The same window shows the next raid: honour back, no gold.
+        result.SetUIData(false, "Failed", 1, 15, 0, null);
+        Assert.True(On(res, "Honor"));
+        Assert.Equal("15", Ui.Text(res, "Honor"));
+        Assert.False(On(res, "Gold"));
+        Assert.True(On(res, "Lose"));
+        Ui.Click(res, "Retry");
+        Ui.Click(res, "Esc");
+
+        GameObject mult = Scene("RobMult");
+        UITotemRobMultResultComponent multi = mult.AddComponent<UITotemRobMultResultComponent>();
+        multi.Show();
+        Assert.True(mult.activeSelf);
+        multi.Close((UIMaster.CloseCallback)(b => { log.Add("mult " + b); return true; }));
+        Ui.Frames(2);
+        Assert.Equal(new[] { "rob 1", "rob2 0", "refresh", "close", "closed", "retry", "esc", "mult False" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
