@@ -301,4 +301,41 @@ public class G4_SocialTests
         Assert.Equal(new[] { "rob 1", "rob2 0", "refresh", "close", "closed", "retry", "esc", "mult False" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J43_Mail_ListsUnreadMailAndReportsTheTappedOne()
+    {
+        string r = "List/Grid/Sprite0/";
+        GameObject root = Scene("Mail", "Close:UIButton", "List/Grid:UIGrid", "List/Grid/Sprite0:UIEventListener", r + "Title:UILabel",
+            r + "Sender:UILabel", r + "Day:UILabel", r + "Read:UISprite", r + "NotRead:UISprite", "Read/Close:UIButton");
+        MailItem row = Add<MailItem>(root, "List/Grid/Sprite0");
+        row.m_Mail = Ui.Get<UILabel>(root, r + "Title"); row.m_bName = Ui.Get<UILabel>(root, r + "Sender");
+        row.m_Day = Ui.Get<UILabel>(root, r + "Day"); row.m_read = Ui.Get<UISprite>(root, r + "Read"); row.m_notread = Ui.Get<UISprite>(root, r + "NotRead");
+        MailComponent mail = root.AddComponent<MailComponent>();
+        mail.m_Close = Ui.Get<UIButton>(root, "Close");
+        mail.m_grid = Add<MailGrid>(root, "List");
+        MailReadComponent reader = Add<MailReadComponent>(root, "Read");
+        reader.m_Close = Ui.Get<UIButton>(root, "Read/Close");
+        var log = new List<string>();
+        mail.Init(new Hashtable { { "Close", (EventDelegate.Callback)(() => log.Add("close")) } });
+        reader.Init(new Hashtable { { "Close", (EventDelegate.Callback)(() => log.Add("close read")) } });
+        Guid a = Guid.NewGuid(), b = Guid.NewGuid();
+        mail.m_grid.m_delegate = g => log.Add(g == a ? "a" : g == b ? "b" : "?");
+        mail.setGridList(new List<MailItem.CElementStruct> {
+            new MailItem.CElementStruct(a, "Reward", "System", 20240315, MailItem.ReadState.EUnRead),
+            new MailItem.CElementStruct(Guid.NewGuid(), "Old", "GM", 20240101, MailItem.ReadState.EReaded),
+            new MailItem.CElementStruct(b, "Hello", "Friend", 20240402, MailItem.ReadState.EUnRead) });
+        mail.setGridList(null); // ignored
+        Ui.Frames(1);
+        Transform grid = root.transform.Find("List/Grid");
+        Assert.False(grid.Find("Sprite0").gameObject.activeSelf);
+        Assert.Equal(new[] { "9759685", "9759598" }, grid.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
+        Assert.Equal("Reward|System|2024-03-15", string.Join("|", new[] { "Title", "Sender", "Day" }.Select(p => grid.Find("9759685/" + p).GetComponent<UILabel>().text)));
+        Ui.Click(grid.Find("9759598").gameObject);
+        Ui.Click(grid.Find("9759685").gameObject);
+        Ui.Click(root, "Close");
+        Ui.Click(root, "Read/Close");
+        Assert.Equal(new[] { "b", "a", "close", "close read" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
