@@ -85,7 +85,9 @@ public class UIFriendItem : MonoBehaviour
 
     void Awake()
     {
-
+        UIEventListener.Get(m_btnRob).onClick = OnRob;
+        UIEventListener.Get(m_btnPraiseX1).onClick = OnPraiseX1;
+        UIEventListener.Get(m_btnPraiseX32).onClick = OnPraiseX32;
     }
 
     public void OnRob(GameObject obj)

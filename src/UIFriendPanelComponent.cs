@@ -316,6 +316,7 @@ public class UIFriendPanelComponent : MonoBehaviour
             m_btnClose.AddComponent<UIEventListener>();
         }
         m_btnClose.GetComponent<UIEventListener>().onClick = OnClose;
+        UIEventListener.Get(m_btnRobAll).onClick = OnRobAll;
     }
     void OnClose(GameObject obj)
     {
@@ -342,8 +343,9 @@ public class UIFriendPanelComponent : MonoBehaviour
         this.m_delegateRobLog();
     }
 
-    private void OnRobAll()
+    private void OnRobAll(GameObject obj)
     {
+        this.m_delegateRobAll();
     }
 
     /// <summary>

@@ -151,14 +151,12 @@ public class UIFriendsContainer : MonoBehaviour
         {
             obj.GetComponent<UIFriendItem>().SetHighLight(true);
             m_SelectedFriend = obj;
-            transform.parent.parent.GetComponent<UIFriendPanelComponent>().m_delegateGetFriendDetailInfo(data.m_Guid, data.m_RoleName);
         }
         else
         {
             m_SelectedFriend.GetComponent<UIFriendItem>().SetHighLight(false);
             obj.GetComponent<UIFriendItem>().SetHighLight(true);
             m_SelectedFriend = obj;
-            transform.parent.parent.GetComponent<UIFriendPanelComponent>().m_delegateGetFriendDetailInfo(data.m_Guid, data.m_RoleName);
         }
 
     }

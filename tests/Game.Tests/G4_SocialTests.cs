@@ -338,4 +338,77 @@ public class G4_SocialTests
         Assert.Equal(new[] { "b", "a", "close", "close read" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    static UIFriendItem.FriendData Friend(string name, uint cd, UIFriendItem.EState state, bool online)
+    {
+        return new UIFriendItem.FriendData(4, 1, name, 20, 2, "", cd, state, Guid.NewGuid(), online, 0, 3);
+    }
+
+    [Fact]
+    public void J44_Friends_ShowsFriendsTicksAndReportsActions()
+    {
+        string r = "List/Box/Row/";
+        GameObject root = Scene("Friends", "Lizi", "RobAll", "Head:UISprite", "Color:UISprite", "Name:UILabel", "Lv:UILabel",
+            "Progress:UISprite+UISlider", "CD:UILabel", "Num:UILabel", "Collect:UILabel", "Add", "Apply/cue", "Log", "Harvest", "Close",
+            "List/Box/Grid:UIGrid", "List/Box/Row:UIEventListener", r + "Head:UISprite", r + "Name:UILabel", r + "Lv:UILabel",
+            r + "Color:UISprite", r + "CD:UILabel", r + "Rob:UIButton", r + "P1", r + "P32");
+        root.SetActive(false);
+        UIFriendItem row = Add<UIFriendItem>(root, "List/Box/Row");
+        row.m_HeadIcon = Ui.Get<UISprite>(root, r + "Head"); row.m_RoleName = Ui.Get<UILabel>(root, r + "Name");
+        row.m_RoleLvl = Ui.Get<UILabel>(root, r + "Lv"); row.m_Color = Ui.Get<UISprite>(root, r + "Color");
+        row.m_CountDownTime = Ui.Get<UILabel>(root, r + "CD"); row.m_btnRob = Ui.Path(root, r + "Rob");
+        row.m_btnPraiseX1 = Ui.Path(root, r + "P1"); row.m_btnPraiseX32 = Ui.Path(root, r + "P32");
+        UIFriendsContainer list = Add<UIFriendsContainer>(root, "List/Box");
+        list.m_gridItem = row.gameObject; list.m_Grid = Ui.Get<UIGrid>(root, "List/Box/Grid");
+        UIFriendPanelComponent panel = root.AddComponent<UIFriendPanelComponent>();
+        panel.m_GetLizi = Ui.Path(root, "Lizi"); panel.m_btnRobAll = Ui.Path(root, "RobAll");
+        panel.m_HeadIcon = Ui.Get<UISprite>(root, "Head"); panel.m_RoleColor = Ui.Get<UISprite>(root, "Color");
+        panel.m_RoleName = Ui.Get<UILabel>(root, "Name"); panel.m_RoleLvl = Ui.Get<UILabel>(root, "Lv");
+        panel.m_CollectProgress = Ui.Get<UISprite>(root, "Progress"); panel.m_CountDownTime = Ui.Get<UILabel>(root, "CD");
+        panel.m_FriendNum = Ui.Get<UILabel>(root, "Num"); panel.m_CurrCollect = Ui.Get<UILabel>(root, "Collect");
+        panel.m_FriendList = list;
+        panel.m_btnAddFriend = Ui.Path(root, "Add"); panel.m_btnFriendApply = Ui.Path(root, "Apply"); panel.m_btnRobLog = Ui.Path(root, "Log");
+        panel.m_btnCollect = Ui.Path(root, "Harvest"); panel.m_btnClose = Ui.Path(root, "Close");
+        root.SetActive(true);
+        row.gameObject.SetActive(false);
+        var log = new List<string>();
+        panel.m_delegateClose = () => log.Add("close"); panel.m_delegateAddFriend = () => log.Add("add");
+        panel.m_delegateFriendApply = () => log.Add("apply"); panel.m_delegateRobLog = () => log.Add("log");
+        panel.m_delegateCollect = () => log.Add("harvest"); panel.m_delegateRobAll = () => log.Add("rob all");
+        panel.m_delegateGetFriendDetailInfo = (g, name) => log.Add("detail " + name);
+        list.m_delegateRob = g => log.Add("rob " + g.ToString().Length);
+        list.m_delegatePraiseX1 = (g, name) => log.Add("x1 " + name); list.m_delegatePraiseX32 = (g, name) => log.Add("x32 " + name);
+
+        var friends = new List<UIFriendItem.FriendData> { Friend("Ann", 5, UIFriendItem.EState.CanRob, true), Friend("Bob", 0, UIFriendItem.EState.CanPraise, false) };
+        panel.SetData(new UIFriendPanelComponent.PanelData(3, 2, "Me", 30, 100, 60, 7200, 10, friends));
+        list.SetList(friends);
+        Assert.Equal("Me|30|<DANGQIANHAOYOU>2/30|icon_3|uibox_quality02", string.Join("|", Ui.Text(root, "Name"), Ui.Text(root, "Lv"),
+            Ui.Text(root, "Num"), panel.m_HeadIcon.spriteName, panel.m_RoleColor.spriteName));
+        Host.RunSeconds(1.5f); // the once-a-second tick runs twice
+        Assert.Equal("[ff0000]00:00:58[-]|14", Ui.Text(root, "CD") + "|" + Ui.Text(root, "Collect"));
+        Assert.Equal(0.42f, panel.m_CollectProgress.GetComponent<UISlider>().value, 3);
+        Transform ann = list.m_Grid.transform.GetChild(0), bob = list.m_Grid.transform.GetChild(1);
+        Assert.Equal("Ann|00:00:03<HOUKEQIANGDUO>", ann.Find("Name").GetComponent<UILabel>().text + "|" + ann.Find("CD").GetComponent<UILabel>().text);
+        Assert.True(ann.Find("Rob").gameObject.activeSelf);
+        Assert.False(ann.Find("P1").gameObject.activeSelf);
+        Assert.False(bob.Find("Rob").gameObject.activeSelf);
+        Assert.False(bob.Find("CD").gameObject.activeSelf);
+        Assert.Equal(Color.gray, bob.Find("Head").GetComponent<UISprite>().color);
+
+        Ui.Click(bob.gameObject);
+        Ui.Click(ann.gameObject);
+        Ui.Click(ann.Find("Rob").gameObject);
+        Ui.Click(bob.Find("P1").gameObject);
+        Ui.Click(bob.Find("P32").gameObject);
+        foreach (string b in new[] { "RobAll", "Add", "Apply", "Log", "Harvest", "Close" }) Ui.Click(root, b);
+        Assert.Equal(new[] { "detail Bob", "detail Ann", "rob 36", "x1 Bob", "x32 Bob", "rob all", "add", "apply", "log", "harvest", "close" }, log);
+
+        // Bob's harvest restarts: he can be robbed again in 30 s.
+        panel.UpdatePlayerData(new UIFriendPanelComponent.FriendBuffData(friends[1].m_Guid, true, 21, 2, 3600, 50, 70, 100, 0, 0, 3));
+        Assert.Equal("21|00:00:30", bob.Find("Lv").GetComponent<UILabel>().text + "|" + bob.Find("CD").GetComponent<UILabel>().text);
+        Assert.True(bob.Find("Rob").gameObject.activeSelf);
+        panel.ShowNewRequestIcon(true);
+        Assert.True(On(root, "Apply/cue"));
+        Assert.Empty(Host.Errors);
+    }
 }
