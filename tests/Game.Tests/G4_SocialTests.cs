@@ -411,4 +411,44 @@ public class G4_SocialTests
         Assert.True(On(root, "Apply/cue"));
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J45_FriendRequests_ListsRequestsAndReportsAnswers()
+    {
+        string r = "List/Box/Row/";
+        GameObject root = Scene("FriendApply", "Mask", "List/Box/Grid:UIGrid", r + "Head:UISprite", r + "Quality:UISprite", r + "Job:UISprite",
+            r + "Name:UILabel", r + "Lv:UILabel", r + "Refuse", r + "Agree");
+        root.SetActive(false);
+        UIFriendApplyItem row = Add<UIFriendApplyItem>(root, "List/Box/Row");
+        row.m_HeadIcon = Ui.Get<UISprite>(root, r + "Head"); row.m_Quality = Ui.Get<UISprite>(root, r + "Quality");
+        row.m_Job = Ui.Get<UISprite>(root, r + "Job"); row.m_RoleName = Ui.Get<UILabel>(root, r + "Name");
+        row.m_RoleLvl = Ui.Get<UILabel>(root, r + "Lv"); row.m_btnRefuse = Ui.Path(root, r + "Refuse"); row.m_btnAgree = Ui.Path(root, r + "Agree");
+        UIFriendApplyComponent panel = root.AddComponent<UIFriendApplyComponent>();
+        panel.btn_MaskClose = Ui.Path(root, "Mask");
+        panel.m_RequsetList = Add<UIFriendApplyContainer>(root, "List/Box");
+        panel.m_RequsetList.m_gridItem = row.gameObject; panel.m_RequsetList.m_Grid = Ui.Get<UIGrid>(root, "List/Box/Grid");
+        root.SetActive(true);
+        row.gameObject.SetActive(false);
+        var log = new List<string>();
+        Guid ann = Guid.NewGuid(), bob = Guid.NewGuid();
+        Func<Guid, string> who = g => g == ann ? "Ann" : g == bob ? "Bob" : "?";
+        panel.m_delegateClose = () => log.Add("close");
+        panel.m_RequsetList.m_delegateAgree = g => log.Add("agree " + who(g));
+        panel.m_RequsetList.m_delegateRefuse = g => log.Add("refuse " + who(g));
+        panel.SetUIData(new List<UIFriendApplyItem.FriendData> { new UIFriendApplyItem.FriendData(9, 2, "Ann", 15, 1, ann) });
+        panel.SetUIData(new List<UIFriendApplyItem.FriendData> { new UIFriendApplyItem.FriendData(9, 2, "Ann", 15, 1, ann),
+            new UIFriendApplyItem.FriendData(5, 1, "Bob", 40, 3, bob) });
+        Ui.Frames(1);
+        Transform grid = panel.m_RequsetList.m_Grid.transform;
+        Assert.Equal(2, grid.childCount);
+        Transform b = grid.GetChild(1);
+        Assert.Equal("Bob|40|icon_5|jobicon_1", string.Join("|", b.Find("Name").GetComponent<UILabel>().text, b.Find("Lv").GetComponent<UILabel>().text,
+            b.Find("Head").GetComponent<UISprite>().spriteName, b.Find("Job").GetComponent<UISprite>().spriteName));
+        Assert.Equal("uibox_quality02", b.Find("Quality").GetComponent<UISprite>().spriteName);
+        Ui.Click(b.Find("Agree").gameObject);
+        Ui.Click(grid.GetChild(0).Find("Refuse").gameObject);
+        Ui.Click(root, "Mask");
+        Assert.Equal(new[] { "agree Bob", "refuse Ann", "close" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
