@@ -451,4 +451,49 @@ public class G4_SocialTests
         Assert.Equal(new[] { "agree Bob", "refuse Ann", "close" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J46_FriendDetailAndAddFriend_ShowCardAndSuggestions()
+    {
+        GameObject root = Scene("FriendDetail", "Power:UILabel", "Rank:UILabel", "Badge:UILabel", "Collect:UILabel", "Post:UILabel", "Union:UILabel");
+        UIFriendDetailComponent card = root.AddComponent<UIFriendDetailComponent>();
+        card.m_BattleFormation = Enumerable.Range(0, 4).Select(i => Icon(root, "Team/" + i)).ToArray();
+        card.m_TotalBattleForce = Ui.Get<UILabel>(root, "Power"); card.m_CompeteRank = Ui.Get<UILabel>(root, "Rank");
+        card.m_Badge = Ui.Get<UILabel>(root, "Badge"); card.m_PartnerCollect = Ui.Get<UILabel>(root, "Collect");
+        card.m_UnionPosition = Ui.Get<UILabel>(root, "Post"); card.m_UnionName = Ui.Get<UILabel>(root, "Union");
+        Guid ann = Guid.NewGuid();
+        var M = CustomData_ZX.EIconType.MONSTER;
+        card.SetUIData(new UIFriendDetailComponent.DetailData(new List<CustomData_ZX.IconData> { new CustomData_ZX.IconData(1, 31, 2, M),
+            new CustomData_ZX.IconData(2, 32, 3, M) }, 12000, 7, "Gold", "12/80", "Elder", "Wolves", ann));
+        Assert.Equal("12000|7|Gold|12/80|Elder|Wolves", string.Join("|", new[] { "Power", "Rank", "Badge", "Collect", "Post", "Union" }.Select(p => Ui.Text(root, p))));
+        Assert.Equal(new[] { true, true, false, false }, card.m_BattleFormation.Select(i => i.gameObject.activeSelf));
+        Assert.Equal("icon_32", Ui.Get<UISprite>(root, "Team/1/icon").spriteName);
+        Assert.Equal(ann, card.m_guid);
+
+        GameObject add = Scene("AddFriend", "Input:UIInput", "AddAll:UIButton", "Err:UILabel", "Mask");
+        Ui.Get<UILabel>(add, "Err").text = "old error";
+        add.SetActive(false);
+        UIAddFriendComponent panel = add.AddComponent<UIAddFriendComponent>();
+        panel.m_InputBox = Ui.Get<UIInput>(add, "Input"); panel.m_btnAddAll = Ui.Path(add, "AddAll");
+        panel.m_ErrStr = Ui.Get<UILabel>(add, "Err"); panel.btn_MaskClose = Ui.Path(add, "Mask");
+        panel.items = Enumerable.Range(0, 3).Select(i => Icon(Ui.Build(add, "Items/" + i + "/btn_add:UIButton", "Items/" + i + "/Name:UILabel",
+            "Items/" + i + "/Vip:UILabel"), "Items/" + i)).ToArray();
+        add.SetActive(true);
+        Assert.Equal("", Ui.Text(add, "Err"));
+        var log = new List<string>();
+        panel.m_delegateClose = () => log.Add("close");
+        panel.Init((EventDelegate.Callback)(() => log.Add("add " + UIButton.current.transform.parent.name)), (EventDelegate.Callback)(() => log.Add("add all")));
+        panel.SetFriendList(new List<UIAddFriendComponent.CItem> {
+            new UIAddFriendComponent.CItem { iconData = new CustomData_ZX.IconData(1, 41, 2, M), name = "Cid", vip = "VIP3" },
+            new UIAddFriendComponent.CItem { iconData = new CustomData_ZX.IconData(2, 42, 2, M), name = "Dee", vip = "VIP0" } });
+        Assert.Equal("Dee|VIP0|icon_42", Ui.Text(add, "Items/1/Name") + "|" + Ui.Text(add, "Items/1/Vip") + "|" + Ui.Get<UISprite>(add, "Items/1/icon").spriteName);
+        Assert.False(On(add, "Items/2"));
+        panel.m_InputBox.value = "Eve";
+        Assert.Equal("Eve", panel.GetInput());
+        Ui.Click(add, "Items/1/btn_add");
+        Ui.Click(add, "AddAll");
+        Ui.Click(add, "Mask");
+        Assert.Equal(new[] { "add 1", "add all", "close" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
