@@ -496,4 +496,42 @@ public class G4_SocialTests
         Assert.Equal(new[] { "add 1", "add all", "close" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J47_RobLog_ListsEntriesAndClears()
+    {
+        string r = "List/Box/Row/";
+        GameObject root = Scene("RobLog", "Mask", "Clear", "List/Box/Grid:UIGrid", r + "Name:UILabel", r + "Content:UILabel", r + "Time:UILabel");
+        UIRobLogItem row = Add<UIRobLogItem>(root, "List/Box/Row");
+        row.m_Action = new[] { "Won", "Lost" }.Select(n => Ui.Path(root, r + "Act/" + n).AddComponent<UISprite>()).ToArray();
+        row.m_ActionType = Enumerable.Range(0, 6).Select(i => Ui.Path(root, r + "Type/" + i).AddComponent<UISprite>()).ToArray();
+        foreach (UISprite sp in row.m_Action.Concat(row.m_ActionType)) sp.gameObject.SetActive(false);
+        row.m_NameLabel = Ui.Get<UILabel>(root, r + "Name"); row.m_ActionContent = Ui.Get<UILabel>(root, r + "Content");
+        row.m_ActionTime = Ui.Get<UILabel>(root, r + "Time");
+        row.gameObject.SetActive(false);
+        root.SetActive(false);
+        UIRobLogComponent panel = root.AddComponent<UIRobLogComponent>();
+        panel.btn_MaskClose = Ui.Path(root, "Mask"); panel.m_btnClearLog = Ui.Path(root, "Clear");
+        panel.m_LogList = Add<UIRobLogContainer>(root, "List/Box");
+        panel.m_LogList.m_gridItem = row.gameObject; panel.m_LogList.m_Grid = Ui.Get<UIGrid>(root, "List/Box/Grid");
+        root.SetActive(true);
+        var log = new List<string>();
+        panel.m_delegateClose = () => log.Add("close");
+        // The second entry has an action code out of range (logged, no icon).
+        panel.SetUIData(new List<UIRobLogItem.LogData> { new UIRobLogItem.LogData(1, 3, "Ann", "robbed you of 200 gold", "10:05"),
+            new UIRobLogItem.LogData(7, 0, "Bob", "praised you", "11:40") });
+        Transform grid = panel.m_LogList.m_Grid.transform;
+        Assert.Equal(2, grid.childCount);
+        Transform ann = grid.GetChild(0), bob = grid.GetChild(1);
+        Assert.Equal("Ann|robbed you of 200 gold|10:05", string.Join("|", new[] { "Name", "Content", "Time" }.Select(p => ann.Find(p).GetComponent<UILabel>().text)));
+        Assert.Equal("Lost,3", string.Join(",", ann.GetComponentsInChildren<UISprite>().Select(sp => sp.name)));
+        Assert.Equal("praised you", bob.Find("Content").GetComponent<UILabel>().text);
+        Assert.Empty(bob.GetComponentsInChildren<UISprite>());
+        panel.Clear();
+        Ui.Frames(1);
+        Assert.Equal(0, grid.childCount);
+        Ui.Click(root, "Mask");
+        Assert.Equal(new[] { "close" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
