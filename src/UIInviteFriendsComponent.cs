@@ -50,9 +50,16 @@ public class UIInviteFriendsComponent : UIMaster {
         }
     }
 
-    public void GetSelItemGuid()
+    public System.Guid GetSelItemGuid()
     {
-         
+        for(int i = 0; i < m_items.Length;i++)
+        {
+            if(m_items[i].IsHighLight())
+            {
+                return m_items[i].m_guid;
+            }
+        }
+        return System.Guid.Empty;
     }
 
     protected override void OnAwake()

@@ -22,12 +22,14 @@ public class UIInviteFriendsItem : MonoBehaviour
     public UIEventListener m_listener;
     public UISprite m_highlight;
     private bool m_bHighlight;
+    public System.Guid m_guid;
     private void Start()
     {
 
     }
     public void SetItemData(CInviteFriends _data, List<string> _str)
     {
+        m_guid = _data.m_guid;
         m_icon.SetIconData(_data.m_icon, "Lv.");
         m_job.spriteName = _JOBSTR[(int)_data.m_job];
         m_name.text = _data.m_name.ToString();

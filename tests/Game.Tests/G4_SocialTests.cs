@@ -534,4 +534,53 @@ public class G4_SocialTests
         Assert.Equal(new[] { "close" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J48_InviteFriends_ShowsCandidatesAndReturnsTheSelectedOne()
+    {
+        GameObject root = Scene("Invite", "Start:UIButton", "Start/Label:UILabel");
+        root.SetActive(false);
+        UIInviteFriendsComponent panel = root.AddComponent<UIInviteFriendsComponent>();
+        panel.m_btnStart = Ui.Get<UIButton>(root, "Start"); panel.m_btnStr = Ui.Get<UILabel>(root, "Start/Label");
+        for (int i = 0; i < 5; i++)
+        {
+            string p = "Items/" + i + "/";
+            Ui.Build(root, p + "Job:UISprite", p + "Name:UILabel", p + "Lv:UILabel", p + "B0:UILabel", p + "B1:UILabel", p + "B2:UILabel",
+                p + "Hit:UIEventListener", p + "High:UISprite");
+            UIInviteFriendsItem item = panel.m_items[i] = Add<UIInviteFriendsItem>(root, "Items/" + i);
+            item.m_icon = Icon(root, p + "Icon"); item.m_job = Ui.Get<UISprite>(root, p + "Job");
+            item.m_name = Ui.Get<UILabel>(root, p + "Name"); item.m_lv = Ui.Get<UILabel>(root, p + "Lv");
+            item.m_buff = new[] { "B0", "B1", "B2" }.Select(b => Ui.Get<UILabel>(root, p + b)).ToArray();
+            item.m_listener = Ui.Get<UIEventListener>(root, p + "Hit"); item.m_highlight = Ui.Get<UISprite>(root, p + "High");
+        }
+        root.SetActive(true);
+        Assert.False(root.activeSelf);
+        var log = new List<string>();
+        panel.Show((EventDelegate.Callback)(() => log.Add("start")), "Go!", new List<string> { "", "Atk", "Def", "Hp" });
+        Guid ann = Guid.NewGuid(), bob = Guid.NewGuid();
+        var Buff = (Func<byte, uint, CustomData_ZX.CInviteFriends.CFriendBuff>)((t, n) => new CustomData_ZX.CInviteFriends.CFriendBuff(t, n));
+        panel.SetItemData(new List<CustomData_ZX.CInviteFriends> {
+            new CustomData_ZX.CInviteFriends(ann, 30, "Ann", new[] { Buff(0, 5), Buff(2, 10) }, new CustomData_ZX.IconData(1, 51, 2, CustomData_ZX.EIconType.MONSTER), 1),
+            new CustomData_ZX.CInviteFriends(bob, 35, "Bob", new[] { Buff(1, 8) }, new CustomData_ZX.IconData(2, 52, 3, CustomData_ZX.EIconType.MONSTER), 3) });
+        Assert.Equal("Go!", Ui.Text(root, "Start/Label"));
+        Assert.Equal("Ann|Lv.30|ui_role_fs|Atk+5%|Hp+10%", string.Join("|", Ui.Text(root, "Items/0/Name"), Ui.Text(root, "Items/0/Lv"),
+            Ui.Get<UISprite>(root, "Items/0/Job").spriteName, Ui.Text(root, "Items/0/B0"), Ui.Text(root, "Items/0/B1")));
+        Assert.False(On(root, "Items/0/B2"));
+        Assert.Equal(new[] { true, true, false, false, false }, panel.m_items.Select(i => i.gameObject.activeSelf));
+        Assert.Equal(Guid.Empty, panel.GetSelItemGuid());
+        Ui.Click(root, "Items/0/Hit");
+        Ui.Click(root, "Items/1/Hit");
+        Assert.False(On(root, "Items/0/High"));
+        Assert.True(On(root, "Items/1/High"));
+        Assert.Equal(bob, panel.GetSelItemGuid());
+        Ui.Click(root, "Items/1/Hit");
+        Assert.Equal(Guid.Empty, panel.GetSelItemGuid());
+        Ui.Click(root, "Items/0/Hit");
+        Assert.Equal(ann, panel.GetSelItemGuid());
+        Ui.Click(root, "Start");
+        panel.Close((UIMaster.CloseCallback)(b => { log.Add("closed"); return true; }));
+        Ui.Frames(2);
+        Assert.Equal(new[] { "start", "closed" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
