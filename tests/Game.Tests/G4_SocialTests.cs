@@ -583,4 +583,24 @@ public class G4_SocialTests
         Assert.Equal(new[] { "start", "closed" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J49_Sharing_SharesAndReportsTheResult()
+    {
+        GameObject root = Scene("Share", "Friends:UIButton", "Moments:UIButton");
+        UISharedComponent panel = root.AddComponent<UISharedComponent>();
+        panel.m_btns = new[] { Ui.Get<UIButton>(root, "Friends"), Ui.Get<UIButton>(root, "Moments") };
+        var log = new List<string>();
+        panel.m_sharedresult = r => log.Add("result '" + r + "'");
+        panel.Show((EventDelegate.Callback)(() => log.Add("share")));
+        Assert.True(root.activeSelf);
+        Ui.Click(root, "Friends");
+        root.SendMessage("CallSharedResult", "OK"); // the share SDK's answer
+        root.SendMessage("CallSharedResult", "cancelled");
+        panel.Close((UIMaster.CloseCallback)(b => { log.Add("closed"); return true; }));
+        Ui.Frames(2);
+        Assert.False(root.activeSelf);
+        Assert.Equal(new[] { "share", "result ''", "result 'cancelled'", "closed" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
