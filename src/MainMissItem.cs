@@ -139,9 +139,8 @@ public class MainMissItem : MonoBehaviour {
 				{
 					t_reward[i].text = data.m_RewardList["GOLD"].ToString();
 					data.m_RewardList.Remove("GOLD");
-					// The sprite is not set here, so a slot last used for honour or gems keeps
-					// that icon when it shows gold.
 					NGUITools.SetActive(goldicon[i].gameObject, true);
+					goldicon[i].spriteName = "ui_golds";
 				}
 				else if(data.m_RewardList.ContainsKey("RONGYU"))
 				{

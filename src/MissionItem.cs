@@ -239,6 +239,7 @@ public class MissionItem : MonoBehaviour
                 break;
             case EState.EGoto:
                 {
+                    transform.GetComponent<UIEventListener>().onClick = null;
                     btn_goto.transform.GetComponent<UIEventListener>().onClick = Goto;
                     btn_goto.gameObject.SetActive(true);
                     btn_receive.gameObject.SetActive(false);

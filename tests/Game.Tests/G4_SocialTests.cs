@@ -18,6 +18,30 @@ public class G4_SocialTests
 
     static T Add<T>(GameObject root, string path) where T : Component { return Ui.Path(root, path).AddComponent<T>(); }
 
+    /// Fills public fields as the prefab would, from "field=path" (lists and arrays: "field=path,path");
+    /// each value is the object at the path or its component of the field's type, added if missing.
+    static T Wire<T>(T c, GameObject root, params string[] pairs) where T : Component
+    {
+        foreach (string[] kv in pairs.Select(p => p.Split('=')))
+        {
+            var f = typeof(T).GetField(kv[0]);
+            Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
+            var values = kv[1].Split(',').Select(path =>
+            {
+                GameObject go = Ui.Path(root, path);
+                if (t == typeof(GameObject)) return (object)go;
+                Component comp = go.GetComponent(t);
+                return comp != null ? comp : go.AddComponent(t);
+            }).ToArray();
+            if (f.FieldType.IsArray) { Array a = Array.CreateInstance(t, values.Length); values.CopyTo(a, 0); f.SetValue(c, a); }
+            else if (f.FieldType.IsGenericType) { var l = (IList)Activator.CreateInstance(f.FieldType); foreach (object v in values) l.Add(v); f.SetValue(c, l); }
+            else f.SetValue(c, values[0]);
+        }
+        return c;
+    }
+
+    static string Slots(string row, string part, int n) { return string.Join(",", Enumerable.Range(0, n).Select(i => row + "R" + i + "/" + part)); }
+
     static bool On(GameObject root, string path) { return root.transform.Find(path).gameObject.activeSelf; }
 
     /// An icon as the prefabs hold it: a quality frame with "icon" and "amount" children.
@@ -601,6 +625,83 @@ public class G4_SocialTests
         Ui.Frames(2);
         Assert.False(root.activeSelf);
         Assert.Equal(new[] { "share", "result ''", "result 'cancelled'", "closed" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    /// The mission list's pooled row: MissionItem, MainMissItem and Item over the same labels and slots.
+    static MissionGrid MissionList(GameObject root, string path)
+    {
+        string r = path + "/Grid/BG/";
+        Ui.Build(root, path + "/Grid:UIGrid", path + "/Grid/BG:UIEventListener", r + "Goto:UISprite+UIEventListener", "View:UIPanel");
+        string[] slots = { "m_itemquality=" + Slots(r, "Q", 3), "m_itemicon=" + Slots(r, "Q/Icon", 3), "m_itemflag=" + Slots(r, "Q/Flag", 3),
+            "m_itemnum=" + Slots(r, "Q/Num", 3) };
+        string[] rewards = { "goldicon=" + Slots(r, "Gold", 3), "itemicon=" + Slots(r, "Exp", 3), "t_reward=" + Slots(r, "Text", 3) };
+        Wire(Add<MissionItem>(root, path + "/Grid/BG"), root, slots.Concat(new[] { "text_mission=" + r + "Title", "text_demand=" + r + "Demand",
+            "text_schedule=" + r + "Schedule", "m_rewardname=" + Slots(r, "Text", 3), "m_itemIcon=" + Slots(r, "Exp", 3), "m_goldIcon=" + Slots(r, "Gold", 3),
+            "text_goto=" + r + "Goto/Label", "btn_goto=" + r + "Goto", "btn_receive=" + r + "Receive", "btn_received=" + r + "Received" }).ToArray());
+        Wire(Add<MainMissItem>(root, path + "/Grid/BG"), root, slots.Concat(rewards).Concat(new[] { "text_missname=" + r + "Title",
+            "text_missdemand=" + r + "Demand", "text_moveto=" + r + "Goto/Label", "btn_moveto=" + r + "Goto", "btn_receive=" + r + "Receive" }).ToArray());
+        Wire(Add<Item>(root, path + "/Grid/BG"), root, slots.Concat(rewards).Concat(new[] { "Text_Title=" + r + "Title",
+            "Text_Achievedemand=" + r + "Demand", "Text_Schedule=" + r + "Schedule", "btn_receive=" + r + "Receive" }).ToArray());
+        Add<Uigroid_animation>(root, path + "/Grid").m_gundong = Ui.Path(root, "View");
+        return Add<MissionGrid>(root, path);
+    }
+
+    [Fact]
+    public void J50_Missions_ListsDailyMainAndItemMissionsAndClaims()
+    {
+        GameObject root = Scene("Missions");
+        root.SetActive(false);
+        UIMissionComponent ui = Wire(root.AddComponent<UIMissionComponent>(), root, "m_Close=Close", "btn_Daily=Daily", "btn_Primary=Primary",
+            "btn_Achieve=Achieve", "btn_Sociaty=Guild", "btn_Refresh=Refresh");
+        MissionGrid grid = ui.m_grid = MissionList(root, "List");
+        root.SetActive(true);
+        var log = new List<string>();
+        var tabs = new Hashtable();
+        foreach (string k in new[] { "Close", "Daily", "Primary", "Achieve", "Sociaty", "Refresh" }) tabs[k] = (EventDelegate.Callback)(() => log.Add(k));
+        ui.Init(tabs);
+        grid.m_delegateGo = id => log.Add("goto " + id); grid.m_delegateRe = id => log.Add("claim " + id);
+        grid.m_delegateRole = () => 40; grid.m_delegateMove = id => log.Add("move " + id); grid.m_dele = id => log.Add("item " + id);
+        var gold = new List<MissionItem.CMissRewardStruct> { new MissionItem.CMissRewardStruct(1, 0, 100, 1, "") };
+        var exp = new List<MissionItem.CMissRewardStruct> { new MissionItem.CMissRewardStruct(6, 0, 25, 1, "") };
+        ui.setGridList(new List<MissionItem.CElementStruct> { new MissionItem.CElementStruct(5, "Win 3", "Arena", "3/3", MissionItem.EState.EReceive, gold, 0),
+            new MissionItem.CElementStruct(6, "Win 5", "Arena", "1/5", MissionItem.EState.EGoto, exp, 1),
+            new MissionItem.CElementStruct(7, "Login", "", "1/1", MissionItem.EState.EReceived, null, 0) });
+        Transform g = grid.transform.Find("Grid");
+        Transform[] rows = g.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToArray();
+        Assert.Equal(new[] { "1", "2" }, rows.Select(t => t.name));
+        Assert.Equal("Win 3|3/3|x100|ui_golds", string.Join("|", rows[0].Find("Title").GetComponent<UILabel>().text, rows[0].Find("Schedule").GetComponent<UILabel>().text,
+            rows[0].Find("R0/Text").GetComponent<UILabel>().text, rows[0].Find("R0/Gold").GetComponent<UISprite>().spriteName));
+        Assert.Equal("x1000", rows[1].Find("R0/Text").GetComponent<UILabel>().text);
+        Assert.True(rows[0].Find("Receive").gameObject.activeSelf);
+        Assert.True(rows[1].Find("Goto").gameObject.activeSelf);
+        Ui.Click(rows[0].gameObject);
+        Assert.False(rows[0].gameObject.activeSelf);
+        Ui.Click(rows[1].Find("Goto").gameObject);
+
+        // Next refresh: the claimed row is reused for an unfinished mission; tapping it must not claim it.
+        ui.setGridList(new List<MissionItem.CElementStruct> { new MissionItem.CElementStruct(8, "Win 9", "Arena", "0/9", MissionItem.EState.EGoto, gold, 1) });
+        Assert.True(rows[0].gameObject.activeSelf);
+        Ui.Click(rows[0].gameObject);
+        Ui.Click(rows[0].Find("Goto").gameObject);
+
+        // Main story: a gem reward, then gold in the same slot.
+        ui.SetGridL(new List<MainMissItem.CElementStruct> { new MainMissItem.CElementStruct(11, "Chapter 1", "Beat the boss", MainMissItem.EState.EMoveTo, new Hashtable { { "DIAMOND", 5 } }, null) });
+        Assert.Equal("ui_gem", rows[0].Find("R0/Gold").GetComponent<UISprite>().spriteName);
+        ui.SetGridL(new List<MainMissItem.CElementStruct> { new MainMissItem.CElementStruct(12, "Chapter 2", "Beat the boss", MainMissItem.EState.EMoveTo, new Hashtable { { "GOLD", 300 } }, null) });
+        Assert.Equal("300|ui_golds|Chapter 2", rows[0].Find("R0/Text").GetComponent<UILabel>().text + "|" + rows[0].Find("R0/Gold").GetComponent<UISprite>().spriteName
+            + "|" + rows[0].Find("Title").GetComponent<UILabel>().text);
+        Ui.Click(rows[0].Find("Goto").gameObject);
+
+        ui.setGridListt(new List<Item.CElementStruct> { new Item.CElementStruct(21, "Collect", "10 gems", "10/10", new Hashtable { { "GEM", 50 } }, Item.EReceive.EReceived, true, null),
+            new Item.CElementStruct(22, "Collect", "20 gems", "12/20", null, Item.EReceive.ENoReceive, false, null) });
+        Assert.Equal("50|ui_gem", rows[0].Find("R0/Text").GetComponent<UILabel>().text + "|" + rows[0].Find("R0/Gold").GetComponent<UISprite>().spriteName);
+        Assert.False(rows[1].Find("Receive").gameObject.activeSelf);
+        Ui.Click(rows[1].gameObject);
+        Ui.Click(rows[0].gameObject);
+        foreach (string b in new[] { "Daily", "Primary", "Achieve", "Guild", "Refresh", "Close" }) Ui.Click(root, b);
+        Ui.Frames(2);
+        Assert.Equal(new[] { "claim 5", "goto 6", "goto 8", "move 12", "item 21", "Daily", "Primary", "Achieve", "Sociaty", "Refresh", "Close" }, log);
         Assert.Empty(Host.Errors);
     }
 }
