@@ -103,6 +103,10 @@ public class FortressItem : MonoBehaviour {
 			NGUITools.SetActive(m_itemquality[i].gameObject, false);
 			m_itemnum[i].text = string.Empty;
 		}
+		for (int i = 0; i < m_rewardIcon.Count; i++) {
+			NGUITools.SetActive(m_rewardIcon[i].gameObject, false);
+			m_rewardName[i].text = string.Empty;
+		}
 
 		//奖励
 		if (data.m_rewardlist != null) {

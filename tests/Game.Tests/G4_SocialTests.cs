@@ -704,4 +704,53 @@ public class G4_SocialTests
         Assert.Equal(new[] { "claim 5", "goto 6", "goto 8", "move 12", "item 21", "Daily", "Primary", "Achieve", "Sociaty", "Refresh", "Close" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J51_Achievements_ListsMissionsTicksAndClaims()
+    {
+        string r = "Fort/Grid/BG/";
+        GameObject root = Scene("Achievements", "Fort/Grid:UIGrid", r + "Go:UISprite+UIEventListener", r + "R0/Q:UISprite", r + "R1/Q:UISprite");
+        Wire(Add<FortressItem>(root, "Fort/Grid/BG"), root, "m_MissionName=" + r + "Name", "m_Demand=" + r + "Demand", "m_Time=" + r + "Time",
+            "btn_text=" + r + "Go/Label", "btn_Goto=" + r + "Go", "m_rewardName=" + Slots(r, "Text", 2), "m_rewardIcon=" + Slots(r, "Icon", 2),
+            "m_itemquality=" + Slots(r, "Q", 2), "m_itemicon=" + Slots(r, "Q/Icon", 2), "m_itemflag=" + Slots(r, "Q/Flag", 2), "m_itemnum=" + Slots(r, "Q/Num", 2));
+        FortressGrid grid = Add<FortressGrid>(root, "Fort");
+        var log = new List<string>();
+        grid.m_accept = id => log.Add("accept " + id); grid.m_receive = id => log.Add("receive " + id); grid.m_finish = id => log.Add("finish " + id);
+        var F = (Func<uint, string, FortressItem.CRewardStruct>)((type, n) => new FortressItem.CRewardStruct(type, 1, n, 4, "9001"));
+        var Q = FortressItem.EQuality.EGreen;
+        UIMissionComponent ui = new GameObject("UI").AddComponent<UIMissionComponent>();
+        ui.m_forgrid = grid;
+        ui.SetForGridList(new List<FortressItem.CElementStruct> {
+            new FortressItem.CElementStruct(1, "Escort", "Guard the cart", 0, new List<FortressItem.CRewardStruct> { F(1, "100"), F(5, "20") }, FortressItem.EState.EAccept, Q),
+            new FortressItem.CElementStruct(2, "Scout", "Find the camp", 3, new List<FortressItem.CRewardStruct> { F(4, "Pathfinder") }, FortressItem.EState.ECanReceive, FortressItem.EQuality.EOrange) });
+        Transform a = grid.transform.Find("Grid").GetChild(1), b = grid.transform.Find("Grid").GetChild(2);
+        Assert.Equal("[00ff00]Escort<FORTRESS_MISSION_GREEN>|<MISSION_ACCEPT>|x100|ui_golds|x20|ui_gem", string.Join("|", a.Find("Name").GetComponent<UILabel>().text,
+            a.Find("Go/Label").GetComponent<UILabel>().text, a.Find("R0/Text").GetComponent<UILabel>().text, a.Find("R0/Icon").GetComponent<UISprite>().spriteName,
+            a.Find("R1/Text").GetComponent<UILabel>().text, a.Find("R1/Icon").GetComponent<UISprite>().spriteName));
+        Assert.Equal("Pathfinder|uibtn2_normal", b.Find("R0/Text").GetComponent<UILabel>().text + "|" + b.Find("Go").GetComponent<UISprite>().spriteName);
+        Host.RunSeconds(1f);
+        Assert.StartsWith("00:00:0", b.Find("Time").GetComponent<UILabel>().text);
+        Ui.Click(a.Find("Go").gameObject);
+        Ui.Click(b.Find("Go").gameObject);
+
+        // Refreshed: the first pooled row now holds one equipment reward; its old currency slots clear.
+        grid.AddGridItem(new List<FortressItem.CElementStruct> { new FortressItem.CElementStruct(3, "Hunt", "Slay 5 wolves", 0,
+            new List<FortressItem.CRewardStruct> { F(2, "1") }, FortressItem.EState.EFinish, FortressItem.EQuality.EWhite) });
+        Assert.Equal("x1|uibox_itemquality04|<MISSION_FINISH>", a.Find("R0/Q/Num").GetComponent<UILabel>().text + "|" + a.Find("R0/Q").GetComponent<UISprite>().spriteName
+            + "|" + a.Find("Go/Label").GetComponent<UILabel>().text);
+        Assert.False(a.Find("R0/Icon").gameObject.activeSelf);
+        Assert.False(a.Find("R1/Icon").gameObject.activeSelf);
+        Assert.Equal("", a.Find("R1/Text").GetComponent<UILabel>().text);
+        Assert.False(b.gameObject.activeSelf);
+        Ui.Click(a.Find("Go").gameObject);
+
+        GameObject dlg = Scene("Dialogs");
+        var sure = new Hashtable { { "Sure", (EventDelegate.Callback)(() => log.Add("sure " + UIButton.current.transform.parent.name)) } };
+        Wire(Add<FortressReceiveComponent>(dlg, "Fortress"), dlg, "m_Sure=Fortress/Sure").Init(sure);
+        Wire(Add<AchieveReceiveComponent>(dlg, "Achieve"), dlg, "m_Sure=Achieve/Sure").Init(sure);
+        Wire(Add<MissionReceiveComponent>(dlg, "Mission"), dlg, "m_Sure=Mission/Sure").Init(sure);
+        foreach (Transform d in dlg.transform) Ui.Click(d.Find("Sure").gameObject);
+        Assert.Equal(new[] { "accept 1", "receive 2", "finish 3", "sure Fortress", "sure Achieve", "sure Mission" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
