@@ -753,4 +753,39 @@ public class G4_SocialTests
         Assert.Equal(new[] { "accept 1", "receive 2", "finish 3", "sure Fortress", "sure Achieve", "sure Mission" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J52_Leisure_ListsEntriesAndReportsTheTappedOne()
+    {
+        string r = "List/Grid/Leisure/";
+        GameObject root = Scene("Leisure", "List/Grid:UIGrid", "List/Grid/Leisure:UIEventListener");
+        Wire(Add<LeisureItem>(root, "List/Grid/Leisure"), root, "text_LeisureName=" + r + "Title/Name", "text_LeisureDemand=" + r + "Demand",
+            "text_LeisureLevel=" + r + "Level", "m_bg=" + r + "Bg", "m_unlock=" + r + "Lock", "m_title=" + r + "Title", "m_leisure=" + r + "Art",
+            "m_bottom=" + r + "Bottom", "m_redpoint=" + r + "Red");
+        Ui.Path(root, r + "Lock").SetActive(false);
+        UILeisureComponent ui = Wire(root.AddComponent<UILeisureComponent>(), root, "btn_Close=Close", "m_grid=List");
+        var log = new List<string>();
+        ui.Init(new Hashtable { { "Close", (EventDelegate.Callback)(() => log.Add("close")) } });
+        ui.m_grid.m_delegate = id => log.Add("open " + id);
+        var entries = new List<LeisureItem.CElementStruct> { new LeisureItem.CElementStruct(3, "Fishing", "Catch fish", "Lv.10", true, true),
+            new LeisureItem.CElementStruct(4, "null", "Opens at Lv.30", "Lv.30", true, false) }; // "null": still locked
+        ui.setGridList(entries);
+        ui.setGridList(entries);
+        Ui.Frames(1);
+        Transform grid = root.transform.Find("List/Grid");
+        Assert.Equal(new[] { "3", "4" }, grid.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
+        Transform fish = grid.Find("3"), locked = grid.Find("4");
+        Assert.Equal("Fishing|Catch fish|Lv.10", string.Join("|", new[] { "Title/Name", "Demand", "Level" }.Select(p => fish.Find(p).GetComponent<UILabel>().text)));
+        Assert.True(fish.Find("Red").gameObject.activeSelf);
+        Assert.False(fish.Find("Lock").gameObject.activeSelf);
+        Assert.Equal(fish.Find("Bg").GetComponent<UITexture>(), entries[0].m_Texture);
+        Assert.True(locked.Find("Lock").gameObject.activeSelf);
+        Assert.False(locked.Find("Title").gameObject.activeSelf);
+        Assert.False(locked.Find("Level").gameObject.activeSelf);
+        Ui.Click(fish.gameObject);
+        Ui.Click(locked.gameObject);
+        Ui.Click(root, "Close");
+        Assert.Equal(new[] { "open 3", "open 4", "close" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
