@@ -1,0 +1,205 @@
+// Jobs J02–J12: frame hooks, helpers, panel life cycle, count-downs, editor helpers, icons, scaling,
+// centred lists, screen fit and render order, effect helpers, links in text.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class G1_SharedPartsTests
+{
+    // Adds a script as a prefab holds it: the public fields are filled before Awake and OnEnable run.
+    static T Add<T>(GameObject go, Action<T> fill) where T : Component
+    {
+        bool was = go.activeSelf;
+        go.SetActive(false);
+        T c = go.AddComponent<T>();
+        fill(c);
+        go.SetActive(was);
+        return c;
+    }
+
+    // Runs a private method the editor's context menu or the engine's render pass calls by name.
+    static object Call(object target, string method, params object[] args)
+    {
+        return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, args);
+    }
+
+    [Fact]
+    public void J02_FrameHooks_CallTheLogicOnEngineEvents()
+    {
+        GameObject go = Ui.Make("LuaHooks");
+        List<string> calls = new List<string>();
+        go.AddComponent<UpdateCallBack>().m_pCallBack = () => calls.Add("update");
+        go.AddComponent<LateUpdateCallBack>().m_pCallBack = () => calls.Add("late");
+        go.AddComponent<OnGUICallBack>().m_pCallBack = () => calls.Add("gui");
+        go.AddComponent<OnWillRenderCallBack>().m_pCallBack = () => calls.Add("willRender");
+        go.AddComponent<OnPostRenderCallBack>().m_pCallBack = () => calls.Add("postRender");
+        go.AddComponent<OnRenderCallBack>().m_pCallBack = () => calls.Add("render");
+        go.AddComponent<OnDestroyCallBack>().m_pCallBack = () => calls.Add("destroy");
+        go.AddComponent<OnPlatformMessageCallBack>().m_pCallBack = s => calls.Add("platform:" + s);
+        go.AddComponent<OnRenderImageCallBack>().m_pCallBack = (src, dst) => calls.Add("image:" + src.width);
+        go.AddComponent<Bridge>().BUA = s => calls.Add("bridge:" + s);
+        MonoBridge mono = go.AddComponent<MonoBridge>();
+        MonoBridge.UpdateDelegate tick = () => calls.Add("tick");
+        mono.AddUpdateDelegate(tick);
+        GameObject idle = new GameObject("NoHandler"); // harmless: hooks with no handler set do nothing
+        idle.AddComponent<UpdateCallBack>();
+        idle.AddComponent<Bridge>().Going("lost");
+
+        Ui.Frames(2);
+        Assert.Equal(new[] { "update", "tick", "late" }, new[] { calls[0], calls[1], calls[2] });
+        Assert.Equal(2, calls.FindAll(c => c == "tick").Count);
+        Assert.Equal(2, calls.FindAll(c => c == "late").Count);
+
+        calls.Clear();
+        mono.RemoveUpdateDelegate(tick);
+        go.SendMessage("OnGUI");
+        go.SendMessage("OnWillRenderObject");
+        go.SendMessage("OnPostRender");
+        go.SendMessage("OnRenderObject");
+        Call(go.GetComponent<OnRenderImageCallBack>(), "OnRenderImage", new RenderTexture(64, 32, 0), new RenderTexture(64, 32, 0));
+        go.SendMessage("OnPlatformMessage", "pay:ok");
+        go.SendMessage("Going", "ua-7");
+        Ui.Frames(1);
+        Assert.DoesNotContain("tick", calls);
+        Assert.Contains("gui", calls);
+        Assert.Contains("willRender", calls);
+        Assert.Contains("postRender", calls);
+        Assert.Contains("render", calls);
+        Assert.Contains("image:64", calls);
+        Assert.Contains("platform:pay:ok", calls);
+        Assert.Contains("bridge:ua-7", calls);
+
+        UnityEngine.Object.Destroy(go);
+        Ui.Frames(1);
+        Assert.Equal("destroy", calls[calls.Count - 1]);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J02_ScreenColorEffect_BlitsWithItsMaterialWhileEnabled()
+    {
+        GameObject cam = Ui.Make("Camera");
+        cam.AddComponent<CGEventHelper>().PlayAnimation(1, "idle");
+        ScreenColorEffect fx = Add<ScreenColorEffect>(cam, e => e.m_Material = new Material(Shader.Find("ScreenColor")));
+        Ui.Frames(1);
+        Assert.True(fx.enabled);
+        Call(fx, "OnRenderImage", new RenderTexture(8, 8, 0), new RenderTexture(8, 8, 0));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J03_TextAndItemHelpers_AnswerFromTheLogicsTables()
+    {
+        Dictionary<string, string> strings = new Dictionary<string, string>
+        {
+            { "CHILESE_NUMS", "零|一|二|三|四|五|六|七|八|九|十" }, { "BTN_OK", "确定" },
+        };
+        LogicHelper.GetUIString = null; // harmless: no table yet gives empty text
+        Assert.Equal(string.Empty, LogicHelper.GetUIStringById("BTN_OK"));
+        LogicHelper.GetUIString = k => strings[k];
+        Assert.Equal("确定", LogicHelper.GetUIStringById("BTN_OK"));
+        Assert.Equal("三", UILogicHelper.GetZhongWenShuZi(3));
+        Assert.Equal("十", UILogicHelper.GetZhongWenShuZi(10));
+        Assert.Equal(string.Empty, UILogicHelper.GetZhongWenShuZi(11));
+
+        Application.persistentDataPath = "/data/game";
+        LogicHelper.Init();
+        Assert.Equal("/data/game/ui/a.txt", LogicHelper.MakeCShapePath("ui/a.txt"));
+        Assert.Equal("file:///data/game/ui/a.txt", LogicHelper.MakeFullPath("ui/a.txt"));
+        Assert.Null(LogicHelper.CallPlatform("DataPath", null));
+        Assert.False(LogicHelper.PlayMovie("intro.mp4"));
+        GameObject root = Ui.Make("Root", "A/B/Target", "A/C");
+        Assert.Same(Ui.Path(root, "A/B/Target"), LogicHelper.FindObjectRecursively(root, "Target"));
+        Assert.Null(LogicHelper.FindObjectRecursively(root, "Missing"));
+
+        Assert.Equal((Color)new Color32(62, 137, 199, 255), UILogicHelper.GetQualityColor(3u));
+        Assert.Equal(Color.white, UILogicHelper.GetQualityColor(9u));
+        Assert.Equal("[48B348]Sword[FFFFFF]", UILogicHelper.GetQualityColor("Sword", 2));
+        Assert.Equal("[1dff00]Sword[-]", UILogicHelper.GetQualityColor("Sword", 2, false));
+        Assert.Equal(new uint[] { 0, 1, 2, 3, 3, 4 }, Array.ConvertAll(new uint[] { 0, 1, 3, 4, 6, 7 }, UILogicHelper.GetPartnerQuality));
+
+        UIAtlas items = new GameObject("Atlas_Items").AddComponent<UIAtlas>();
+        items.spriteMaterial = new Material(Shader.Find("Unlit/Transparent Colored"));
+        UILogicHelper.m_delegateGetAtlasByName = n => n == "Atlas_Items" ? items : null;
+        UILogicHelper.m_delegateGetItemBgType = (id, def) => (UIBagItem.EItemBgType)(def % 2);
+        UILogicHelper.InitShader();
+        UILogicHelper.ChangeAtlasGreyShader("Atlas_Items(Clone)");
+        Assert.Equal("_Grey Colored (SoftClip)", items.spriteMaterial.shader.name);
+        UILogicHelper.DestroyGreyAtlasClone("Atlas_Items");
+        Assert.Equal("Unlit/Transparent Colored", items.spriteMaterial.shader.name);
+        UILogicHelper.ChangeAtlasGreyShader("Atlas_Unknown");
+        Assert.Same(items, UILogicHelper.GetAtlasByName("Atlas_Items"));
+        Assert.Equal((UIBagItem.EItemBgType)1, UILogicHelper.GetItemBgType(Guid.Empty, 3));
+
+        List<uint> sounds = new List<uint>();
+        UILogicHelper.m_delegatePlaySound = null;
+        UILogicHelper.PlaySoundById(1);
+        UILogicHelper.m_delegatePlaySound = sounds.Add;
+        UILogicHelper.PlaySoundById(7);
+        Assert.Equal(new uint[] { 7 }, sounds);
+        UILogicHelper.m_delegatePlaySound = null;
+        UILogicHelper.m_delegateGetAtlasByName = null;
+        UILogicHelper.m_delegateGetItemBgType = null;
+        LogicHelper.GetUIString = null;
+    }
+
+    // A panel as the logic's screens derive it from UIMaster, recording the calls it gets.
+    class G1Panel : UIMaster
+    {
+        public List<string> Log = new List<string>();
+        protected override void OnAwake() { Log.Add("awake"); }
+        protected override void OnUpdate() { Log.Add("update"); }
+        protected override IEnumerator OnStart() { Log.Add("start"); yield return null; Log.Add("started"); }
+        protected override void OnBeginDestroy() { Log.Add("destroy"); }
+        protected override void OnShow(params object[] _args) { Log.Add("show:" + string.Join(",", _args) + ":" + gameObject.activeSelf); }
+        protected override void OnReShow() { Log.Add("reshow"); }
+        protected override void OnClose(params object[] _args) { Log.Add("close:" + string.Join(",", _args)); }
+    }
+
+    [Fact]
+    public void J04_PanelLifeCycle_ShowCloseReShowRunTweensAndCallbacks()
+    {
+        GameObject root = Ui.Make("UIBagPanel", "Frame");
+        TweenScale tween = Add<TweenScale>(Ui.Path(root, "Frame"), t => { t.from = Vector3.one * 0.5f; t.to = Vector3.one; t.duration = 0.5f; t.enabled = false; });
+        G1Panel panel = Add<G1Panel>(root, p => p.m_Tweeners = new UITweener[] { tween, null });
+        Ui.Frames(2);
+        Assert.False(root.activeSelf);
+        Assert.Equal(new[] { "awake" }, panel.Log);
+
+        panel.Show("bag", 3);
+        Assert.True(panel.GetActiveSelf());
+        Assert.Equal("show:bag,3:False", panel.Log[1]);
+        Host.RunSeconds(0.6f);
+        Assert.Equal(Vector3.one, Ui.Path(root, "Frame").transform.localScale);
+        Assert.Equal(1, panel.Log.FindAll(s => s == "start").Count);
+        Assert.Contains("started", panel.Log);
+        Assert.Contains("update", panel.Log);
+
+        panel.Close("ok");
+        Ui.Frames(3);
+        Assert.True(root.activeSelf);
+        Assert.DoesNotContain("close:ok", panel.Log);
+        Host.RunSeconds(0.6f);
+        Assert.False(root.activeSelf);
+        Assert.Equal(Vector3.one * 0.5f, Ui.Path(root, "Frame").transform.localScale);
+        Assert.Equal("close:ok", panel.Log[panel.Log.Count - 1]);
+
+        panel.Log.Clear();
+        Ui.Frames(2);
+        Assert.Empty(panel.Log);
+        panel.ReShow();
+        Host.RunSeconds(0.6f);
+        Assert.True(root.activeSelf);
+        Assert.Equal("reshow", panel.Log[0]);
+        Assert.DoesNotContain("start", panel.Log);
+        Assert.Equal(Vector3.one, Ui.Path(root, "Frame").transform.localScale);
+        UnityEngine.Object.Destroy(root);
+        Ui.Frames(1);
+        Assert.Equal("destroy", panel.Log[panel.Log.Count - 1]);
+        Assert.Empty(Host.Errors);
+    }
+}
