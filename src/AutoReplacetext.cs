@@ -29,8 +29,9 @@ public class AutoReplacetext : MonoBehaviour {
 	[ContextMenu("绑定UI字符串")]
 	void FindText()
 	{
-		m_label.Clear ();
-		m_ShowStr.Clear ();
+		m_text.Clear ();
+		m_content.Clear ();
+		m_mark.Clear ();
 		Hashtable staticText = new Hashtable ();
 		staticText.Add ("确定","AUTOMATICBTNTEXT_OK");
 		staticText.Add ("完成","AUTOMATICBTNTEXT_DONE");

@@ -10,6 +10,9 @@ using Xunit;
 
 public class G1_SharedPartsTests
 {
+    // Loads the NGUI stand-in before Ui.Make looks its types up by name.
+    static G1_SharedPartsTests() { typeof(UILabel).Assembly.GetTypes(); }
+
     // Adds a script as a prefab holds it: the public fields are filled before Awake and OnEnable run.
     static T Add<T>(GameObject go, Action<T> fill) where T : Component
     {
@@ -201,5 +204,85 @@ public class G1_SharedPartsTests
         Ui.Frames(1);
         Assert.Equal("destroy", panel.Log[panel.Log.Count - 1]);
         Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J05_CountDownLabels_TickEachSecondAndReportTheEnd()
+    {
+        GameObject root = Ui.Make("MainMenu", "Time/lbl:UILabel");
+        List<bool> done = new List<bool>();
+        AutoCountDownNGUILabel counter = Add<AutoCountDownNGUILabel>(root, c => c.m_LabelObject = Ui.Path(root, "Time"));
+        counter.m_OnCounterDone = done.Add;
+        counter.CountSeconds = 3;
+        Assert.Equal("00:00:03", Ui.Text(root, "Time/lbl"));
+        Host.RunSeconds(1.1f);
+        Assert.Equal("00:00:02", Ui.Text(root, "Time/lbl"));
+        Host.RunSeconds(2f);
+        Assert.Equal("00:00:00", Ui.Text(root, "Time/lbl"));
+        Assert.False(Ui.Path(root, "Time").activeSelf);
+        Assert.Equal(new[] { false, false, false, true }, done);
+        Host.RunSeconds(2f);
+        Assert.Equal(4, done.Count);
+
+        counter.CountSeconds = 90061;
+        Assert.True(Ui.Path(root, "Time").activeSelf);
+        Assert.Equal("25:01:01", Ui.Text(root, "Time/lbl"));
+        Add<TestAutoCountDownUILabel>(new GameObject("Harness"), t => t.Label = counter);
+        Host.RunSeconds(0.5f); // the count goes on at the coroutine's next second
+        Assert.Equal("25:01:00", Ui.Text(root, "Time/lbl"));
+        Assert.Equal(5, done.Count);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J06_EditorHelpers_BindLabelsToKeysExportAndRestore()
+    {
+        GameObject root = Ui.Make("Shop", "Title:UILabel", "Btn/lbl:UILabel", "Note:UILabel", "Blank:UILabel", "Copy:UILabel");
+        Ui.Get<UILabel>(root, "Title").text = "商店";
+        Ui.Get<UILabel>(root, "Btn/lbl").text = "确定";
+        Ui.Get<UILabel>(root, "Note").text = "说明";
+        Ui.Get<UILabel>(root, "Copy").text = "商店";
+        AutoReplacetext auto = root.AddComponent<AutoReplacetext>();
+        auto.FIndUITEXT();
+        Assert.Equal(new[] { "商店", "确定", "说明", "商店" }, auto.m_ShowStr);
+        auto.m_label.RemoveAll(l => l.name != "Note"); // the designer keeps only the label to leave alone
+
+        string cwd = Directory.GetCurrentDirectory(), dir = Directory.CreateTempSubdirectory().FullName;
+        Directory.CreateDirectory(System.IO.Path.Combine(dir, "D:"));
+        Directory.SetCurrentDirectory(dir);
+        try
+        {
+            Call(auto, "FindText"); // m_verify still true: nothing happens
+            Assert.Empty(auto.m_mark);
+            auto.m_verify = false;
+            auto.m_style = AutoReplacetext.BindStyle.CodeName;
+            Call(auto, "FindText");
+            Assert.Equal("<Name Key=\"ShopAUTOMATIC00\" Value=\"商店\"/>\n", File.ReadAllText("D://text.txt"));
+        }
+        finally { Directory.SetCurrentDirectory(cwd); }
+        Assert.True(auto.m_verify);
+        Assert.Equal(new[] { "ShopAUTOMATIC00", "AUTOMATICBTNTEXT_OK", "ShopAUTOMATIC00" }, auto.m_mark);
+        Assert.Equal("AUTOMATICBTNTEXT_OK", Ui.Text(root, "Btn/lbl"));
+        Assert.Equal("说明", Ui.Text(root, "Note"));
+
+        UILogicHelper.m_delegateGetUIStringById = k => "<" + k + ">";
+        GameObject shown = UnityEngine.Object.Instantiate(root);
+        UILogicHelper.m_delegateGetUIStringById = null;
+        Assert.Equal("<ShopAUTOMATIC00>", Ui.Text(shown, "Title"));
+        Assert.Equal("<AUTOMATICBTNTEXT_OK>", Ui.Text(shown, "Btn/lbl"));
+        Assert.Equal("<ShopAUTOMATIC00>", Ui.Text(shown, "Copy"));
+        Assert.Equal("说明", Ui.Text(shown, "Note"));
+
+        auto.Recoverly();
+        Assert.Equal("确定", Ui.Text(root, "Btn/lbl"));
+        Assert.Empty(auto.m_mark);
+        auto.m_Clear = true;
+        Call(auto, "ClearAlltext");
+        Assert.Equal("", Ui.Text(root, "Title"));
+        Assert.Equal("", Ui.Text(root, "Note"));
+
+        GameObject grid = Ui.Make("Grid", "a", "b", "c");
+        Call(grid.AddComponent<UIAutoRenameItem>(), "Rename");
+        Assert.Equal(new[] { "00", "01", "02" }, new[] { grid.transform.GetChild(0).name, grid.transform.GetChild(1).name, grid.transform.GetChild(2).name });
     }
 }
