@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -284,5 +285,68 @@ public class G1_SharedPartsTests
         GameObject grid = Ui.Make("Grid", "a", "b", "c");
         Call(grid.AddComponent<UIAutoRenameItem>(), "Rename");
         Assert.Equal(new[] { "00", "01", "02" }, new[] { grid.transform.GetChild(0).name, grid.transform.GetChild(1).name, grid.transform.GetChild(2).name });
+    }
+
+    static UIAtlas Atlas(string name) { return new GameObject(name).AddComponent<UIAtlas>(); }
+
+    [Fact]
+    public void J07_IconsAndStars_ShowItemMonsterAndPartnerData()
+    {
+        Dictionary<string, UIAtlas> atlases = new Dictionary<string, UIAtlas>();
+        foreach (string n in new[] { "Atlas_Items", "Atlas_Monsters", "Atlas_Skills" }) atlases[n] = Atlas(n);
+        UILogicHelper.m_delegateGetAtlasByName = n => atlases[n];
+        GameObject root = Ui.Make("Icon", "icon:UISprite", "amount:UILabel", "ranklv:UIGrid", "ranklv/s1:UISprite",
+            "ranklv/s2:UISprite", "ranklv/s3:UISprite", "hp:UISlider", "die:UILabel");
+        root.AddComponent<UISprite>();
+        UIIconComponent icon = Add<UIIconComponent>(root, c => c.m_dieLabel = Ui.Get<UILabel>(root, "die"));
+        Ui.Path(root, "die").SetActive(false);
+
+        icon.SetIconData(null); // harmless: no data leaves the icon as it was
+        icon.SetIconData(new CustomData_ZX.IconData(7, 1001, 3, CustomData_ZX.EIconType.ITEM, 5, 2, 0.5f));
+        Assert.Equal("1001", Ui.Get<UISprite>(root, "icon").spriteName);
+        Assert.Same(atlases["Atlas_Items"], Ui.Get<UISprite>(root, "icon").atlas);
+        Assert.Equal("uibox_itemquality03", root.GetComponent<UISprite>().spriteName);
+        Assert.Equal("Lv.5", Ui.Text(root, "amount"));
+        Assert.Equal(new[] { true, true, false }, new[] { "s1", "s2", "s3" }.Select(n => Ui.Path(root, "ranklv/" + n).activeSelf));
+        Assert.Equal(0.5f, Ui.Get<UISlider>(root, "hp").value);
+
+        icon.SetIconData(new CustomData_ZX.IconData(8, 9, 2, CustomData_ZX.EIconType.MONSTER, 12, 3, 0f));
+        Assert.Equal("icon_9", Ui.Get<UISprite>(root, "icon").spriteName);
+        Assert.Same(atlases["Atlas_Monsters"], Ui.Get<UISprite>(root, "icon").atlas);
+        Assert.Equal("uibox_quality02", root.GetComponent<UISprite>().spriteName);
+        Assert.Equal("12", Ui.Text(root, "amount"));
+        Assert.Equal(Color.gray, Ui.Get<UISprite>(root, "icon").color);
+        Assert.True(Ui.Path(root, "die").activeSelf);
+        icon.SetIconData(new CustomData_ZX.IconData(8, 9, 2, CustomData_ZX.EIconType.MONSTER, 0, 1, -1f), "");
+        Assert.False(Ui.Path(root, "hp").activeSelf);
+        Assert.False(Ui.Path(root, "amount").activeSelf);
+        icon.SetAmountLabel("3", true, true);
+        Assert.True(Ui.Path(root, "amount").activeSelf);
+        Assert.Equal(Color.red, Ui.Get<UILabel>(root, "amount").color);
+        icon.SetIconColor(UIIconComponent.EIconState.NORMAL);
+        Assert.Equal(Color.white, Ui.Get<UISprite>(root, "icon").color);
+
+        UILogicHelper.m_SetIcon = (type, def, count, target) => target.SetIconData(new CustomData_ZX.IconData(def, def, 4, CustomData_ZX.EIconType.SKILL, count));
+        icon.SetIconData(new CustomData_ZX.IconData(55, 0, 0, CustomData_ZX.EIconType.DEFAULT, 1, 3) { m_serverTypeid = 2 }, true);
+        Assert.Equal("55", Ui.Get<UISprite>(root, "icon").spriteName);
+        Assert.Same(atlases["Atlas_Skills"], Ui.Get<UISprite>(root, "icon").atlas);
+        Assert.True(Ui.Path(root, "ranklv/s3").activeSelf);
+        Assert.Equal(400f, Ui.Path(root, "ranklv/s3").transform.localPosition.x);
+
+        GameObject head = Ui.Make("Head", "icon:UISprite", "color:UISprite", "lv:UILabel", "stars:UIGrid", "stars/1:UISprite", "stars/2:UISprite", "stars/3:UISprite");
+        UIStarLv stars = Add<UIStarLv>(Ui.Path(head, "stars"), s => { s.m_grid = s.GetComponent<UIGrid>(); s.m_stars = new[] { "1", "2", "3" }.Select(n => Ui.Path(head, "stars/" + n)).ToArray(); });
+        UIHeadImg img = Add<UIHeadImg>(head, h => { h.m_Icon = Ui.Get<UISprite>(head, "icon"); h.m_PartnerColor = Ui.Get<UISprite>(head, "color"); h.m_PartnerLevel = Ui.Get<UILabel>(head, "lv"); h.m_StarLv = stars; });
+        img.SetData(new UIHeadImg.PartnerData(12, 5, 3, 2));
+        Assert.Equal("icon_12", Ui.Get<UISprite>(head, "icon").spriteName);
+        Assert.Equal("uibox_quality03", Ui.Get<UISprite>(head, "color").spriteName);
+        Assert.Equal("Lv.5", Ui.Text(head, "lv"));
+        Assert.Equal(new[] { true, true, false }, stars.m_stars.Select(g => g.activeSelf));
+        stars.SetStarLv(1);
+        Assert.Equal(new[] { "ui_star_yellow", "ui_star_blank", "ui_star_blank" }, stars.m_stars.Select(g => g.GetComponent<UISprite>().spriteName));
+        stars.SetGreyStar(false);
+        Assert.Equal(Color.white, stars.m_stars[2].GetComponent<UISprite>().color);
+        UILogicHelper.m_delegateGetAtlasByName = null;
+        UILogicHelper.m_SetIcon = null;
+        Assert.Empty(Host.Errors);
     }
 }
