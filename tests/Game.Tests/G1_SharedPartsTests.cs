@@ -349,4 +349,120 @@ public class G1_SharedPartsTests
         UILogicHelper.m_SetIcon = null;
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J08_PopAndPressScaling_PopOnFirstShowAndShrinkWhilePressed()
+    {
+        GameObject root = Ui.Make("Popup", "Window", "Btn:UISprite+BoxCollider");
+        GameObject window = Ui.Path(root, "Window");
+        window.SetActive(false);
+        window.transform.localScale = Vector3.one * 2f;
+        UIPopScale pop = Add<UIPopScale>(window, p => p.m_Start = 0.5f);
+        window.SetActive(true);
+        Assert.Equal(Vector3.one, window.transform.localScale);
+        Host.RunSeconds(0.2f);
+        Assert.Equal(2.2f, window.transform.localScale.x, 2);
+        Host.RunSeconds(0.3f);
+        Assert.Equal(2f, window.transform.localScale.x, 2);
+        Assert.False(pop.enabled);
+        window.SetActive(false);
+        window.SetActive(true);
+        Assert.Equal(2f, window.transform.localScale.x, 2);
+        pop.ScaleWindow(); // the logic pops it again by hand
+        Assert.InRange(window.transform.localScale.x, 1f, 1.3f);
+        Host.RunSeconds(0.5f);
+        Assert.Equal(2f, window.transform.localScale.x, 2);
+
+        GameObject btn = Ui.Path(root, "Btn");
+        btn.GetComponent<BoxCollider>().size = new Vector3(90, 45, 0);
+        UISprite sprite = btn.GetComponent<UISprite>();
+        sprite.autoResizeBoxCollider = true;
+        btn.AddComponent<UIPressScale>();
+        UICamera.Notify(btn, "OnPress", true);
+        Assert.Equal(0.9f, btn.transform.localScale.x, 3);
+        Assert.Equal(100f, btn.GetComponent<BoxCollider>().size.x, 3);
+        Assert.False(sprite.autoResizeBoxCollider);
+        UICamera.Notify(btn, "OnPress", false);
+        Assert.Equal(Vector3.one, btn.transform.localScale);
+        Assert.Equal(new Vector3(90, 45, 0), btn.GetComponent<BoxCollider>().size);
+        Assert.True(sprite.autoResizeBoxCollider);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J09_CentredLists_ScaleTheCentreCardAndSpreadActiveItems()
+    {
+        GameObject root = Ui.Make("Cards", "SV:UIPanel+UIScrollView", "SV/Grid:UICenterOnChild");
+        for (int i = 0; i < 3; i++)
+        {
+            Ui.Build(root, "SV/Grid/" + i + "/card:UISprite+BoxCollider", "SV/Grid/" + i + "/card/face:UISprite");
+            Ui.Path(root, "SV/Grid/" + i).transform.localPosition = new Vector3(0.8f * i, 0, 0);
+        }
+        GameObject grid = Ui.Path(root, "SV/Grid");
+        UICenterOnChild_ZX center = grid.AddComponent<UICenterOnChild_ZX>();
+        Transform card0 = grid.transform.Find("0/card"), card1 = grid.transform.Find("1/card");
+        Assert.Same(grid.transform.GetChild(0), center.SelectedItem);
+        Assert.Equal(2f, card0.localScale.x, 3);
+        Assert.Equal(200f, card0.localPosition.y, 3);
+        Assert.True(card0.GetComponent<BoxCollider>().enabled);
+        Assert.Equal(1f + 0.4f / 1.2f, card1.localScale.x, 3);
+        Assert.Equal(Color.gray, card1.Find("face").GetComponent<UISprite>().color);
+        Assert.False(card1.GetComponent<BoxCollider>().enabled);
+
+        grid.transform.localPosition = new Vector3(-0.8f, 0, 0); // the list has scrolled by one card
+        center.mScrollView.currentMomentum = new Vector3(0.01f, 0, 0);
+        center.OnScrollEffect();
+        Assert.Same(grid.transform.GetChild(1), center.SelectedItem);
+        Assert.Equal(Color.white, card1.GetComponent<UISprite>().color);
+        Assert.False(card0.GetComponent<BoxCollider>().enabled);
+        Assert.Equal(Vector3.zero, center.mScrollView.currentMomentum);
+
+        GameObject bar = Ui.Make("Bar", "a", "b", "c", "d");
+        for (int i = 0; i < 4; i++) bar.transform.GetChild(i).localPosition = new Vector3(100 * i, 5, 0);
+        Ui.Path(bar, "c").SetActive(false);
+        GG_ItemAutoCenterCompoent spread = Add<GG_ItemAutoCenterCompoent>(bar, g => g.m_item = new GameObject[0]);
+        Ui.Frames(1);
+        Assert.Equal(new[] { -100f, 0f, 100f }, new[] { "a", "b", "d" }.Select(n => Ui.Path(bar, n).transform.localPosition.x));
+        Ui.Path(bar, "c").SetActive(true);
+        spread.ReCheckItempostion();
+        Assert.Equal(new[] { -150f, -50f, 50f, 150f }, new[] { "a", "b", "c", "d" }.Select(n => Ui.Path(bar, n).transform.localPosition.x));
+        Assert.Equal(5f, Ui.Path(bar, "d").transform.localPosition.y);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J09_AnimatedGrid_RowsCloseUpSlideInAndScrollToTheOffset()
+    {
+        GameObject root = Ui.Make("Missions", "Scroll:UIPanel", "Scroll/Grid:UIGrid", "Scroll/Grid/0", "Scroll/Grid/1", "Scroll/Grid/2");
+        GameObject grid = Ui.Path(root, "Scroll/Grid");
+        grid.GetComponent<UIGrid>().cellHeight = 100;
+        Uigroid_animation anim = Add<Uigroid_animation>(grid, g => g.m_gundong = Ui.Path(root, "Scroll"));
+        anim.m_offset = Uigroid_animation.offset.MISSION;
+        Ui.Path(grid, "1").SetActive(false);
+        anim.reposition_2();
+        Assert.Equal(-100f, Ui.Path(grid, "2").transform.localPosition.y);
+        Host.RunSeconds(2f);
+        Assert.Equal(216f, Ui.Path(root, "Scroll").transform.localPosition.y, 1);
+
+        Ui.Path(grid, "1").SetActive(true);
+        Ui.Path(grid, "0").transform.localPosition = new Vector3(0, -400, 0);
+        anim.reposition_in_prant();
+        Assert.Equal(new Vector3(1300, 0, 0), Ui.Path(grid, "0").transform.localPosition);
+        Host.RunSeconds(2f);
+        Assert.Equal(new[] { 0f, -100f, -200f }, new[] { "0", "1", "2" }.Select(n => Mathf.Round(Ui.Path(grid, n).transform.localPosition.y)));
+        Assert.Equal(0f, Ui.Path(grid, "0").transform.localPosition.x, 1);
+
+        List<int> shown = new List<int>();
+        GameObject tree = Ui.Make("17"), rock = Ui.Make("rock");
+        foreach (GameObject item in new[] { tree, rock })
+        {
+            Worlditem_show_hidden w = item.AddComponent<Worlditem_show_hidden>();
+            w.add = id => shown.Add(id);
+            w.remove = id => shown.Add(-id);
+            item.SendMessage("OnBecameVisible");
+            item.SendMessage("OnBecameInvisible");
+        }
+        Assert.Equal(new[] { 17, -17 }, shown);
+        Assert.Empty(Host.Errors);
+    }
 }
