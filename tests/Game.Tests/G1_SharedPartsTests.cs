@@ -465,4 +465,139 @@ public class G1_SharedPartsTests
         Assert.Equal(new[] { 17, -17 }, shown);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J10_ScreenFitAndRenderOrder_SizeTheRootAndQueueEffectsAboveWidgets()
+    {
+        int w = Screen.width, h = Screen.height;
+        try
+        {
+            Screen.width = 1920; Screen.height = 1080;
+            GameObject root = Ui.Make("UI Root", "Loading:UITexture+BoxCollider");
+            root.AddComponent<UIRoot>();
+            UIRootScale_ZX fit = Add<UIRootScale_ZX>(root, f => { f.m_aspectRatioHeight = 1024; f.m_aspectRatioWidth = 768; });
+            Ui.Frames(1);
+            UIRoot ui = root.GetComponent<UIRoot>();
+            Assert.Equal(UIRoot.Scaling.FixedSize, ui.scalingStyle);
+            Assert.Equal(1024, ui.activeHeight);
+            Assert.False(fit.enabled);
+            Assert.Equal(new Vector2(1920f * 1024 / 1080, 1024), UIRootScale_ZX.GetRootScaleSize());
+            Screen.width = 1024; Screen.height = 1024; // the window is resized to a squarer shape
+            UICamera.onScreenResize();
+            Assert.Equal(UIRoot.Scaling.FixedSizeOfWidth, ui.scalingStyle);
+            Assert.Equal(1366, ui.manualHeight);
+
+            UITexture mask = Ui.Get<UITexture>(root, "Loading");
+            Ui.Path(root, "Loading").AddComponent<UIMaskComponent>();
+            Assert.Equal(8, mask.mainTexture.width);
+            Assert.Equal(0.78f, mask.color.a, 3);
+            mask.width = 300;
+            Assert.Equal(300f, Ui.Path(root, "Loading").GetComponent<BoxCollider>().size.x);
+        }
+        finally { Screen.width = w; Screen.height = h; }
+
+        GameObject fx = Ui.Make("Effect", "Sparks", "Smoke");
+        Material shared = new Material(Shader.Find("Particles/Additive"));
+        foreach (string n in new[] { "Sparks", "Smoke" }) Ui.Path(fx, n).AddComponent<MeshRenderer>().sharedMaterial = shared;
+        Add<UIRenderQueue>(fx, q => { q.renderQueue = 3100; q.runOnlyOnce = true; });
+        Ui.Frames(1);
+        Assert.Equal(3100, shared.renderQueue);
+        Assert.False(fx.GetComponent<UIRenderQueue>().enabled);
+
+        GameObject menu = Ui.Make("MainMenu", "Btn:UISprite", "Btn/Glow");
+        UIDrawCall dc = new GameObject("_UIDrawCall").AddComponent<UIDrawCall>();
+        dc.renderQueue = 3005;
+        Ui.Get<UISprite>(menu, "Btn").drawCall = dc;
+        GameObject glow = Ui.Path(menu, "Btn/Glow");
+        glow.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Particles/Additive"));
+        UIRenderQueue_v2 q2 = Add<UIRenderQueue_v2>(glow, q => q.m_widget = Ui.Get<UISprite>(menu, "Btn"));
+        Ui.Frames(1);
+        Assert.Equal(3006, glow.GetComponent<Renderer>().sharedMaterial.renderQueue);
+        Ui.Build(glow, "Ring");
+        Ui.Path(glow, "Ring").AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Particles/Additive"));
+        dc.renderQueue = 3010;
+        q2.ReSetRenders();
+        Ui.Frames(1);
+        Assert.Equal(3011, Ui.Path(glow, "Ring").GetComponent<Renderer>().sharedMaterial.renderQueue);
+        q2.HideEffect();
+        Assert.False(glow.activeSelf);
+        q2.ShowEffect();
+        Assert.True(glow.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    // An effect script under the detached object, recording the speed FX Maker hands down.
+    class SpeedProbe : NcEffectBehaviour
+    {
+        public List<float> Speeds = new List<float>();
+        public override void OnUpdateEffectSpeed(float fSpeedRate, bool bRuntime) { Speeds.Add(fSpeedRate); }
+    }
+
+    [Fact]
+    public void J11_EffectAndWaterHelpers_PassSpeedOnDropMarkedObjectsAndSetWaterKeywords()
+    {
+        GameObject effect = Ui.Make("Fx_Fire", "Trail");
+        GameObject trail = Ui.Path(effect, "Trail");
+        SpeedProbe probe = trail.AddComponent<SpeedProbe>();
+        trail.transform.SetParent(null, true);
+        NcDetachObject.Create(effect, trail);
+        NcEffectBehaviour.AdjustSpeedRuntime(effect, 2f);
+        effect.GetComponent<NcDetachObject>().OnUpdateEffectSpeed(3f, false);
+        Assert.Equal(new[] { 2f }, probe.Speeds);
+
+        GameObject editorOnly = Ui.Make("Fx_Guide", "Marker");
+        Ui.Path(editorOnly, "Marker").AddComponent<NcDisableDelayActive>();
+        Ui.Path(editorOnly, "Marker").AddComponent<NcDontActive>();
+        Assert.True(Ui.Path(editorOnly, "Marker"));
+        Ui.Frames(1);
+        Assert.Null(editorOnly.transform.Find("Marker"));
+
+        GameObject water = Ui.Make("Water");
+        water.AddComponent<WaterBase>();
+        Displace displace = water.AddComponent<Displace>();
+        Assert.True(Shader.IsKeywordEnabled("WATER_VERTEX_DISPLACEMENT_ON"));
+        displace.enabled = false;
+        Assert.True(Shader.IsKeywordEnabled("WATER_VERTEX_DISPLACEMENT_OFF"));
+        Assert.False(Shader.IsKeywordEnabled("WATER_VERTEX_DISPLACEMENT_ON"));
+        Add<GerstnerDisplace>(water, g => g.enabled = false);
+        Assert.True(Shader.IsKeywordEnabled("WATER_VERTEX_DISPLACEMENT_OFF"));
+        water.GetComponent<GerstnerDisplace>().enabled = true;
+        Assert.True(Shader.IsKeywordEnabled("WATER_VERTEX_DISPLACEMENT_ON"));
+        Assert.False(Shader.IsKeywordEnabled("WATER_VERTEX_DISPLACEMENT_OFF"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J12_LinksInText_ReportTheLinkOrWordUnderTheTouch()
+    {
+        // Labels are 16 px high, centred: each Latin letter is 8 px wide, starting at x = -200.
+        GameObject root = Ui.Make("Notice", "txt:UILabel+OpenMyURLFuncComponent", "names:UILabel+UIMultipleLabel");
+        UILabel txt = Ui.Get<UILabel>(root, "txt"), names = Ui.Get<UILabel>(root, "names");
+        txt.SetDimensions(400, 16);
+        names.SetDimensions(400, 16);
+        txt.text = "See [url=news/7]here[/url] or [url=shop/2]shop[/url]";
+        List<string> got = new List<string>();
+        OpenMyURLFuncComponent link = Ui.Get<OpenMyURLFuncComponent>(root, "txt");
+        link.onClick = go => got.Add(go.name + ":" + go.GetComponent<OpenMyURLFuncComponent>().url);
+        UICamera.lastHit = new RaycastHit { point = new Vector3(-200 + 8 * 5.5f, 0, 0) }; // on "here"
+        Ui.Click(root, "txt");
+        UICamera.lastHit = new RaycastHit { point = new Vector3(-200 + 8 * 1.5f, 0, 0) }; // on "See": the last link is taken
+        Ui.Click(root, "txt");
+        link.isAutoGetUrl = false;
+        Ui.Click(root, "txt");
+        Assert.Equal(new[] { "txt:news/7", "txt:shop/2", "txt:" }, got);
+
+        names.text = "[ff0000]Ann[-] Bob Cy";
+        UIMultipleLabel multi = Ui.Get<UIMultipleLabel>(root, "names");
+        multi.onClick = go => got.Add(go.GetComponent<UIMultipleLabel>().hitStr);
+        UICamera.lastHit = new RaycastHit { point = new Vector3(-200 + 8 * 1.5f, 0, 0) };
+        Ui.Click(root, "names");
+        UICamera.lastHit = new RaycastHit { point = new Vector3(-200 + 8 * 4.5f, 0, 0) };
+        Ui.Click(root, "names");
+        UICamera.lastHit = new RaycastHit { point = new Vector3(150, 0, 0) }; // past the text: nothing reported
+        Ui.Click(root, "names");
+        Assert.Equal(new[] { "Ann", "Bob" }, got.GetRange(3, got.Count - 3));
+        Assert.Null(multi.hitStr);
+        Assert.Empty(Host.Errors);
+    }
 }
