@@ -1,0 +1,188 @@
+// Jobs J53–J57: new-player rewards, reward pop-ups, sign-in, activities, growth plans and level gifts.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+using Act = UIActivityItem;
+
+public class G5a_RewardsTests
+{
+    /// The logic's string and atlas look-ups; returns the list the callbacks write to.
+    static List<string> Logic()
+    {
+        LogicHelper.GetUIString = k => "#" + k;
+        UILogicHelper.m_delegateGetUIStringById = k => "#" + k;
+        UILogicHelper.m_delegateGetAtlasByName = n => new GameObject(n).AddComponent<UIAtlas>();
+        return new List<string>();
+    }
+
+    /// Fills the public fields of c as the prefab would: "field=path" (paths under c's object, "," for
+    /// lists and arrays); the field's component is added where the object lacks it.
+    static T Fill<T>(T c, params string[] specs) where T : Component
+    {
+        foreach (string spec in specs)
+        {
+            string[] kv = spec.Split('=');
+            FieldInfo f = c.GetType().GetField(kv[0]);
+            Type t = f.FieldType, el = t.IsArray ? t.GetElementType() : t.IsGenericType ? t.GetGenericArguments()[0] : t;
+            object[] v = kv[1].Split(',').Select(p =>
+            {
+                GameObject go = Ui.Path(c.gameObject, p);
+                return el == typeof(GameObject) ? go : (object)(go.GetComponent(el) ?? go.AddComponent(el));
+            }).ToArray();
+            if (t.IsArray) { Array a = Array.CreateInstance(el, v.Length); Array.Copy(v, a, v.Length); f.SetValue(c, a); }
+            else if (t.IsGenericType) { IList l = (IList)Activator.CreateInstance(t); foreach (object o in v) l.Add(o); f.SetValue(c, l); }
+            else f.SetValue(c, v[0]);
+        }
+        return c;
+    }
+
+    static List<T> Rows<T>(GameObject grid) where T : Component
+    {
+        return grid.GetComponentsInChildren<T>().Where(r => r.transform.parent == grid.transform).ToList();
+    }
+
+    static EventDelegate.Callback Say(List<string> got, string what) { return () => got.Add(what); }
+
+    [Fact]
+    public void J53_NewPlayer_ShowsDaysAndReportsReceiveGotoAndPress()
+    {
+        List<string> got = Logic();
+        GameObject root = Ui.Make("NewPlayer", "Scroll/Grid:UIGrid", "Scroll/Grid/Project/Ok1:UISprite", "Scroll/Grid/Project/Ok2:UISprite",
+            "Scroll/Grid/Project/Go1:UIEventListener", "Scroll/Grid/Project/Go2:UIEventListener", "Scroll/Grid/Project/Get:UIEventListener",
+            "Scroll/Grid/Project/I0:UISprite+UIEventListener", "Scroll/Grid/Project/I1:UISprite+UIEventListener");
+        Fill(Ui.Path(root, "Scroll/Grid/Project").AddComponent<UINewPlayerItem>(), "Text_Name=Name", "Text_Time=Time",
+            "Text_Mission1=M1", "Text_Mission2=M2", "Text_Schdule1=S1", "Text_Schdule2=S2", "m_Success1=Ok1", "m_Success2=Ok2",
+            "m_Goto1=Go1", "m_Goto2=Go2", "Btn_Receive=Get", "Btn_Received=Got", "frame_notstart=Off", "frame_start=On",
+            "m_ItemFrame=I0,I1", "m_ItemIcon=I0/Icon,I1/Icon", "m_ItemNum=I0/Num,I1/Num", "m_ItemFlags=I0/Flag,I1/Flag");
+        UINewPlayerComponent ui = Fill(root.AddComponent<UINewPlayerComponent>(), "btn_Close=Close", "m_grid=Scroll");
+
+        ui.Init(new Hashtable { { "Close", Say(got, "close") } });
+        ui.m_grid.m_delegateGo = id => got.Add("goto " + id);
+        ui.m_grid.m_delegateRece = id => got.Add("receive " + id);
+        ui.m_grid.m_delegateCl = (id, down) => got.Add("press " + id + " " + down);
+        var rewards = new List<UINewPlayerItem.CRewardStruct> { new UINewPlayerItem.CRewardStruct(1, 0, 500, "gold", ""),
+            new UINewPlayerItem.CRewardStruct(2, 2031, 3, "sword", "3", UIBagItem.EItemFalgType.Fragment) };
+        ui.setGridList(new List<UINewPlayerItem.CElementStruct> {
+            new UINewPlayerItem.CElementStruct(11, "Day 1", "Win 3", "Log in", "3/3", "0/1", "2d", rewards, UINewPlayerItem.EState.ECanReceive,
+                UINewPlayerItem.EBtnStateOne.ESuccessedOne, UINewPlayerItem.EBtnStateTwo.EGotoTwo, true),
+            // not started yet: no rewards (the code skips a null list) and the state is forced to timed out
+            new UINewPlayerItem.CElementStruct(12, "Day 2", "Win 5", "Lv 10", "0/5", "4/10", "", null, UINewPlayerItem.EState.ECanReceive,
+                UINewPlayerItem.EBtnStateOne.EGotoOne, UINewPlayerItem.EBtnStateTwo.ETimeOutTwo, false) });
+        Ui.Frames(1);
+
+        List<UINewPlayerItem> rows = Rows<UINewPlayerItem>(Ui.Path(root, "Scroll/Grid"));
+        Assert.Equal(2, rows.Count);
+        Assert.Equal(new[] { "Day 1", "Day 2" }, rows.Select(r => r.Text_Name.text));
+        Assert.Equal(200f, rows[1].transform.localPosition.x);
+        UINewPlayerItem day1 = rows[0], day2 = rows[1];
+        Assert.Equal("ui_newplayer_done", day1.m_Success1.GetComponent<UISprite>().spriteName);
+        Assert.False(day1.m_Goto1.activeSelf);
+        Assert.True(day1.Btn_Receive.activeSelf);
+        Assert.Equal(new[] { "109006+1", "2031+2" }, day1.m_ItemFrame.Select(f => f.name));
+        Assert.Equal("uibox_itemquality03", day1.m_ItemFrame[1].GetComponent<UISprite>().spriteName);
+        Assert.Equal("500", day1.m_ItemNum[0].text);
+        Assert.Equal("Atlas_Items", day1.m_ItemIcon[1].atlas.name);
+        Assert.True(day1.m_ItemFlags[1].gameObject.activeSelf);
+        Assert.Equal("piece", day1.m_ItemFlags[1].spriteName);
+        Assert.True(day2.frame_notstart.activeSelf && !day2.frame_start.activeSelf);
+        Assert.Equal(UINewPlayerItem.EState.ETimeOut, day2.GetData().m_state);
+        Assert.False(day2.Btn_Receive.activeSelf || day2.Btn_Received.activeSelf);
+        Assert.Equal(-190f, day2.Text_Time.transform.localPosition.y);
+        Assert.Equal("ui_newplayer_nodone", day2.m_Success2.GetComponent<UISprite>().spriteName);
+
+        Ui.Click(day1.Btn_Receive);
+        Ui.Click(day1.m_Goto2);
+        Ui.Click(day2.m_Goto1);
+        UICamera.Notify(day1.m_ItemFrame[0], "OnPress", true);
+        Ui.Click(root, "Close");
+        Assert.Equal(new[] { "receive 11", "goto 1", "goto 2", "press 109006+1 True", "close" }, got);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J54_RewardPopups_SureCallsBackAndPanelsShowAndClose()
+    {
+        List<string> got = Logic();
+        GameObject root = Ui.Make("Popups");
+        Hashtable sure = new Hashtable { { "Sure", Say(got, "sure") } };
+        UIRewardComponent reward = Fill(Ui.Path(root, "Reward").AddComponent<UIRewardComponent>(), "m_Sure=Sure", "m_RewardName=Name",
+            "m_itemIcon=I0/Icon,I1/Icon", "m_itemNum=I0/Num,I1/Num");
+        ReceiveComponent receive = Fill(Ui.Path(root, "Receive").AddComponent<ReceiveComponent>(), "m_Sure=Sure", "m_number=Num");
+        UIRechargeReceiveComponent recharge = Fill(Ui.Path(root, "Recharge").AddComponent<UIRechargeReceiveComponent>(), "m_Sure=Sure");
+        NewPlayerReceiveComponent newPlayer = Fill(Ui.Path(root, "NewPlayer").AddComponent<NewPlayerReceiveComponent>(), "m_Sure=Sure");
+        CarnivalReceiveComponent carnival = Fill(Ui.Path(root, "Carnival").AddComponent<CarnivalReceiveComponent>(), "m_Sure=Sure");
+        reward.Init(sure); receive.Init(sure); recharge.Init(sure); newPlayer.Init(sure);
+
+        reward.SetVisible(reward.gameObject, false);
+        carnival.SetVisible(carnival.gameObject, false);
+        reward.m_itemNum[1].text = "x5";
+        reward.SetVisible(reward.gameObject, true);
+        Assert.True(reward.gameObject.activeSelf && reward.m_itemNum[1].gameObject.activeInHierarchy);
+        Assert.False(carnival.gameObject.activeSelf);
+        foreach (string p in new[] { "Reward/Sure", "Receive/Sure", "Recharge/Sure", "NewPlayer/Sure" }) Ui.Click(root, p);
+        Assert.Equal(4, got.Count(s => s == "sure"));
+
+        // The UIMaster panels: Awake hides them, Show shows, Close hides and then calls back.
+        GameObject tp = Ui.Path(root, "Target"), cp = Ui.Path(root, "Common");
+        tp.SetActive(false); cp.SetActive(false);
+        UITargetRewardComponet target = Fill(tp.AddComponent<UITargetRewardComponet>(), "m_titleLabel=Title", "m_quitButton=Quit");
+        UICommonRewardsInfoComponent common = cp.AddComponent<UICommonRewardsInfoComponent>();
+        tp.SetActive(true); cp.SetActive(true);
+        Assert.False(tp.activeSelf || cp.activeSelf);
+        Assert.Equal("#HEROOCCMINERAL35", target.m_titleLabel.text);
+        UIMaster.CloseCallback closed = b => { got.Add("closed " + b); return true; };
+        target.Show(Say(got, "quit"));
+        common.Show();
+        Assert.True(tp.activeSelf && cp.activeSelf);
+        Ui.Click(root, "Target/Quit");
+        target.Close(closed);
+        common.Close(closed);
+        Ui.Frames(2);
+        Assert.False(tp.activeSelf || cp.activeSelf);
+        Assert.Equal(new[] { "quit", "closed False", "closed False" }, got.Skip(4));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J55_Sign_DayCellsReportInputAndGridShowsSignedDays()
+    {
+        List<string> got = Logic();
+        GameObject root = Ui.Make("Sign", "Act/Grid:UIGrid");
+        for (int i = 0; i < 31; i++)
+        {
+            string c = "Frame/content/Panel/Grid/" + i;
+            Ui.Build(root, c + ":UIEventListener", c + "/shade:UISprite", c + "/icon:UISprite", c + "/number:UILabel",
+                c + "/viplv:UILabel", c + "/flag:UISprite", c + "/bg:UISprite", "Act/Grid/" + i.ToString("00") + ":UIActivitySineItem");
+        }
+        SignComponent sign = Fill(root.AddComponent<SignComponent>(), "m_Close=Close", "m_Months=Month", "m_Sign=Signed");
+        sign.Init(new Hashtable { { "Close", Say(got, "close") } });
+        sign.Show(go => got.Add("click " + go.name), (go, down) => got.Add("press " + go.name + " " + down));
+        sign.SetStr(new List<string> { "June", "Signed 12" });
+
+        Assert.Equal("June", sign.m_Months.text);
+        Assert.Equal("Signed 12", sign.m_Sign.text);
+        Assert.Same(Ui.Get<UILabel>(root, "Frame/content/Panel/Grid/4/number"), sign.m_SignData[4].m_number);
+        Assert.Same(Ui.Get<UISprite>(root, "Frame/content/Panel/Grid/30/bg"), sign.m_SignData[30].m_bg);
+        Ui.Click(root, "Frame/content/Panel/Grid/4");
+        UICamera.Notify(Ui.Path(root, "Frame/content/Panel/Grid/30"), "OnPress", true);
+        Ui.Click(root, "Close");
+        Assert.Equal(new[] { "click 4", "press 30 True", "close" }, got);
+
+        // The activity page's sign-in grid shows the first n of its 31 days.
+        SignUIObjects objs = Fill(Ui.Path(root, "Act").AddComponent<SignUIObjects>(), "m_activitySineGrid=");
+        List<UIActivitySineItem> days = objs.SetSignMessageGridList(3);
+        Assert.Equal(new[] { "00", "01", "02" }, days.Select(d => d.name));
+        Assert.False(Ui.Path(root, "Act/Grid/03").activeSelf);
+        days[1].SetClickEvent(go => got.Add("day " + go.name), null);
+        Ui.Click(days[1].gameObject);
+        Ui.Frames(1);
+        Assert.Equal("day 01", got.Last());
+        Assert.Equal(400f, days[2].transform.localPosition.x);
+        Assert.Equal(31, objs.SetSignMessageGridList(40).Count);
+        Assert.Empty(Host.Errors);
+    }
+}
