@@ -96,6 +96,8 @@ public class UIActivityComponent : MonoBehaviour
 	{
 	    //关闭委托
 		EventDelegate.Add (btn_Close.onClick, (EventDelegate.Callback)callbackDic["Close"]);
+		UIEventListener.Get(m_bestPlayBuyButton.gameObject).onClick += BestPlanBuyButtonHandler;
+		UIEventListener.Get(m_goodPlayBuyButton.gameObject).onClick += GoodPlanBuyButtonHandler;
 	}
 
 	//设置显隐

@@ -196,6 +196,7 @@ public class UIActivityGrid  : MonoBehaviour
 			}
 			m_Grid.keepWithinPanel = true;
 			m_Grid.repositionNow = true;
+			m_clones.Clear();
 		}
 		else
 			m_clones = new List<GameObject>();

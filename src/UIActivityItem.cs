@@ -671,6 +671,7 @@ public class UIActivityItem : MonoBehaviour
         name = _SharedId.ToString("0000");
         m_Sahredstate = _state;
         m_SharedId = _SharedId;
+        clickshared = _click;
         int Retain_Start = 105001;//保留id开始
         int Retain_End = 105999;//保留id结束
         text_title.text = data.m_title;
@@ -897,8 +898,7 @@ public class UIActivityItem : MonoBehaviour
 
     }
     /// <summary>
-    /// Reports the share id, not the data guid. clickshared must be set before the button can be
-    /// pressed.
+    /// Reports the share id, not the data guid, to the _click given to SetUIData_Shared.
     /// </summary>
     private void EventClick(GameObject _Go)
     {

@@ -185,4 +185,113 @@ public class G5a_RewardsTests
         Assert.Equal(31, objs.SetSignMessageGridList(40).Count);
         Assert.Empty(Host.Errors);
     }
+
+    // ---- J56: the activity panel ----
+
+    static Act.CElementStruct Row(int guid, string title, Act.EState state, params Act.CRewardStruct[] rewards)
+    {
+        return new Act.CElementStruct(guid, title, "1/2", "1", state, rewards.ToList(), false, true, "", 0, 0, false, false);
+    }
+
+    static UIActivityComponent BuildActivity(GameObject root)
+    {
+        GameObject list = Ui.Path(root, "List");
+        list.SetActive(false);
+        string g = "List/Grid/Group/";
+        Ui.Build(root, "List/Grid:UIGrid+Uigroid_animation", g + "Btn:UISprite+UIEventListener+BoxCollider",
+            g + "I0:UISprite+UIEventListener", g + "I1:UISprite+UIEventListener", "Pro/Grid:UIGrid", "Pro/Grid/Project/Btn:UIEventListener+BoxCollider");
+        Ui.Get<Uigroid_animation>(root, "List/Grid").m_gundong = list;
+        Act row = Fill(Ui.Path(root, "List/Grid/Group").AddComponent<Act>(), "text_title=Title", "text_schedule=Sched",
+            "text_nowprice=Now", "btn_text=Btn/Label", "m_button=Btn", "m_nowprice=NowPrice", "m_curprice=CurPrice",
+            "cur_price=CurPrice/Label", "now_price=NowPrice/Label", "halfprice=Half", "line=Line", "item_name=ItemName",
+            "item_curprice=ItemCur", "item_halfprice=ItemHalf", "m_YuekaDes=Yueka", "m_itemframe=I0,I1", "m_itemIcon=I0/Icon,I1/Icon",
+            "m_itemNum=I0/Num,I1/Num", "m_bgs=I0/Bg,I1/Bg", "m_flags=I0/Flag,I1/Flag", "m_vipnum=I0/Vip,I1/Vip", "m_Star=I0/Star,I1/Star");
+        foreach (UIStarLv star in row.m_Star) Fill(star, "m_stars=s0,s1,s2", "m_grid=");
+        Fill(Ui.Path(root, "Pro/Grid/Project").AddComponent<UIActivityProject>(), "text_proname=Name", "m_picture=Pic",
+            "m_select=Sel", "m_redpoint=Red", "project=Btn");
+        list.AddComponent<UIActivityGrid>();
+        list.SetActive(true);
+        UIActivityComponent ui = Fill(root.AddComponent<UIActivityComponent>(), "btn_Close=Close", "m_grid=List", "m_progrid=Pro",
+            "m_bestPlayBuyButton=BestBuy", "m_goodPlayBuyButton=GoodBuy");
+        Ui.Frames(1); // the panel is open before the logic fills it
+        return ui;
+    }
+
+    [Fact]
+    public void J56_Activities_ListsRowsAndProjectsAndReportsClicks()
+    {
+        List<string> got = Logic();
+        UIActivityComponent ui = BuildActivity(Ui.Make("Activity"));
+        ui.Init(new Hashtable { { "Close", Say(got, "close") } });
+        ui.m_grid.m_delegateRe = id => got.Add("receive " + id);
+        ui.m_grid.m_delegateGo = id => got.Add("goto " + id);
+        ui.m_grid.m_delegateCl = (id, down) => got.Add("press " + id);
+        ui.m_progrid.m_delegateSe = id => got.Add("select " + id);
+        ui.m_buyBestPlanDelegate = () => got.Add("buy best");
+        ui.m_buyGoodPlanDelegate = () => got.Add("buy good");
+
+        ui.setProGridList(new List<UIActivityProject.CElementStruct> {
+            new UIActivityProject.CElementStruct(3, "Recharge", "pic3", true), new UIActivityProject.CElementStruct(5, "Gifts", "pic5", false) });
+        ui.m_progrid.SelectActive(5);
+        ui.setGridList(new List<Act.CElementStruct> {
+            Row(42, "Spend 100", Act.EState.ECanreceive, new Act.CRewardStruct(1, 30000, 0, "gold", "4", "", 0),
+                new Act.CRewardStruct(2, 1, 2031, "sword", "3", "", 2, UIBagItem.EItemFalgType.Fragment)),
+            Row(7, "First recharge", Act.EState.EGotoRecharge, new Act.CRewardStruct(16, 1, 0, "vip", "", "3", 0)),
+            Row(9, "Done", Act.EState.EReceived) });
+        Ui.Frames(1);
+
+        List<UIActivityProject> pros = Rows<UIActivityProject>(ui.m_progrid.transform.Find("Grid").gameObject);
+        Assert.Equal(new[] { "Recharge", "Gifts" }, pros.Select(p => p.text_proname.text));
+        Assert.Equal(new[] { false, true }, pros.Select(p => p.m_select.gameObject.activeSelf));
+        Assert.True(pros[0].m_redpoint.gameObject.activeSelf);
+        List<Act> rows = Rows<Act>(ui.m_grid.transform.Find("Grid").gameObject);
+        Assert.Equal(new[] { "00000042", "00000007" }, rows.Select(r => r.name));
+        Act spend = rows[0], first = rows[1];
+        Assert.Equal(-200f, spend.transform.localPosition.y);
+        Assert.Equal("3#TRIAL_HUOBI", spend.m_itemNum[0].text);
+        Assert.Equal(new[] { "109006+1", "2031+2" }, spend.m_itemframe.Select(f => f.name));
+        Assert.Equal("piece", spend.m_flags[1].spriteName);
+        Assert.Equal(2, spend.m_Star[1].m_stars.Count(s => s.activeSelf));
+        Assert.Equal("#UIACTIVITY_RECEIVE", spend.btn_text.text);
+        Assert.Equal("VIP3", first.m_vipnum[0].text);
+        Assert.Equal("#UIACTIVITY_GOTO", first.btn_text.text);
+
+        Ui.Click(spend.m_button);
+        Ui.Click(first.m_button);
+        UICamera.Notify(spend.m_itemframe[0], "OnPress", true);
+        Ui.Click(pros[0].project);
+        Ui.Click(ui.m_bestPlayBuyButton.gameObject);
+        Ui.Click(ui.m_goodPlayBuyButton.gameObject);
+        Ui.Click(ui.btn_Close.gameObject);
+        Assert.Equal(new[] { "receive 42", "goto 7", "press 109006+1", "select 3", "buy best", "buy good", "close" }, got);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J56_Activities_SharedRowClickAndRefillAfterRemoveAll()
+    {
+        List<string> got = Logic();
+        UIActivityComponent ui = BuildActivity(Ui.Make("Activity"));
+        ui.m_grid.m_delegateRe = id => got.Add("receive " + id);
+        ui.setGridList(new List<Act.CElementStruct> { Row(1, "A", Act.EState.ENotreceive), Row(2, "B", Act.EState.ENotreceive) });
+
+        // A share row: the logic takes a pooled row and fills it with its click callback.
+        ui.m_grid.Create_item(3);
+        ui.m_grid.m_index = 2;
+        Act share = ui.m_grid.Get_item().GetComponent<Act>();
+        share.SetUIData_Shared(Row(50, "Share", Act.EState.ENotreceive), 2, (id, cell) => got.Add("share " + id + " " + cell.name), 8);
+        NGUITools.SetActive(share.gameObject, true);
+        Assert.Equal("#UIGIFT_SHARED", share.btn_text.text);
+        Ui.Click(share.m_button);
+
+        // After RemoveAll the pool starts again, so the next list gets live rows.
+        ui.m_grid.RemoveAll();
+        ui.setGridList(new List<Act.CElementStruct> { Row(42, "C", Act.EState.ECanreceive) });
+        Ui.Frames(1);
+        List<Act> rows = Rows<Act>(ui.m_grid.transform.Find("Grid").gameObject);
+        Assert.Equal(new[] { "00000042" }, rows.Select(r => r.name));
+        Ui.Click(rows[0].m_button);
+        Assert.Equal(new[] { "share 8 0000", "receive 42" }, got);
+        Assert.Empty(Host.Errors);
+    }
 }
