@@ -56,13 +56,14 @@ public class LevelGifItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Cells may be reused. Sprites, atlases and the flag are set only in the cases that touch
-    /// them, so other cases keep the earlier values.
+    /// Cells may be reused. The flag is cleared first; sprites and atlases are set only in the cases
+    /// that touch them, so other cases keep the earlier values.
     /// </summary>
     public void SetUIData(LevelGifStruct data)
     {
         //set text name
         text_gifname.text = data.m_gifname;
+        m_flag.gameObject.SetActive(false);
 
         switch (data.m_giftype)
         {
@@ -76,7 +77,7 @@ public class LevelGifItem : MonoBehaviour
 
             //setp2:item
             case 2:
-                // Only the Stone and Fragment cases turn the flag on. Nothing here turns it off.
+                // Only the Stone and Fragment cases turn the flag on.
                 switch ( data.m_flag)
                 {
                     case UIBagItem.EItemFalgType.Normal:                        

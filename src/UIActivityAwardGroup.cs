@@ -90,21 +90,21 @@ public class UIActivityAwardGroup : MonoBehaviour {
 		m_needLvLabel.text = "Lv."+model.m_limitLv.ToString();
 		m_moneyNumLabel.text = "x"+model.m_canGetMoneyNum.ToString();
 
-		// Stage 0 shows the claim button, 1 shows claimed and 2 shows not yet. Any other value
-		// leaves the buttons as they were.
+		// Stages as PlayerGrowStage: 1 (CanGet) shows the claim button, 3 (HasGet) shows claimed
+		// and 0 (CanNotGet) shows not yet. Any other value leaves the buttons as they were.
 		switch(model.m_stage)
 		{
-		case 0:
+		case 1:
 			m_canGetAwardButton.gameObject.SetActive(true);
 			m_noGetAwardButton.gameObject.SetActive(false);
 			m_hasGetAwardButton.gameObject.SetActive(false);
 			break;
-		case 1:
+		case 3:
 			m_canGetAwardButton.gameObject.SetActive(false);
 			m_noGetAwardButton.gameObject.SetActive(false);
 			m_hasGetAwardButton.gameObject.SetActive(true);
 			break;
-		case 2:
+		case 0:
 			m_canGetAwardButton.gameObject.SetActive(false);
 			m_noGetAwardButton.gameObject.SetActive(true);
 			m_hasGetAwardButton.gameObject.SetActive(false);

@@ -294,4 +294,61 @@ public class G5a_RewardsTests
         Assert.Equal(new[] { "share 8 0000", "receive 42" }, got);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J57_GrowthPlans_ShowStagesClaimAndBuy_LevelGiftSwapsFlag()
+    {
+        List<string> got = Logic();
+        GameObject root = Ui.Make("Grow");
+        GameObject plans = Ui.Path(root, "Plans");
+        plans.SetActive(false);
+        foreach (string plan in new[] { "Best", "Good" })
+        {
+            string t = plan + "/Grid/AwardGroup";
+            Ui.Build(plans, plan + "/Grid:UIGrid", t + "/HasGetButton/Label:UILabel", t + "/NoGetButton/Label:UILabel", t + "/GetButton/Label:UILabel");
+            Fill(Ui.Path(plans, t).AddComponent<UIActivityAwardGroup>(), "m_needLvLabel=Lv", "m_moneyNumLabel=Money",
+                "m_canGetAwardButton=GetButton", "m_noGetAwardButton=NoGetButton", "m_hasGetAwardButton=HasGetButton");
+        }
+        GrowPlanUIObjects ui = Fill(plans.AddComponent<GrowPlanUIObjects>(), "m_bestPlanGrid=Best", "m_goodPlanGrid=Good",
+            "m_bestPlayBuyButton=BestBuy", "m_goodPlayBuyButton=GoodBuy");
+        plans.SetActive(true);
+
+        ui.m_bestPlanGrid.m_delegateGetAward = m => got.Add("best " + m.m_id);
+        ui.m_goodPlanGrid.m_delegateGetAward = m => got.Add("good " + m.m_id);
+        ui.m_buyBestPlanDelegate = () => got.Add("buy best");
+        ui.m_buyGoodPlanDelegate = () => got.Add("buy good");
+        // Stages as UIActivityAwardGroup.PlayerGrowStage: 1 can get, 3 has got, 0 cannot get yet.
+        ui.SetBestPlanAwardGridList(new List<UIActivityAwardGroup.PlayerGrowUpModel> {
+            new UIActivityAwardGroup.PlayerGrowUpModel(1, 10, 500, 1), new UIActivityAwardGroup.PlayerGrowUpModel(2, 20, 800, 3),
+            new UIActivityAwardGroup.PlayerGrowUpModel(3, 30, 1000, 0) });
+        ui.SetGoodPlanAwardGridList(new List<UIActivityAwardGroup.PlayerGrowUpModel> { new UIActivityAwardGroup.PlayerGrowUpModel(4, 5, 100, 1) });
+        Ui.Frames(1);
+
+        List<UIActivityAwardGroup> best = Rows<UIActivityAwardGroup>(Ui.Path(plans, "Best/Grid"));
+        Assert.Equal(new[] { "Lv.10", "Lv.20", "Lv.30" }, best.Select(r => r.m_needLvLabel.text));
+        Assert.Equal("x800", best[1].m_moneyNumLabel.text);
+        Assert.Equal(new[] { true, false, false }, best.Select(r => r.m_canGetAwardButton.activeSelf));
+        Assert.Equal(new[] { false, true, false }, best.Select(r => r.m_hasGetAwardButton.activeSelf));
+        Assert.Equal(new[] { false, false, true }, best.Select(r => r.m_noGetAwardButton.activeSelf));
+        Assert.Equal("#UIACTIVITY_RECEIVED", best[1].m_hasGetAwardButton.GetComponentInChildren<UILabel>().text);
+        Ui.Click(best[0].m_canGetAwardButton);
+        Ui.Click(Rows<UIActivityAwardGroup>(Ui.Path(plans, "Good/Grid"))[0].m_canGetAwardButton);
+        Ui.Click(ui.m_bestPlayBuyButton.gameObject);
+        Ui.Click(ui.m_goodPlayBuyButton.gameObject);
+        Assert.Equal(new[] { "best 1", "good 4", "buy best", "buy good" }, got);
+
+        // The main menu's level-gift button shows one gift after another.
+        LevelGifItem gift = Fill(Ui.Path(root, "Gift").AddComponent<LevelGifItem>(), "text_gifname=Name", "m_quality=Quality",
+            "m_itemicon=Icon", "m_bg=Bg", "m_flag=Flag");
+        gift.SetUIData(new LevelGifItem.LevelGifStruct(2, 2031, "Sword shard", "sword", "3", UIBagItem.EItemBgType.Normal, UIBagItem.EItemFalgType.Fragment));
+        Assert.Equal("uibox_itemquality03", gift.m_quality.spriteName);
+        Assert.True(gift.m_flag.gameObject.activeSelf);
+        Assert.Equal("piece", gift.m_flag.spriteName);
+        gift.SetUIData(new LevelGifItem.LevelGifStruct(1, 0, "Diamonds", "diamond", ""));
+        Assert.Equal("Diamonds", gift.text_gifname.text);
+        Assert.Equal("uibox_itemquality04", gift.m_quality.spriteName);
+        Assert.Equal("diamond", gift.m_itemicon.spriteName);
+        Assert.False(gift.m_flag.gameObject.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
 }
