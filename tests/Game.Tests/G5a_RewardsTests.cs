@@ -198,14 +198,17 @@ public class G5a_RewardsTests
         GameObject list = Ui.Path(root, "List");
         list.SetActive(false);
         string g = "List/Grid/Group/";
+        string[] slots = { "I0", "I1", "I2", "I3" };
+        Func<string, string> all = sub => string.Join(",", slots.Select(n => n + sub));
+        foreach (string n in slots) Ui.Build(root, g + n + ":UISprite+UIEventListener");
         Ui.Build(root, "List/Grid:UIGrid+Uigroid_animation", g + "Btn:UISprite+UIEventListener+BoxCollider",
-            g + "I0:UISprite+UIEventListener", g + "I1:UISprite+UIEventListener", "Pro/Grid:UIGrid", "Pro/Grid/Project/Btn:UIEventListener+BoxCollider");
+            "Pro/Grid:UIGrid", "Pro/Grid/Project/Btn:UIEventListener+BoxCollider");
         Ui.Get<Uigroid_animation>(root, "List/Grid").m_gundong = list;
         Act row = Fill(Ui.Path(root, "List/Grid/Group").AddComponent<Act>(), "text_title=Title", "text_schedule=Sched",
             "text_nowprice=Now", "btn_text=Btn/Label", "m_button=Btn", "m_nowprice=NowPrice", "m_curprice=CurPrice",
             "cur_price=CurPrice/Label", "now_price=NowPrice/Label", "halfprice=Half", "line=Line", "item_name=ItemName",
-            "item_curprice=ItemCur", "item_halfprice=ItemHalf", "m_YuekaDes=Yueka", "m_itemframe=I0,I1", "m_itemIcon=I0/Icon,I1/Icon",
-            "m_itemNum=I0/Num,I1/Num", "m_bgs=I0/Bg,I1/Bg", "m_flags=I0/Flag,I1/Flag", "m_vipnum=I0/Vip,I1/Vip", "m_Star=I0/Star,I1/Star");
+            "item_curprice=ItemCur", "item_halfprice=ItemHalf", "m_YuekaDes=Yueka", "m_itemframe=" + all(""), "m_itemIcon=" + all("/Icon"),
+            "m_itemNum=" + all("/Num"), "m_bgs=" + all("/Bg"), "m_flags=" + all("/Flag"), "m_vipnum=" + all("/Vip"), "m_Star=" + all("/Star"));
         foreach (UIStarLv star in row.m_Star) Fill(star, "m_stars=s0,s1,s2", "m_grid=");
         Fill(Ui.Path(root, "Pro/Grid/Project").AddComponent<UIActivityProject>(), "text_proname=Name", "m_picture=Pic",
             "m_select=Sel", "m_redpoint=Red", "project=Btn");
@@ -249,7 +252,7 @@ public class G5a_RewardsTests
         Act spend = rows[0], first = rows[1];
         Assert.Equal(-200f, spend.transform.localPosition.y);
         Assert.Equal("3#TRIAL_HUOBI", spend.m_itemNum[0].text);
-        Assert.Equal(new[] { "109006+1", "2031+2" }, spend.m_itemframe.Select(f => f.name));
+        Assert.Equal(new[] { "109006+1", "2031+2" }, spend.m_itemframe.Where(f => f.activeSelf).Select(f => f.name));
         Assert.Equal("piece", spend.m_flags[1].spriteName);
         Assert.Equal(2, spend.m_Star[1].m_stars.Count(s => s.activeSelf));
         Assert.Equal("#UIACTIVITY_RECEIVE", spend.btn_text.text);
@@ -268,9 +271,10 @@ public class G5a_RewardsTests
     }
 
     [Fact]
-    public void J56_Activities_SharedRowClickAndRefillAfterRemoveAll()
+    public void J56_Activities_ShareAndMonthCardRowsAndRefillAfterRemoveAll()
     {
         List<string> got = Logic();
+        UILogicHelper.m_delegateGetUIStringById = k => k == "UIVIPCOUNT_MONTHCARD" ? "%d days left" : "#" + k;
         UIActivityComponent ui = BuildActivity(Ui.Make("Activity"));
         ui.m_grid.m_delegateRe = id => got.Add("receive " + id);
         ui.setGridList(new List<Act.CElementStruct> { Row(1, "A", Act.EState.ENotreceive), Row(2, "B", Act.EState.ENotreceive) });
@@ -283,6 +287,17 @@ public class G5a_RewardsTests
         NGUITools.SetActive(share.gameObject, true);
         Assert.Equal("#UIGIFT_SHARED", share.btn_text.text);
         Ui.Click(share.m_button);
+        // A month-card row with 12 days left whose reward can be claimed.
+        ui.m_grid.Create_item(4);
+        ui.m_grid.m_index = 3;
+        Act card = ui.m_grid.Get_item().GetComponent<Act>();
+        card.SetUIDAta_MonthCared("Month card", 12, 300, "MONTHCARD", 1);
+        card.ClickMonthCard = (type, cell) => got.Add("card " + type + " " + cell.name);
+        NGUITools.SetActive(card.gameObject, true);
+        Assert.Equal("12 days left", card.text_schedule.text);
+        Assert.Equal(new[] { true, false, false, false }, card.m_itemframe.Select(f => f.activeSelf));
+        Assert.Equal("300", card.m_itemNum[0].text);
+        Ui.Click(card.m_button);
 
         // After RemoveAll the pool starts again, so the next list gets live rows.
         ui.m_grid.RemoveAll();
@@ -291,7 +306,7 @@ public class G5a_RewardsTests
         List<Act> rows = Rows<Act>(ui.m_grid.transform.Find("Grid").gameObject);
         Assert.Equal(new[] { "00000042" }, rows.Select(r => r.name));
         Ui.Click(rows[0].m_button);
-        Assert.Equal(new[] { "share 8 0000", "receive 42" }, got);
+        Assert.Equal(new[] { "share 8 0000", "card MONTHCARD 0000", "receive 42" }, got);
         Assert.Empty(Host.Errors);
     }
 
