@@ -144,6 +144,12 @@ public class G5a_RewardsTests
         Ui.Frames(2);
         Assert.False(tp.activeSelf || cp.activeSelf);
         Assert.Equal(new[] { "quit", "closed False", "closed False" }, got.Skip(4));
+        UITargetRewardItem line = Fill(Ui.Path(root, "Target/Line").AddComponent<UITargetRewardItem>(), "m_icon=Icon", "m_frame=Frame",
+            "m_advanceLabel=Advance", "m_titleLabel=Title", "m_rewardLabel=Reward");
+        line.SetContent("Reach Lv 10", "5/10", "x100", 2031, 3);
+        Assert.Equal(new[] { "uibox_itemquality03", "2031" }, new[] { line.m_frame.spriteName, line.m_icon.spriteName });
+        Assert.Equal("#HEROOCCMINERAL36 : 5/10", line.m_advanceLabel.text);
+        Assert.Equal("#HEROOCCMINERAL37 : x100", line.m_rewardLabel.text);
         Assert.Empty(Host.Errors);
     }
 
