@@ -1,0 +1,146 @@
+// Jobs J58–J65: carnival, recharge and VIP, Midas and half price, exchange and mysterious shops,
+// treasure box, limited-time hero, panda and secret order.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+using static CustomData_ZX;
+
+public class G5b_ShopsTests : IDisposable
+{
+    readonly List<string> log = new List<string>();
+
+    public void Dispose()
+    {
+        LogicHelper.GetUIString = null;
+        UILogicHelper.m_delegateGetUIStringById = null;
+        UILogicHelper.m_delegateGetAtlasByName = null;
+        UILogicHelper.m_SetIcon = null;
+    }
+
+    // The logic's string table (key -> text, the key itself when absent) and atlas look-up.
+    static void Strings(params string[] kv)
+    {
+        var d = new Dictionary<string, string>();
+        for (int i = 0; i + 1 < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
+        LogicHelper.GetUIString = k => d.TryGetValue(k, out string v) ? v : k;
+        UILogicHelper.m_delegateGetUIStringById = k => LogicHelper.GetUIString(k);
+        UILogicHelper.m_delegateGetAtlasByName = n => null;
+    }
+
+    // A new scene whose root stays inactive until the scripts' fields are filled, as in a prefab.
+    static GameObject Scene(string name, params string[] specs)
+    {
+        GameObject root = Ui.Make(name, specs);
+        root.SetActive(false);
+        return root;
+    }
+
+    // Adds script T at path and fills its public fields as the prefab would: "field=child path"
+    // under the script's object ("field=" for the object itself, "a,b" for arrays and lists).
+    static T Add<T>(GameObject root, string path, params string[] fields) where T : Component
+    {
+        GameObject go = Ui.Path(root, path);
+        T c = go.AddComponent<T>();
+        foreach (string f in fields)
+        {
+            string[] kv = f.Split('=');
+            FieldInfo fi = typeof(T).GetField(kv[0]);
+            Type t = fi.FieldType, e = t.IsArray ? t.GetElementType() : t.IsGenericType ? t.GetGenericArguments()[0] : t;
+            object[] refs = kv[1].Split(',').Select(p => e == typeof(GameObject) ? Ui.Path(go, p)
+                : (object)Ui.Path(go, p).GetComponent(e) ?? throw new ArgumentException(f)).ToArray();
+            if (t.IsArray) { Array a = Array.CreateInstance(e, refs.Length); refs.CopyTo(a, 0); fi.SetValue(c, a); }
+            else if (t.IsGenericType) { IList l = (IList)Activator.CreateInstance(t); foreach (object r in refs) l.Add(r); fi.SetValue(c, l); }
+            else fi.SetValue(c, refs[0]);
+        }
+        return c;
+    }
+
+    static bool On(GameObject root, string path) { return root.transform.Find(path).gameObject.activeInHierarchy; }
+    static string Sprite(GameObject root, string path) { return Ui.Get<UISprite>(root, path).spriteName; }
+    static void Press(GameObject go, bool down) { UICamera.Notify(go, "OnPress", down); }
+    EventDelegate.Callback Log(string s) { return () => log.Add(s); }
+    Hashtable Calls(params string[] keys) { var h = new Hashtable(); foreach (string k in keys) h[k] = Log(k); return h; }
+
+    // J58: the logic fills missions, day tabs and the shop item; the player claims, goes, presses
+    // rewards and picks a tab.
+    [Fact]
+    public void J58_Carnival_FillsMissionsTabsAndShopAndForwardsInput()
+    {
+        Strings("CARNIVAL_REMAINCOUNT", "Left {0}", "CARNIVAL_RECEIVE", "Get", "CARNIVAL_GOTO", "Go");
+        GameObject root = Scene("Carnival", "Missions:UIScrollView", "Missions/Grid:UIGrid",
+            "Missions/Grid/Mission/Title:UILabel", "Missions/Grid/Mission/Btn:UISprite+UIEventListener",
+            "Missions/Grid/Mission/Btn/Text:UILabel", "Missions/Grid/Mission/Done:UISprite",
+            "Days/Grid:UIGrid", "Days/Grid/Day/Name:UILabel", "Days/Grid/Day/Btn:UIEventListener+BoxCollider",
+            "Days/Grid/Day/Sel", "Days/Grid/Day/Red", "Days/Grid/Day/Free", "Days/Grid/Day/Five",
+            "Shop/Name:UILabel", "Shop/Left:UILabel", "Shop/Old:UILabel", "Shop/Now:UILabel",
+            "Shop/Buy:UIButton+UISprite+BoxCollider", "Shop/Buy/Text:UILabel", "R0", "R1", "R2", "R3");
+        foreach (string s in new[] { "Missions/Grid/Mission/S0", "Missions/Grid/Mission/S1", "Shop/Q" })
+        {
+            Ui.Build(root, s + ":UISprite+UIEventListener", s + "/Icon:UISprite", s + "/Bg:UISprite", s + "/Flag:UISprite",
+                s + "/Num:UILabel", s + "/Vip:UILabel", s + "/Star:UIGrid", s + "/Star/1");
+            Add<UIStarLv>(root, s + "/Star", "m_stars=1", "m_grid=");
+        }
+        Add<UICarnivalItem>(root, "Missions/Grid/Mission", "text_title=Title", "btn_Text=Btn/Text", "m_Button=Btn", "m_NotFinish=Done",
+            "m_ItemQuality=S0,S1", "m_ItemIcon=S0/Icon,S1/Icon", "m_ItemBg=S0/Bg,S1/Bg", "m_ItemFlag=S0/Flag,S1/Flag",
+            "m_ItemNum=S0/Num,S1/Num", "m_VipNum=S0/Vip,S1/Vip", "m_Star=S0/Star,S1/Star");
+        Add<Uigroid_animation>(root, "Missions/Grid").m_gundong = Ui.Path(root, "Missions");
+        Add<UICarnivalGrid>(root, "Missions");
+        Add<UICarnivalProject>(root, "Days/Grid/Day", "text_proname=Name", "m_select=Sel", "m_redpoint=Red", "project=Btn", "free=Free", "fivestar=Five");
+        Add<UICarnivalProjectGrid>(root, "Days");
+        UICarnivalComponent ui = Add<UICarnivalComponent>(root, "", "m_grid=Missions", "m_progrid=Days", "m_ItemQuality=Shop/Q",
+            "m_ItemIcon=Shop/Q/Icon", "m_ItemBg=Shop/Q/Bg", "m_ItemFlag=Shop/Q/Flag", "m_ItemNum=Shop/Q/Num", "m_Star=Shop/Q/Star",
+            "m_ItemName=Shop/Name", "m_ItemReMainNum=Shop/Left", "m_OriginalPrice=Shop/Old", "m_NowPrice=Shop/Now",
+            "btn_text=Shop/Buy/Text", "btn_Buy=Shop/Buy", "m_redpoint=R0,R1,R2,R3");
+        UIGrid grid = Ui.Get<UIGrid>(root, "Missions/Grid");
+        grid.sorting = UIGrid.Sorting.Alphabetic;
+        grid.arrangement = UIGrid.Arrangement.Vertical;
+        root.SetActive(true);
+
+        // The logic wires the callbacks and fills the lists.
+        ui.m_grid.m_Receive = d => log.Add("receive " + d.m_guid);
+        ui.m_grid.m_Goto = d => log.Add("goto " + d.m_guid);
+        ui.m_grid.m_Click = (id, down) => log.Add("press " + id + " " + down);
+        ui.m_progrid.m_delegateSe = (id, mark) => log.Add("day " + id);
+        ui.m_delegateClick = (id, down) => log.Add("shop " + id + " " + down);
+        var rewards = new List<UICarnivalItem.CRewardStruct> {
+            new UICarnivalItem.CRewardStruct(2, 501, "4", "i501", 3, 2), new UICarnivalItem.CRewardStruct(16, 0, "", "vip", 5, 0) };
+        ui.setGridList(new List<UICarnivalItem.CElementStruct> {
+            new UICarnivalItem.CElementStruct(3, 1, 1, "Done", UICarnivalItem.EBtnState.EFinished, rewards),
+            new UICarnivalItem.CElementStruct(2, 1, 1, "Go", UICarnivalItem.EBtnState.EGoto, rewards),
+            new UICarnivalItem.CElementStruct(1, 1, 1, "Claim", UICarnivalItem.EBtnState.EReceive, rewards) });
+        ui.m_grid.RefreshGrid();
+        ui.setProGridList(new List<UICarnivalProject.CElementStruct> {
+            new UICarnivalProject.CElementStruct(2, "Day 2", false), new UICarnivalProject.CElementStruct(7, "Day 7", true) });
+        ui.m_progrid.SelectActive(7);
+        ui.SetShopData(null);
+        ui.SetShopData(new UICarnivalComponent.CElementStruct(1, "120", "60", 5, 3, 0, "Gem chest",
+            new UICarnivalComponent.CItemStruct(2, 601, 10, 4, "i601", 2)));
+        Ui.Frames(1);
+
+        // Receivable rows sort first, finished ones last.
+        Assert.Equal(new[] { "00001", "20002", "503" }, new[] { 0f, -200f, -400f }.Select(y =>
+            grid.transform.Cast<Transform>().Single(t => t.gameObject.activeSelf && t.localPosition.y == y).name));
+        Assert.Equal("Get", Ui.Text(root, "Missions/Grid/00001/Btn/Text"));
+        Assert.Equal("uibox_itemquality04", Sprite(root, "Missions/Grid/00001/501+2"));
+        Assert.Equal("VIP5", Ui.Text(root, "Missions/Grid/00001/item1/Vip"));
+        Assert.False(On(root, "Missions/Grid/503/Btn"));
+        Assert.Equal("ui_newplayer_done", Sprite(root, "Missions/Grid/503/Done"));
+        Assert.True(On(root, "Days/Grid/7/Sel") && On(root, "Days/Grid/7/Free") && On(root, "Days/Grid/7/Red"));
+        Assert.True(On(root, "Days/Grid/2/Five") && !On(root, "Days/Grid/2/Sel") && !On(root, "Days/Grid/Day"));
+        Assert.False(root.transform.Find("Days/Grid/7/Btn").GetComponent<Collider>().enabled);
+        Assert.Equal(new[] { "Gem chest", "Left 3", "120", "60" }, new[] { "Name", "Left", "Old", "Now" }.Select(p => Ui.Text(root, "Shop/" + p)));
+        Assert.True(ui.btn_Buy.GetComponent<Collider>().enabled && On(root, "R3"));
+
+        Ui.Click(root, "Missions/Grid/00001/Btn");
+        Ui.Click(root, "Missions/Grid/20002/Btn");
+        Press(root.transform.Find("Missions/Grid/00001/501+2").gameObject, true);
+        Ui.Click(root, "Days/Grid/2/Btn");
+        Press(ui.m_ItemQuality.gameObject, false);
+        Assert.Equal(new[] { "receive 1", "goto 2", "press 501+2 True", "day 2", "shop 601+2 False" }, log);
+        Assert.Empty(Host.Errors);
+    }
+}
