@@ -83,6 +83,7 @@ public class VIPShopItem : MonoBehaviour
     {
         m_itemdemand.text = data.text_itemdemand;
         m_itemprice.text = data.text_itemprice;
+        NGUITools.SetActive(m_itemprice.transform.parent.gameObject, true);
 
         //set flag active
         NGUITools.SetActive(m_flag.gameObject, data.m_show);
@@ -157,8 +158,9 @@ public class VIPShopItem : MonoBehaviour
             //vipshop 
             case 5:
                 one = true;
+                m_itemname.gameObject.SetActive(true);
                 m_itemname.text = data.text_itemname;
-                // Hides the whole price group. Nothing in this method shows it again.
+                // Hides the whole price group; the top of this method shows it again for other types.
                 NGUITools.SetActive(m_itemprice.transform.parent.gameObject,false);
                
                 break;

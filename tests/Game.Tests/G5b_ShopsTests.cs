@@ -143,4 +143,79 @@ public class G5b_ShopsTests : IDisposable
         Assert.Equal(new[] { "receive 1", "goto 2", "press 501+2 True", "day 2", "shop 601+2 False" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    // J59: close and recharge go back to the logic; the prefab's recharge object has no listener,
+    // which Awake adds.
+    [Fact]
+    public void J59_Recharge_CloseAndGotoReachTheLogic()
+    {
+        GameObject root = Scene("Recharge", "Close:UIButton", "Recharge");
+        UIRechargeComponent ui = Add<UIRechargeComponent>(root, "", "m_Close=Close", "m_Recharge=Recharge");
+        root.SetActive(true);
+        ui.Init(Calls("Close"));
+        ui.m_Goto = () => log.Add("goto");
+
+        Ui.Click(root, "Recharge");
+        Ui.Click(root, "Close");
+        Assert.Equal(new[] { "goto", "Close" }, log);
+    }
+
+    static UIVIPComponent Vip()
+    {
+        GameObject root = Scene("Vip", "Close:UIButton", "Privilege:UIButton", "Recharge:UIButton", "Left:UIButton", "Right:UIButton",
+            "Shop/Grid:UIGrid", "Shop/Grid/Item/Name:UILabel", "Shop/Grid/Item/Demand:UILabel", "Shop/Grid/Item/Price/Value:UILabel",
+            "Shop/Grid/Item/Count:UILabel", "Shop/Grid/Item/Bg:UISprite", "Shop/Grid/Item/Icon:UIEventListener",
+            "Shop/Grid/Item/Flag:UISprite", "Shop/Grid/Item/Zs:UISprite");
+        Add<VIPShopItem>(root, "Shop/Grid/Item", "m_itemname=Name", "m_itemdemand=Demand", "m_itemprice=Price/Value",
+            "m_itembuynum=Count", "m_itemBg=Bg", "m_item=Icon", "m_flag=Flag", "m_zs=Zs");
+        Add<VIPShopGrid>(root, "Shop");
+        UIVIPComponent ui = Add<UIVIPComponent>(root, "", "m_grid=Shop", "btn_Close=Close", "btn_Privilege=Privilege",
+            "btn_Recharge=Recharge", "btn_Left=Left", "btn_Right=Right");
+        root.SetActive(true);
+        return ui;
+    }
+
+    static readonly VIPShopItem.CElementStruct MonthCard = new VIPShopItem.CElementStruct(3, "", "30 days", "30", 1, "", "0", true, 1, 1);
+    static readonly VIPShopItem.CElementStruct VipGift = new VIPShopItem.CElementStruct(7, "VIP gift", "VIP 3", "300", 5, "", "2", false, 9, 0);
+
+    static GameObject Row(UIVIPComponent ui, int i) { return ui.m_grid.transform.Find("Grid").GetChild(i + 1).gameObject; }
+
+    // J59: the logic wires the page and fills the shop; the player pages and buys a card.
+    [Fact]
+    public void J59_VIP_ShowsShopCardsAndReportsTheClickedOne()
+    {
+        UIVIPComponent ui = Vip();
+        GameObject root = ui.gameObject;
+        ui.Init(Calls("Close", "Privilege", "Recharge", "Left", "Right"));
+        ui.m_grid.m_delegate = id => log.Add("buy " + id);
+        ui.setGridList(new List<VIPShopItem.CElementStruct> { MonthCard, VipGift });
+        Ui.Frames(1);
+
+        GameObject card = Row(ui, 0), gift = Row(ui, 1);
+        Assert.Equal(new[] { "MonthCard1", "30", "" }, new[] { Sprite(card, "Bg"), Ui.Text(card, "Price/Value"), Ui.Text(card, "Count") });
+        Assert.True(On(card, "Flag") && !On(card, "Name") && !On(card, "Zs"));
+        Assert.Equal("recharge", Sprite(card, "Flag"));
+        Assert.Equal(new[] { "VIP gift", "2", "6" }, new[] { Ui.Text(gift, "Name"), Ui.Text(gift, "Count"), Sprite(gift, "Zs") });
+        Assert.True(On(gift, "Name") && !On(gift, "Price") && !On(gift, "Flag"));
+
+        foreach (string b in new[] { "Left", "Right", "Privilege", "Recharge", "Close" }) Ui.Click(root, b);
+        Ui.Click(gift, "Icon");
+        Assert.Equal(new[] { "Left", "Right", "Privilege", "Recharge", "Close", "buy 7" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    // Rows are reused by position: a month-card row turned VIP item shows its name again, and a VIP
+    // row turned month card shows its price again.
+    [Fact]
+    public void J59_VIP_ReusedRowsShowNameAndPriceAgain()
+    {
+        UIVIPComponent ui = Vip();
+        ui.setGridList(new List<VIPShopItem.CElementStruct> { MonthCard, VipGift });
+        ui.setGridList(new List<VIPShopItem.CElementStruct> { VipGift, MonthCard });
+
+        Assert.True(On(Row(ui, 0), "Name"));
+        Assert.Equal("VIP gift", Ui.Text(Row(ui, 0), "Name"));
+        Assert.True(On(Row(ui, 1), "Price"));
+        Assert.Equal("30", Ui.Text(Row(ui, 1), "Price/Value"));
+    }
 }
