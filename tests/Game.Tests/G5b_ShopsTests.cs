@@ -218,4 +218,51 @@ public class G5b_ShopsTests : IDisposable
         Assert.True(On(Row(ui, 1), "Price"));
         Assert.Equal("30", Ui.Text(Row(ui, 1), "Price/Value"));
     }
+
+    // J60: a Midas use floats the gain (with a crit badge for a multiplier) that clears itself
+    // when its tween ends; the mask, which the prefab gives no listener, closes.
+    [Fact]
+    public void J60_Midas_FloatsGainAndCritThenClearsThem()
+    {
+        GameObject root = Scene("Midas", "Mask", "Use:UIButton", "Vip:UIButton",
+            "Fx/Show:UILabel+TweenAlpha+TweenPosition+TweenScale", "Fx/Crit:TweenAlpha+TweenScale", "Fx/Crit/num1:UISprite", "Fx/Crit/num2:UISprite");
+        Ui.Path(root, "Fx/Crit").SetActive(false);
+        UIMidasComponent ui = Add<UIMidasComponent>(root, "", "m_Mask=Mask", "btn_Use=Use", "btn_Vip=Vip", "m_show=Fx/Show", "m_crit=Fx/Crit");
+        root.SetActive(true);
+        ui.Init(Calls("Use", "Vip"));
+        ui.m_delegateClose = () => log.Add("close");
+
+        Ui.Click(root, "Use");
+        ui.m_ShowStr = "+5000";
+        ui.ShowTextEffect(1);
+        ui.ShowTextEffect(2);
+        Ui.Frames(1);
+        Transform fx = root.transform.Find("Fx");
+        Assert.Equal(5, fx.childCount);
+        Assert.Equal(new[] { "+5000", "+5000" }, fx.Cast<Transform>().Skip(2).Select(t => t.GetComponent<UILabel>())
+            .Where(l => l != null).Select(l => l.text));
+        Transform crit = fx.GetChild(4);
+        Assert.True(crit.gameObject.activeSelf && crit.Find("num1").gameObject.activeSelf && !crit.Find("num2").gameObject.activeSelf);
+        Assert.Equal("2", crit.Find("num1").GetComponent<UISprite>().spriteName);
+
+        Host.RunSeconds(1.5f);
+        Assert.Equal(2, fx.childCount);
+        Ui.Click(root, "Vip");
+        Ui.Click(root, "Mask");
+        Assert.Equal(new[] { "Use", "Vip", "close" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    // J60: the half-price dialog closes through its mask, which Awake gives a listener.
+    [Fact]
+    public void J60_HalfPrice_MaskCloses()
+    {
+        GameObject root = Scene("HalfPrice", "Mask");
+        UIHalfPriceComponent ui = Add<UIHalfPriceComponent>(root, "", "m_Mask=Mask");
+        root.SetActive(true);
+        ui.m_delegateClose = () => log.Add("close");
+
+        Ui.Click(root, "Mask");
+        Assert.Equal(new[] { "close" }, log);
+    }
 }
