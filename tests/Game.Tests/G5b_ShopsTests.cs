@@ -265,4 +265,102 @@ public class G5b_ShopsTests : IDisposable
         Ui.Click(root, "Mask");
         Assert.Equal(new[] { "close" }, log);
     }
+
+    static UIExchangeShopComponent ExchangeShop()
+    {
+        Strings("LIMIT_COLOR", "green,blue", "LIMIT_BUY_DAYTIME", "Daily {0}", "LIMIT_ARENA_CONDITION", "Rank {0}");
+        UILogicHelper.m_SetIcon = (type, id, count, icon) => icon.m_icon.spriteName = id.ToString();
+        GameObject root = Scene("ExchangeShop", "Close:UIButton", "Title:UILabel", "Pic:UISprite", "Money/Value:UILabel", "Timer:UILabel", "Scroll/Grid:UIGrid");
+        string tip = "UIArenaRewardTip/";
+        Ui.Build(root, tip + "Mask:UIEventTrigger", tip + "Buy:UIButton", tip + "Buy/Text:UILabel", tip + "BuyTxt:UILabel", tip + "Add:UIButton",
+            tip + "Reduce:UIButton", tip + "Max:UIButton", tip + "Max/Text:UILabel", tip + "Num:UILabel", tip + "Desc:UILabel", tip + "Sum:UILabel",
+            tip + "Total:UILabel", tip + "Name:UILabel", tip + "Pic:UISprite", tip + "Go1", tip + "Go2:UISprite", tip + "Go3:UISprite");
+        Add<UIExchangeShopBuyTipsComponent>(root, tip, "m_mask=Mask", "btnBuy=Buy", "labBtnBuyTxt=Buy/Text", "labBuyTxt=BuyTxt", "btnAdd=Add",
+            "btnReduce=Reduce", "labNum=Num", "labDescTxt=Desc", "labSumTxt=Sum", "labMoneyNum=Total", "labTitleTxt=Name", "labMax=Max/Text",
+            "btn_max=Max", "m_moneyPic=Pic", "m_go1=Go1", "m_go2=Go2", "m_go3=Go3");
+        foreach (string cell in new[] { "0/0", "0/1", "1/0", "1/1" })
+        {
+            string p = "Scroll/Grid/" + cell;
+            Ui.Build(root, p + "/Buy:UISprite+BoxCollider+UIEventListener", p + "/Buy/Text:UILabel", p + "/Cost:UILabel", p + "/Name:UILabel",
+                p + "/Icon:UISprite", p + "/Icon/icon:UISprite", p + "/Pic:UISprite", p + "/Sold", p + "/Limit:UILabel");
+            Add<UIIconComponent>(root, p + "/Icon");
+            Add<UIExchangeShopItemComponent>(root, p, "m_btnBuy=Buy", "m_btnText=Buy/Text", "m_cost=Cost", "m_name=Name", "m_icon=Icon",
+                "m_moneyPic=Pic", "m_soldOut=Sold", "m_limitbuy=Limit");
+        }
+        Add<LoopScrollView_ZX>(root, "Scroll/Grid");
+        Ui.Path(root, "UIArenaRewardTip").SetActive(false);
+        UIExchangeShopComponent ui = Add<UIExchangeShopComponent>(root, "", "btnClose=Close", "m_scroll=Scroll/Grid", "m_titleLabel=Title",
+            "m_moneyPic=Pic", "labMyMoney=Money/Value", "m_timer=Timer", "m_money=Money");
+        root.SetActive(true);
+        return ui;
+    }
+
+    static readonly List<string> ShopTexts = new List<string> { "Arena shop", "Exchange", "Buy", "Total", "Max" };
+
+    // J61: the logic opens the shop and lists three wares; the player picks one, sets a count in the
+    // tip and buys, and the logic reads the count back.
+    [Fact]
+    public void J61_ExchangeShop_ListsWaresAndBuysThroughTheTip()
+    {
+        UIExchangeShopComponent ui = ExchangeShop();
+        GameObject root = ui.gameObject;
+        var sword = new SellItemData("Sword", "Sharp", 100, 5, new IconData(11, 11, 3), 3, 2, 4, 0, true);
+        UIEventListener.VoidDelegate rowBuy = go => { log.Add("row " + go.transform.parent.name); ui.m_tips.ShowTips(sword, 500); };
+        ui.Show(Log("close"), Log("buy"), ShopTexts, rowBuy, (int)EExchangeShopType.NewArena, 500UL, DateTime.Now, 0u, 10UL, 20UL);
+        ui.SetItemList(new List<SellItemData> { sword,
+            new SellItemData("Shield", "", 800, 1, new IconData(12, 12, 3), 0, 1, 4, 0, true),
+            new SellItemData("Crown", "", 50, 1, new IconData(13, 13, 3), 1, 3, 4, 12, false) });
+
+        Assert.Equal(new[] { "Arena shop", "500", "ui_conquer" }, new[] { Ui.Text(root, "Title"), Ui.Text(root, "Money/Value"), Sprite(root, "Pic") });
+        Assert.Equal(new[] { "Sword", "[20E329]100[-]", "Daily 3", "Exchange", "11", "ui_conquer" }, new[] { "Name", "Cost", "Limit", "Buy/Text" }
+            .Select(p => Ui.Text(root, "Scroll/Grid/0/0/" + p)).Concat(new[] { "Icon/icon", "Pic" }.Select(p => Sprite(root, "Scroll/Grid/0/0/" + p))));
+        Assert.Equal(new[] { "[FF0000]800[-]", "" }, new[] { "Cost", "Limit" }.Select(p => Ui.Text(root, "Scroll/Grid/0/1/" + p)));
+        Assert.Equal(new[] { "Rank 12", "uibtn2_disabled" }, new[] { Ui.Text(root, "Scroll/Grid/1/0/Limit"), Sprite(root, "Scroll/Grid/1/0/Buy") });
+        Assert.False(Ui.Get<Collider>(root, "Scroll/Grid/1/0/Buy").enabled);
+        Assert.False(On(root, "Scroll/Grid/1/1"));
+
+        Ui.Click(root, "Scroll/Grid/0/0/Buy");
+        string tip = "UIArenaRewardTip/";
+        Assert.True(On(root, "UIArenaRewardTip"));
+        Assert.Equal(new[] { "Sword", "1", "100", "Exchange" }, new[] { "Name", "Num", "Total", "Buy/Text" }.Select(p => Ui.Text(root, tip + p)));
+        Ui.Click(root, tip + "Add");
+        Ui.Click(root, tip + "Add");
+        Assert.Equal("300", Ui.Text(root, tip + "Total"));
+        Ui.Click(root, tip + "Max");
+        Ui.Click(root, tip + "Buy");
+        Assert.Equal(new[] { "row 0", "buy" }, log);
+        Assert.Equal(5u, ui.GetBuyNum());
+        Assert.True(ui.CanBuy());
+        Ui.Click(root, tip + "Mask");
+        Assert.False(On(root, "UIArenaRewardTip"));
+
+        ui.Close((UIMaster.CloseCallback)(b => { log.Add("closed"); return b; }));
+        Ui.Frames(3);
+        Assert.False(root.activeSelf);
+        Assert.Equal("closed", log.Last());
+        Assert.Empty(Host.Errors);
+    }
+
+    // The timed shop counts down to two hours after its opening and prices each ware in its own
+    // currency, marking sold-out wares.
+    [Fact]
+    public void J61_ExchangeShop_TimedShopCountsDownAndPricesPerWare()
+    {
+        UIExchangeShopComponent ui = ExchangeShop();
+        GameObject root = ui.gameObject;
+        DateTime now = new DateTime(2026, 1, 1, 8, 0, 0);
+        ui.Show(Log("close"), Log("buy"), ShopTexts, null, (int)EExchangeShopType.CANYOUSHOP, 0UL, now,
+            (uint)(now - new DateTime(1970, 1, 1)).TotalSeconds, 1000UL, 5UL);
+        ui.SetItemList(new List<SellItemData> { new SellItemData("Gold box", "", 100, 1, new IconData(), 1, 1, 11, 0, true, 0, 1, true),
+            new SellItemData("Gem box", "", 10, 1, new IconData(), 0, 3, 11, 0, true, 1, 2, false) });
+        Host.RunSeconds(1.5f);
+
+        Assert.Equal("01:59:59", Ui.Text(root, "Timer"));
+        Assert.False(On(root, "Money"));
+        Assert.Equal(new[] { "ui_gold", "ui_gem" }, new[] { Sprite(root, "Scroll/Grid/0/0/Pic"), Sprite(root, "Scroll/Grid/0/1/Pic") });
+        Assert.Equal(new[] { "[20E329]100[-]", "[FF0000]10[-]" }, new[] { Ui.Text(root, "Scroll/Grid/0/0/Cost"), Ui.Text(root, "Scroll/Grid/0/1/Cost") });
+        Assert.True(!On(root, "Scroll/Grid/0/0/Sold") && On(root, "Scroll/Grid/0/1/Sold"));
+        Assert.Equal("uibtn2_disabled", Sprite(root, "Scroll/Grid/0/1/Buy"));
+        Assert.Empty(Host.Errors);
+    }
 }
