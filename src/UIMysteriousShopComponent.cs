@@ -129,6 +129,8 @@ public class UIMysteriousShopComponent : UIMaster
 			m_totalTime = 0f;
 			lastTime = 0f;
 			EventDelegate.Add(btns[0].onClick, (EventDelegate.Callback)_args[0]);
+			listener[9].onClick = OnMenuClick;
+			listener[10].onClick = OnMenuClick;
 			listener[11].onClick = (UIEventListener.VoidDelegate)_args[3];
 			EventDelegate.Add(spts[2].GetComponent<UIEventTrigger>().onClick, CloseTip);
 			listener[16].onClick = (UIEventListener.VoidDelegate)_args[5];

@@ -363,4 +363,45 @@ public class G5b_ShopsTests : IDisposable
         Assert.Equal("uibtn2_disabled", Sprite(root, "Scroll/Grid/0/1/Buy"));
         Assert.Empty(Host.Errors);
     }
+
+    // J62: the logic opens the shop with its texts and handlers; the player switches tabs, clicks
+    // the bound buttons and closes the tip; the refresh count-down asks the logic once for new wares.
+    [Fact]
+    public void J62_MysteriousShop_TabsHandlersAndRefreshCountDown()
+    {
+        GameObject root = Scene("MysteriousShop", "B0:UIButton", "S0:UISprite", "S1:UISprite", "S2:UISprite+UIEventTrigger", "Tip:UIPanel");
+        string[] labs = Enumerable.Range(0, 20).Select(i => "L" + i).ToArray();
+        string[] listeners = Enumerable.Range(0, 17).Select(i => i == 9 ? "Tabs/0" : i == 10 ? "Tabs/1" : "E" + i).ToArray();
+        Ui.Build(root, labs.Select(p => p + ":UILabel").Concat(listeners.Select(p => p + ":UIEventListener+BoxCollider")).ToArray());
+        Ui.Build(root, "Tabs/0/A", "Tabs/0/B", "Tabs/1/A", "Tabs/1/B");
+        Ui.Path(root, "Tabs/0/B").SetActive(false);
+        Ui.Path(root, "Tabs/1/A").SetActive(false);
+        Ui.Path(root, "S1").SetActive(false);
+        Ui.Get<Collider>(root, "Tabs/0").enabled = false;
+        UIMysteriousShopComponent ui = Add<UIMysteriousShopComponent>(root, "", "labs=" + string.Join(",", labs), "btns=B0", "spts=S0,S1,S2",
+            "listener=" + string.Join(",", listeners), "Tip=Tip");
+        root.SetActive(true);
+
+        List<string> texts = Enumerable.Range(0, 17).Select(i => "t" + i).ToList();
+        ui.Show(Log("refresh"), texts, null, (UIEventListener.VoidDelegate)(go => log.Add("E11")), null, (UIEventListener.VoidDelegate)(go => log.Add("E16")), 1);
+        ui.m_reqDelegate = () => log.Add("request");
+        ui.showPoint = () => log.Add("red point");
+        ui.SetCountDown(1f, "Refresh soon");
+        Assert.Equal(new[] { "t0", "t1", "Refresh soon", "t4", "t9", "t9", "t10", "t16" },
+            new[] { 2, 3, 4, 5, 0, 18, 1, 16 }.Select(i => Ui.Text(root, "L" + i)));
+
+        Ui.Click(root, "Tabs/1");
+        Assert.True(On(root, "Tabs/1/A") && !On(root, "Tabs/1/B") && !On(root, "Tabs/0/A") && On(root, "Tabs/0/B"));
+        Assert.True(!On(root, "S0") && On(root, "S1"));
+        Assert.True(Ui.Get<Collider>(root, "Tabs/0").enabled && !Ui.Get<Collider>(root, "Tabs/1").enabled);
+        Ui.Click(root, "Tabs/0");
+        Assert.True(On(root, "Tabs/0/A") && !On(root, "Tabs/1/A") && On(root, "S0") && !On(root, "S1"));
+        Assert.True(!Ui.Get<Collider>(root, "Tabs/0").enabled && Ui.Get<Collider>(root, "Tabs/1").enabled);
+
+        Host.RunSeconds(2f);
+        foreach (string p in new[] { "E11", "E16", "B0", "S2" }) Ui.Click(root, p);
+        Assert.False(On(root, "Tip"));
+        Assert.Equal(new[] { "request", "red point", "E11", "E16", "refresh" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
