@@ -146,11 +146,13 @@ public class UITreasureBoxComponent : UIMaster
         switch (_type)
         {
             case EBoxType.Gold_One:
+                m_textBtnGoldOne.text = _str;
                 break;
             case EBoxType.Gold_Ten:
                 Debug.Log("CD BoxType Err.....type = " + _type);
                 break;
             case EBoxType.Diamond_One:
+                m_textBtnDiamondOne.text = _str;
                 break;
             case EBoxType.Diamond_Ten:
                 Debug.Log("CD BoxType Err.....type = " + _type);

@@ -404,4 +404,93 @@ public class G5b_ShopsTests : IDisposable
         Assert.Equal(new[] { "request", "red point", "E11", "E16", "refresh" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    // J63: the box screen shows costs, free timers and button texts and hands the four draws and
+    // the close back to the logic.
+    [Fact]
+    public void J63_TreasureBox_ShowsCostsAndButtonTextsAndForwardsDraws()
+    {
+        string[] labels = { "GoldOne", "GoldTen", "DiaOne", "DiaTen", "CdGold", "CdDia", "BtnGold", "BtnDia" };
+        GameObject root = Scene("TreasureBox", "BuyGoldOne:UIButton", "BuyGoldTen:UIButton", "BuyDiaOne:UIButton", "BuyDiaTen:UIButton", "Close:UIEventListener");
+        Ui.Build(root, labels.Select(l => l + ":UILabel").ToArray());
+        UITreasureBoxComponent ui = Add<UITreasureBoxComponent>(root, "", "m_BuyGold_One=BuyGoldOne", "m_BuyGold_Ten=BuyGoldTen",
+            "m_BuyDiamond_One=BuyDiaOne", "m_BuyDiamond_Ten=BuyDiaTen", "m_btnClose=Close", "m_textGoldOne_Cost=GoldOne", "m_textGoldTen_Cost=GoldTen",
+            "m_textDiamondOne_Cost=DiaOne", "m_textDiamondTen_Cost=DiaTen", "m_textFreeCD_Gold=CdGold", "m_textFreeCD_Diamond=CdDia",
+            "m_textBtnGoldOne=BtnGold", "m_textBtnDiamondOne=BtnDia");
+        root.SetActive(true);
+        Assert.False(root.activeSelf);
+
+        ui.Show(Log("gold 1"), Log("gold 10"), Log("diamond 1"), Log("diamond 10"), (UIEventListener.VoidDelegate)(go => log.Add("close")));
+        ui.SetCost("10000", UITreasureBoxComponent.EBoxType.Gold_One);
+        ui.SetCost("90000", UITreasureBoxComponent.EBoxType.Gold_Ten);
+        ui.SetCost("280", UITreasureBoxComponent.EBoxType.Diamond_One);
+        ui.SetCost("2520", UITreasureBoxComponent.EBoxType.Diamond_Ten);
+        ui.SetFreeCD("Free in 00:10:00", UITreasureBoxComponent.EBoxType.Gold_One);
+        ui.SetFreeCD("Free in 47:59:59", UITreasureBoxComponent.EBoxType.Diamond_One);
+        ui.SetFreeCD("ignored", UITreasureBoxComponent.EBoxType.Gold_Ten);
+        ui.SetButtonState("Buy one", UITreasureBoxComponent.EBoxType.Gold_One);
+        ui.SetButtonState("Free", UITreasureBoxComponent.EBoxType.Diamond_One);
+        Assert.True(root.activeSelf);
+        Assert.Equal(new[] { "10000", "90000", "280", "2520", "Free in 00:10:00", "Free in 47:59:59", "Buy one", "Free" },
+            labels.Select(l => Ui.Text(root, l)));
+
+        foreach (string b in new[] { "BuyGoldOne", "BuyGoldTen", "BuyDiaOne", "BuyDiaTen", "Close" }) Ui.Click(root, b);
+        Assert.Equal(new[] { "gold 1", "gold 10", "diamond 1", "diamond 10", "close" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    // J63: a ten draw: the result asks the logic for its data, reveals the slots one by one (a
+    // partner waits for its model to close), adds quality effects and then shows OK and Retry.
+    [Fact]
+    public void J63_TreasureBoxResult_RevealsSlotsOneByOneThenShowsButtons()
+    {
+        Strings("AGAIN_TEN", "Ten again", "TRIAL_HUOBI", "w");
+        GameObject root = Scene("BoxResult", "OK:UIButton", "Retry:UIButton", "Retry/Label:UILabel", "Cost/Value:UILabel", "Cost/Dia", "Cost/Gold",
+            "Title:UILabel", "Fx3", "Fx4");
+        Ui.Path(root, "Cost").SetActive(false);
+        foreach (string p in new[] { "OK", "Retry", "Fx3", "Fx4" }) Ui.Path(root, p).SetActive(false);
+        for (int i = 0; i < 3; i++)
+        {
+            string p = "Slot" + i;
+            Ui.Build(root, p + ":UISprite+TweenScale+UIEventListener", p + "/Icon:UISprite", p + "/Name:UILabel", p + "/Num:UILabel");
+            Add<UITreasureBoxItem>(root, p, "m_Quality=", "m_Icon=Icon", "m_name=Name", "m_Num=Num", "m_Tween=", "m_EventListener=");
+            Ui.Path(root, p).SetActive(false);
+        }
+        UITreasureBoxResult ui = Add<UITreasureBoxResult>(root, "", "m_btnOK=OK", "m_btnRetry=Retry", "m_textCost=Cost/Value",
+            "m_iconZuanShiCost=Cost/Dia", "m_iconQiDaoCost=Cost/Gold", "m_title=Title", "m_TreasureBoxItems_Ten=Slot0,Slot1,Slot2", "m_qualityEffect=Fx3,Fx4");
+        root.SetActive(true);
+
+        ui.m_delegateShowModel = (id, container) => log.Add("model " + id);
+        ui.m_delegateInitData = () =>
+        {
+            log.Add("init");
+            ui.SetCost("2520", UITreasureBoxComponent.EBoxType.Diamond_Ten, "Ten draws");
+            ui.SetTenItemData(new List<UITreasureBoxItem.TreasureBoxItemData> {
+                new UITreasureBoxItem.TreasureBoxItemData(301, 2, 30000, 301, 4, "Gold"),
+                new UITreasureBoxItem.TreasureBoxItemData(9, 4, 1, 9, 3, "Hero"),
+                new UITreasureBoxItem.TreasureBoxItemData(302, 2, 15000, 302, 2, "Wood") },
+                (id, type, open) => log.Add("tip " + id + " " + open));
+        };
+        ui.Show(Log("ok"), Log("retry"));
+        Host.RunSeconds(2f);
+
+        Assert.Equal(new[] { "init", "model 9" }, log);
+        Assert.True(On(root, "Slot1") && !On(root, "Slot2") && !On(root, "OK"));
+        Assert.Equal(new[] { "Gold", "3w", "uibox_itemquality04" }, new[] { Ui.Text(root, "Slot0/Name"), Ui.Text(root, "Slot0/Num"), Sprite(root, "Slot0") });
+        Assert.Equal(new[] { "icon_9", "uibox_quality03" }, new[] { Sprite(root, "Slot1/Icon"), Sprite(root, "Slot1") });
+        Assert.Equal(new[] { "Ten again", "2520", "Ten draws" }, new[] { "Retry/Label", "Cost/Value", "Title" }.Select(p => Ui.Text(root, p)));
+
+        ui.CloseModel();
+        Host.RunSeconds(1f);
+        Assert.Equal("1.5w", Ui.Text(root, "Slot2/Num"));
+        Assert.True(On(root, "Slot2") && On(root, "OK") && On(root, "Retry") && On(root, "Cost/Dia") && !On(root, "Cost/Gold"));
+        Assert.Equal(new[] { "Fx4(Clone)", "Fx3(Clone)" }, new[] { "Slot0", "Slot1" }.Select(p => root.transform.Find(p).GetChild(3).name));
+        Assert.Equal(3, root.transform.Find("Slot2").childCount);
+
+        UICamera.Notify(root.transform.Find("Slot1").gameObject, "OnPress", true);
+        Ui.Click(root, "Retry");
+        Ui.Click(root, "OK");
+        Assert.Equal(new[] { "init", "model 9", "tip 9 True", "retry", "ok" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
