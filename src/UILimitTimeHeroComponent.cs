@@ -344,11 +344,12 @@ public class UILimitTimeHeroComponent : UIMaster {
     protected override void OnUpdate() { }
     protected override void OnBeginDestroy() { }
     /// <summary>
-    /// Only the caches are cleared here; the row objects stay under their grids and are not found
-    /// again by id.
+    /// The rows are destroyed with their caches, so the next show builds them afresh.
     /// </summary>
     protected override void OnClose(params object[] _args)
     {
+        foreach (var item in m_rankRewardItemContainer.Values) GameObject.Destroy(item as GameObject);
+        foreach (var item in m_rankingItemContainer.Values) GameObject.Destroy(item as GameObject);
         m_rankRewardItemContainer.Clear();
         m_rankingItemContainer.Clear();
     }

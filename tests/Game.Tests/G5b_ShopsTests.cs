@@ -493,4 +493,98 @@ public class G5b_ShopsTests : IDisposable
         Assert.Equal(new[] { "init", "model 9", "tip 9 True", "retry", "ok" }, log);
         Assert.Empty(Host.Errors);
     }
+
+    static UILimitTimeHeroComponent LimitHero()
+    {
+        Strings("LIMITTIMEHERO_01", "How it works", "LIMITTIMEHERO_CALLHEROTIME", "Ends in ", "STR_HOUR", "h", "STR_MIN", "m", "STR_SECEND", "s",
+            "LIMITTIMEHERO_DISCOUNT", " off", "LIMITTIMEHERO_08", " to free", "LIMITTIMEHERO_SCORE", "Score ", "LIMITTIMEHERO_RANK", "Rank ");
+        GameObject root = Scene("LimitHero", "UIButtonAtlas/CallOnce:UIButton", "UIButtonAtlas/CallOnce/buyvalue:UILabel", "UIButtonAtlas/CallTen:UIButton",
+            "UIButtonAtlas/CallTen/buyvalue:UILabel", "Close:UIButton", "Shop:UIButton", "Help:UIButton", "InfoPanel/BLACK - BG:UIButton", "InfoPanel/Text:UILabel",
+            "UILabel/Info:UILabel", "UILabel/NotCanFiveStarStr/Pre:UILabel", "UILabel/NotCanFiveStarStr/CenterLabel:UILabel",
+            "UILabel/NotCanFiveStarStr/CenterLabel/Last:UILabel", "Head:UIButton", "Head/Icon:UISprite", "Head/Name:UILabel", "Head/Frame:UISprite+UIButton",
+            "Head/Stars:UIGrid", "Head/Stars/1", "Head/Stars/2", "Head/Stars/3", "Head/Stars/4", "Rewards:UITable", "Ranks:UIGrid",
+            "Tpl/One/Icon:UISprite", "Tpl/One/Reward:UILabel", "Tpl/Two/Icon:UISprite", "Tpl/Two/From:UILabel", "Tpl/Two/To:UILabel", "Tpl/Two/Reward:UILabel",
+            "Tpl/Rank/Icon:UISprite", "Tpl/Rank/Name:UILabel", "Tpl/Rank/Score:UILabel", "Tpl/Rank/No:UILabel", "Time:UILabel", "OnceInfo:UILabel",
+            "TenInfo:UILabel", "Discount:UILabel", "Free:UILabel", "OnceCost:UILabel", "OnceIcon", "FiveNow", "FiveIn/Num:UILabel", "Score:UILabel", "Rank:UILabel");
+        Ui.Path(root, "Tpl").SetActive(false);
+        Add<UIStarLv>(root, "Head/Stars", "m_stars=1,2,3,4", "m_grid=");
+        Add<UILimitHeroItemContainer>(root, "Head", "m_heroIcon=Icon", "m_heroNameLabel=Name", "m_heroFrame=Frame", "m_heroStar=Stars");
+        Add<UILimitHeroRankItem>(root, "Tpl/One", "m_rankIcon=Icon", "m_lastLabel=Reward");
+        Add<UILimitHeroRankItem>(root, "Tpl/Two", "m_rankIcon=Icon", "m_preRankLabel=From", "m_lastRankLabel=To", "m_lastLabel=Reward");
+        Add<UILimitHeroScoreRankItem>(root, "Tpl/Rank", "m_rankIcon=Icon", "m_nameLabel=Name", "m_scoreLabel=Score", "m_scoreRankLabel=No");
+        Add<LoopScrollView_ZX>(root, "Ranks");
+        UILimitTimeHeroComponent ui = Add<UILimitTimeHeroComponent>(root, "", "m_callHeroOnce=UIButtonAtlas/CallOnce", "m_callHeroTen=UIButtonAtlas/CallTen",
+            "m_closeButton=Close", "m_goToShop=Shop", "m_wenHao=Help", "m_heroHeadContainer=Head", "m_infoPanel=InfoPanel", "m_infoText=InfoPanel/Text",
+            "m_rankRewardGrid=Rewards", "m_rankRewardItemOne=Tpl/One", "m_rankRewardItemTwo=Tpl/Two", "m_scroeRankGrid=Ranks", "m_scroeRankItem=Tpl/Rank",
+            "m_activeTime=Time", "m_callHeroOnceInfoLabel=OnceInfo", "m_callHeroTenInfoLabel=TenInfo", "m_discountLabel=Discount",
+            "m_freeDiamondOnceLabel=Free", "m_dimaondOnceLabel=OnceCost", "m_freeDiamondOnceIcon=OnceIcon", "m_callGetFiveStarHeroGo=FiveNow",
+            "m_fiveStarHeroStrGo=FiveIn", "m_getFiveStarHeroNeedNumLabel=FiveIn/Num", "m_curScoreLabel=Score", "m_curRankLabel=Rank");
+        root.SetActive(true);
+        return ui;
+    }
+
+    // J64: the logic opens the event, fills rewards, ranking, hero, costs and timers and adds the
+    // button handlers; the player summons and reads the rules.
+    [Fact]
+    public void J64_LimitTimeHero_ShowsEventAndRanksAndForwardsSummons()
+    {
+        UILimitTimeHeroComponent ui = LimitHero();
+        GameObject root = ui.gameObject;
+        ui.Show();
+        EventDelegate.Add(ui.m_callHeroOnce.onClick, Log("once"));
+        EventDelegate.Add(ui.m_callHeroTen.onClick, Log("ten"));
+        ui.AddRankRewardItem(1, 1, 1, "500 gems");
+        ui.AddRankRewardItem(4, 4, 10, "100 gems");
+        ui.AddRankingItem(1, "Ann", 900);
+        ui.AddRankingItem(5, "Bob", 300);
+        ui.UpdataHeroContainer("Hero", 9, 5, 3);
+        ui.UpdateActiveEndTime(3725, false);
+        ui.UpdateActiveEndTime(0, false);
+        ui.UpdateDimondTen(2520, 85);
+        ui.UpdateDimondOnce(3725, 280);
+        ui.CallAgainGetFreeHeroNum(3);
+        ui.UpdateScoreAndRanking(900, 1);
+        ui.ShowInfoPanel("Rules");
+        Ui.Frames(1);
+
+        Assert.Equal("How it works", Ui.Text(root, "UILabel/Info"));
+        Transform one = ui.m_rankRewardGrid.transform.GetChild(0), two = ui.m_rankRewardGrid.transform.GetChild(1);
+        Assert.Equal(new[] { "frist", "500 gems", "4", "10", "100 gems" }, new[] { one.Find("Icon").GetComponent<UISprite>().spriteName,
+            Ui.Text(one.gameObject, "Reward"), Ui.Text(two.gameObject, "From"), Ui.Text(two.gameObject, "To"), Ui.Text(two.gameObject, "Reward") });
+        GameObject ann = ui.m_scroeRankGrid.transform.GetChild(0).gameObject, bob = ui.m_scroeRankGrid.transform.GetChild(1).gameObject;
+        Assert.True(On(ann, "Icon") && !On(ann, "No") && !On(bob, "Icon") && On(bob, "No"));
+        Assert.Equal(new[] { "Ann", "900", "Bob", "300", "5" }, new[] { Ui.Text(ann, "Name"), Ui.Text(ann, "Score"), Ui.Text(bob, "Name"),
+            Ui.Text(bob, "Score"), Ui.Text(bob, "No") });
+        Assert.Equal(new[] { "icon_9", "uibox_quality05", "Hero" }, new[] { Sprite(root, "Head/Icon"), Sprite(root, "Head/Frame"), Ui.Text(root, "Head/Name") });
+        Assert.Equal(3, root.transform.Find("Head/Stars").Cast<Transform>().Count(t => t.gameObject.activeSelf));
+        Assert.Equal(new[] { "Ends in 1h2m5s", "8.5 off", "2520", "01:02:05 to free", "280", "3", "Score 900", "Rank 1", "Rules" },
+            new[] { "Time", "Discount", "TenInfo", "OnceInfo", "OnceCost", "FiveIn/Num", "Score", "Rank", "InfoPanel/Text" }.Select(p => Ui.Text(root, p)));
+        Assert.True(!On(root, "Free") && On(root, "OnceIcon") && On(root, "FiveIn") && !On(root, "FiveNow") && On(root, "InfoPanel"));
+
+        ui.CloseInfoPanel();
+        Ui.Click(root, "UIButtonAtlas/CallOnce");
+        Ui.Click(root, "UIButtonAtlas/CallTen");
+        Assert.False(On(root, "InfoPanel"));
+        Assert.Equal(new[] { "once", "ten" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    // Closing drops the rows with their caches, so a reopened event shows only the rows filled again.
+    [Fact]
+    public void J64_LimitTimeHero_ReopenedEventShowsOnlyTheNewRows()
+    {
+        UILimitTimeHeroComponent ui = LimitHero();
+        ui.Show();
+        ui.AddRankRewardItem(1, 1, 1, "500 gems");
+        ui.AddRankingItem(1, "Ann", 900);
+        ui.Close();
+        Ui.Frames(3);
+        ui.Show();
+        ui.AddRankRewardItem(1, 1, 1, "600 gems");
+        ui.AddRankingItem(1, "Bob", 950);
+        Ui.Frames(1);
+
+        Assert.Equal(new[] { "600 gems" }, ui.m_rankRewardGrid.transform.Cast<Transform>().Select(t => Ui.Text(t.gameObject, "Reward")));
+        Assert.Equal(new[] { "Bob" }, ui.m_scroeRankGrid.transform.Cast<Transform>().Select(t => Ui.Text(t.gameObject, "Name")));
+    }
 }
