@@ -587,4 +587,24 @@ public class G5b_ShopsTests : IDisposable
         Assert.Equal(new[] { "600 gems" }, ui.m_rankRewardGrid.transform.Cast<Transform>().Select(t => Ui.Text(t.gameObject, "Reward")));
         Assert.Equal(new[] { "Bob" }, ui.m_scroeRankGrid.transform.Cast<Transform>().Select(t => Ui.Text(t.gameObject, "Name")));
     }
+
+    // J65: the panda screen shows the logic's demand text and hands quit and enter back; the secret
+    // order's four tabs and close go back to the logic.
+    [Fact]
+    public void J65_PandaAndSecretOrder_ForwardTheirButtons()
+    {
+        GameObject root = Scene("Panda", "Quit:UIButton", "Enter:UIButton", "Demand:UILabel",
+            "Order/Login:UIButton", "Order/Double:UIButton", "Order/Goal:UIButton", "Order/Half:UIButton", "Order/Close:UIButton");
+        UIPandaComponent panda = Add<UIPandaComponent>(root, "", "m_Quit=Quit", "m_Enter=Enter", "m_demand=Demand");
+        UITianhuiSecretOrderComponent order = Add<UITianhuiSecretOrderComponent>(root, "Order", "m_btn_login=Login", "m_btn_double=Double",
+            "m_btn_goal=Goal", "m_btn_half=Half", "m_Close=Close");
+        root.SetActive(true);
+        panda.Init(Calls("Quit", "Enter"));
+        panda.SetStr(new List<string> { "Level 30 needed", "unused" });
+        order.Init(Calls("LoginReward", "DoubleActivity", "WeeklyGoal", "HalfBuy", "Close"));
+
+        Assert.Equal("Level 30 needed", Ui.Text(root, "Demand"));
+        foreach (string b in new[] { "Enter", "Quit", "Order/Login", "Order/Goal", "Order/Half", "Order/Double", "Order/Close" }) Ui.Click(root, b);
+        Assert.Equal(new[] { "Enter", "Quit", "LoginReward", "WeeklyGoal", "HalfBuy", "DoubleActivity", "Close" }, log);
+    }
 }
