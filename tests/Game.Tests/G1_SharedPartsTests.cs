@@ -208,6 +208,18 @@ public class G1_SharedPartsTests
     }
 
     [Fact]
+    public void J04_PanelWithoutTweeners_ClosesWithoutWaiting()
+    {
+        G1Panel panel = Ui.Make("UITipPanel").AddComponent<G1Panel>();
+        panel.Show();
+        Assert.True(panel.GetActiveSelf());
+        panel.Close();
+        Ui.Frames(1);
+        Assert.False(panel.GetActiveSelf());
+        Assert.Equal("close:", panel.Log[panel.Log.Count - 1]);
+    }
+
+    [Fact]
     public void J05_CountDownLabels_TickEachSecondAndReportTheEnd()
     {
         GameObject root = Ui.Make("MainMenu", "Time/lbl:UILabel");
@@ -494,7 +506,11 @@ public class G1_SharedPartsTests
             mask.width = 300;
             Assert.Equal(300f, Ui.Path(root, "Loading").GetComponent<BoxCollider>().size.x);
         }
-        finally { Screen.width = w; Screen.height = h; }
+        finally
+        {
+            Screen.width = w; Screen.height = h;
+            typeof(UIRootScale_ZX).GetField("currentRoot", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
 
         GameObject fx = Ui.Make("Effect", "Sparks", "Smoke");
         Material shared = new Material(Shader.Find("Particles/Additive"));
