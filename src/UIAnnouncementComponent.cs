@@ -19,7 +19,7 @@ public class UIAnnouncementComponent : UIMaster
     }
 
     /// <summary>
-    /// Nothing in this class starts this coroutine.
+    /// Started from OnStart, so m_delegateShow runs two seconds after the banner first shows.
     /// </summary>
     System.Collections.IEnumerator Close()
     {
@@ -65,6 +65,7 @@ public class UIAnnouncementComponent : UIMaster
 
     protected override IEnumerator OnStart()
     {
+        StartCoroutine(Close());
         yield return true;
     }
     public void ShowInfo( string _infoStr )

@@ -73,16 +73,16 @@ public class UIItemContainer : MonoBehaviour
 
     void BindData()
     {
+        if(m_Grid == null)
+        {
+            m_Grid = transform.Find("Scroll View/Grid").GetComponent<UIGrid>();
+        }
+
         Debug.Log("Before:m_Grid.localPosition =  " + m_Grid.transform.localPosition);
 
         RemoveAll();
 
         Debug.Log("After:m_Grid.localPosition =  " + m_Grid.transform.localPosition);
-
-        if(m_Grid == null)
-        {
-            m_Grid = transform.Find("Scroll View/Grid").GetComponent<UIGrid>();
-        }
 
         // Example: 12 items give 12 / 5 = 2 with a remainder of 2, so 3 rows. The last row fills
         // slots 0 and 1, and slots 2 to 4 are null and hidden.

@@ -61,6 +61,7 @@ public class UIRoleInformationComponent : MonoBehaviour
         EventDelegate.Add(m_btn_Association.onClick, (EventDelegate.Callback)callbackDic["Association"]);
         EventDelegate.Add(m_btn_Service.onClick, (EventDelegate.Callback)callbackDic["Service"]);
         EventDelegate.Add(m_close.onClick, (EventDelegate.Callback)callbackDic["Close"]);
+        UIEventListener.Get(m_Mask).onClick = Close;
     }
 
     public void SetVisible(GameObject go, bool _b)
