@@ -7,8 +7,20 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class G2_AccountAndItemsTests
+public class G2_AccountAndItemsTests : IDisposable
 {
+    // The logic's static look-ups that these tests set are put back afterwards.
+    readonly LogicHelper.GetUIStrById m_uiString = LogicHelper.GetUIString;
+    readonly UILogicHelper.delegateGetAtlasByName m_atlas = UILogicHelper.m_delegateGetAtlasByName;
+    readonly UILogicHelper.delegateGetUIStringById m_uiStringById = UILogicHelper.m_delegateGetUIStringById;
+
+    public void Dispose()
+    {
+        LogicHelper.GetUIString = m_uiString;
+        UILogicHelper.m_delegateGetAtlasByName = m_atlas;
+        UILogicHelper.m_delegateGetUIStringById = m_uiStringById;
+    }
+
     // Adds the script as a prefab instance holds it: its public fields are filled before Awake runs.
     static T Prefab<T>(GameObject go, Action<T> fill) where T : Component
     {
