@@ -605,6 +605,25 @@ public class G2_AccountAndItemsTests : IDisposable
     }
 
     [Fact]
+    public void J24_Bag_ScrollingRefillsTheRecycledRows()
+    {
+        GameObject root = MakeBag();
+        UIBagPanel bag = root.AddComponent<UIBagPanel>();
+        bag.m_delegateGetItemsByType = type => Items(type == 1 ? 42 : 0, 3, 300);
+        bag.Init(new Hashtable { { 4, "Gems" }, { 1, "Equip" }, { 3, "Shards" }, { 5, "Stones" } });
+        Ui.Frames(2);
+        Ui.Get<UIPanel>(root, "ItemContainer/Scroll View").clipOffset = new Vector2(0, -250);   // lines 2 to 8 in the pool of 7
+        Ui.Frames(1);
+
+        const string grid = "ItemContainer/Scroll View/Grid/";
+        Assert.Equal("335", Ui.Get<UISprite>(root, grid + "7/0/icon").spriteName);
+        Assert.Equal("341", Ui.Get<UISprite>(root, grid + "8/1/icon").spriteName);
+        Assert.False(Go(root, grid + "8/2").activeSelf);      // 42 items: the last line holds two
+        Assert.Null(root.transform.Find(grid + "0"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void J25_ItemTip_ShowsTheItemAndHidesAnEmptyAttributeBlock()
     {
         GameObject root = Ui.Make("ItemTip", "Quality:UISprite", "Item:UISprite", "Flag:UISprite", "Attr:UILabel", "AttrBg", "Desc:UILabel",
