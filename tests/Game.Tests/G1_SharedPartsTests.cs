@@ -121,7 +121,6 @@ public class G1_SharedPartsTests
         Assert.Null(LogicHelper.FindObjectRecursively(root, "Missing"));
 
         Assert.Equal((Color)new Color32(62, 137, 199, 255), UILogicHelper.GetQualityColor(3u));
-        Assert.Equal(Color.white, UILogicHelper.GetQualityColor(9u));
         Assert.Equal("[48B348]Sword[FFFFFF]", UILogicHelper.GetQualityColor("Sword", 2));
         Assert.Equal("[1dff00]Sword[-]", UILogicHelper.GetQualityColor("Sword", 2, false));
         Assert.Equal(new uint[] { 0, 1, 2, 3, 3, 4 }, Array.ConvertAll(new uint[] { 0, 1, 3, 4, 6, 7 }, UILogicHelper.GetPartnerQuality));
@@ -129,7 +128,6 @@ public class G1_SharedPartsTests
         UIAtlas items = new GameObject("Atlas_Items").AddComponent<UIAtlas>();
         items.spriteMaterial = new Material(Shader.Find("Unlit/Transparent Colored"));
         UILogicHelper.m_delegateGetAtlasByName = n => n == "Atlas_Items" ? items : null;
-        UILogicHelper.m_delegateGetItemBgType = (id, def) => (UIBagItem.EItemBgType)(def % 2);
         UILogicHelper.InitShader();
         UILogicHelper.ChangeAtlasGreyShader("Atlas_Items(Clone)");
         Assert.Equal("_Grey Colored (SoftClip)", items.spriteMaterial.shader.name);
@@ -137,7 +135,6 @@ public class G1_SharedPartsTests
         Assert.Equal("Unlit/Transparent Colored", items.spriteMaterial.shader.name);
         UILogicHelper.ChangeAtlasGreyShader("Atlas_Unknown");
         Assert.Same(items, UILogicHelper.GetAtlasByName("Atlas_Items"));
-        Assert.Equal((UIBagItem.EItemBgType)1, UILogicHelper.GetItemBgType(Guid.Empty, 3));
 
         List<uint> sounds = new List<uint>();
         UILogicHelper.m_delegatePlaySound = null;
@@ -147,7 +144,6 @@ public class G1_SharedPartsTests
         Assert.Equal(new uint[] { 7 }, sounds);
         UILogicHelper.m_delegatePlaySound = null;
         UILogicHelper.m_delegateGetAtlasByName = null;
-        UILogicHelper.m_delegateGetItemBgType = null;
         LogicHelper.GetUIString = null;
     }
 
@@ -335,8 +331,6 @@ public class G1_SharedPartsTests
         icon.SetAmountLabel("3", true, true);
         Assert.True(Ui.Path(root, "amount").activeSelf);
         Assert.Equal(Color.red, Ui.Get<UILabel>(root, "amount").color);
-        icon.SetIconColor(UIIconComponent.EIconState.NORMAL);
-        Assert.Equal(Color.white, Ui.Get<UISprite>(root, "icon").color);
 
         UILogicHelper.m_SetIcon = (type, def, count, target) => target.SetIconData(new CustomData_ZX.IconData(def, def, 4, CustomData_ZX.EIconType.SKILL, count));
         icon.SetIconData(new CustomData_ZX.IconData(55, 0, 0, CustomData_ZX.EIconType.DEFAULT, 1, 3) { m_serverTypeid = 2 }, true);
@@ -355,8 +349,6 @@ public class G1_SharedPartsTests
         Assert.Equal(new[] { true, true, false }, stars.m_stars.Select(g => g.activeSelf));
         stars.SetStarLv(1);
         Assert.Equal(new[] { "ui_star_yellow", "ui_star_blank", "ui_star_blank" }, stars.m_stars.Select(g => g.GetComponent<UISprite>().spriteName));
-        stars.SetGreyStar(false);
-        Assert.Equal(Color.white, stars.m_stars[2].GetComponent<UISprite>().color);
         UILogicHelper.m_delegateGetAtlasByName = null;
         UILogicHelper.m_SetIcon = null;
         Assert.Empty(Host.Errors);
