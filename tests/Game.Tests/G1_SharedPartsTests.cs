@@ -11,9 +11,6 @@ using Xunit;
 
 public class G1_SharedPartsTests
 {
-    // Loads the NGUI stand-in before Ui.Make looks its types up by name.
-    static G1_SharedPartsTests() { typeof(UILabel).Assembly.GetTypes(); }
-
     // Adds a script as a prefab holds it: the public fields are filled before Awake and OnEnable run.
     static T Add<T>(GameObject go, Action<T> fill) where T : Component
     {

@@ -57,7 +57,7 @@ static class Ui
 
     static Type TypeOf(string name)
     {
-        return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null)
+        return new[] { typeof(UILabel).Assembly, typeof(UIMaster).Assembly }.Select(a => a.GetType(name)).FirstOrDefault(t => t != null)
             ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name, true);
     }
 }
