@@ -40,6 +40,8 @@ public class G4_SocialTests
         return c;
     }
 
+    static string[] Under(string prefix, params string[] pairs) { return pairs.Select(p => p.Replace("=", "=" + prefix).Replace(",", "," + prefix)).ToArray(); }
+
     static string Slots(string row, string part, int n) { return string.Join(",", Enumerable.Range(0, n).Select(i => row + "R" + i + "/" + part)); }
 
     static bool On(GameObject root, string path) { return root.transform.Find(path).gameObject.activeSelf; }
@@ -54,19 +56,11 @@ public class G4_SocialTests
     static UITotemItemComponent TotemSlot(GameObject root, int i)
     {
         string s = "Slot" + i + "/";
-        Ui.Build(root, "Slot" + i + ":UISprite", s + "eq_kuang:UIWidget", s + "Bar:UISlider", s + "Exp:UILabel", s + "Cost/Gold:UILabel",
-            s + "Lv:UILabel", s + "Name:UILabel", s + "Tips:UILabel", s + "Add:UISprite", s + "Bg:UISprite", s + "Quality:UISprite",
-            s + "Kzb/Yes", s + "Kzb/No", s + "Info", s + "Hit:UIEventListener", s + "High");
-        UITotemItemComponent t = Add<UITotemItemComponent>(root, "Slot" + i);
-        t.m_totemIcon = Icon(root, s + "Icon");
-        t.m_expBar = Ui.Get<UISlider>(root, s + "Bar"); t.m_expText = Ui.Get<UILabel>(root, s + "Exp");
-        t.m_gold = Ui.Get<UILabel>(root, s + "Cost/Gold"); t.m_lv = Ui.Get<UILabel>(root, s + "Lv");
-        t.m_name = Ui.Get<UILabel>(root, s + "Name"); t.m_Tips = Ui.Get<UILabel>(root, s + "Tips");
-        t.m_add = Ui.Get<UISprite>(root, s + "Add"); t.m_sprBg = Ui.Get<UISprite>(root, s + "Bg");
-        t.m_sprQuality = Ui.Get<UISprite>(root, s + "Quality");
-        t.m_add_kzb = Ui.Path(root, s + "Kzb/Yes"); t.m_add_no_kzb = Ui.Path(root, s + "Kzb/No");
-        t.m_info = Ui.Path(root, s + "Info"); t.m_item = Ui.Get<UIEventListener>(root, s + "Hit"); t.m_highlight = Ui.Path(root, s + "High");
-        return t;
+        Ui.Build(root, "Slot" + i + ":UISprite", s + "eq_kuang:UIWidget");
+        Icon(root, s + "Icon");
+        return Wire(Add<UITotemItemComponent>(root, "Slot" + i), root, Under(s, "m_totemIcon=Icon", "m_expBar=Bar", "m_expText=Exp", "m_gold=Cost/Gold",
+            "m_lv=Lv", "m_name=Name", "m_Tips=Tips", "m_add=Add", "m_sprBg=Bg", "m_sprQuality=Quality", "m_add_kzb=Kzb/Yes", "m_add_no_kzb=Kzb/No",
+            "m_info=Info", "m_item=Hit", "m_highlight=High"));
     }
 
     static UITotemComponent.CTotemData Totem(uint id, string name, uint lv, uint cur, uint max)
@@ -77,10 +71,8 @@ public class G4_SocialTests
     [Fact]
     public void J39_TotemPanel_ShowsSlotsSelectsAndReportsActions()
     {
-        GameObject root = Scene("TotemPanel", "BtnTunshi:UIButton", "BtnTunshi/Label:UILabel", "BtnReplace:UIButton", "BtnList:UILabel");
-        UITotemComponent panel = root.AddComponent<UITotemComponent>();
-        panel.m_btnTunshi = Ui.Get<UIButton>(root, "BtnTunshi"); panel.m_btnReplace = Ui.Get<UIButton>(root, "BtnReplace");
-        panel.m_labBtn = Ui.Get<UILabel>(root, "BtnList");
+        GameObject root = Scene("TotemPanel", "BtnTunshi/Label:UILabel");
+        UITotemComponent panel = Wire(root.AddComponent<UITotemComponent>(), root, "m_btnTunshi=BtnTunshi", "m_btnReplace=BtnReplace", "m_labBtn=BtnList");
         for (int i = 0; i < 3; i++) panel.m_TotemData[i] = TotemSlot(root, i);
         var log = new List<string>();
         panel.Init(go => log.Add("icon"), () => log.Add("swallow"), go => log.Add("slot " + go.transform.parent.name), go => log.Add("minus"),
@@ -133,10 +125,7 @@ public class G4_SocialTests
     {
         GameObject root = Scene("TotemCompound", "Frame/Btn_Close:UIButton", "Frame/Title/Label:UILabel", "BtnCompound:UIButton",
             "Scroll:UIGrid", "Name:UILabel", "Fx3", "Fx4", "Fx5", "Fx6", "Template/highLight");
-        UITotemCompoundComponent view = root.AddComponent<UITotemCompoundComponent>();
-        view.m_btnCompound = Ui.Get<UIButton>(root, "BtnCompound");
-        view.m_scroll = Ui.Get<UIGrid>(root, "Scroll");
-        view.m_NameLabel = Ui.Get<UILabel>(root, "Name");
+        UITotemCompoundComponent view = Wire(root.AddComponent<UITotemCompoundComponent>(), root, "m_btnCompound=BtnCompound", "m_scroll=Scroll", "m_NameLabel=Name");
         view.m_axis = Icon(root, "Axis");
         for (int i = 0; i < 6; i++) view.m_icons[i] = Icon(root, "Ring/" + i);
         Ui.Path(root, "Ring").transform.localPosition = new Vector3(0, 100, 0); // the ring sits off the axis
@@ -189,12 +178,9 @@ public class G4_SocialTests
     [Fact]
     public void J41_TotemTipAndEquip_ConfirmsAndListsReplacements()
     {
-        GameObject root = Scene("TotemTip", "Cur:UILabel", "Cur/Value:UILabel", "Tar:UILabel", "Tar/Value:UILabel", "Cost:UILabel",
-            "Cost/Value:UILabel", "CurName:UILabel", "TarName:UILabel", "Ok:UIButton", "Ok/Label:UILabel", "No:UIButton", "No/Label:UILabel");
-        UITotemTipComponent tip = root.AddComponent<UITotemTipComponent>();
-        tip.m_curLvl = Ui.Get<UILabel>(root, "Cur/Value"); tip.m_tarLvl = Ui.Get<UILabel>(root, "Tar/Value");
-        tip.m_cost = Ui.Get<UILabel>(root, "Cost/Value"); tip.m_curName = Ui.Get<UILabel>(root, "CurName");
-        tip.m_tarName = Ui.Get<UILabel>(root, "TarName"); tip.m_btnOK = Ui.Get<UIButton>(root, "Ok"); tip.m_btncancel = Ui.Get<UIButton>(root, "No");
+        GameObject root = Scene("TotemTip", "Cur:UILabel", "Tar:UILabel", "Cost:UILabel", "Ok/Label:UILabel", "No/Label:UILabel");
+        UITotemTipComponent tip = Wire(root.AddComponent<UITotemTipComponent>(), root, "m_curLvl=Cur/Value", "m_tarLvl=Tar/Value", "m_cost=Cost/Value",
+            "m_curName=CurName", "m_tarName=TarName", "m_btnOK=Ok", "m_btncancel=No");
         var log = new List<string>();
         tip.Init(() => log.Add("ok"), () => log.Add("cancel"), Totem(7, "Fire", 3, 0, 0), Totem(7, "Fire", 4, 0, 0),
             new List<string> { "Now", "Next", "Cost", "OK", "Cancel" });
@@ -209,9 +195,7 @@ public class G4_SocialTests
             "Item/Info/desc3:UILabel", "Item/btn_replace:UIButton", "Item/btn_replace/Label:UILabel");
         Icon(equip, "Item/Icon_kuang");
         foreach (Transform d in equip.transform.Find("Item/Info")) if (d.name != "Name") d.gameObject.SetActive(false);
-        UITotem_EquipComponent panel = equip.AddComponent<UITotem_EquipComponent>();
-        panel.m_item = Ui.Path(equip, "Item"); panel.m_btnClose = Ui.Get<UIButton>(equip, "Close");
-        panel.m_scroll = Ui.Get<UIGrid>(equip, "View/Scroll");
+        UITotem_EquipComponent panel = Wire(equip.AddComponent<UITotem_EquipComponent>(), equip, "m_item=Item", "m_btnClose=Close", "m_scroll=View/Scroll");
         panel.m_scroll.GetComponent<LoopScrollView_ZX>().m_scrollView = Ui.Get<UIScrollView>(equip, "View");
         Assert.False(equip.activeSelf);
         UITotemComponent.CTotemData water = Totem(8, "Water", 2, 0, 0);
@@ -250,8 +234,7 @@ public class G4_SocialTests
     [Fact]
     public void J42_TotemRob_ShowsOpponentsReportsRobsAndResults()
     {
-        GameObject root = Scene("TotemRob", "Close:UIButton", "Refresh:UIButton", "Power:UILabel", "Energy:UILabel", "Cost:UILabel",
-            "Head:UITexture", "RoleName:UILabel");
+        GameObject root = Scene("TotemRob");
         for (int i = 0; i < 3; i++)
         {
             string e = "Frame/Enemy/" + i + "/";
@@ -259,11 +242,8 @@ public class G4_SocialTests
                 e + "BG/Power:UILabel", e + "BG/Probability:UILabel");
             Icon(root, e + "BG/Icon");
         }
-        UITotemRobComponent rob = root.AddComponent<UITotemRobComponent>();
-        rob.m_btnClose = Ui.Get<UIButton>(root, "Close"); rob.m_btnRefresh = Ui.Get<UIButton>(root, "Refresh");
-        rob.m_power = Ui.Get<UILabel>(root, "Power"); rob.m_curEnergy = Ui.Get<UILabel>(root, "Energy");
-        rob.m_expendEnergy = Ui.Get<UILabel>(root, "Cost"); rob.m_RoleHeadIcon = Ui.Get<UITexture>(root, "Head");
-        rob.m_RoleName = Ui.Get<UILabel>(root, "RoleName");
+        UITotemRobComponent rob = Wire(root.AddComponent<UITotemRobComponent>(), root, "m_btnClose=Close", "m_btnRefresh=Refresh", "m_power=Power",
+            "m_curEnergy=Energy", "m_expendEnergy=Cost", "m_RoleHeadIcon=Head", "m_RoleName=RoleName");
         var log = new List<string>();
         rob.Show();
         rob.Init(() => log.Add("formation"), () => log.Add("rob " + UIButton.current.transform.parent.name), () => log.Add("close"),
@@ -288,15 +268,11 @@ public class G4_SocialTests
         Ui.Frames(2);
         Assert.False(root.activeSelf);
 
-        GameObject res = Scene("RobResult", "Win", "Lose", "Title:UILabel", "Energy:UILabel", "Honor:UILabel", "Gold:UILabel",
-            "Retry:UIEventListener", "Esc:UIEventListener", "Effect:UITexture", "Panel");
+        GameObject res = Scene("RobResult", "Retry:UIEventListener", "Esc:UIEventListener", "Panel");
         Ui.Path(res, "Panel").SetActive(false);
-        UITotemRobResultComponent result = res.AddComponent<UITotemRobResultComponent>();
-        result.m_RobResultSuccess = Ui.Path(res, "Win"); result.m_RobResultFailed = Ui.Path(res, "Lose");
-        result.m_RobSuccess = Ui.Get<UILabel>(res, "Title"); result.m_RewardEnergy = Ui.Get<UILabel>(res, "Energy");
-        result.m_RewardHonor = Ui.Get<UILabel>(res, "Honor"); result.m_RewardGold = Ui.Get<UILabel>(res, "Gold");
-        result.m_btnRetry = Ui.Path(res, "Retry"); result.m_btnEsc = Ui.Path(res, "Esc");
-        result.m_RobEffect = Ui.Get<UITexture>(res, "Effect"); result.m_ResultPanel = Ui.Path(res, "Panel");
+        UITotemRobResultComponent result = Wire(res.AddComponent<UITotemRobResultComponent>(), res, "m_RobResultSuccess=Win", "m_RobResultFailed=Lose",
+            "m_RobSuccess=Title", "m_RewardEnergy=Energy", "m_RewardHonor=Honor", "m_RewardGold=Gold", "m_btnRetry=Retry", "m_btnEsc=Esc",
+            "m_RobEffect=Effect", "m_ResultPanel=Panel");
         result.Show((UIEventListener.VoidDelegate)(go => log.Add("retry")), (UIEventListener.VoidDelegate)(go => log.Add("esc")));
         result.SetUIData(true, "Robbed!", 2, 0, 300, null);
         Assert.Equal("Robbed!|2|300", string.Join("|", Ui.Text(res, "Title"), Ui.Text(res, "Energy"), Ui.Text(res, "Gold")));
@@ -330,16 +306,10 @@ public class G4_SocialTests
     public void J43_Mail_ListsUnreadMailAndReportsTheTappedOne()
     {
         string r = "List/Grid/Sprite0/";
-        GameObject root = Scene("Mail", "Close:UIButton", "List/Grid:UIGrid", "List/Grid/Sprite0:UIEventListener", r + "Title:UILabel",
-            r + "Sender:UILabel", r + "Day:UILabel", r + "Read:UISprite", r + "NotRead:UISprite", "Read/Close:UIButton");
-        MailItem row = Add<MailItem>(root, "List/Grid/Sprite0");
-        row.m_Mail = Ui.Get<UILabel>(root, r + "Title"); row.m_bName = Ui.Get<UILabel>(root, r + "Sender");
-        row.m_Day = Ui.Get<UILabel>(root, r + "Day"); row.m_read = Ui.Get<UISprite>(root, r + "Read"); row.m_notread = Ui.Get<UISprite>(root, r + "NotRead");
-        MailComponent mail = root.AddComponent<MailComponent>();
-        mail.m_Close = Ui.Get<UIButton>(root, "Close");
-        mail.m_grid = Add<MailGrid>(root, "List");
-        MailReadComponent reader = Add<MailReadComponent>(root, "Read");
-        reader.m_Close = Ui.Get<UIButton>(root, "Read/Close");
+        GameObject root = Scene("Mail", "List/Grid:UIGrid", "List/Grid/Sprite0:UIEventListener");
+        Wire(Add<MailItem>(root, "List/Grid/Sprite0"), root, Under(r, "m_Mail=Title", "m_bName=Sender", "m_Day=Day", "m_read=Read", "m_notread=NotRead"));
+        MailComponent mail = Wire(root.AddComponent<MailComponent>(), root, "m_Close=Close", "m_grid=List");
+        MailReadComponent reader = Wire(Add<MailReadComponent>(root, "Read"), root, "m_Close=Read/Close");
         var log = new List<string>();
         mail.Init(new Hashtable { { "Close", (EventDelegate.Callback)(() => log.Add("close")) } });
         reader.Init(new Hashtable { { "Close", (EventDelegate.Callback)(() => log.Add("close read")) } });
@@ -372,27 +342,15 @@ public class G4_SocialTests
     public void J44_Friends_ShowsFriendsTicksAndReportsActions()
     {
         string r = "List/Box/Row/";
-        GameObject root = Scene("Friends", "Lizi", "RobAll", "Head:UISprite", "Color:UISprite", "Name:UILabel", "Lv:UILabel",
-            "Progress:UISprite+UISlider", "CD:UILabel", "Num:UILabel", "Collect:UILabel", "Add", "Apply/cue", "Log", "Harvest", "Close",
-            "List/Box/Grid:UIGrid", "List/Box/Row:UIEventListener", r + "Head:UISprite", r + "Name:UILabel", r + "Lv:UILabel",
-            r + "Color:UISprite", r + "CD:UILabel", r + "Rob:UIButton", r + "P1", r + "P32");
+        GameObject root = Scene("Friends", "Apply/cue", "List/Box/Row:UIEventListener", r + "Rob:UIButton");
         root.SetActive(false);
-        UIFriendItem row = Add<UIFriendItem>(root, "List/Box/Row");
-        row.m_HeadIcon = Ui.Get<UISprite>(root, r + "Head"); row.m_RoleName = Ui.Get<UILabel>(root, r + "Name");
-        row.m_RoleLvl = Ui.Get<UILabel>(root, r + "Lv"); row.m_Color = Ui.Get<UISprite>(root, r + "Color");
-        row.m_CountDownTime = Ui.Get<UILabel>(root, r + "CD"); row.m_btnRob = Ui.Path(root, r + "Rob");
-        row.m_btnPraiseX1 = Ui.Path(root, r + "P1"); row.m_btnPraiseX32 = Ui.Path(root, r + "P32");
-        UIFriendsContainer list = Add<UIFriendsContainer>(root, "List/Box");
-        list.m_gridItem = row.gameObject; list.m_Grid = Ui.Get<UIGrid>(root, "List/Box/Grid");
-        UIFriendPanelComponent panel = root.AddComponent<UIFriendPanelComponent>();
-        panel.m_GetLizi = Ui.Path(root, "Lizi"); panel.m_btnRobAll = Ui.Path(root, "RobAll");
-        panel.m_HeadIcon = Ui.Get<UISprite>(root, "Head"); panel.m_RoleColor = Ui.Get<UISprite>(root, "Color");
-        panel.m_RoleName = Ui.Get<UILabel>(root, "Name"); panel.m_RoleLvl = Ui.Get<UILabel>(root, "Lv");
-        panel.m_CollectProgress = Ui.Get<UISprite>(root, "Progress"); panel.m_CountDownTime = Ui.Get<UILabel>(root, "CD");
-        panel.m_FriendNum = Ui.Get<UILabel>(root, "Num"); panel.m_CurrCollect = Ui.Get<UILabel>(root, "Collect");
-        panel.m_FriendList = list;
-        panel.m_btnAddFriend = Ui.Path(root, "Add"); panel.m_btnFriendApply = Ui.Path(root, "Apply"); panel.m_btnRobLog = Ui.Path(root, "Log");
-        panel.m_btnCollect = Ui.Path(root, "Harvest"); panel.m_btnClose = Ui.Path(root, "Close");
+        UIFriendItem row = Wire(Add<UIFriendItem>(root, "List/Box/Row"), root, Under(r, "m_HeadIcon=Head", "m_RoleName=Name", "m_RoleLvl=Lv",
+            "m_Color=Color", "m_CountDownTime=CD", "m_btnRob=Rob", "m_btnPraiseX1=P1", "m_btnPraiseX32=P32"));
+        UIFriendsContainer list = Wire(Add<UIFriendsContainer>(root, "List/Box"), root, "m_gridItem=List/Box/Row", "m_Grid=List/Box/Grid");
+        Ui.Path(root, "Progress").AddComponent<UISlider>();
+        UIFriendPanelComponent panel = Wire(root.AddComponent<UIFriendPanelComponent>(), root, "m_GetLizi=Lizi", "m_btnRobAll=RobAll", "m_HeadIcon=Head",
+            "m_RoleColor=Color", "m_RoleName=Name", "m_RoleLvl=Lv", "m_CollectProgress=Progress", "m_CountDownTime=CD", "m_FriendNum=Num",
+            "m_CurrCollect=Collect", "m_FriendList=List/Box", "m_btnAddFriend=Add", "m_btnFriendApply=Apply", "m_btnRobLog=Log", "m_btnCollect=Harvest", "m_btnClose=Close");
         root.SetActive(true);
         row.gameObject.SetActive(false);
         var log = new List<string>();
@@ -440,17 +398,12 @@ public class G4_SocialTests
     public void J45_FriendRequests_ListsRequestsAndReportsAnswers()
     {
         string r = "List/Box/Row/";
-        GameObject root = Scene("FriendApply", "Mask", "List/Box/Grid:UIGrid", r + "Head:UISprite", r + "Quality:UISprite", r + "Job:UISprite",
-            r + "Name:UILabel", r + "Lv:UILabel", r + "Refuse", r + "Agree");
+        GameObject root = Scene("FriendApply");
         root.SetActive(false);
-        UIFriendApplyItem row = Add<UIFriendApplyItem>(root, "List/Box/Row");
-        row.m_HeadIcon = Ui.Get<UISprite>(root, r + "Head"); row.m_Quality = Ui.Get<UISprite>(root, r + "Quality");
-        row.m_Job = Ui.Get<UISprite>(root, r + "Job"); row.m_RoleName = Ui.Get<UILabel>(root, r + "Name");
-        row.m_RoleLvl = Ui.Get<UILabel>(root, r + "Lv"); row.m_btnRefuse = Ui.Path(root, r + "Refuse"); row.m_btnAgree = Ui.Path(root, r + "Agree");
-        UIFriendApplyComponent panel = root.AddComponent<UIFriendApplyComponent>();
-        panel.btn_MaskClose = Ui.Path(root, "Mask");
-        panel.m_RequsetList = Add<UIFriendApplyContainer>(root, "List/Box");
-        panel.m_RequsetList.m_gridItem = row.gameObject; panel.m_RequsetList.m_Grid = Ui.Get<UIGrid>(root, "List/Box/Grid");
+        UIFriendApplyItem row = Wire(Add<UIFriendApplyItem>(root, "List/Box/Row"), root, Under(r, "m_HeadIcon=Head", "m_Quality=Quality", "m_Job=Job",
+            "m_RoleName=Name", "m_RoleLvl=Lv", "m_btnRefuse=Refuse", "m_btnAgree=Agree"));
+        UIFriendApplyComponent panel = Wire(root.AddComponent<UIFriendApplyComponent>(), root, "btn_MaskClose=Mask", "m_RequsetList=List/Box");
+        Wire(panel.m_RequsetList, root, "m_gridItem=List/Box/Row", "m_Grid=List/Box/Grid");
         root.SetActive(true);
         row.gameObject.SetActive(false);
         var log = new List<string>();
@@ -479,12 +432,10 @@ public class G4_SocialTests
     [Fact]
     public void J46_FriendDetailAndAddFriend_ShowCardAndSuggestions()
     {
-        GameObject root = Scene("FriendDetail", "Power:UILabel", "Rank:UILabel", "Badge:UILabel", "Collect:UILabel", "Post:UILabel", "Union:UILabel");
-        UIFriendDetailComponent card = root.AddComponent<UIFriendDetailComponent>();
+        GameObject root = Scene("FriendDetail");
+        UIFriendDetailComponent card = Wire(root.AddComponent<UIFriendDetailComponent>(), root, "m_TotalBattleForce=Power", "m_CompeteRank=Rank",
+            "m_Badge=Badge", "m_PartnerCollect=Collect", "m_UnionPosition=Post", "m_UnionName=Union");
         card.m_BattleFormation = Enumerable.Range(0, 4).Select(i => Icon(root, "Team/" + i)).ToArray();
-        card.m_TotalBattleForce = Ui.Get<UILabel>(root, "Power"); card.m_CompeteRank = Ui.Get<UILabel>(root, "Rank");
-        card.m_Badge = Ui.Get<UILabel>(root, "Badge"); card.m_PartnerCollect = Ui.Get<UILabel>(root, "Collect");
-        card.m_UnionPosition = Ui.Get<UILabel>(root, "Post"); card.m_UnionName = Ui.Get<UILabel>(root, "Union");
         Guid ann = Guid.NewGuid();
         var M = CustomData_ZX.EIconType.MONSTER;
         card.SetUIData(new UIFriendDetailComponent.DetailData(new List<CustomData_ZX.IconData> { new CustomData_ZX.IconData(1, 31, 2, M),
@@ -494,12 +445,10 @@ public class G4_SocialTests
         Assert.Equal("icon_32", Ui.Get<UISprite>(root, "Team/1/icon").spriteName);
         Assert.Equal(ann, card.m_guid);
 
-        GameObject add = Scene("AddFriend", "Input:UIInput", "AddAll:UIButton", "Err:UILabel", "Mask");
+        GameObject add = Scene("AddFriend", "Err:UILabel", "AddAll:UIButton");
         Ui.Get<UILabel>(add, "Err").text = "old error";
         add.SetActive(false);
-        UIAddFriendComponent panel = add.AddComponent<UIAddFriendComponent>();
-        panel.m_InputBox = Ui.Get<UIInput>(add, "Input"); panel.m_btnAddAll = Ui.Path(add, "AddAll");
-        panel.m_ErrStr = Ui.Get<UILabel>(add, "Err"); panel.btn_MaskClose = Ui.Path(add, "Mask");
+        UIAddFriendComponent panel = Wire(add.AddComponent<UIAddFriendComponent>(), add, "m_InputBox=Input", "m_btnAddAll=AddAll", "m_ErrStr=Err", "btn_MaskClose=Mask");
         panel.items = Enumerable.Range(0, 3).Select(i => Icon(Ui.Build(add, "Items/" + i + "/btn_add:UIButton", "Items/" + i + "/Name:UILabel",
             "Items/" + i + "/Vip:UILabel"), "Items/" + i)).ToArray();
         add.SetActive(true);
@@ -525,19 +474,14 @@ public class G4_SocialTests
     public void J47_RobLog_ListsEntriesAndClears()
     {
         string r = "List/Box/Row/";
-        GameObject root = Scene("RobLog", "Mask", "Clear", "List/Box/Grid:UIGrid", r + "Name:UILabel", r + "Content:UILabel", r + "Time:UILabel");
-        UIRobLogItem row = Add<UIRobLogItem>(root, "List/Box/Row");
-        row.m_Action = new[] { "Won", "Lost" }.Select(n => Ui.Path(root, r + "Act/" + n).AddComponent<UISprite>()).ToArray();
-        row.m_ActionType = Enumerable.Range(0, 6).Select(i => Ui.Path(root, r + "Type/" + i).AddComponent<UISprite>()).ToArray();
+        GameObject root = Scene("RobLog", "List/Box/Grid:UIGrid");
+        UIRobLogItem row = Wire(Add<UIRobLogItem>(root, "List/Box/Row"), root, Under(r, "m_Action=Act/Won,Act/Lost", "m_ActionType=T0,T1,T2,T3,T4,T5",
+            "m_NameLabel=Name", "m_ActionContent=Content", "m_ActionTime=Time"));
         foreach (UISprite sp in row.m_Action.Concat(row.m_ActionType)) sp.gameObject.SetActive(false);
-        row.m_NameLabel = Ui.Get<UILabel>(root, r + "Name"); row.m_ActionContent = Ui.Get<UILabel>(root, r + "Content");
-        row.m_ActionTime = Ui.Get<UILabel>(root, r + "Time");
         row.gameObject.SetActive(false);
         root.SetActive(false);
-        UIRobLogComponent panel = root.AddComponent<UIRobLogComponent>();
-        panel.btn_MaskClose = Ui.Path(root, "Mask"); panel.m_btnClearLog = Ui.Path(root, "Clear");
-        panel.m_LogList = Add<UIRobLogContainer>(root, "List/Box");
-        panel.m_LogList.m_gridItem = row.gameObject; panel.m_LogList.m_Grid = Ui.Get<UIGrid>(root, "List/Box/Grid");
+        UIRobLogComponent panel = Wire(root.AddComponent<UIRobLogComponent>(), root, "btn_MaskClose=Mask", "m_btnClearLog=Clear", "m_LogList=List/Box");
+        Wire(panel.m_LogList, root, "m_gridItem=List/Box/Row", "m_Grid=List/Box/Grid");
         root.SetActive(true);
         var log = new List<string>();
         panel.m_delegateClose = () => log.Add("close");
@@ -548,7 +492,7 @@ public class G4_SocialTests
         Assert.Equal(2, grid.childCount);
         Transform ann = grid.GetChild(0), bob = grid.GetChild(1);
         Assert.Equal("Ann|robbed you of 200 gold|10:05", string.Join("|", new[] { "Name", "Content", "Time" }.Select(p => ann.Find(p).GetComponent<UILabel>().text)));
-        Assert.Equal("Lost,3", string.Join(",", ann.GetComponentsInChildren<UISprite>().Select(sp => sp.name)));
+        Assert.Equal("Lost,T3", string.Join(",", ann.GetComponentsInChildren<UISprite>().Select(sp => sp.name)));
         Assert.Equal("praised you", bob.Find("Content").GetComponent<UILabel>().text);
         Assert.Empty(bob.GetComponentsInChildren<UISprite>());
         panel.Clear();
@@ -562,20 +506,14 @@ public class G4_SocialTests
     [Fact]
     public void J48_InviteFriends_ShowsCandidatesAndReturnsTheSelectedOne()
     {
-        GameObject root = Scene("Invite", "Start:UIButton", "Start/Label:UILabel");
+        GameObject root = Scene("Invite", "Start/Label:UILabel");
         root.SetActive(false);
-        UIInviteFriendsComponent panel = root.AddComponent<UIInviteFriendsComponent>();
-        panel.m_btnStart = Ui.Get<UIButton>(root, "Start"); panel.m_btnStr = Ui.Get<UILabel>(root, "Start/Label");
+        UIInviteFriendsComponent panel = Wire(root.AddComponent<UIInviteFriendsComponent>(), root, "m_btnStart=Start", "m_btnStr=Start/Label");
         for (int i = 0; i < 5; i++)
         {
-            string p = "Items/" + i + "/";
-            Ui.Build(root, p + "Job:UISprite", p + "Name:UILabel", p + "Lv:UILabel", p + "B0:UILabel", p + "B1:UILabel", p + "B2:UILabel",
-                p + "Hit:UIEventListener", p + "High:UISprite");
-            UIInviteFriendsItem item = panel.m_items[i] = Add<UIInviteFriendsItem>(root, "Items/" + i);
-            item.m_icon = Icon(root, p + "Icon"); item.m_job = Ui.Get<UISprite>(root, p + "Job");
-            item.m_name = Ui.Get<UILabel>(root, p + "Name"); item.m_lv = Ui.Get<UILabel>(root, p + "Lv");
-            item.m_buff = new[] { "B0", "B1", "B2" }.Select(b => Ui.Get<UILabel>(root, p + b)).ToArray();
-            item.m_listener = Ui.Get<UIEventListener>(root, p + "Hit"); item.m_highlight = Ui.Get<UISprite>(root, p + "High");
+            Icon(root, "Items/" + i + "/Icon");
+            panel.m_items[i] = Wire(Add<UIInviteFriendsItem>(root, "Items/" + i), root, Under("Items/" + i + "/", "m_icon=Icon", "m_job=Job",
+                "m_name=Name", "m_lv=Lv", "m_buff=B0,B1,B2", "m_listener=Hit", "m_highlight=High"));
         }
         root.SetActive(true);
         Assert.False(root.activeSelf);
@@ -611,9 +549,8 @@ public class G4_SocialTests
     [Fact]
     public void J49_Sharing_SharesAndReportsTheResult()
     {
-        GameObject root = Scene("Share", "Friends:UIButton", "Moments:UIButton");
-        UISharedComponent panel = root.AddComponent<UISharedComponent>();
-        panel.m_btns = new[] { Ui.Get<UIButton>(root, "Friends"), Ui.Get<UIButton>(root, "Moments") };
+        GameObject root = Scene("Share");
+        UISharedComponent panel = Wire(root.AddComponent<UISharedComponent>(), root, "m_btns=Friends,Moments");
         var log = new List<string>();
         panel.m_sharedresult = r => log.Add("result '" + r + "'");
         panel.Show((EventDelegate.Callback)(() => log.Add("share")));
