@@ -44,7 +44,13 @@ public class G4_SocialTests
 
     static string Slots(string row, string part, int n) { return string.Join(",", Enumerable.Range(0, n).Select(i => row + "R" + i + "/" + part)); }
 
-    static bool On(GameObject root, string path) { return root.transform.Find(path).gameObject.activeSelf; }
+    static bool On(GameObject root, string path) { return Act(root.transform, path); }
+
+    static bool Act(Transform t, string path) { return t.Find(path).gameObject.activeSelf; }
+
+    static string Txt(Transform t, string path) { return t.Find(path).GetComponent<UILabel>().text; }
+
+    static string Spr(Transform t, string path) { return t.Find(path).GetComponent<UISprite>().spriteName; }
 
     /// An icon as the prefabs hold it: a quality frame with "icon" and "amount" children.
     static UIIconComponent Icon(GameObject root, string path)
@@ -140,11 +146,11 @@ public class G4_SocialTests
             go => log.Add("target " + go.name));
         Transform scroll = view.m_scroll.transform;
         Assert.Equal(2, scroll.childCount);
-        Assert.Equal("12", scroll.Find("1/icon").GetComponent<UISprite>().spriteName);
+        Assert.Equal("12", Spr(scroll, "1/icon"));
         Ui.Click(scroll.Find("1").gameObject);
         view.SelectIcon(1);
-        Assert.True(scroll.Find("1/highLight").gameObject.activeSelf);
-        Assert.False(scroll.Find("0/highLight").gameObject.activeSelf);
+        Assert.True(Act(scroll, "1/highLight"));
+        Assert.False(Act(scroll, "0/highLight"));
 
         // Three shards, one of them not held (the zero count the code greys out).
         view.SetMergeView(new CustomData_ZX.IconData(9, 19, 5, T), new List<CustomData_ZX.IconData> {
@@ -169,7 +175,7 @@ public class G4_SocialTests
 
         // A shorter list hides the surplus clone.
         view.SetTargetList(new List<CustomData_ZX.IconData> { new CustomData_ZX.IconData(5, 15, 1, T) });
-        Assert.False(scroll.Find("1").gameObject.activeSelf);
+        Assert.False(Act(scroll, "1"));
         Assert.Equal(1, updated);
         Assert.Equal(new[] { "target 1", "shard 1", "axis", "compound", "close" }, log);
         Assert.Empty(Host.Errors);
@@ -211,13 +217,13 @@ public class G4_SocialTests
         Transform scroll = panel.m_scroll.transform;
         Assert.True(equip.activeSelf);
         Assert.Equal(2, scroll.childCount);
-        Assert.Equal("Water", scroll.Find("1/Info/Name").GetComponent<UILabel>().text);
-        Assert.Equal("Def+3", scroll.Find("1/Info/desc1").GetComponent<UILabel>().text);
-        Assert.True(scroll.Find("1/Info/desc1").gameObject.activeSelf);
-        Assert.False(scroll.Find("1/Info/desc2").gameObject.activeSelf);
-        Assert.True(scroll.Find("1/qihun").gameObject.activeSelf);
-        Assert.False(scroll.Find("0/qihun").gameObject.activeSelf);
-        Assert.Equal("Use", scroll.Find("0/btn_replace/Label").GetComponent<UILabel>().text);
+        Assert.Equal("Water", Txt(scroll, "1/Info/Name"));
+        Assert.Equal("Def+3", Txt(scroll, "1/Info/desc1"));
+        Assert.True(Act(scroll, "1/Info/desc1"));
+        Assert.False(Act(scroll, "1/Info/desc2"));
+        Assert.True(Act(scroll, "1/qihun"));
+        Assert.False(Act(scroll, "0/qihun"));
+        Assert.Equal("Use", Txt(scroll, "0/btn_replace/Label"));
         Assert.False(panel.m_item.activeSelf);
         Ui.Click(scroll.Find("1/btn_replace").gameObject);
         UICamera.Notify(scroll.Find("0/Icon_kuang").gameObject, "OnPress", true);
@@ -322,9 +328,9 @@ public class G4_SocialTests
         mail.setGridList(null); // ignored
         Ui.Frames(1);
         Transform grid = root.transform.Find("List/Grid");
-        Assert.False(grid.Find("Sprite0").gameObject.activeSelf);
+        Assert.False(Act(grid, "Sprite0"));
         Assert.Equal(new[] { "9759685", "9759598" }, grid.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
-        Assert.Equal("Reward|System|2024-03-15", string.Join("|", new[] { "Title", "Sender", "Day" }.Select(p => grid.Find("9759685/" + p).GetComponent<UILabel>().text)));
+        Assert.Equal("Reward|System|2024-03-15", string.Join("|", new[] { "Title", "Sender", "Day" }.Select(p => Txt(grid, "9759685/" + p))));
         Ui.Click(grid.Find("9759598").gameObject);
         Ui.Click(grid.Find("9759685").gameObject);
         Ui.Click(root, "Close");
@@ -370,11 +376,11 @@ public class G4_SocialTests
         Assert.Equal("[ff0000]00:00:58[-]|14", Ui.Text(root, "CD") + "|" + Ui.Text(root, "Collect"));
         Assert.Equal(0.42f, panel.m_CollectProgress.GetComponent<UISlider>().value, 3);
         Transform ann = list.m_Grid.transform.GetChild(0), bob = list.m_Grid.transform.GetChild(1);
-        Assert.Equal("Ann|00:00:03<HOUKEQIANGDUO>", ann.Find("Name").GetComponent<UILabel>().text + "|" + ann.Find("CD").GetComponent<UILabel>().text);
-        Assert.True(ann.Find("Rob").gameObject.activeSelf);
-        Assert.False(ann.Find("P1").gameObject.activeSelf);
-        Assert.False(bob.Find("Rob").gameObject.activeSelf);
-        Assert.False(bob.Find("CD").gameObject.activeSelf);
+        Assert.Equal("Ann|00:00:03<HOUKEQIANGDUO>", Txt(ann, "Name") + "|" + Txt(ann, "CD"));
+        Assert.True(Act(ann, "Rob"));
+        Assert.False(Act(ann, "P1"));
+        Assert.False(Act(bob, "Rob"));
+        Assert.False(Act(bob, "CD"));
         Assert.Equal(Color.gray, bob.Find("Head").GetComponent<UISprite>().color);
 
         Ui.Click(bob.gameObject);
@@ -387,8 +393,8 @@ public class G4_SocialTests
 
         // Bob's harvest restarts: he can be robbed again in 30 s.
         panel.UpdatePlayerData(new UIFriendPanelComponent.FriendBuffData(friends[1].m_Guid, true, 21, 2, 3600, 50, 70, 100, 0, 0, 3));
-        Assert.Equal("21|00:00:30", bob.Find("Lv").GetComponent<UILabel>().text + "|" + bob.Find("CD").GetComponent<UILabel>().text);
-        Assert.True(bob.Find("Rob").gameObject.activeSelf);
+        Assert.Equal("21|00:00:30", Txt(bob, "Lv") + "|" + Txt(bob, "CD"));
+        Assert.True(Act(bob, "Rob"));
         panel.ShowNewRequestIcon(true);
         Assert.True(On(root, "Apply/cue"));
         Assert.Empty(Host.Errors);
@@ -419,9 +425,9 @@ public class G4_SocialTests
         Transform grid = panel.m_RequsetList.m_Grid.transform;
         Assert.Equal(2, grid.childCount);
         Transform b = grid.GetChild(1);
-        Assert.Equal("Bob|40|icon_5|jobicon_1", string.Join("|", b.Find("Name").GetComponent<UILabel>().text, b.Find("Lv").GetComponent<UILabel>().text,
-            b.Find("Head").GetComponent<UISprite>().spriteName, b.Find("Job").GetComponent<UISprite>().spriteName));
-        Assert.Equal("uibox_quality02", b.Find("Quality").GetComponent<UISprite>().spriteName);
+        Assert.Equal("Bob|40|icon_5|jobicon_1", string.Join("|", Txt(b, "Name"), Txt(b, "Lv"),
+            Spr(b, "Head"), Spr(b, "Job")));
+        Assert.Equal("uibox_quality02", Spr(b, "Quality"));
         Ui.Click(b.Find("Agree").gameObject);
         Ui.Click(grid.GetChild(0).Find("Refuse").gameObject);
         Ui.Click(root, "Mask");
@@ -491,9 +497,9 @@ public class G4_SocialTests
         Transform grid = panel.m_LogList.m_Grid.transform;
         Assert.Equal(2, grid.childCount);
         Transform ann = grid.GetChild(0), bob = grid.GetChild(1);
-        Assert.Equal("Ann|robbed you of 200 gold|10:05", string.Join("|", new[] { "Name", "Content", "Time" }.Select(p => ann.Find(p).GetComponent<UILabel>().text)));
+        Assert.Equal("Ann|robbed you of 200 gold|10:05", string.Join("|", new[] { "Name", "Content", "Time" }.Select(p => Txt(ann, p))));
         Assert.Equal("Lost,T3", string.Join(",", ann.GetComponentsInChildren<UISprite>().Select(sp => sp.name)));
-        Assert.Equal("praised you", bob.Find("Content").GetComponent<UILabel>().text);
+        Assert.Equal("praised you", Txt(bob, "Content"));
         Assert.Empty(bob.GetComponentsInChildren<UISprite>());
         panel.Clear();
         Ui.Frames(1);
@@ -607,11 +613,11 @@ public class G4_SocialTests
         Transform g = grid.transform.Find("Grid");
         Transform[] rows = g.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToArray();
         Assert.Equal(new[] { "1", "2" }, rows.Select(t => t.name));
-        Assert.Equal("Win 3|3/3|x100|ui_golds", string.Join("|", rows[0].Find("Title").GetComponent<UILabel>().text, rows[0].Find("Schedule").GetComponent<UILabel>().text,
-            rows[0].Find("R0/Text").GetComponent<UILabel>().text, rows[0].Find("R0/Gold").GetComponent<UISprite>().spriteName));
-        Assert.Equal("x1000", rows[1].Find("R0/Text").GetComponent<UILabel>().text);
-        Assert.True(rows[0].Find("Receive").gameObject.activeSelf);
-        Assert.True(rows[1].Find("Goto").gameObject.activeSelf);
+        Assert.Equal("Win 3|3/3|x100|ui_golds", string.Join("|", Txt(rows[0], "Title"), Txt(rows[0], "Schedule"),
+            Txt(rows[0], "R0/Text"), Spr(rows[0], "R0/Gold")));
+        Assert.Equal("x1000", Txt(rows[1], "R0/Text"));
+        Assert.True(Act(rows[0], "Receive"));
+        Assert.True(Act(rows[1], "Goto"));
         Ui.Click(rows[0].gameObject);
         Assert.False(rows[0].gameObject.activeSelf);
         Ui.Click(rows[1].Find("Goto").gameObject);
@@ -624,16 +630,16 @@ public class G4_SocialTests
 
         // Main story: a gem reward, then gold in the same slot.
         ui.SetGridL(new List<MainMissItem.CElementStruct> { new MainMissItem.CElementStruct(11, "Chapter 1", "Beat the boss", MainMissItem.EState.EMoveTo, new Hashtable { { "DIAMOND", 5 } }, null) });
-        Assert.Equal("ui_gem", rows[0].Find("R0/Gold").GetComponent<UISprite>().spriteName);
+        Assert.Equal("ui_gem", Spr(rows[0], "R0/Gold"));
         ui.SetGridL(new List<MainMissItem.CElementStruct> { new MainMissItem.CElementStruct(12, "Chapter 2", "Beat the boss", MainMissItem.EState.EMoveTo, new Hashtable { { "GOLD", 300 } }, null) });
-        Assert.Equal("300|ui_golds|Chapter 2", rows[0].Find("R0/Text").GetComponent<UILabel>().text + "|" + rows[0].Find("R0/Gold").GetComponent<UISprite>().spriteName
-            + "|" + rows[0].Find("Title").GetComponent<UILabel>().text);
+        Assert.Equal("300|ui_golds|Chapter 2", Txt(rows[0], "R0/Text") + "|" + Spr(rows[0], "R0/Gold")
+            + "|" + Txt(rows[0], "Title"));
         Ui.Click(rows[0].Find("Goto").gameObject);
 
         ui.setGridListt(new List<Item.CElementStruct> { new Item.CElementStruct(21, "Collect", "10 gems", "10/10", new Hashtable { { "GEM", 50 } }, Item.EReceive.EReceived, true, null),
             new Item.CElementStruct(22, "Collect", "20 gems", "12/20", null, Item.EReceive.ENoReceive, false, null) });
-        Assert.Equal("50|ui_gem", rows[0].Find("R0/Text").GetComponent<UILabel>().text + "|" + rows[0].Find("R0/Gold").GetComponent<UISprite>().spriteName);
-        Assert.False(rows[1].Find("Receive").gameObject.activeSelf);
+        Assert.Equal("50|ui_gem", Txt(rows[0], "R0/Text") + "|" + Spr(rows[0], "R0/Gold"));
+        Assert.False(Act(rows[1], "Receive"));
         Ui.Click(rows[1].gameObject);
         Ui.Click(rows[0].gameObject);
         foreach (string b in new[] { "Daily", "Primary", "Achieve", "Guild", "Refresh", "Close" }) Ui.Click(root, b);
@@ -661,23 +667,23 @@ public class G4_SocialTests
             new FortressItem.CElementStruct(1, "Escort", "Guard the cart", 0, new List<FortressItem.CRewardStruct> { F(1, "100"), F(5, "20") }, FortressItem.EState.EAccept, Q),
             new FortressItem.CElementStruct(2, "Scout", "Find the camp", 3, new List<FortressItem.CRewardStruct> { F(4, "Pathfinder") }, FortressItem.EState.ECanReceive, FortressItem.EQuality.EOrange) });
         Transform a = grid.transform.Find("Grid").GetChild(1), b = grid.transform.Find("Grid").GetChild(2);
-        Assert.Equal("[00ff00]Escort<FORTRESS_MISSION_GREEN>|<MISSION_ACCEPT>|x100|ui_golds|x20|ui_gem", string.Join("|", a.Find("Name").GetComponent<UILabel>().text,
-            a.Find("Go/Label").GetComponent<UILabel>().text, a.Find("R0/Text").GetComponent<UILabel>().text, a.Find("R0/Icon").GetComponent<UISprite>().spriteName,
-            a.Find("R1/Text").GetComponent<UILabel>().text, a.Find("R1/Icon").GetComponent<UISprite>().spriteName));
-        Assert.Equal("Pathfinder|uibtn2_normal", b.Find("R0/Text").GetComponent<UILabel>().text + "|" + b.Find("Go").GetComponent<UISprite>().spriteName);
+        Assert.Equal("[00ff00]Escort<FORTRESS_MISSION_GREEN>|<MISSION_ACCEPT>|x100|ui_golds|x20|ui_gem", string.Join("|", Txt(a, "Name"),
+            Txt(a, "Go/Label"), Txt(a, "R0/Text"), Spr(a, "R0/Icon"),
+            Txt(a, "R1/Text"), Spr(a, "R1/Icon")));
+        Assert.Equal("Pathfinder|uibtn2_normal", Txt(b, "R0/Text") + "|" + Spr(b, "Go"));
         Host.RunSeconds(1f);
-        Assert.StartsWith("00:00:0", b.Find("Time").GetComponent<UILabel>().text);
+        Assert.StartsWith("00:00:0", Txt(b, "Time"));
         Ui.Click(a.Find("Go").gameObject);
         Ui.Click(b.Find("Go").gameObject);
 
         // Refreshed: the first pooled row now holds one equipment reward; its old currency slots clear.
         grid.AddGridItem(new List<FortressItem.CElementStruct> { new FortressItem.CElementStruct(3, "Hunt", "Slay 5 wolves", 0,
             new List<FortressItem.CRewardStruct> { F(2, "1") }, FortressItem.EState.EFinish, FortressItem.EQuality.EWhite) });
-        Assert.Equal("x1|uibox_itemquality04|<MISSION_FINISH>", a.Find("R0/Q/Num").GetComponent<UILabel>().text + "|" + a.Find("R0/Q").GetComponent<UISprite>().spriteName
-            + "|" + a.Find("Go/Label").GetComponent<UILabel>().text);
-        Assert.False(a.Find("R0/Icon").gameObject.activeSelf);
-        Assert.False(a.Find("R1/Icon").gameObject.activeSelf);
-        Assert.Equal("", a.Find("R1/Text").GetComponent<UILabel>().text);
+        Assert.Equal("x1|uibox_itemquality04|<MISSION_FINISH>", Txt(a, "R0/Q/Num") + "|" + Spr(a, "R0/Q")
+            + "|" + Txt(a, "Go/Label"));
+        Assert.False(Act(a, "R0/Icon"));
+        Assert.False(Act(a, "R1/Icon"));
+        Assert.Equal("", Txt(a, "R1/Text"));
         Assert.False(b.gameObject.activeSelf);
         Ui.Click(a.Find("Go").gameObject);
 
@@ -712,13 +718,13 @@ public class G4_SocialTests
         Transform grid = root.transform.Find("List/Grid");
         Assert.Equal(new[] { "3", "4" }, grid.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
         Transform fish = grid.Find("3"), locked = grid.Find("4");
-        Assert.Equal("Fishing|Catch fish|Lv.10", string.Join("|", new[] { "Title/Name", "Demand", "Level" }.Select(p => fish.Find(p).GetComponent<UILabel>().text)));
-        Assert.True(fish.Find("Red").gameObject.activeSelf);
-        Assert.False(fish.Find("Lock").gameObject.activeSelf);
+        Assert.Equal("Fishing|Catch fish|Lv.10", string.Join("|", new[] { "Title/Name", "Demand", "Level" }.Select(p => Txt(fish, p))));
+        Assert.True(Act(fish, "Red"));
+        Assert.False(Act(fish, "Lock"));
         Assert.Equal(fish.Find("Bg").GetComponent<UITexture>(), entries[0].m_Texture);
-        Assert.True(locked.Find("Lock").gameObject.activeSelf);
-        Assert.False(locked.Find("Title").gameObject.activeSelf);
-        Assert.False(locked.Find("Level").gameObject.activeSelf);
+        Assert.True(Act(locked, "Lock"));
+        Assert.False(Act(locked, "Title"));
+        Assert.False(Act(locked, "Level"));
         Ui.Click(fish.gameObject);
         Ui.Click(locked.gameObject);
         Ui.Click(root, "Close");
