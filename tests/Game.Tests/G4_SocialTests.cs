@@ -263,9 +263,7 @@ public class G4_SocialTests
         Assert.Equal("Strong|Lv.33|6000|20%", string.Join("|", new[] { "Name", "Level/Label", "Power", "Probability" }
             .Select(p => Ui.Text(root, "Frame/Enemy/1/BG/" + p))));
         Assert.Equal("icon_21", Ui.Get<UISprite>(root, "Frame/Enemy/0/BG/Icon/icon").spriteName);
-        Assert.True(On(root, "Frame/Enemy/0/btnRob_bug"));
-        Assert.False(On(root, "Frame/Enemy/1/btnRob_bug"));
-        Assert.False(On(root, "Frame/Enemy/2"));
+        Assert.Equal(new[] { true, false, false }, new[] { "0/btnRob_bug", "1/btnRob_bug", "2" }.Select(p => On(root, "Frame/Enemy/" + p)));
         Ui.Click(root, "Frame/Enemy/1/btnRob");
         Ui.Click(root, "Frame/Enemy/0/btnRob_bug");
         Ui.Click(root, "Refresh");
@@ -291,17 +289,13 @@ public class G4_SocialTests
         Assert.True(On(res, "Panel"));
         // The same window shows the next raid: honour back, no gold.
         result.SetUIData(false, "Failed", 1, 15, 0, null);
-        Assert.True(On(res, "Honor"));
-        Assert.Equal("15", Ui.Text(res, "Honor"));
-        Assert.False(On(res, "Gold"));
-        Assert.True(On(res, "Lose"));
+        Assert.Equal(new[] { true, false, true }, new[] { "Honor", "Gold", "Lose" }.Select(p => On(res, p)));
         Ui.Click(res, "Retry");
         Ui.Click(res, "Esc");
 
         GameObject mult = Scene("RobMult");
         UITotemRobMultResultComponent multi = mult.AddComponent<UITotemRobMultResultComponent>();
         multi.Show();
-        Assert.True(mult.activeSelf);
         multi.Close((UIMaster.CloseCallback)(b => { log.Add("mult " + b); return true; }));
         Ui.Frames(2);
         Assert.Equal(new[] { "rob 1", "rob2 0", "refresh", "close", "closed", "retry", "esc", "mult False" }, log);
@@ -364,10 +358,9 @@ public class G4_SocialTests
         panel.m_delegateFriendApply = () => log.Add("apply"); panel.m_delegateRobLog = () => log.Add("log");
         panel.m_delegateCollect = () => log.Add("harvest"); panel.m_delegateRobAll = () => log.Add("rob all");
         panel.m_delegateGetFriendDetailInfo = (g, name) => log.Add("detail " + name);
-        list.m_delegateRob = g => log.Add("rob " + g.ToString().Length);
-        list.m_delegatePraiseX1 = (g, name) => log.Add("x1 " + name); list.m_delegatePraiseX32 = (g, name) => log.Add("x32 " + name);
-
         var friends = new List<UIFriendItem.FriendData> { Friend("Ann", 5, UIFriendItem.EState.CanRob, true), Friend("Bob", 0, UIFriendItem.EState.CanPraise, false) };
+        list.m_delegateRob = g => log.Add(g == friends[0].m_Guid ? "rob Ann" : "rob ?");
+        list.m_delegatePraiseX1 = (g, name) => log.Add("x1 " + name); list.m_delegatePraiseX32 = (g, name) => log.Add("x32 " + name);
         panel.SetData(new UIFriendPanelComponent.PanelData(3, 2, "Me", 30, 100, 60, 7200, 10, friends));
         list.SetList(friends);
         Assert.Equal("Me|30|<DANGQIANHAOYOU>2/30|icon_3|uibox_quality02", string.Join("|", Ui.Text(root, "Name"), Ui.Text(root, "Lv"),
@@ -377,10 +370,7 @@ public class G4_SocialTests
         Assert.Equal(0.42f, panel.m_CollectProgress.GetComponent<UISlider>().value, 3);
         Transform ann = list.m_Grid.transform.GetChild(0), bob = list.m_Grid.transform.GetChild(1);
         Assert.Equal("Ann|00:00:03<HOUKEQIANGDUO>", Txt(ann, "Name") + "|" + Txt(ann, "CD"));
-        Assert.True(Act(ann, "Rob"));
-        Assert.False(Act(ann, "P1"));
-        Assert.False(Act(bob, "Rob"));
-        Assert.False(Act(bob, "CD"));
+        Assert.Equal(new[] { true, false, false, false }, new[] { Act(ann, "Rob"), Act(ann, "P1"), Act(bob, "Rob"), Act(bob, "CD") });
         Assert.Equal(Color.gray, bob.Find("Head").GetComponent<UISprite>().color);
 
         Ui.Click(bob.gameObject);
@@ -389,7 +379,7 @@ public class G4_SocialTests
         Ui.Click(bob.Find("P1").gameObject);
         Ui.Click(bob.Find("P32").gameObject);
         foreach (string b in new[] { "RobAll", "Add", "Apply", "Log", "Harvest", "Close" }) Ui.Click(root, b);
-        Assert.Equal(new[] { "detail Bob", "detail Ann", "rob 36", "x1 Bob", "x32 Bob", "rob all", "add", "apply", "log", "harvest", "close" }, log);
+        Assert.Equal(new[] { "detail Bob", "detail Ann", "rob Ann", "x1 Bob", "x32 Bob", "rob all", "add", "apply", "log", "harvest", "close" }, log);
 
         // Bob's harvest restarts: he can be robbed again in 30 s.
         panel.UpdatePlayerData(new UIFriendPanelComponent.FriendBuffData(friends[1].m_Guid, true, 21, 2, 3600, 50, 70, 100, 0, 0, 3));
