@@ -149,17 +149,14 @@ public class G4_SocialTests
         Assert.Equal("12", Spr(scroll, "1/icon"));
         Ui.Click(scroll.Find("1").gameObject);
         view.SelectIcon(1);
-        Assert.True(Act(scroll, "1/highLight"));
-        Assert.False(Act(scroll, "0/highLight"));
+        Assert.Equal(new[] { true, false }, new[] { Act(scroll, "1/highLight"), Act(scroll, "0/highLight") });
 
         // Three shards, one of them not held (the zero count the code greys out).
         view.SetMergeView(new CustomData_ZX.IconData(9, 19, 5, T), new List<CustomData_ZX.IconData> {
             new CustomData_ZX.IconData(3, 13, 2, T, 4), new CustomData_ZX.IconData(4, 14, 2, T, 0), new CustomData_ZX.IconData(5, 15, 2, T, 1) }, 9, "Dragon");
-        Assert.Equal("Dragon", Ui.Text(root, "Name"));
-        Assert.Equal(9u, view.m_currentID);
+        Assert.Equal("Dragon 9", Ui.Text(root, "Name") + " " + view.m_currentID);
         Assert.Equal(new[] { true, true, true, false, false, false }, view.m_icons.Select(i => i.gameObject.activeSelf));
-        Assert.Equal("4", Ui.Text(root, "Ring/0/amount"));
-        Assert.Equal("0", Ui.Text(root, "Ring/1/amount"));
+        Assert.Equal("4 0", Ui.Text(root, "Ring/0/amount") + " " + Ui.Text(root, "Ring/1/amount"));
         Assert.Equal(Color.gray, Ui.Get<UISprite>(root, "Ring/1/icon").color);
         Assert.Equal(-86.6f, view.m_icons[1].transform.position.x, 1); // 120 degrees round the axis
         Assert.Equal(-50f, view.m_icons[1].transform.position.y, 1);
@@ -197,8 +194,8 @@ public class G4_SocialTests
         Ui.Click(root, "No");
 
         GameObject equip = Scene("TotemEquip", "Close:UIButton", "View:UIPanel+UIScrollView", "View/Scroll:UIGrid+LoopScrollView_ZX",
-            "Item/qihun", "Item/Info/Name:UILabel", "Item/Info/desc0:UILabel", "Item/Info/desc1:UILabel", "Item/Info/desc2:UILabel",
-            "Item/Info/desc3:UILabel", "Item/btn_replace:UIButton", "Item/btn_replace/Label:UILabel");
+            "Item/qihun", "Item/Info/Name:UILabel", "Item/btn_replace:UIButton", "Item/btn_replace/Label:UILabel");
+        for (int i = 0; i < 4; i++) Ui.Build(equip, "Item/Info/desc" + i + ":UILabel");
         Icon(equip, "Item/Icon_kuang");
         foreach (Transform d in equip.transform.Find("Item/Info")) if (d.name != "Name") d.gameObject.SetActive(false);
         UITotem_EquipComponent panel = Wire(equip.AddComponent<UITotem_EquipComponent>(), equip, "m_item=Item", "m_btnClose=Close", "m_scroll=View/Scroll");
@@ -217,13 +214,8 @@ public class G4_SocialTests
         Transform scroll = panel.m_scroll.transform;
         Assert.True(equip.activeSelf);
         Assert.Equal(2, scroll.childCount);
-        Assert.Equal("Water", Txt(scroll, "1/Info/Name"));
-        Assert.Equal("Def+3", Txt(scroll, "1/Info/desc1"));
-        Assert.True(Act(scroll, "1/Info/desc1"));
-        Assert.False(Act(scroll, "1/Info/desc2"));
-        Assert.True(Act(scroll, "1/qihun"));
-        Assert.False(Act(scroll, "0/qihun"));
-        Assert.Equal("Use", Txt(scroll, "0/btn_replace/Label"));
+        Assert.Equal("Water|Def+3|Use", Txt(scroll, "1/Info/Name") + "|" + Txt(scroll, "1/Info/desc1") + "|" + Txt(scroll, "0/btn_replace/Label"));
+        Assert.Equal(new[] { true, false, true, false }, new[] { "1/Info/desc1", "1/Info/desc2", "1/qihun", "0/qihun" }.Select(p => Act(scroll, p)));
         Assert.False(panel.m_item.activeSelf);
         Ui.Click(scroll.Find("1/btn_replace").gameObject);
         UICamera.Notify(scroll.Find("0/Icon_kuang").gameObject, "OnPress", true);
