@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static CustomData_ZX;
 
 public class G4_SocialTests
 {
@@ -117,6 +118,24 @@ public class G4_SocialTests
         panel.SetExpBar(0, 0, 4, "MAX");
         Assert.Equal("MAX", Ui.Text(root, "Slot0/Exp"));
 
+        // Level-up: the effect moves under the slot and the attribute changes float up one by one.
+        Ui.Build(root, "Fx", "Slot0/Attr:UILabel+TweenPosition+TweenAlpha", "Float:UILabel+TweenAlpha+TweenPosition");
+        Ui.Path(root, "Slot0/Attr").SetActive(false);
+        panel.m_lvupEffect = Ui.Path(root, "Fx"); panel.m_TotemData[0].m_textAttr = Ui.Path(root, "Slot0/Attr"); panel.m_Txt_effect[0] = Ui.Path(root, "Float");
+        panel.ShowTotemSwallowEffect(0);
+        panel.ShowTotemUpLvAttrChnage(0, "Atk+5;Def+3");
+        Assert.Equal(panel.m_TotemData[0].transform, panel.m_lvupEffect.transform.parent);
+        Func<string[]> shown = () => panel.m_TotemData[0].m_totemIcon.GetComponentsInChildren<UILabel>().Select(l => l.text).Where(t => t.Contains('+')).ToArray();
+        Host.RunSeconds(0.3f);
+        Assert.Equal(new[] { "Atk+5" }, shown());
+        Host.RunSeconds(0.3f);
+        Assert.Equal(new[] { "Atk+5", "Def+3" }, shown());
+        panel.SetAttrChangeStr_new("Hp+9;Crit+1", 0);
+        Host.RunSeconds(0.5f);
+        Assert.Equal(new[] { "Float", "Float(Clone)", "Float(Clone)" }, root.transform.Cast<Transform>().Where(t => t.name.StartsWith("Float")).Select(t => t.name));
+        Host.RunSeconds(1.5f);
+        Assert.Single(root.transform.Cast<Transform>(), t => t.name.StartsWith("Float"));
+
         panel.SetCallBack((EventDelegate.Callback)(() => log.Add("done")));
         panel.StartCallBack();
         Ui.Frames(3);
@@ -141,8 +160,8 @@ public class G4_SocialTests
         view.Init(() => log.Add("compound"), go => log.Add("axis"), go => log.Add("shard " + go.name), () => log.Add("close"), "Compound");
         Assert.Equal("Compound", Ui.Text(root, "Frame/Title/Label"));
 
-        var T = CustomData_ZX.EIconType.TOTEM;
-        view.SetTargetList(new List<CustomData_ZX.IconData> { new CustomData_ZX.IconData(1, 11, 2, T), new CustomData_ZX.IconData(2, 12, 4, T) },
+        var T = EIconType.TOTEM;
+        view.SetTargetList(new List<IconData> { new IconData(1, 11, 2, T), new IconData(2, 12, 4, T) },
             go => log.Add("target " + go.name));
         Transform scroll = view.m_scroll.transform;
         Assert.Equal(2, scroll.childCount);
@@ -152,8 +171,8 @@ public class G4_SocialTests
         Assert.Equal(new[] { true, false }, new[] { Act(scroll, "1/highLight"), Act(scroll, "0/highLight") });
 
         // Three shards, one of them not held (the zero count the code greys out).
-        view.SetMergeView(new CustomData_ZX.IconData(9, 19, 5, T), new List<CustomData_ZX.IconData> {
-            new CustomData_ZX.IconData(3, 13, 2, T, 4), new CustomData_ZX.IconData(4, 14, 2, T, 0), new CustomData_ZX.IconData(5, 15, 2, T, 1) }, 9, "Dragon");
+        view.SetMergeView(new IconData(9, 19, 5, T), new List<IconData> {
+            new IconData(3, 13, 2, T, 4), new IconData(4, 14, 2, T, 0), new IconData(5, 15, 2, T, 1) }, 9, "Dragon");
         Assert.Equal("Dragon 9", Ui.Text(root, "Name") + " " + view.m_currentID);
         Assert.Equal(new[] { true, true, true, false, false, false }, view.m_icons.Select(i => i.gameObject.activeSelf));
         Assert.Equal("4 0", Ui.Text(root, "Ring/0/amount") + " " + Ui.Text(root, "Ring/1/amount"));
@@ -171,7 +190,7 @@ public class G4_SocialTests
         Ui.Click(root, "Frame/Btn_Close");
 
         // A shorter list hides the surplus clone.
-        view.SetTargetList(new List<CustomData_ZX.IconData> { new CustomData_ZX.IconData(5, 15, 1, T) });
+        view.SetTargetList(new List<IconData> { new IconData(5, 15, 1, T) });
         Assert.False(Act(scroll, "1"));
         Assert.Equal(1, updated);
         Assert.Equal(new[] { "target 1", "shard 1", "axis", "compound", "close" }, log);
@@ -246,10 +265,10 @@ public class G4_SocialTests
         rob.Show();
         rob.Init(() => log.Add("formation"), () => log.Add("rob " + UIButton.current.transform.parent.name), () => log.Add("close"),
             () => log.Add("refresh"), () => log.Add("rob2 " + UIButton.current.transform.parent.name));
-        var partners = new List<CustomData_ZX.IconData> { new CustomData_ZX.IconData(1, 21, 3, CustomData_ZX.EIconType.MONSTER) };
-        rob.SetOur(new CustomData_ZX.SocialItemData("Me", 5000, 30, partners));
-        rob.SetEnemy(new List<CustomData_ZX.SocialItemData> { new CustomData_ZX.SocialItemData("Weak", 4000, 28, partners),
-            new CustomData_ZX.SocialItemData("Strong", 6000, 33, partners) }, new List<string> { "80%", "20%" });
+        var partners = new List<IconData> { new IconData(1, 21, 3, EIconType.MONSTER) };
+        rob.SetOur(new SocialItemData("Me", 5000, 30, partners));
+        rob.SetEnemy(new List<SocialItemData> { new SocialItemData("Weak", 4000, 28, partners),
+            new SocialItemData("Strong", 6000, 33, partners) }, new List<string> { "80%", "20%" });
         rob.SetEnergy("20", "2");
         Assert.Equal("Me|5000|20|2", string.Join("|", Ui.Text(root, "RoleName"), Ui.Text(root, "Power"), Ui.Text(root, "Energy"), Ui.Text(root, "Cost")));
         Assert.Equal("Strong|Lv.33|6000|20%", string.Join("|", new[] { "Name", "Level/Label", "Power", "Probability" }
@@ -425,9 +444,9 @@ public class G4_SocialTests
             "m_Badge=Badge", "m_PartnerCollect=Collect", "m_UnionPosition=Post", "m_UnionName=Union");
         card.m_BattleFormation = Enumerable.Range(0, 4).Select(i => Icon(root, "Team/" + i)).ToArray();
         Guid ann = Guid.NewGuid();
-        var M = CustomData_ZX.EIconType.MONSTER;
-        card.SetUIData(new UIFriendDetailComponent.DetailData(new List<CustomData_ZX.IconData> { new CustomData_ZX.IconData(1, 31, 2, M),
-            new CustomData_ZX.IconData(2, 32, 3, M) }, 12000, 7, "Gold", "12/80", "Elder", "Wolves", ann));
+        var M = EIconType.MONSTER;
+        card.SetUIData(new UIFriendDetailComponent.DetailData(new List<IconData> { new IconData(1, 31, 2, M),
+            new IconData(2, 32, 3, M) }, 12000, 7, "Gold", "12/80", "Elder", "Wolves", ann));
         Assert.Equal("12000|7|Gold|12/80|Elder|Wolves", string.Join("|", new[] { "Power", "Rank", "Badge", "Collect", "Post", "Union" }.Select(p => Ui.Text(root, p))));
         Assert.Equal(new[] { true, true, false, false }, card.m_BattleFormation.Select(i => i.gameObject.activeSelf));
         Assert.Equal("icon_32", Ui.Get<UISprite>(root, "Team/1/icon").spriteName);
@@ -445,8 +464,8 @@ public class G4_SocialTests
         panel.m_delegateClose = () => log.Add("close");
         panel.Init((EventDelegate.Callback)(() => log.Add("add " + UIButton.current.transform.parent.name)), (EventDelegate.Callback)(() => log.Add("add all")));
         panel.SetFriendList(new List<UIAddFriendComponent.CItem> {
-            new UIAddFriendComponent.CItem { iconData = new CustomData_ZX.IconData(1, 41, 2, M), name = "Cid", vip = "VIP3" },
-            new UIAddFriendComponent.CItem { iconData = new CustomData_ZX.IconData(2, 42, 2, M), name = "Dee", vip = "VIP0" } });
+            new UIAddFriendComponent.CItem { iconData = new IconData(1, 41, 2, M), name = "Cid", vip = "VIP3" },
+            new UIAddFriendComponent.CItem { iconData = new IconData(2, 42, 2, M), name = "Dee", vip = "VIP0" } });
         Assert.Equal("Dee|VIP0|icon_42", Ui.Text(add, "Items/1/Name") + "|" + Ui.Text(add, "Items/1/Vip") + "|" + Ui.Get<UISprite>(add, "Items/1/icon").spriteName);
         Assert.False(On(add, "Items/2"));
         panel.m_InputBox.value = "Eve";
@@ -508,10 +527,10 @@ public class G4_SocialTests
         var log = new List<string>();
         panel.Show((EventDelegate.Callback)(() => log.Add("start")), "Go!", new List<string> { "", "Atk", "Def", "Hp" });
         Guid ann = Guid.NewGuid(), bob = Guid.NewGuid();
-        var Buff = (Func<byte, uint, CustomData_ZX.CInviteFriends.CFriendBuff>)((t, n) => new CustomData_ZX.CInviteFriends.CFriendBuff(t, n));
-        panel.SetItemData(new List<CustomData_ZX.CInviteFriends> {
-            new CustomData_ZX.CInviteFriends(ann, 30, "Ann", new[] { Buff(0, 5), Buff(2, 10) }, new CustomData_ZX.IconData(1, 51, 2, CustomData_ZX.EIconType.MONSTER), 1),
-            new CustomData_ZX.CInviteFriends(bob, 35, "Bob", new[] { Buff(1, 8) }, new CustomData_ZX.IconData(2, 52, 3, CustomData_ZX.EIconType.MONSTER), 3) });
+        var Buff = (Func<byte, uint, CInviteFriends.CFriendBuff>)((t, n) => new CInviteFriends.CFriendBuff(t, n));
+        panel.SetItemData(new List<CInviteFriends> {
+            new CInviteFriends(ann, 30, "Ann", new[] { Buff(0, 5), Buff(2, 10) }, new IconData(1, 51, 2, EIconType.MONSTER), 1),
+            new CInviteFriends(bob, 35, "Bob", new[] { Buff(1, 8) }, new IconData(2, 52, 3, EIconType.MONSTER), 3) });
         Assert.Equal("Go!", Ui.Text(root, "Start/Label"));
         Assert.Equal("Ann|Lv.30|ui_role_fs|Atk+5%|Hp+10%", string.Join("|", Ui.Text(root, "Items/0/Name"), Ui.Text(root, "Items/0/Lv"),
             Ui.Get<UISprite>(root, "Items/0/Job").spriteName, Ui.Text(root, "Items/0/B0"), Ui.Text(root, "Items/0/B1")));
