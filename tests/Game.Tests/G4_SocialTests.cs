@@ -47,6 +47,8 @@ public class G4_SocialTests
 
     static bool On(GameObject root, string path) { return Act(root.transform, path); }
 
+    static void Tap(Transform t, string path = null) { Ui.Click(path == null ? t.gameObject : t.Find(path).gameObject); }
+
     static bool Act(Transform t, string path) { return t.Find(path).gameObject.activeSelf; }
 
     static string Txt(Transform t, string path) { return t.Find(path).GetComponent<UILabel>().text; }
@@ -117,6 +119,13 @@ public class G4_SocialTests
         Assert.Equal(Color.red, panel.m_TotemData[0].m_gold.color);
         panel.SetExpBar(0, 0, 4, "MAX");
         Assert.Equal("MAX", Ui.Text(root, "Slot0/Exp"));
+        Icon(root, "Bag/0");
+        Ui.Build(root, "Bag/0/minus");
+        panel.SetTotemBagNum(Ui.Path(root, "Bag/0"), 0, "3", false);
+        Assert.Equal("3", Ui.Text(root, "Bag/0/amount"));
+        Assert.False(On(root, "Bag/0/minus"));
+        panel.SetMinusVisible(root.transform.Find("Bag/0"), true);
+        Assert.True(On(root, "Bag/0/minus"));
 
         // Level-up: the effect moves under the slot and the attribute changes float up one by one.
         Ui.Build(root, "Fx", "Slot0/Attr:UILabel+TweenPosition+TweenAlpha", "Float:UILabel+TweenAlpha+TweenPosition");
@@ -166,7 +175,7 @@ public class G4_SocialTests
         Transform scroll = view.m_scroll.transform;
         Assert.Equal(2, scroll.childCount);
         Assert.Equal("12", Spr(scroll, "1/icon"));
-        Ui.Click(scroll.Find("1").gameObject);
+        Tap(scroll, "1");
         view.SelectIcon(1);
         Assert.Equal(new[] { true, false }, new[] { Act(scroll, "1/highLight"), Act(scroll, "0/highLight") });
 
@@ -236,7 +245,7 @@ public class G4_SocialTests
         Assert.Equal("Water|Def+3|Use", Txt(scroll, "1/Info/Name") + "|" + Txt(scroll, "1/Info/desc1") + "|" + Txt(scroll, "0/btn_replace/Label"));
         Assert.Equal(new[] { true, false, true, false }, new[] { "1/Info/desc1", "1/Info/desc2", "1/qihun", "0/qihun" }.Select(p => Act(scroll, p)));
         Assert.False(panel.m_item.activeSelf);
-        Ui.Click(scroll.Find("1/btn_replace").gameObject);
+        Tap(scroll, "1/btn_replace");
         UICamera.Notify(scroll.Find("0/Icon_kuang").gameObject, "OnPress", true);
         Ui.Click(equip, "Close");
         bool closed = false;
@@ -336,8 +345,8 @@ public class G4_SocialTests
         Assert.False(Act(grid, "Sprite0"));
         Assert.Equal(new[] { "9759685", "9759598" }, grid.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
         Assert.Equal("Reward|System|2024-03-15", string.Join("|", new[] { "Title", "Sender", "Day" }.Select(p => Txt(grid, "9759685/" + p))));
-        Ui.Click(grid.Find("9759598").gameObject);
-        Ui.Click(grid.Find("9759685").gameObject);
+        Tap(grid, "9759598");
+        Tap(grid, "9759685");
         Ui.Click(root, "Close");
         Ui.Click(root, "Read/Close");
         Assert.Equal(new[] { "b", "a", "close", "close read" }, log);
@@ -384,11 +393,11 @@ public class G4_SocialTests
         Assert.Equal(new[] { true, false, false, false }, new[] { Act(ann, "Rob"), Act(ann, "P1"), Act(bob, "Rob"), Act(bob, "CD") });
         Assert.Equal(Color.gray, bob.Find("Head").GetComponent<UISprite>().color);
 
-        Ui.Click(bob.gameObject);
-        Ui.Click(ann.gameObject);
-        Ui.Click(ann.Find("Rob").gameObject);
-        Ui.Click(bob.Find("P1").gameObject);
-        Ui.Click(bob.Find("P32").gameObject);
+        Tap(bob);
+        Tap(ann);
+        Tap(ann, "Rob");
+        Tap(bob, "P1");
+        Tap(bob, "P32");
         foreach (string b in new[] { "RobAll", "Add", "Apply", "Log", "Harvest", "Close" }) Ui.Click(root, b);
         Assert.Equal(new[] { "detail Bob", "detail Ann", "rob Ann", "x1 Bob", "x32 Bob", "rob all", "add", "apply", "log", "harvest", "close" }, log);
 
@@ -429,7 +438,7 @@ public class G4_SocialTests
         Assert.Equal("Bob|40|icon_5|jobicon_1", string.Join("|", Txt(b, "Name"), Txt(b, "Lv"),
             Spr(b, "Head"), Spr(b, "Job")));
         Assert.Equal("uibox_quality02", Spr(b, "Quality"));
-        Ui.Click(b.Find("Agree").gameObject);
+        Tap(b, "Agree");
         Ui.Click(grid.GetChild(0).Find("Refuse").gameObject);
         Ui.Click(root, "Mask");
         Assert.Equal(new[] { "agree Bob", "refuse Ann", "close" }, log);
@@ -619,15 +628,15 @@ public class G4_SocialTests
         Assert.Equal("x1000", Txt(rows[1], "R0/Text"));
         Assert.True(Act(rows[0], "Receive"));
         Assert.True(Act(rows[1], "Goto"));
-        Ui.Click(rows[0].gameObject);
+        Tap(rows[0]);
         Assert.False(rows[0].gameObject.activeSelf);
-        Ui.Click(rows[1].Find("Goto").gameObject);
+        Tap(rows[1], "Goto");
 
         // Next refresh: the claimed row is reused for an unfinished mission; tapping it must not claim it.
         ui.setGridList(new List<MissionItem.CElementStruct> { new MissionItem.CElementStruct(8, "Win 9", "Arena", "0/9", MissionItem.EState.EGoto, gold, 1) });
         Assert.True(rows[0].gameObject.activeSelf);
-        Ui.Click(rows[0].gameObject);
-        Ui.Click(rows[0].Find("Goto").gameObject);
+        Tap(rows[0]);
+        Tap(rows[0], "Goto");
 
         // Main story: a gem reward, then gold in the same slot.
         ui.SetGridL(new List<MainMissItem.CElementStruct> { new MainMissItem.CElementStruct(11, "Chapter 1", "Beat the boss", MainMissItem.EState.EMoveTo, new Hashtable { { "DIAMOND", 5 } }, null) });
@@ -635,14 +644,14 @@ public class G4_SocialTests
         ui.SetGridL(new List<MainMissItem.CElementStruct> { new MainMissItem.CElementStruct(12, "Chapter 2", "Beat the boss", MainMissItem.EState.EMoveTo, new Hashtable { { "GOLD", 300 } }, null) });
         Assert.Equal("300|ui_golds|Chapter 2", Txt(rows[0], "R0/Text") + "|" + Spr(rows[0], "R0/Gold")
             + "|" + Txt(rows[0], "Title"));
-        Ui.Click(rows[0].Find("Goto").gameObject);
+        Tap(rows[0], "Goto");
 
         ui.setGridListt(new List<Item.CElementStruct> { new Item.CElementStruct(21, "Collect", "10 gems", "10/10", new Hashtable { { "GEM", 50 } }, Item.EReceive.EReceived, true, null),
             new Item.CElementStruct(22, "Collect", "20 gems", "12/20", null, Item.EReceive.ENoReceive, false, null) });
         Assert.Equal("50|ui_gem", Txt(rows[0], "R0/Text") + "|" + Spr(rows[0], "R0/Gold"));
         Assert.False(Act(rows[1], "Receive"));
-        Ui.Click(rows[1].gameObject);
-        Ui.Click(rows[0].gameObject);
+        Tap(rows[1]);
+        Tap(rows[0]);
         foreach (string b in new[] { "Daily", "Primary", "Achieve", "Guild", "Refresh", "Close" }) Ui.Click(root, b);
         Ui.Frames(2);
         Assert.Equal(new[] { "claim 5", "goto 6", "goto 8", "move 12", "item 21", "Daily", "Primary", "Achieve", "Sociaty", "Refresh", "Close" }, log);
@@ -674,8 +683,8 @@ public class G4_SocialTests
         Assert.Equal("Pathfinder|uibtn2_normal", Txt(b, "R0/Text") + "|" + Spr(b, "Go"));
         Host.RunSeconds(1f);
         Assert.StartsWith("00:00:0", Txt(b, "Time"));
-        Ui.Click(a.Find("Go").gameObject);
-        Ui.Click(b.Find("Go").gameObject);
+        Tap(a, "Go");
+        Tap(b, "Go");
 
         // Refreshed: the first pooled row now holds one equipment reward; its old currency slots clear.
         grid.AddGridItem(new List<FortressItem.CElementStruct> { new FortressItem.CElementStruct(3, "Hunt", "Slay 5 wolves", 0,
@@ -686,14 +695,14 @@ public class G4_SocialTests
         Assert.False(Act(a, "R1/Icon"));
         Assert.Equal("", Txt(a, "R1/Text"));
         Assert.False(b.gameObject.activeSelf);
-        Ui.Click(a.Find("Go").gameObject);
+        Tap(a, "Go");
 
         GameObject dlg = Scene("Dialogs");
         var sure = new Hashtable { { "Sure", (EventDelegate.Callback)(() => log.Add("sure " + UIButton.current.transform.parent.name)) } };
         Wire(Add<FortressReceiveComponent>(dlg, "Fortress"), dlg, "m_Sure=Fortress/Sure").Init(sure);
         Wire(Add<AchieveReceiveComponent>(dlg, "Achieve"), dlg, "m_Sure=Achieve/Sure").Init(sure);
         Wire(Add<MissionReceiveComponent>(dlg, "Mission"), dlg, "m_Sure=Mission/Sure").Init(sure);
-        foreach (Transform d in dlg.transform) Ui.Click(d.Find("Sure").gameObject);
+        foreach (Transform d in dlg.transform) Tap(d, "Sure");
         Assert.Equal(new[] { "accept 1", "receive 2", "finish 3", "sure Fortress", "sure Achieve", "sure Mission" }, log);
         Assert.Empty(Host.Errors);
     }
@@ -726,8 +735,8 @@ public class G4_SocialTests
         Assert.True(Act(locked, "Lock"));
         Assert.False(Act(locked, "Title"));
         Assert.False(Act(locked, "Level"));
-        Ui.Click(fish.gameObject);
-        Ui.Click(locked.gameObject);
+        Tap(fish);
+        Tap(locked);
         Ui.Click(root, "Close");
         Assert.Equal(new[] { "open 3", "open 4", "close" }, log);
         Assert.Empty(Host.Errors);
