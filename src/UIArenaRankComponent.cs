@@ -105,11 +105,13 @@ public class UIArenaRankComponent : UIMaster
         if (itemList != null && itemList.Count != 0)
         {
             _itemList = itemList;
+            m_scroll.UpdateListItem(_itemList.Count);
+            m_scroll.SetDelegate(OnItemChange, null);
             List<UIWidget> zinfo = m_scroll.GetItemList();
             for (int i = 0; i < zinfo.Count; i++)
             {
-                // Only as many pooled rows as there are players get filled; the remaining rows
-                // keep whatever they showed before.
+                // Only as many pooled rows as there are players get filled; UpdateListItem has
+                // hidden the remaining rows.
                 if (i >= _itemList.Count)
                     return;
                 // Pooled rows are named by their data index, so the row name, not i, selects the

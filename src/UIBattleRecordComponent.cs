@@ -78,13 +78,15 @@ public class UIBattleRecordComponent : UIMaster
     }
 
     /// <summary>
-    /// _playVideo is accepted here but not used.
+    /// _playVideo becomes every row's click handler.
     /// </summary>
     public void BindUI(List<ItemData> _list, UIEventListener.VoidDelegate _playVideo)
     {
         if (_list != null && _list.Count != 0)
         {
             curList = _list;
+            m_scroll.UpdateListItem(_list.Count);
+            m_scroll.SetDelegate(OnItemChange, _playVideo);
             List<UIWidget> zinfo = m_scroll.GetItemList();
             int idx = 0;
             for (int i = 0; i < zinfo.Count; i++)

@@ -366,6 +366,8 @@ public class UIBillboardComponent : UIMaster
             // This keeps the list so OnItemChange can redraw rows when the scroll view recycles
             // them.
             _itemList = m_List;
+            m_scroll.UpdateListItem(m_List.Count);
+            m_scroll.SetDelegate(OnItemChange, null);
             List<UIWidget> itemList = m_scroll.GetItemList();
 
             for (int i = 0; i < itemList.Count; i++)
