@@ -253,4 +253,155 @@ public class G7_ArenaTests
         Assert.Equal(new[] { "send 11", "send 1", "info 0", "more B4", "filter 12" }, got);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J83_Reset_ShowsHonourAndBossHpAndReportsOkAndCancel()
+    {
+        List<string> got = Logic();
+        GameObject root = Ui.Make("Reset", "Ok:UISprite", "Cancel:UIEventListener", "Hp:UISlider");
+        UIResetComponent ui = Add<UIResetComponent>(root, "m_btnOK=Ok", "m_btnCancel=Cancel", "currentHonor=Cur", "costHonor=Cost", "bossHP=Hp");
+        ui.m_delegateBtnOK = () => got.Add("ok");
+        ui.m_delegateBtnCancel = () => got.Add("cancel");
+
+        ui.SetData(new UIResetComponent.data("1200", 300, 0.4f));
+        Ui.Click(root, "Ok");
+        Ui.Click(root, "Cancel");
+
+        Assert.Equal(new[] { "1200", "300" }, new[] { ui.currentHonor.text, ui.costHonor.text });
+        Assert.Equal(0.4f, ui.bossHP.value, 3);
+        Assert.Equal(new[] { "ok", "cancel" }, got);
+        Assert.Empty(Host.Errors);
+    }
+
+    static UIMessageBoxComponent MessageBox(out GameObject root)
+    {
+        root = Ui.Make("MessageBox", "B0:UIButton", "B1:UIButton", "B2:UIButton", "B3:UIButton");
+        return Add<UIMessageBoxComponent>(root, "m_title=Title", "m_content=Content", "m_button=B0,B1,B2,B3", "m_buttonStr=B0/L,B1/L,B2/L");
+    }
+
+    [Fact]
+    public void J87_MessageBox_AsksYesOrNoAndClosesItselfAfterTheGivenSeconds()
+    {
+        List<string> got = Logic();
+        UIMessageBoxComponent box = MessageBox(out GameObject root);
+        box.SetTitleAndContent("Leave?", "Your team stays.");
+        box.SetMessageBoxType(UIMessageBoxComponent.EType.YESNO, "Yes", "No");
+        box.Show(Say(got, "yes"), Say(got, "no"), Say(got, "more"));
+        Ui.Click(root, "B1");
+        Ui.Click(root, "B2");
+        Ui.Click(root, "B3");
+        box.Close((UIMaster.CloseCallback)(b => { got.Add("closed " + b); return true; }));
+        Ui.Frames(2);
+
+        Assert.Equal(new[] { "Leave?", "Your team stays.", "Yes", "Yes", "No" }, new[] { box.m_title, box.m_content }.Concat(box.m_buttonStr).Select(l => l.text));
+        Assert.True(!On(root, "B0") && On(root, "B1") && On(root, "B2"));
+        Assert.False(root.activeSelf);
+        Assert.Equal(new[] { "yes", "no", "more", "closed False" }, got);
+
+        // the timed form: an OK box that closes itself after 3 s and then reports through its stored callback
+        got.Clear();
+        box = MessageBox(out root);
+        box.SetMessageBoxType(UIMessageBoxComponent.EType.OK, "OK");
+        box.Show(Say(got, "ok"), Say(got, "no"), 3u, (UIMaster.CloseCallback)(b => { got.Add("auto " + b); return true; }), Say(got, "more"));
+        Assert.True(On(root, "B0") && !On(root, "B1") && !On(root, "B2"));
+        Ui.Click(root, "B0");
+        Host.RunSeconds(2.5f);
+        Assert.True(root.activeSelf);
+        Host.RunSeconds(1f);
+        Assert.False(root.activeSelf);
+        Assert.Equal(new[] { "ok", "auto False" }, got);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J88_CommonTip_ShowsTheItemOnTheChosenSideAndRunsTheShowCallback()
+    {
+        List<string> got = Logic();
+        GameObject root = Ui.Make("Tip", "Bg0:UISprite", "Bg1:UISprite", "Price/Sprite:UISprite", "Desc:UILabel", "Level:UILabel", "Mask:UIButton");
+        UICommonTipComponent ui = Add<UICommonTipComponent>(root, "m_Attr=A0,A1", "m_Bg=Bg0,Bg1", "m_InfoName=Name", "m_Price=Price", "m_Desc=Desc",
+            "m_Level=Level", "m_Pos=Pos");
+        // the prefab's mask button names the tip's callback runner
+        Ui.Get<UIButton>(root, "Mask").onClick.Add(new EventDelegate(ui, "RunDelegateCallBack"));
+
+        var data = new UICommonTipComponent.ItemTipData { m_Name = "Sword", m_Attr = new[] { "Atk +5", "Crit +1" }, m_Desc = "Sharp.", m_Color = 3,
+            m_Price = "120", m_Lv = "Lv.5" };
+        ui.SetItemData(data, UICommonTipComponent.ETipStateLR.LEFT, UICommonTipComponent.ETipStateDU.UP);
+        ui.SetPos(new Vector3(40, -20, 0));
+        ui.Show(Say(got, "tip tapped"));
+        Ui.Frames(2);
+
+        Assert.Equal(new[] { "Sword", "Atk +5", "Crit +1", "Sharp.", "120", "Lv.5" }, new[] { "Name", "A0", "A1", "Desc", "Price", "Level" }.Select(p => Ui.Text(root, p)));
+        Assert.Equal(UILogicHelper.GetQualityColor(3), ui.m_InfoName.color);
+        Assert.True(On(root, "Price/Sprite") && On(root, "Bg1") && !On(root, "Bg0"));
+        Assert.Equal(new[] { UISprite.Flip.Horizontally, UISprite.Flip.Both }, ui.m_Bg.Select(b => b.flip));
+        Assert.Equal(-10f, ui.m_Desc.topAnchor.absolute);
+        Assert.Equal(new Vector3(40, -20, 0), ui.m_Pos.transform.localPosition);
+
+        // an empty name keeps the old one; a price that is not a number hides the coin; no stats lift the description
+        ui.SetItemData(new UICommonTipComponent.ItemTipData { m_Name = "", m_Desc = "Plain.", m_Price = "Not for sale" });
+        Assert.Equal(new[] { "Sword", "Plain.", "Not for sale" }, new[] { "Name", "Desc", "Price" }.Select(p => Ui.Text(root, p)));
+        Assert.False(On(root, "Price/Sprite"));
+        Assert.Equal(30f, ui.m_Desc.topAnchor.absolute);
+
+        Ui.Click(root, "Mask");
+        Assert.Equal(new[] { "tip tapped" }, got);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J89_PopTips_AddsOneLinePerTipAndHandsLinkClicksToTheLogic()
+    {
+        List<string> got = Logic();
+        GameObject root = Ui.Make("PopTips", "Grid:UIGrid", "Grid/Tmp/txt:UILabel+OpenMyURLFuncComponent", "Bg:UISprite");
+        NGUITools.SetActive(Ui.Path(root, "Grid/Tmp"), false);
+        UIPopTipsComponent ui = Add<UIPopTipsComponent>(root, "m_Grid=Grid", "m_Tmp=Grid/Tmp", "m_SptBg=Bg");
+        ui.m_SptBg.height = 100;
+        ui.m_analyzeFunc = go => got.Add(go.GetComponent<OpenMyURLFuncComponent>().url);
+
+        ui.InitControls(1, "Welcome!");
+        ui.InitControls(2, "See [url=shop]the shop[/url]");
+        ui.Show();
+        Ui.Frames(1);
+
+        Assert.Equal(new[] { "Welcome!", "See [url=shop]the shop[/url]" }, new[] { "1/txt", "2/txt" }.Select(p => Ui.Text(root, "Grid/" + p)));
+        Assert.True(On(root, "Grid/1") && On(root, "Grid/2") && !On(root, "Grid/Tmp"));
+        Assert.Equal(260, ui.m_SptBg.height);
+        Ui.Click(root, "Grid/2/txt");
+        ui.Close((UIMaster.CloseCallback)(b => { got.Add("closed"); return true; }));
+        Ui.Frames(1);
+        Assert.Equal(new[] { "shop", "closed" }, got);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J90_ShowInfo_ShowsAPlayersTeamAndReportsTheButtons()
+    {
+        List<string> got = Logic();
+        var specs = new List<string> { "Friend:UIEventListener", "Mask:UIEventListener", "Message:UIEventListener" };
+        foreach (string icon in "F0 F1 F2 F3 Me".Split(' ')) specs.AddRange(Icon(icon));
+        GameObject root = Ui.Make("ShowInfo", specs.ToArray());
+        UIShowInfoComponent ui = Add<UIShowInfoComponent>(root, "m_BattleFormation=" + Seq("F", 4), "m_PlayerFormation=Me", "spts=" + Seq("Empty", 4),
+            "m_TotalBattleForce=Force", "m_UnionName=Union", "m_PlayerName=Name", "m_PlayerVip=Vip", "m_btnSendMessage=Message", "m_btnAddFriend=Friend", "m_mask=Mask");
+        UIEventListener.VoidDelegate Log(string what) { return go => got.Add(what); }
+        ui.Init(Log("friend"), Log("mask"), Log("message"));
+        Guid id = Guid.NewGuid();
+        ui.SetUIData(new UIShowInfoComponent.DetailData(new List<IconData> { Hero(7, 30), Hero(8, 28) }, 9100, "Wolves", id, "Ann", 5));
+        ui.Show();
+
+        Assert.Equal(new[] { "9100", "Wolves", "Ann", "vip5" }, new[] { "Force", "Union", "Name", "Vip" }.Select(p => Ui.Text(root, p)));
+        Assert.Equal(id, ui.m_guid);
+        Assert.True(On(root, "F1") && !On(root, "F2") && !On(root, "Empty1") && On(root, "Empty2"));
+        Assert.Equal(new[] { "icon_7", "icon_8", "icon_7" }, new[] { "F0", "F1", "Me" }.Select(p => Ui.Get<UISprite>(root, p + "/icon").spriteName));
+
+        // a player with no team: the text changes, the team slots are left as they were
+        ui.SetUIData(new UIShowInfoComponent.DetailData(new List<IconData>(), 0, "", Guid.Empty, "Bob", 0));
+        Assert.Equal(new[] { "Bob", "vip0" }, new[] { "Name", "Vip" }.Select(p => Ui.Text(root, p)));
+        Assert.True(On(root, "F1") && !On(root, "F2"));
+
+        Ui.Click(root, "Friend");
+        Ui.Click(root, "Message");
+        Ui.Click(root, "Mask");
+        Assert.Equal(new[] { "friend", "message", "mask" }, got);
+        Assert.Empty(Host.Errors);
+    }
 }
