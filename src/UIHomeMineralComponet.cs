@@ -252,11 +252,12 @@ public class UIHomeMineralComponet : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the index map is cleared; the cloned icons stay under the grid, so the next enable
-    /// clones new ones beside them.
+    /// The cloned icons are destroyed with the index map, so the next enable starts with an empty
+    /// grid.
     /// </summary>
     void OnDisable()
     {
+        foreach (var item in m_defendItemContainer.Values) GameObject.Destroy(item as GameObject);
         m_defendItemContainer.Clear();
     }
 }

@@ -211,10 +211,12 @@ public class UIManagerHomeMineralComponent : MonoBehaviour
         go.GetComponent<UIEventItemComponent>().SetContent(eventStr);
     }
     /// <summary>
-    /// Only the hero map is cleared here; the event row map keeps its entries across disable.
+    /// The hero icons are destroyed with their map; the event row map keeps its entries across
+    /// disable.
     /// </summary>
     void OnDisable()
     {
+        foreach (var item in m_defendItemContainer.Values) GameObject.Destroy(item as GameObject);
         m_defendItemContainer.Clear();
     }
 }

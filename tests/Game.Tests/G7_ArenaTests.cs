@@ -47,6 +47,15 @@ public class G7_ArenaTests
     /// An icon as the prefabs hold it: a quality sprite with an "icon" child.
     static string[] Icon(string path, string more = "") { return new[] { path + "/icon:UISprite", path + ":UISprite+UIIconComponent" + more }; }
 
+    /// "name=name" specs: fields on children named as the fields.
+    static string[] Same(string names) { return names.Split(' ').Select(n => n + "=" + n).ToArray(); }
+
+    /// The sprite names of the active icons under a grid.
+    static string[] Shown(GameObject root, string grid)
+    {
+        return root.transform.Find(grid).Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => Ui.Get<UISprite>(t.gameObject, "icon").spriteName).ToArray();
+    }
+
     static EventDelegate.Callback Say(List<string> got, string what) { return () => got.Add(what); }
 
     static IconData Hero(uint id, uint lv) { return new IconData(0, id, 2, EIconType.MONSTER, lv); }
@@ -402,6 +411,211 @@ public class G7_ArenaTests
         Ui.Click(root, "Message");
         Ui.Click(root, "Mask");
         Assert.Equal(new[] { "friend", "message", "mask" }, got);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J84_HomeMineral_ShowsARivalPointAndStartsAfreshEachShowing()
+    {
+        List<string> got = Logic();
+        GameObject root = Ui.Make("HomeMineral", Icon("Tpl"));
+        NGUITools.SetActive(Ui.Path(root, "Tpl"), false);
+        UIHomeMineralComponet ui = Add<UIHomeMineralComponet>(root, Same("m_pos m_posTitle m_title m_stationTile m_stationContext m_relation m_relationTitle " +
+            "m_occNumLabel m_costItemLabel m_productAndvanceLabel m_productAndvanceTitle m_alreayGeted m_alreayGetedTitle m_alreayOcced m_alreayOccedTitle " +
+            "m_productTimeLabel m_productTimeTitle m_tip m_limitTime m_overProductButtonLabel m_attackButtonLabel m_infoTipLabel m_overProductButton " +
+            "m_attackButton m_addCostButton m_QuitButton m_andvanceBar m_getedRewardIcon").Concat(new[] { "m_dependHeroGrid=Grid", "m_iconItem=Tpl" }).ToArray());
+
+        ui.ShowTitle("Iron", 3);
+        ui.ShowPos(new Vector2(12.5f, 7));
+        ui.ShowOccNum(5, 5);
+        ui.ShowCostNum(2, 3);
+        ui.ShowProductAndvance(40, 100);
+        ui.ShowAlreadyGeted(30, "ore");
+        ui.ShowAlreadyRubed(12, 30);
+        ui.ShowProductTime(0);
+        ui.ShowLimitTime(3725);
+        ui.AddDependHeroItem(0, Hero(7, 30));
+        ui.AddDependHeroItem(1, Hero(8, 28));
+        ui.m_attackButton.onClick.Add(new EventDelegate(Say(got, "attack")));
+        Ui.Click(root, "m_attackButton");
+
+        Assert.Equal(new[] { "#HEROOCCMINERAL9", "[b]Iron (3#HEROOCCMINERAL11)", "(12.5,7)", "[993621]#HEROOCCMINERAL13[-][ff0000]5/5[-]",
+            "[993621]#HEROOCCMINERAL15[-][ff0000]3[-]", "[b][c0ff3e]40[-][-]/100", "30", "12%(#HEROOCCMINERAL2530%)", "", "[ff0000][b]01:02:05[-][-] #HEROOCCMINERAL27" },
+            new[] { ui.m_attackButtonLabel, ui.m_title, ui.m_pos, ui.m_occNumLabel, ui.m_costItemLabel, ui.m_productAndvanceLabel, ui.m_alreayGeted, ui.m_alreayOcced,
+                ui.m_productTimeLabel, ui.m_limitTime }.Select(l => l.text));
+        Assert.Equal(0.4f, ui.m_andvanceBar.value, 3);
+        Assert.Equal("ore", ui.m_getedRewardIcon.spriteName);
+        Assert.Equal(new[] { "icon_7", "icon_8" }, Shown(root, "Grid"));
+
+        // hidden, then shown for another point with one defender: only that defender shows, and the old handler is gone
+        root.SetActive(false);
+        Ui.Frames(1);
+        root.SetActive(true);
+        ui.AddDependHeroItem(0, Hero(9, 10));
+        Ui.Click(root, "m_attackButton");
+        Assert.Equal(new[] { "icon_9" }, Shown(root, "Grid"));
+        Assert.Equal(new[] { "attack" }, got);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J84_ManagerHomeMineral_ShowsOwnPointEventsAndTheReportPanel()
+    {
+        List<string> got = Logic();
+        GameObject root = Ui.Make("OwnMineral", Icon("Tpl").Concat(new[] { "EventTpl/Text:UILabel", "Tip/Text:UILabel", "Tip/Ok:UIButton" }).ToArray());
+        Ui.Path(root, "EventTpl").AddComponent<UIEventItemComponent>().m_tipLabel = Ui.Get<UILabel>(root, "EventTpl/Text");
+        UITipPanel tip = Ui.Path(root, "Tip").AddComponent<UITipPanel>();
+        tip.m_tipLabel = Ui.Get<UILabel>(root, "Tip/Text");
+        tip.m_beSure = Ui.Get<UIButton>(root, "Tip/Ok");
+        foreach (string p in new[] { "Tpl", "EventTpl", "Tip" }) NGUITools.SetActive(Ui.Path(root, p), false);
+        UIManagerHomeMineralComponent ui = Add<UIManagerHomeMineralComponent>(root, Same("m_posTitle m_productAndvanceTitle m_alreayGetedTitle m_alreayOccedTitle " +
+            "m_pos m_title m_stationTile m_productAndvanceLabel m_alreayGeted m_alreayOcced m_evenTitlelabel m_collectButtonLabel m_collectButtonLabel2 " +
+            "m_giveUpButtonLabel m_productTimeLabel m_productTimeTitle m_collectButton m_collectButton2 m_giveUpButton m_QuitButton m_rewardIcon m_andvanceBar")
+            .Concat(new[] { "m_dependHeroGrid=Grid", "m_iconItem=Tpl", "m_eventGrid=Events", "m_eventItem=EventTpl", "m_tipPanel=Tip" }).ToArray());
+        Assert.True(On(root, "m_collectButton") && On(root, "m_giveUpButton") && !On(root, "m_collectButton2"));
+
+        ui.ShowPos(new Vector2(12.7f, 3.2f));
+        ui.ShowProductTime(3725);
+        ui.ShowProductAndvance(100, 100);
+        ui.AddDependHeroItem(0, Hero(7, 30));
+        ui.AddEventItem(0, "Ann attacked");
+        ui.AddEventItem(1, "Bob left");
+        ui.AddEventItem(0, "Ann attacked twice");
+        ui.ShowCollectPanel(true);
+        ui.m_collectButton2.onClick.Add(new EventDelegate(Say(got, "collect")));
+        Ui.Click(root, "m_collectButton2");
+        ui.ShowTipPanel();
+        Assert.True(On(root, "Tip"));
+        Ui.Click(root, "Tip/Ok");
+
+        Assert.Equal(new[] { "#HEROOCCMINERAL28", "#HEROOCCMINERAL28", "(12,3)", "1#STR_HOUR2#STR_MIN5#STR_SECEND", "[b][ff0000]100/100[-][-]" },
+            new[] { ui.m_collectButtonLabel, ui.m_collectButtonLabel2, ui.m_pos, ui.m_productTimeLabel, ui.m_productAndvanceLabel }.Select(l => l.text));
+        Assert.Equal(new[] { "Ann attacked twice", "Bob left" }, ui.m_eventGrid.transform.Cast<Transform>().Select(t => Ui.Text(t.gameObject, "Text")));
+        Assert.Equal(new[] { "icon_7" }, Shown(root, "Grid"));
+        Assert.True(On(root, "m_collectButton2") && !On(root, "m_collectButton") && !On(root, "Tip"));
+        Assert.Equal(new[] { "collect" }, got);
+
+        root.SetActive(false);
+        Ui.Frames(1);
+        root.SetActive(true);
+        ui.AddDependHeroItem(0, Hero(9, 10));
+        Assert.Equal(new[] { "icon_9" }, Shown(root, "Grid"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J85_FieldAndUnownedMineral_ShowDropsCostsAndTheOccupiedList()
+    {
+        List<string> got = Logic();
+        GameObject root = Ui.Make("Field", Icon("Tpl", "+UIButton"));
+        NGUITools.SetActive(Ui.Path(root, "Tpl"), false);
+        UIFieldLandComponent ui = Add<UIFieldLandComponent>(root, Same("m_posTitle m_stationTile m_stationContext m_pos m_canOrGetFont m_occNumLabel " +
+            "m_costItemLabel m_tipLabel m_title m_attackButtonLabel m_addCostButton m_attackButton m_quitButton")
+            .Concat(new[] { "m_dropItems=Drops", "m_dependHeroGrid=Heroes", "m_iconItem=Tpl" }).ToArray());
+        ui.m_iconClick = go => { got.Add("drop " + ui.GetItemIdByGo(go)); return true; };
+        ui.ShowMineralTip();
+        ui.ShowOccNum(3, 5);
+        ui.ShowCostNum(4, 3);
+        ui.AddDependHeroItem(0, Hero(7, 30));
+        ui.AddDropItem(501, new IconData(0, 501, 3, EIconType.ITEM, 2));
+        ui.AddDropItem(502, new IconData(0, 502, 3, EIconType.ITEM, 1));
+        Ui.Click(root.transform.Find("Drops").GetChild(1).gameObject);
+
+        Assert.Equal(new[] { "#HEROOCCMINERAL8", "#HEROOCCMINERAL13[ffffff]3[-]/5", "#HEROOCCMINERAL15[20E329]3[-]", "#HEROOCCMINERAL7" },
+            new[] { ui.m_tipLabel, ui.m_occNumLabel, ui.m_costItemLabel, ui.m_canOrGetFont }.Select(l => l.text));
+        Assert.Equal(new[] { "501", "502" }, Shown(root, "Drops"));
+        Assert.Equal(new[] { "icon_7" }, Shown(root, "Heroes"));
+        Assert.Equal(0u, ui.GetItemIdByGo(root));
+
+        // shown again for another field: fresh drops and no tip from the last visit
+        root.SetActive(false);
+        Ui.Frames(1);
+        root.SetActive(true);
+        ui.AddDropItem(503, new IconData(0, 503, 3, EIconType.ITEM, 1));
+        Ui.Click(root.transform.Find("Drops").GetChild(0).gameObject);
+        Assert.Equal(new[] { "503" }, Shown(root, "Drops"));
+        Assert.Empty(Shown(root, "Heroes"));
+        Assert.Equal("", ui.m_tipLabel.text);
+        Assert.Equal(new[] { "drop 502", "drop 503" }, got);
+
+        // an unowned point, then the "all points taken" list with one of the player's points
+        GameObject nobody = Ui.Build(new GameObject("Nobody"));
+        UINobodyMineralComponent free = Add<UINobodyMineralComponent>(nobody, Same("m_pos m_posTitle m_title m_stationTile m_stationContent " +
+            "m_productAndvanceTitle m_productAndvanceLabel m_occNumLabel m_occButton m_occButtonlabel m_QuitButton m_resetTimeLabel m_andvanceBar"));
+        free.ShowProductAndvance(10, 40);
+        free.ShowOccNum(1, 2);
+        free.ShowResetTime(65);
+        free.m_occButton.onClick.Add(new EventDelegate(Say(got, "occupy")));
+        Ui.Click(nobody, "m_occButton");
+        Assert.Equal(new[] { "#HEROOCCMINERAL32", "[b][c0ff3e]10[-][-]/40", "[993621]#HEROOCCMINERAL13[-][ff0000]1[-]", "[ff0000][b]00:01:05[-][-] #HEROOCCMINERAL38" },
+            new[] { free.m_occButtonlabel, free.m_productAndvanceLabel, free.m_occNumLabel, free.m_resetTimeLabel }.Select(l => l.text));
+        Assert.Equal(0.25f, free.m_andvanceBar.value, 3);
+
+        GameObject full = Ui.Build(new GameObject("Full"), Icon("Row/H0").Concat(Icon("Row/H1")).ToArray());
+        UIGetedMineralItem tpl = Add<UIGetedMineralItem>(Ui.Path(full, "Row"), Same("m_advanceLabel m_giveUpButton m_giveUpButtonLabel m_occButton " +
+            "m_occButtonLabel m_nameLabel m_advanceTitleLabel m_dependTitleLabel").Append("m_heroIcons=H0,H1").ToArray());
+        NGUITools.SetActive(tpl.gameObject, false);
+        UIOccFullTipPanelComponent list = Add<UIOccFullTipPanelComponent>(full, "m_tipInfo=Tip", "m_quitButton=Quit", "m_cloneItem=Row", "m_list=List");
+        GameObject row = list.AddOccedMineralItem(0);
+        Assert.Same(row, list.AddOccedMineralItem(0));
+        UIGetedMineralItem item = row.GetComponent<UIGetedMineralItem>();
+        item.SetContent("Iron", 3, "40/100", 42, id => got.Add("give up " + id), id => got.Add("take " + id));
+        item.ChangeSelfItem(false);
+        item.InitHeroIcon(0, Hero(7, 30));
+        Ui.Click(row, "m_giveUpButton");
+        Ui.Click(row, "m_occButton");
+        Assert.Equal(new[] { "#HEROOCCMINERAL62", "[b]Iron ( 3#HEROOCCMINERAL11 )[-]", "40/100", "#HEROOCCMINERAL16", "#HEROOCCMINERAL32" },
+            new[] { list.m_tipInfo, item.m_nameLabel, item.m_advanceLabel, item.m_giveUpButtonLabel, item.m_occButtonLabel }.Select(l => l.text));
+        Assert.Equal(1, list.m_list.transform.childCount);
+        Assert.Equal("icon_7", Ui.Get<UISprite>(row, "H0/icon").spriteName);
+        Assert.Equal(new[] { "drop 502", "drop 503", "occupy", "give up 42", "take 42" }, got);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J86_HeroOccupation_ShowsCostTimePointsAndReportsMineClicks()
+    {
+        List<string> got = Logic();
+        var specs = new List<string>();
+        foreach (string m in new[] { "M0", "M1" }) specs.AddRange(new[] { m + ":UISprite+UIButton", m + "/Font:UILabel", m + "/RewarTag" });
+        GameObject root = Ui.Make("Occupation", specs.ToArray());
+        UIHeroOccMainComponent ui = Add<UIHeroOccMainComponent>(root, Same("m_costLabel m_timeLabel m_pos m_myMineralTitle").Append("m_mineralGo=M0,M1").ToArray());
+        ui.UpdateCostNum(0, 5);
+        Assert.Equal("#HEROOCCMINERAL18[ff0000]0/5", ui.m_costLabel.text);
+        ui.UpdateCostNum(3, 5);
+        ui.UpdateRecoverTime("05:00");
+        ui.UpdatePos(new Vector2(3, 4));
+        ui.UpdateTargetMineral(0, 1201, "Iron", 3, true);
+        ui.UpdateTargetMineral(1, 0, "", 0, false, 1, "Opens at Lv.20");
+        ui.AddBackCall(go => { got.Add("mine " + go.name); return true; }, ui.m_mineralGo[0]);
+        Ui.Click(root, "M0");
+
+        Assert.Equal(new[] { "#HEROOCCMINERAL55", "#HEROOCCMINERAL18[20E329]3[-]/5", "05:00#HEROOCCMINERAL19", "#HEROOCCMINERAL12(3,4)" },
+            new[] { ui.m_myMineralTitle, ui.m_costLabel, ui.m_timeLabel, ui.m_pos }.Select(l => l.text));
+        UIButton mine = ui.m_mineralGo[0].GetComponent<UIButton>();
+        Assert.Equal(new[] { "1201", "1201_select", "1201", "3#HEROOCCMINERAL11" }, new[] { mine.normalSprite, mine.hoverSprite,
+            Ui.Get<UISprite>(root, "M0").spriteName, Ui.Text(root, "M0/Font") });
+        Assert.Equal(new[] { "", "Opens at Lv.20" }, new[] { Ui.Get<UISprite>(root, "M1").spriteName, Ui.Text(root, "M1/Font") });
+        Assert.Equal(new Color(0, 1, 1), Ui.Get<UISprite>(root, "M1").color);
+        Assert.True(On(root, "M0/RewarTag") && !On(root, "M1/RewarTag"));
+        // an empty time hides the recovery label
+        ui.UpdateRecoverTime("");
+        Assert.False(On(root, "m_timeLabel"));
+
+        GameObject enter = Ui.Build(new GameObject("Enter"));
+        UIHeroOccMineralEnterComponent door = Add<UIHeroOccMineralEnterComponent>(enter, Same("m_QuitButton m_EnterButton m_demand m_count m_title m_InfoTitle"));
+        door.m_EnterButton.onClick.Add(new EventDelegate(Say(got, "enter")));
+        Ui.Click(enter, "m_EnterButton");
+        Assert.Equal(new[] { "#HEROOCCMINERAL60", "#HEROOCCMINERAL61", "#HEROOCCMINERAL39" }, new[] { door.m_InfoTitle, door.m_title, door.m_demand }.Select(l => l.text));
+
+        GameObject msg = Ui.Build(new GameObject("Msg"));
+        UIHeroOccBattleMsg box = Add<UIHeroOccBattleMsg>(msg, Same("m_tipLabel m_beSure"));
+        box.SetContent(new List<string> { "Ann took Iron", "Bob lost Gold" });
+        box.SetContent(null);
+        box.m_beSure.onClick.Add(new EventDelegate(Say(got, "ok")));
+        Ui.Click(msg, "m_beSure");
+        Assert.Equal("Ann took Iron\n\nBob lost Gold\n\n", box.m_tipLabel.text);
+        Assert.Equal(new[] { "mine M0", "enter", "ok" }, got);
         Assert.Empty(Host.Errors);
     }
 }
