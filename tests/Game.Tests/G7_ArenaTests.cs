@@ -64,31 +64,41 @@ public class G7_ArenaTests
 
     static string[] Texts(GameObject root, string prefix, params string[] paths) { return paths.Select(p => Ui.Text(root, prefix + p)).ToArray(); }
 
+    /// The arena screen after Init, with its three challenger slots; strList[21] holds the next-tier template.
+    static UIArenaComponent Arena(List<string> got, out GameObject root)
+    {
+        var specs = new List<string> { "Close:UIButton" };
+        for (int i = 0; i < 3; i++)
+            specs.AddRange(new[] { "BtnChallenge:UIButton", "Info:UIWidget", "Info/FightPowerValue:UILabel", "Info/Level/LevelNum:UILabel", "Info/Name:UILabel",
+                "Info/RankValue:UILabel", "Info/RankValue1:UILabel", "Head/HeadImg/icon:UISprite", "Head/HeadImg:UISprite+UIIconComponent", "Head:UIButton" }
+                .Select(p => "Ch/" + i + "/" + p));
+        foreach (string icon in "Our0 Our1 Our2 Our3 Enemy0 Enemy1 Enemy2 Enemy3 Player".Split(' ')) specs.AddRange(Icon(icon));
+        root = Ui.Make("Arena", specs.ToArray());
+        UIArenaComponent ui = Add<UIArenaComponent>(root, "widChalleng=Ch", "labs=" + Seq("L", 27), "btns=" + Seq("B", 6), "m_our=" + Seq("Our", 4),
+            "iconList=" + Seq("Enemy", 4), "sptPlayerHead=Player", "m_tishi_weishagnbang=NoRank", "labWeekInfo=Week", "btnClose=Close", "labTitle=Title");
+        Hashtable calls = new Hashtable();
+        foreach (string k in "Change BattleRecords Exchange RankList ChangeOhter Close Mask Challenge HeadImg".Split(' ')) calls[k] = Say(got, k);
+        List<string> strs = Enumerable.Range(0, 24).Select(i => "s" + i).ToList();
+        strs[21] = "Next tier at %d";
+        ui.Init(calls, strs, new DateTime(2026, 5, 1, 10, 42, 15));
+        return ui;
+    }
+
+    static List<UIArenaComponent.RewardItem> Brackets()
+    {
+        return new[] { 0u, 500u, 1000u }.Select((b, i) => new UIArenaComponent.RewardItem { m_beginScore = b, m_endScore = b + 499,
+            m_diamondNum = 10u + (uint)i, m_velvetNum = 20u + (uint)i, m_arenaNum = 30u + (uint)i }).ToList();
+    }
+
     [Fact]
     public void J80_Arena_ShowsTeamsRewardsCountdownAndReportsClicks()
     {
         List<string> got = Logic();
-        var specs = new List<string> { "Close:UIButton" };
-        for (int i = 0; i < 3; i++)
-            specs.AddRange(new[] { "Ch/" + i + "/BtnChallenge:UIButton", "Ch/" + i + "/Info:UIWidget", "Ch/" + i + "/Info/FightPowerValue:UILabel",
-                "Ch/" + i + "/Info/Level/LevelNum:UILabel", "Ch/" + i + "/Info/Name:UILabel", "Ch/" + i + "/Info/RankValue:UILabel",
-                "Ch/" + i + "/Info/RankValue1:UILabel" }.Concat(Icon("Ch/" + i + "/Head/HeadImg")).Append("Ch/" + i + "/Head:UIButton"));
-        foreach (string icon in "Our0 Our1 Our2 Our3 Enemy0 Enemy1 Enemy2 Enemy3 Player".Split(' ')) specs.AddRange(Icon(icon));
-        GameObject root = Ui.Make("Arena", specs.ToArray());
-        UIArenaComponent ui = Add<UIArenaComponent>(root, "widChalleng=Ch", "labs=" + Seq("L", 27), "btns=" + Seq("B", 6), "m_our=" + Seq("Our", 4),
-            "iconList=" + Seq("Enemy", 4), "sptPlayerHead=Player", "m_tishi_weishagnbang=NoRank", "labWeekInfo=Week", "btnClose=Close", "labTitle=Title");
-        var keys = "Change BattleRecords Exchange RankList ChangeOhter Close Mask Challenge HeadImg".Split(' ');
-        Hashtable calls = new Hashtable();
-        foreach (string k in keys) calls[k] = Say(got, k);
-        List<string> strs = Enumerable.Range(0, 24).Select(i => "s" + i).ToList();
-        strs[21] = "Next tier at %d";
-        ui.Init(calls, strs, new DateTime(2026, 5, 1, 10, 42, 15));
+        UIArenaComponent ui = Arena(got, out GameObject root);
         var team = new List<IconData> { Hero(7, 30), Hero(8, 28) };
         ui.SetOur(new UIArenaComponent.ItemData("Me", 5000, team));
         var enemies = new List<UIArenaComponent.ItemData> { new UIArenaComponent.ItemData("Ann", 4800, team, 12), new UIArenaComponent.ItemData("Bob", 4100, team) };
-        var brackets = new[] { 0u, 500u, 1000u }.Select((b, i) => new UIArenaComponent.RewardItem { m_beginScore = b, m_endScore = b + 499,
-            m_diamondNum = 10u + (uint)i, m_velvetNum = 20u + (uint)i, m_arenaNum = 30u + (uint)i }).ToList();
-        ui.SetEnemy(15, 700, enemies, brackets, 1);
+        ui.SetEnemy(15, 700, enemies, Brackets(), 1);
         ui.ShowEnemyInfo(enemies[0]);
         ui.Show();
         Host.RunSeconds(1.5f);
@@ -119,21 +129,27 @@ public class G7_ArenaTests
             new[] { "RankNum", "BG/RankLabel", "BG/Level/lvTextValue", "BG/Name", "BG/Rank" }.Select(p => row + "0/" + p + ":UILabel"));
     }
 
-    [Fact]
-    public void J81_ArenaRank_ShowsRewardStagesAndRefillsRowsAsTheListScrolls()
+    /// The ranking screen after Init, with a pool of four rows named 00–03 as the prefab has them.
+    static UIArenaRankComponent ArenaRank(List<string> got, out GameObject root)
     {
-        List<string> got = Logic();
         var specs = new List<string> { "Frame/Scroll View:UIPanel+UIScrollView", "Frame/Scroll View/Grid:UIGrid+LoopScrollView_ZX", "Close:UIButton",
             "L4/LabStoneNum:UILabel", "L8/LabStoneNum:UILabel", "Item0/Sprite:UISprite", "Item0/tag:UISprite", "Item1/Sprite:UISprite", "Item1/tag:UISprite" };
         specs.AddRange(Icon("Item0").Concat(Icon("Item1")));
         for (int r = 0; r < 4; r++) specs.AddRange(RankRow("Frame/Scroll View/Grid/0" + r + "/"));
-        GameObject root = Ui.Make("ArenaRank", specs.ToArray());
-        GameObject grid = Ui.Path(root, "Frame/Scroll View/Grid");
-        grid.GetComponent<UIGrid>().cellHeight = 100;
+        root = Ui.Make("ArenaRank", specs.ToArray());
+        Ui.Get<UIGrid>(root, "Frame/Scroll View/Grid").cellHeight = 100;
         UIArenaRankComponent ui = Add<UIArenaRankComponent>(root, "labs=" + Seq("L", 13), "iconItems=Item0,Item1", "btnClose=Close",
             "labTitle=Title", "m_scroll=Frame/Scroll View/Grid");
-
         ui.Init(new Hashtable { { "Close", Say(got, "close") } }, new List<string> { "Rank", "Points", "Stone", "Next at %d", "Team", "Ranking", "Time" });
+        return ui;
+    }
+
+    [Fact]
+    public void J81_ArenaRank_ShowsRewardStagesAndRefillsRowsAsTheListScrolls()
+    {
+        List<string> got = Logic();
+        UIArenaRankComponent ui = ArenaRank(got, out GameObject root);
+        GameObject grid = Ui.Path(root, "Frame/Scroll View/Grid");
         var team = new List<IconData> { Hero(7, 30), Hero(8, 28) };
         var players = Enumerable.Range(0, 6).Select(i => new UIArenaRankComponent.ItemData("P" + i, 1000u - (uint)i, team, (uint)i + 1)).ToList();
         var tier = new UIArenaRankComponent.RewardInfo { m_beginRank = 1, m_endRank = 10, m_maxStage = 3 };
@@ -160,6 +176,27 @@ public class G7_ArenaTests
 
         Ui.Click(root, "Close");
         Assert.Equal(new[] { "close" }, got);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J80_J81_Rewards_TopTierUnrankedAndStoneFreeStagesHideTheirExtras()
+    {
+        List<string> got = Logic();
+        UIArenaComponent arena = Arena(got, out GameObject root);
+        // top bracket: no next tier; closed season: the second tip; rank 0: the "not ranked" text instead of the number
+        arena.SetEnemy(0, 1200, new List<UIArenaComponent.ItemData> { new UIArenaComponent.ItemData("Ann", 4800, new List<IconData> { Hero(7, 30) }) }, Brackets());
+        Assert.Equal(new[] { "s22", "12", "s23" }, new[] { arena.labs[21].text, arena.labs[22].text, arena.m_tishi_weishagnbang.text });
+        Assert.True(!On(root, "L24") && !On(root, "L8") && On(root, "NoRank"));
+
+        UIArenaRankComponent rank = ArenaRank(got, out root);
+        var tiers = new[] { 1u, 11u }.Select(b => new UIArenaRankComponent.RewardInfo { m_beginRank = b, m_endRank = b + 9, m_maxStage = 1,
+            m_RewardItems = { [0] = new UIArenaRankComponent.RewardItem { m_diamondNum = b, m_velvetNum = 2, m_arenaNum = 3 } } }).ToList();
+        // rank 15 lies in the second tier; its only stage gives no stones and has no next stage; no players leaves the rows as they are
+        rank.SetRankList(null, 15, 100, tiers);
+        Assert.Equal(new[] { "15", "100", "11", "2", "3" }, new[] { 1, 3, 5, 6, 7 }.Select(i => rank.labs[i].text));
+        Assert.True(!On(root, "Item0") && !On(root, "L4/LabStoneNum") && !On(root, "L8"));
+        Assert.Equal("Time", Ui.Text(root, "Frame/Scroll View/Grid/00/0/BG/RankLabel"));
         Assert.Empty(Host.Errors);
     }
 
