@@ -64,6 +64,7 @@ public class UIArenaComponent : UIMaster {
 
     private string strTips1 = string.Empty;
     private string strTips2 = string.Empty;
+    private string strNextTier = string.Empty;
 
     public UIIconComponent[] iconList = new UIIconComponent[4];
     private string m_weishangbang = string.Empty;
@@ -161,7 +162,7 @@ public class UIArenaComponent : UIMaster {
         labs[19].text = strList[19];
         labs[21].text = strList[20];
         strTips1 = strList[20];
-        labs[24].text = strList[21];
+        labs[24].text = strNextTier = strList[21];
         strTips2 = strList[22];
         labTitle.text = strList[18]; ;
         m_weishangbang = strList[23];
@@ -282,7 +283,7 @@ public class UIArenaComponent : UIMaster {
                     labs[26].text = _rewardList[i + 1].m_arenaNum.ToString();
                     // "%d" becomes the next tier's start score wrapped in an NGUI color tag, so a
                     // begin score of 500 shows as "[3E89C7]500[-]".
-                    labs[24].text = labs[24].text.Replace("%d", "[3E89C7]"+_rewardList[i+1].m_beginScore+"[-]");
+                    labs[24].text = strNextTier.Replace("%d", "[3E89C7]"+_rewardList[i+1].m_beginScore+"[-]");
                 }
                 else
                 {

@@ -71,8 +71,8 @@ public class UIArenaRankComponent : UIMaster
         labs[0].text = strList[0];
         labs[2].text = strList[1];
         labs[4].text = strList[2];
-        // labs[8] receives a template containing "%d"; SetWeekStr later replaces that once, so it
-        // must be set before SetRankList runs.
+        // labs[8] shows the template strList[3] containing "%d"; SetWeekStr fills it from the kept
+        // list each time.
         labs[8].text = strList[3];
         labs[12].text = strList[4];
 
@@ -248,6 +248,8 @@ public class UIArenaRankComponent : UIMaster
                             // An empty sprite name hides the tag.
                             NGUITools.SetActive(sptTemp.gameObject, sptName == string.Empty ? false : true);
                             labs[4].transform.Find("LabStoneNum").GetComponent<UILabel>().text = "x" + infoList[i].m_RewardItems[j].m_stoneNum;
+                            NGUITools.SetActive(iconItems[0].gameObject, true);
+                            NGUITools.SetActive(labs[4].transform.Find("LabStoneNum").gameObject, true);
                         }
                         else
                         {
@@ -260,9 +262,7 @@ public class UIArenaRankComponent : UIMaster
                         if (j < infoList[i].m_maxStage - 1)
                         {
                             NGUITools.SetActive(labs[8].gameObject, true);
-                            // Replace only works while "%d" is still in the text, so a second call
-                            // keeps the first call's number.
-                            labs[8].text = labs[8].text.Replace("%d", "[FDA63B]" + infoList[i].m_RewardItems[j+1].m_needScore + "[-]");
+                            labs[8].text = _strList[3].Replace("%d", "[FDA63B]" + infoList[i].m_RewardItems[j+1].m_needScore + "[-]");
                             labs[9].text = infoList[i].m_RewardItems[j+1].m_diamondNum.ToString();
                             labs[10].text = infoList[i].m_RewardItems[j+1].m_velvetNum.ToString();
                             labs[11].text = infoList[i].m_RewardItems[j+1].m_arenaNum.ToString();

@@ -180,23 +180,37 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J80_J81_Rewards_TopTierUnrankedAndStoneFreeStagesHideTheirExtras()
+    public void J80_J81_Rewards_FollowEachRefreshOfPointsAndStages()
     {
         List<string> got = Logic();
         UIArenaComponent arena = Arena(got, out GameObject root);
+        var ann = new List<UIArenaComponent.ItemData> { new UIArenaComponent.ItemData("Ann", 4800, new List<IconData> { Hero(7, 30) }) };
+        arena.SetEnemy(15, 200, ann, Brackets(), 1);
+        Assert.Equal("Next tier at [3E89C7]500[-]", arena.labs[24].text);
         // top bracket: no next tier; closed season: the second tip; rank 0: the "not ranked" text instead of the number
-        arena.SetEnemy(0, 1200, new List<UIArenaComponent.ItemData> { new UIArenaComponent.ItemData("Ann", 4800, new List<IconData> { Hero(7, 30) }) }, Brackets());
+        arena.SetEnemy(0, 1200, ann, Brackets());
         Assert.Equal(new[] { "s22", "12", "s23" }, new[] { arena.labs[21].text, arena.labs[22].text, arena.m_tishi_weishagnbang.text });
         Assert.True(!On(root, "L24") && !On(root, "L8") && On(root, "NoRank"));
+        arena.SetEnemy(15, 700, ann, Brackets(), 1);
+        Assert.Equal("Next tier at [3E89C7]1000[-]", arena.labs[24].text);
+        Assert.True(On(root, "L24") && On(root, "L8") && !On(root, "NoRank"));
 
         UIArenaRankComponent rank = ArenaRank(got, out root);
-        var tiers = new[] { 1u, 11u }.Select(b => new UIArenaRankComponent.RewardInfo { m_beginRank = b, m_endRank = b + 9, m_maxStage = 1,
-            m_RewardItems = { [0] = new UIArenaRankComponent.RewardItem { m_diamondNum = b, m_velvetNum = 2, m_arenaNum = 3 } } }).ToList();
-        // rank 15 lies in the second tier; its only stage gives no stones and has no next stage; no players leaves the rows as they are
+        var tiers = new[] { 1u, 11u }.Select(b => new UIArenaRankComponent.RewardInfo { m_beginRank = b, m_endRank = b + 9, m_maxStage = 3 }).ToList();
+        for (int j = 0; j < 3; j++)
+            foreach (var t in tiers)
+                t.m_RewardItems[j] = new UIArenaRankComponent.RewardItem { m_needScore = 500u * (uint)j, m_diamondNum = t.m_beginRank + (uint)j, m_stoneNum = (uint)j };
+        // rank 15, 100 points: stage 0 of the second tier gives no stones; no players leaves the rows as they are
         rank.SetRankList(null, 15, 100, tiers);
-        Assert.Equal(new[] { "15", "100", "11", "2", "3" }, new[] { 1, 3, 5, 6, 7 }.Select(i => rank.labs[i].text));
-        Assert.True(!On(root, "Item0") && !On(root, "L4/LabStoneNum") && !On(root, "L8"));
+        Assert.Equal(new[] { "15", "100", "11", "Next at [FDA63B]500[-]" }, new[] { 1, 3, 5, 8 }.Select(i => rank.labs[i].text));
+        Assert.True(!On(root, "Item0") && !On(root, "L4/LabStoneNum"));
         Assert.Equal("Time", Ui.Text(root, "Frame/Scroll View/Grid/00/0/BG/RankLabel"));
+        // more points later: the stone reward shows again and the next stage follows; the last stage has no next one
+        rank.SetRankList(null, 5, 600, tiers);
+        Assert.Equal(new[] { "2", "x1", "Next at [FDA63B]1000[-]" }, new[] { rank.labs[5].text, Ui.Text(root, "L4/LabStoneNum"), rank.labs[8].text });
+        Assert.True(On(root, "Item0") && On(root, "L4/LabStoneNum"));
+        rank.SetRankList(null, 5, 1000, tiers);
+        Assert.False(On(root, "L8"));
         Assert.Empty(Host.Errors);
     }
 
