@@ -268,9 +268,9 @@ public class UIBattleResultComponent : UIMaster
         }
 
         byte win = (byte)_args[7];
-        // Only win == 1 leaves the banner visible, and by then the sprite is _WIN2; the zero-stars
-        // activation above is always overridden here.
-        m_winText.spriteName = win == 0 ? _WIN1 : _WIN2;
+        // Only win == 1 leaves the banner visible, showing _WIN1; the zero-stars activation above
+        // is always overridden here.
+        m_winText.spriteName = win == 1 ? _WIN1 : _WIN2;
         if (win != 1) NGUITools.SetActive(m_winText.gameObject, false);
         else NGUITools.SetActive(m_winText.gameObject, true);      
 

@@ -73,9 +73,9 @@ public class UIBattleResultItemComponent : MonoBehaviour
         NGUITools.SetActive(this.gameObject, true);
         m_expLabel.text = "+" + _exp.ToString();
         m_icon.SetIconData(_fd.m_icon, "Lv.");
-		// Starts from the current experience taken from the after-battle data over the
-		// before-battle next-level amount; a zero nextExp gives infinity or NaN.
-		UInt32 curExp = _cd.m_curExp; UInt32 nextExp = _fd.m_nextExp; lv = (int)_fd.m_level;
+		// Starts from the before-battle experience over the before-battle next-level amount; a
+		// zero nextExp gives infinity or NaN.
+		UInt32 curExp = _fd.m_curExp; UInt32 nextExp = _fd.m_nextExp; lv = (int)_fd.m_level;
         _lv.text = "lv." + _fd.m_level;
 		m_expBar.value = curExp * 1.0f / nextExp;
 		if (_fd.m_level == _cd.m_lv)

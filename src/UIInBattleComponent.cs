@@ -273,9 +273,8 @@ public class UIInBattleComponent : UIMaster {
         while (i <= time)
         {
             m_battlerewardtips.text = string.Format(LogicHelper.GetUIStringById("BATTLEREWARDTIPS"), i);
-            // 2 / time is integer division on uint: 1 second for time 1, 0 for time 2 or more, so
-            // with several steps all but the last text flash by in consecutive frames.
-            yield return new WaitForSeconds(2 / time);
+            // The steps share two seconds: 2 s for time 1, 0.5 s each for time 4.
+            yield return new WaitForSeconds(2f / time);
             ++i;
         }
     }

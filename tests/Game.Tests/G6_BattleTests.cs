@@ -1,0 +1,406 @@
+// Jobs J66–J79: battle, results, head bars, dungeons, sweep, trial tower, badge boss, temple, TBC,
+// lost canyon, wing of sky and level tips.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using static CustomData_ZX;
+using VoidDelegate = UIEventListener.VoidDelegate;
+using Callback = EventDelegate.Callback;
+
+public class G6_BattleTests : IDisposable
+{
+    readonly LogicHelper.GetUIStrById m_strings = LogicHelper.GetUIString;
+    readonly UILogicHelper.delegateGetUIStringById m_uiStrings = UILogicHelper.m_delegateGetUIStringById;
+    readonly UILogicHelper.delegateGetAtlasByName m_atlases = UILogicHelper.m_delegateGetAtlasByName;
+
+    public void Dispose()
+    {
+        LogicHelper.GetUIString = m_strings;
+        UILogicHelper.m_delegateGetUIStringById = m_uiStrings;
+        UILogicHelper.m_delegateGetAtlasByName = m_atlases;
+    }
+
+    static T At<T>(GameObject root, string path) where T : Component
+    {
+        GameObject go = Ui.Path(root, path);
+        T c = go.GetComponent<T>();
+        return c != null ? c : go.AddComponent<T>();
+    }
+
+    static T[] Many<T>(int n, Func<int, T> make) { T[] a = new T[n]; for (int i = 0; i < n; i++) a[i] = make(i); return a; }
+
+    /// <summary>Adds the script as a prefab brings it: fields filled before Awake.</summary>
+    static T Script<T>(GameObject root, Action<T> fill) where T : MonoBehaviour
+    {
+        root.SetActive(false);
+        T c = root.AddComponent<T>();
+        fill(c);
+        root.SetActive(true);
+        return c;
+    }
+
+    /// <summary>An icon as UIIconComponent finds it: a quality sprite with an "icon" child.</summary>
+    static UIIconComponent Icon(GameObject root, string path)
+    {
+        At<UISprite>(root, path + "/icon");
+        At<UISprite>(root, path);
+        return At<UIIconComponent>(root, path);
+    }
+
+    static bool Active(GameObject root, string path) { return root.transform.Find(path).gameObject.activeSelf; }
+
+    static void Strings()
+    {
+        UILogicHelper.m_delegateGetAtlasByName = n => null;
+        UILogicHelper.m_delegateGetUIStringById = k => k;
+        LogicHelper.GetUIString = k => k == "CHILESE_NUMS" ? "零|一|二|三|四|五|六|七|八|九|十" : k == "BATTLEREWARDTIPS" ? "Wave {0}" : k;
+    }
+
+    static UIMaster.CloseCallback Closed(List<string> log) { return b => { log.Add("closed:" + b); return true; }; }
+
+    [Fact]
+    public void J66_InBattle_ButtonsCountersBarsAndLoot()
+    {
+        GameObject root = Ui.Make("InBattle");
+        List<string> log = new List<string>();
+        UIInBattleComponent c = Script<UIInBattleComponent>(root, p =>
+        {
+            p.enableBtns = Many(4, i => At<UIEventListener>(root, "enable" + i));
+            p.btnSkill = Many(4, i => { At<BoxCollider>(root, "skill" + i); return At<UIEventListener>(root, "skill" + i); });
+            p.skillBtns = Many(2, i => At<UIEventListener>(root, "big" + i));
+            p.btns = new[] { At<UIButton>(root, "btn_fight") };
+            p.auto = At<UIEventListener>(root, "auto");
+            p.labs = Many(7, i => At<UILabel>(root, "lab" + i));
+            p.slds = Many(4, i => At<UISlider>(root, "hp" + i));
+            p.sldsAngry = At<UISlider>(root, "angry");
+            p.sldsAngry.value = 0f;
+            p.sptMask = Many(4, i => At<UISprite>(root, "mask" + i));
+            p.spts = new[] { At<UISprite>(root, "spt0"), At<UISprite>(root, "Loot/drop") };
+            p.transEffect = Many(5, i => Ui.Path(root, "fx" + i).transform);
+            At<UIWidget>(root, "Loot");
+            At<UIEventListener>(root, "Loot/drop");
+            TweenTransform tween = At<TweenTransform>(root, "Loot/drop");
+            tween.to = Ui.Path(root, "bag").transform; tween.duration = 0.2f; tween.enabled = false;
+            Ui.Path(root, "Loot/drop").SetActive(false);
+            At<ParticleSystem>(root, "fx4/burst");
+            foreach (UISlider s in p.slds) s.value = 1f;
+            Ui.Path(root, "mask2").SetActive(false);
+        });
+        VoidDelegate Note(string what) { return go => log.Add(what + ":" + go.name); }
+        c.Show(Note("s0"), Note("s1"), Note("s2"), Note("s3"), (Callback)(() => log.Add("fight")), Note("auto"), Note("enable"), Note("big"));
+
+        foreach (string b in new[] { "skill2", "enable1", "big0", "btn_fight", "auto" }) Ui.Click(root, b);
+        Assert.Equal(new[] { "s2:skill2", "enable:enable1", "big:big0", "fight", "auto:auto" }, log);
+
+        c.labs[5].text = "A9A8";
+        c.PlayAtrChangeAnim(101);
+        c.SetAngry(20);
+        c.PlayAngryChangeAnim(0.3f, 100f);
+        c.PlayBloodAnim(1, 0.5f);
+        c.SetAlive(2);
+        Ui.Frames(30);
+        Assert.Equal("A1A0A1", c.labs[5].text);
+        Assert.True(c.sldsAngry.value >= 0.3f);
+        Assert.InRange(c.slds[1].value, 0.49f, 0.51f);
+        Assert.True(Active(root, "mask2"));
+        Assert.False(Active(root, "hp2"));
+        Assert.False(root.transform.Find("skill2").GetComponent<BoxCollider>().enabled);
+
+        c.DragLoot(new Vector3(10, 0, 0));
+        c.DragLoot(new Vector3(20, 0, 0));
+        Transform loot = root.transform.Find("Loot");
+        Assert.True(loot.Find("0").gameObject.activeSelf && loot.Find("1").gameObject.activeSelf);
+        c.Move(0.5f);
+        Assert.True(loot.Find("1").localPosition.x > 20);
+        Ui.Click(loot.Find("0").gameObject);
+        Host.RunSeconds(0.3f);
+        Assert.Null(loot.Find("0"));
+        Assert.Equal("1", c.labs[3].text);
+        Assert.True(root.transform.Find("fx4/burst").GetComponent<ParticleSystem>().isPlaying);
+        c.CollectionItems();
+        Host.RunSeconds(0.3f);
+        Assert.Null(loot.Find("1"));
+        Assert.Equal("2", c.labs[3].text);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J66_InBattle_RewardTipsShareTwoSeconds()
+    {
+        Strings();
+        GameObject root = Ui.Make("InBattle");
+        UIInBattleComponent c = Script<UIInBattleComponent>(root, p => p.m_battlerewardtips = At<UILabel>(root, "tips"));
+        c.SetActive(true);
+        c.PlayAtrLostTempleTime(4);
+        Assert.Equal("Wave 1", c.m_battlerewardtips.text);
+        Host.RunSeconds(0.6f);
+        Assert.Equal("Wave 2", c.m_battlerewardtips.text);
+        Host.RunSeconds(1.5f);
+        Assert.Equal("Wave 4", c.m_battlerewardtips.text);
+        c.PlayAtrLostTempleTime(0);
+        Assert.Equal("", c.m_battlerewardtips.text);
+    }
+
+    static UITreasureBoxItem Reward(GameObject root, string path)
+    {
+        At<UISprite>(root, path + "/icon");
+        UITreasureBoxItem item = At<UITreasureBoxItem>(root, path);
+        item.m_Quality = At<UISprite>(root, path);
+        item.m_Icon = At<UISprite>(root, path + "/icon");
+        item.m_EventListener = At<UIEventListener>(root, path);
+        return item;
+    }
+
+    [Fact]
+    public void J67_BattleResult_RewardsHeroesStarsAndButtons()
+    {
+        Strings();
+        GameObject root = Ui.Make("BattleResult");
+        List<string> log = new List<string>();
+        UIBattleResultComponent c = Script<UIBattleResultComponent>(root, p =>
+        {
+            p.m_mask = At<UIEventTrigger>(root, "mask"); At<BoxCollider>(root, "mask");
+            p.m_btn_quit = At<UIButton>(root, "quit"); At<TweenScale>(root, "quit").enabled = false;
+            p.m_btn_next = At<UIButton>(root, "next");
+            p.m_btn_again = At<UIButton>(root, "again");
+            p.m_btn_share = At<UIButton>(root, "share");
+            p.m_normalitem = Ui.Path(root, "normal");
+            p.m_skillitem = Ui.Path(root, "skill");
+            p.m_normalitems = Many(6, i => Reward(root, "normal/" + i));
+            p.m_skillitems = Many(6, i => Reward(root, "skill/" + i));
+            p.number = new List<UILabel>(Many(3, i => At<UILabel>(root, "num" + i)));
+            p.icon = new List<UISprite>(Many(3, i => At<UISprite>(root, "num" + i + "/icon")));
+            p.m_stars = Ui.Path(root, "stars/blank").transform.parent.gameObject;
+            p.m_coloredStars = Many(3, i => { GameObject s = Ui.Path(root, "stars/" + i); s.SetActive(false); return s; });
+            p.m_winText = At<UISprite>(root, "win");
+            p.m_tween = At<TweenScale>(root, "frame");
+            p.m_icons = Many(2, i =>
+            {
+                string h = "hero" + i;
+                UIBattleResultItemComponent item = At<UIBattleResultItemComponent>(root, h);
+                item.m_icon = Icon(root, h + "/icon");
+                item._lv = At<UILabel>(root, h + "/lv");
+                item.m_expLabel = At<UILabel>(root, h + "/exp");
+                item.m_expBar = At<UISlider>(root, h + "/bar");
+                item.m_expBarStr = At<UILabel>(root, h + "/bar/text");
+                item.m_levelup = At<UISprite>(root, h + "/up");
+                item.m_expBarStr.gameObject.SetActive(false);
+                item.m_levelup.gameObject.SetActive(false);
+                return item;
+            });
+        });
+        c.m_delegateShowTips = (id, show) => log.Add("tip:" + id + ":" + show);
+        var calls = new List<Callback> { () => log.Add("quit"), () => log.Add("next"), () => log.Add("retry"), () => log.Add("share") };
+        var items = new List<UITreasureBoxItem.TreasureBoxItemData> { new(11, 1, 2, 501, 3), new(12, 1, 1, 502, 4) };
+        var skills = new List<UITreasureBoxItem.TreasureBoxItemData> { new(21, 1, 1, 601, 2) };
+        FormationItemData Hero(uint lv, uint cur, uint next) { return new FormationItemData(Guid.NewGuid(), "h", 100, lv, new IconData(1, 7, 2, EIconType.DEFAULT), 1, 0, cur, next); }
+        var before = new List<FormationItemData> { Hero(5, 50, 100), Hero(3, 10, 100) };
+        var after = new List<UIBattleResultComponent.CTarData> { new(6, 30, 200), new(3, 40, 100) };
+        Callback none = () => { };
+        c.Show(calls, items, 100, 25u, 2u, before, after, (byte)1, (byte)0, none, skills, none, none,
+            0u, 5u, 0u, 0u, 0u, 0u, 7u, 0u);
+
+        Assert.True(root.activeSelf);
+        Assert.Equal("501", c.m_normalitems[0].m_Icon.spriteName);
+        Assert.Equal(new[] { true, true, false, false, false, false }, Array.ConvertAll(c.m_normalitems, i => i.gameObject.activeSelf));
+        Assert.Equal(new[] { true, false }, new[] { c.m_skillitems[0].gameObject.activeSelf, c.m_skillitems[1].gameObject.activeSelf });
+        Assert.Equal(new[] { "+100", "+5", "+7" }, c.number.ConvertAll(l => l.text));
+        Assert.Equal(new[] { "ui_golds", "ui_gem", "ui_zhangong" }, c.icon.ConvertAll(s => s.spriteName));
+        Assert.Equal(new[] { true, true, false }, Array.ConvertAll(c.m_coloredStars, s => s.activeSelf));
+        Assert.True(c.m_winText.gameObject.activeSelf);
+        Assert.Equal("ui_victory", c.m_winText.spriteName);
+        Assert.Equal(0.5f, c.m_icons[0].m_expBar.value, 3);
+        Assert.Equal(0.1f, c.m_icons[1].m_expBar.value, 3);
+        Assert.Equal("+25", c.m_icons[0].m_expLabel.text);
+        Assert.False(c.m_mask.GetComponent<BoxCollider>().enabled);
+
+        Host.RunSeconds(4f);
+        Assert.True(c.m_mask.GetComponent<BoxCollider>().enabled);
+        Assert.Equal("lv.6", c.m_icons[0]._lv.text);
+        Assert.True(c.m_icons[0].m_levelup.gameObject.activeSelf);
+        Assert.InRange(c.m_icons[0].m_expBar.value, 0.14f, 0.17f);
+        Assert.Equal("30/200", c.m_icons[0].m_expBarStr.text);
+        Assert.True(c.m_icons[0].m_expBarStr.gameObject.activeSelf);
+        Assert.InRange(c.m_icons[1].m_expBar.value, 0.39f, 0.42f);
+        Assert.False(c.m_icons[1].m_levelup.gameObject.activeSelf);
+
+        Ui.Click(root, "mask");
+        Ui.Click(root, "next");
+        Ui.Click(root, "share");
+        UICamera.Notify(c.m_normalitems[1].gameObject, "OnPress", true);
+        Assert.Equal(new[] { "quit", "next", "share", "tip:12:True" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J67_BattleResult_NoStarsDefeatBannerAndSingleMode()
+    {
+        Strings();
+        GameObject root = Ui.Make("BattleResult");
+        UIBattleResultComponent c = Script<UIBattleResultComponent>(root, p =>
+        {
+            p.m_mask = At<UIEventTrigger>(root, "mask"); At<BoxCollider>(root, "mask");
+            p.m_btn_quit = At<UIButton>(root, "quit"); At<TweenScale>(root, "quit").enabled = false;
+            p.m_btn_next = At<UIButton>(root, "next");
+            p.m_btn_again = At<UIButton>(root, "again");
+            p.m_btn_share = At<UIButton>(root, "share");
+            p.m_normalitem = Ui.Path(root, "normal");
+            p.m_skillitem = Ui.Path(root, "skill");
+            p.m_normalitems = Many(6, i => Reward(root, "normal/" + i));
+            p.m_skillitems = Many(6, i => Reward(root, "skill/" + i));
+            p.m_stars = Ui.Path(root, "stars");
+            p.m_winText = At<UISprite>(root, "win");
+            p.m_tween = At<TweenScale>(root, "frame");
+            p.m_icons = new UIBattleResultItemComponent[0];
+            p.m_Boss = Ui.Path(root, "boss");
+            At<UISprite>(root, "boss/icon"); At<UISlider>(root, "boss/Slider"); Ui.Path(root, "boss/Slider/progress");
+        });
+        var calls = new List<Callback> { () => { }, () => { }, () => { }, () => { } };
+        var none = new List<UITreasureBoxItem.TreasureBoxItemData>();
+        c.Show(calls, none, 0, 0u, 0u, new List<FormationItemData>(), new List<UIBattleResultComponent.CTarData>(),
+            (byte)0, (byte)1, (Callback)(() => { }), none, null, null, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u);
+        Assert.False(c.m_winText.gameObject.activeSelf);
+        Assert.False(c.m_normalitem.activeSelf);
+        Assert.False(c.m_skillitem.activeSelf);
+        Assert.False(c.m_btn_next.gameObject.activeSelf);
+        Assert.False(c.m_btn_again.gameObject.activeSelf);
+        c.PlayStarSound();
+        c.SetBossData(9, 0f);
+        Assert.Equal("icon_9", Ui.Get<UISprite>(root, "boss/icon").spriteName);
+        Assert.False(Active(root, "boss/Slider/progress"));
+        Assert.Empty(Host.Errors);
+    }
+
+    static UIBattleResultBadComponent.BtnInfo BadBar(GameObject root, string path, float target)
+    {
+        At<UISprite>(root, path + "/front");
+        At<UISprite>(root, path);
+        return new UIBattleResultBadComponent.BtnInfo(target, At<UILabel>(root, path + "/title"), At<UILabel>(root, path + "/text"), At<UISlider>(root, path));
+    }
+
+    [Fact]
+    public void J68_DefeatAndPowerShortage_BarsAndButtons()
+    {
+        GameObject root = Ui.Make("Bad");
+        List<string> log = new List<string>();
+        UIBattleResultBadComponent bad = Script<UIBattleResultBadComponent>(root, p =>
+        {
+            p.m_mask = At<UIEventTrigger>(root, "mask");
+            p.m_quit = At<UIButton>(root, "quit");
+            p.m_again = At<UIButton>(root, "again");
+            p.m_titles = Many(2, i => At<UILabel>(root, "title" + i));
+            p.m_tips = Many(2, i => At<UILabel>(root, "tip" + i));
+        });
+        bad.m_timelate = new List<UIBattleResultBadComponent.BtnInfo> { BadBar(root, "bar0", 60), null, BadBar(root, "bar1", 30), BadBar(root, "bar2", 0) };
+        bad.Show(new List<Callback> { () => log.Add("quit"), () => log.Add("retry") }, new List<string> { "Lost", "Try", "Train", "Equip" });
+        Assert.Equal("Try", bad.m_titles[1].text);
+        Assert.Equal("Equip", bad.m_tips[1].text);
+        Assert.Equal("uibox_collect", Ui.Get<UISprite>(root, "bar0/front").spriteName);
+        Assert.Equal("uibox_collect_red", Ui.Get<UISprite>(root, "bar1/front").spriteName);
+        Assert.False(Active(root, "bar2/front"));
+        Host.RunSeconds(0.75f);
+        Assert.InRange(Ui.Get<UISlider>(root, "bar0").value, 0.25f, 0.35f);
+        Host.RunSeconds(1.25f);
+        Assert.Equal("60/100", Ui.Text(root, "bar0/text"));
+        Assert.Equal("30/100", Ui.Text(root, "bar1/text"));
+        Assert.Equal("0/100", Ui.Text(root, "bar2/text"));
+        foreach (string b in new[] { "mask", "quit", "again" }) Ui.Click(root, b);
+        Assert.Equal(new[] { "quit", "quit", "retry" }, log);
+
+        GameObject zroot = Ui.Path(root, "Zdl");
+        UIZdlshortageCompoent zdl = Script<UIZdlshortageCompoent>(zroot, p => p.m_mask = At<UIEventTrigger>(zroot, "mask"));
+        At<UISprite>(zroot, "bar/front"); At<UISprite>(zroot, "bar");
+        zdl.m_timelate = new List<UIZdlshortageCompoent.BtnInfo> { new(45, At<UILabel>(zroot, "bar/title"), At<UILabel>(zroot, "bar/text"), At<UISlider>(zroot, "bar")) };
+        zdl.Show(new List<Callback> { () => log.Add("zdl") });
+        Host.RunSeconds(2f);
+        Assert.Equal("45/100", Ui.Text(zroot, "bar/text"));
+        Assert.Equal("uibox_collect_red", Ui.Get<UISprite>(zroot, "bar/front").spriteName);
+        Ui.Click(zroot, "mask");
+        zdl.Close(Closed(log));
+        Ui.Frames(2);
+        Assert.False(zroot.activeSelf);
+        Assert.Equal(new[] { "quit", "quit", "retry", "zdl", "closed:False" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J69_HeadBarsAndFloatingText()
+    {
+        GameObject root = Ui.Make("Head");
+        int hidden = 0;
+        UIHeadInfoComponent info = Script<UIHeadInfoComponent>(root, p => { p.m_hpbar = At<UISlider>(root, "hp"); p.m_name = At<UILabel>(root, "name"); });
+        info.m_onHideHp = () => hidden++;
+        info.ShowHpbar(1f);
+        Assert.True(Active(root, "hp"));
+        Host.RunSeconds(0.9f);
+        Assert.True(Active(root, "hp"));
+        Host.RunSeconds(0.2f);
+        Assert.False(Active(root, "hp"));
+        Assert.Equal(1, hidden);
+
+        UIHeadShowComponet show = Script<UIHeadShowComponet>(root, p => p.hudtext = At<HUDText_LJ>(root, "hud"));
+        Font font = new Font("Battle");
+        show.SetFont(font);
+        show.Show(-120, new Vector2(5, 10));
+        show.Show("Crit 300", new Vector2(0, 0), true);
+        Transform hud = root.transform.Find("hud");
+        Assert.Equal(2, hud.childCount);
+        UILabel first = hud.GetChild(0).GetComponent<UILabel>(), second = hud.GetChild(1).GetComponent<UILabel>();
+        Assert.Equal("-120", first.text);
+        Assert.Equal(font, first.trueTypeFont);
+        Assert.Equal(UILabel.Effect.Outline, first.effectStyle);
+        Assert.Equal(Color.white, first.color);
+        Assert.Equal("Crit 300", second.text);
+        Assert.True(second.transform.localScale.x > first.transform.localScale.x);
+        Host.RunSeconds(1.2f);
+        Assert.Equal(0, hud.childCount);
+
+        info.SetHeadInfoVisible(false);
+        Assert.False(root.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J70_ChallengeResultAndRockBar()
+    {
+        GameObject root = Ui.Make("Challenge");
+        List<string> log = new List<string>();
+        UIChallengeResult c = Script<UIChallengeResult>(root, p =>
+        {
+            p.m_btnOK = Ui.Path(root, "ok");
+            p.notmax = Ui.Path(root, "notmax");
+            p.preBadge = At<UISprite>(root, "notmax/pre");
+            p.newBadge = At<UISprite>(root, "notmax/new");
+            p.endBadge = At<UISprite>(root, "end");
+            p.preName = At<UILabel>(root, "notmax/preName");
+            p.newName = At<UILabel>(root, "notmax/newName");
+            p.endName = At<UILabel>(root, "endName");
+            p.skillName = At<UILabel>(root, "skill");
+            p.skillDemand = At<UILabel>(root, "demand");
+        });
+        c.m_delegateBtnOK = () => log.Add("ok");
+        c.LoadImg = path => log.Add("img:" + path);
+        c.SetUIData(new UIChallengeResult.UIData(3, 4, 1203, "Bronze", "Silver", "Slash", "Badge 4", false));
+        Assert.Equal(new[] { "3", "4" }, new[] { c.preBadge.spriteName, c.newBadge.spriteName });
+        Assert.Equal("Silver", c.newName.text);
+        Assert.Equal("Badge 4", c.skillDemand.text);
+        Assert.True(c.notmax.activeSelf);
+        Assert.False(c.endBadge.gameObject.activeSelf);
+        Ui.Click(root, "ok");
+        c.LoadImg = null;
+        c.SetUIData(new UIChallengeResult.UIData(9, 10, 1300, "Gold", "King", "Storm", "Max", true));
+        Assert.True(c.endBadge.gameObject.activeSelf);
+        Assert.False(c.notmax.activeSelf);
+        Assert.Equal("10", c.endBadge.spriteName);
+        Assert.Equal("King", c.endName.text);
+        Assert.Equal(new[] { "img:1203", "ok" }, log);
+
+        GameObject rock = Ui.Path(root, "Rock");
+        UIRockBarComponent bar = Script<UIRockBarComponent>(rock, p => { p.m_Under = At<UISprite>(rock, "under"); p.m_RockBar = At<UISprite>(rock, "bar"); });
+        Assert.Equal(0.01f, bar.m_Under.alpha, 4);
+        bar.SetVisible(bar.m_RockBar.gameObject, false);
+        Assert.False(bar.m_RockBar.gameObject.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+}
