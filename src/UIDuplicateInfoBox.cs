@@ -142,7 +142,7 @@ public class UIDuplicateInfoBox : UIMaster
 			
 			if (_type == EInfoBoxType.LOSTTITANFRIEND)
 			{
-				m_count.text = _dupData.m_count.ToString () + "/" + _dupData.m_count.ToString ();
+				m_count.text = _dupData.m_count.ToString () + "/" + _dupData.m_maxCount.ToString ();
 			}else
 			{
 				// Shows tries left over the maximum, for example maxCount 10 and count 3 gives
@@ -243,8 +243,8 @@ public class UIDuplicateInfoBox : UIMaster
             }
 			break;
 		case EInfoBoxType.FACTIONDUPLICATE:
-			NGUITools.SetActive(m_factionDupBtn,false);
-			NGUITools.SetActive(m_normalDupBtn,true);
+			NGUITools.SetActive(m_factionDupBtn,true);
+			NGUITools.SetActive(m_normalDupBtn,false);
 			break;
 		}
 	}

@@ -403,4 +403,253 @@ public class G6_BattleTests : IDisposable
         Assert.False(bar.m_RockBar.gameObject.activeSelf);
         Assert.Empty(Host.Errors);
     }
+    static UIDuplicateIcon Stage(GameObject root, string path)
+    {
+        At<UISprite>(root, path);
+        UIDuplicateIcon icon = At<UIDuplicateIcon>(root, path);
+        icon.m_button = At<UIButton>(root, path);
+        icon.m_friendIcon = At<UISprite>(root, path + "/friend");
+        icon.m_stars = Many(3, i => At<UISprite>(root, path + "/star" + i));
+        return icon;
+    }
+
+    [Fact]
+    public void J71_Dungeons_MapStagesAndArrow()
+    {
+        GameObject root = Ui.Make("Dup");
+        List<string> log = new List<string>();
+        UIDuplicateMain main = Script<UIDuplicateMain>(root, p =>
+        {
+            At<UIButton>(root, "Frame/btn_Close");
+            p.m_titleLabel = At<UILabel>(root, "Frame/title");
+            p.m_arrow = Ui.Path(root, "arrow");
+            At<UISprite>(root, "arrow").height = 40;
+            p.m_arrow.SetActive(false);
+            p.m_mapItem = At<UIDuplicateMapItemComponent>(root, "Map");
+            p.m_mapItem.m_icons = Many(2, i => Stage(root, "Map/Duplicate/0" + i));
+        });
+        UIAtlas atlas = At<UIAtlas>(root, "atlas");
+        atlas.spriteMaterial = new Material((Shader)null);
+        main.m_mapItem.m_icons[0].GetComponent<UISprite>().atlas = atlas;
+        main.Show("Chapter 1", (Callback)(() => log.Add("close")));
+        Assert.Equal("Chapter 1", main.m_titleLabel.text);
+        Assert.Equal("Unlit/_Grey Colored", atlas.spriteMaterial.shader.name);
+
+        UIDuplicateIcon[] page = main.GetCurPage();
+        page[0].SetData(2, new UIDuplicateIcon.FriendData(1, "Ann", "12"), true, "stage_a", new Vector2(100, 50), Vector2.one);
+        page[1].SetData(0, null, false, "stage_b", new Vector2(300, 80), Vector2.one);
+        Assert.Equal("stage_a", page[0].m_button.normalSprite);
+        Assert.Equal(new Vector3(100, 50, 0), page[0].transform.localPosition);
+        Assert.Equal("ui_star_yellow", page[0].m_stars[1].spriteName);
+        Assert.False(page[0].m_stars[2].gameObject.activeSelf);
+        Assert.True(page[0].m_friendIcon.gameObject.activeSelf);
+        Assert.False(page[1].m_friendIcon.gameObject.activeSelf);
+        Assert.False(page[1].m_stars[0].gameObject.activeSelf);
+        Assert.False(page[1].m_button.isEnabled);
+        main.SetArrowPos(1);
+        Assert.True(main.m_arrow.activeSelf);
+        Assert.Equal(new Vector3(300, 120, 0), main.m_arrow.transform.localPosition);
+
+        Ui.Click(root, "Frame/btn_Close");
+        main.Close(Closed(log));
+        Ui.Frames(2);
+        Assert.False(root.activeSelf);
+        Assert.Equal(new[] { "close", "closed:False" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    static UIDuplicateInfoBox InfoBox(GameObject root)
+    {
+        return Script<UIDuplicateInfoBox>(root, p =>
+        {
+            foreach (string path in new[] { "BG/normaldup/btn_Start/Label", "BG/Info/power", "BG/Info/monster/Label", "BG/Info/item/Label", "BG/normaldup/Clear/btn_Clear_1/Label" })
+                At<UILabel>(root, path);
+            p.m_btnStart = At<UIButton>(root, "BG/normaldup/btn_Start");
+            p.m_normalDupBtn = Ui.Path(root, "BG/normaldup");
+            p.m_factionDupBtn = Ui.Path(root, "BG/factiondup");
+            p.m_ClearOnce = At<UIButton>(root, "BG/normaldup/Clear/btn_Clear_1");
+            p.m_Clear = At<UIButton>(root, "BG/normaldup/Clear/btn_Clear");
+            p.m_ClearBtn_Text = At<UILabel>(root, "BG/normaldup/Clear/btn_Clear/Label");
+            foreach (string n in new[] { "title", "desc", "power", "count", "countLabel", "tishi", "monsterStr", "titanName", "titanState", "hpText" })
+                At<UILabel>(root, "BG/" + n);
+            p.m_title = At<UILabel>(root, "BG/title"); p.m_description = At<UILabel>(root, "BG/desc");
+            p.m_power = At<UILabel>(root, "BG/power"); p.m_count = At<UILabel>(root, "BG/count");
+            p.m_countLabel = At<UILabel>(root, "BG/countLabel"); p.m_tishi = At<UILabel>(root, "BG/tishi");
+            p.m_monsterStr = At<UILabel>(root, "BG/monsterStr"); p.m_titanName = At<UILabel>(root, "BG/titanName");
+            p.m_titanState = At<UILabel>(root, "BG/titanState"); p.m_Boss_hp_text = At<UILabel>(root, "BG/hpText");
+            p.m_Boss_hp = At<UISlider>(root, "BG/hp");
+            p.m_stars = Many(3, i => At<UISprite>(root, "BG/star" + i));
+            p.m_items = Many(6, i => { At<UIEventListener>(root, "BG/items/" + i); return Reward(root, "BG/items/" + i); });
+            Ui.Path(root, "BG/titan/tag");
+            p.m_titanBossIcon = Icon(root, "BG/titan");
+        });
+    }
+
+    [Fact]
+    public void J71_Dungeons_StageInfoBox()
+    {
+        Strings();
+        GameObject root = Ui.Make("InfoBox");
+        List<string> log = new List<string>();
+        UIDuplicateInfoBox box = InfoBox(root);
+        box.Init((go, down) => log.Add("press:" + go.name + ":" + down),
+            new List<string> { "Start", "Power", "Tries", "Monsters", "Drops", "Sweep once", "Sweep ? times", "Fight", "Wait", "Unlimited" });
+        Assert.Equal("Monsters", Ui.Text(root, "BG/Info/monster/Label"));
+        Assert.Equal("Tries", box.m_countLabel.text);
+        Assert.Equal("Sweep 十 times", box.m_ClearBtn_Text.text);
+
+        var items = new List<UITreasureBoxItem.TreasureBoxItemData> { new(31, 1, 2, 701, 3), new(32, 1, 5, 702, 2) };
+        var dup = new UIDuplicateInfoBox.DuplicateData("1-3", "Caves", 3, 6, 10, 3, true, items, new List<IconData>(), "Orcs");
+        box.Show(dup, UIDuplicateInfoBox.EInfoBoxType.DUP, "Need 3 stars", "Locked", true);
+        Assert.Equal("1-3", box.m_title.text);
+        Assert.Equal("6", box.m_power.text);
+        Assert.Equal("7/10", box.m_count.text);
+        Assert.Equal("Sweep 七 times", box.m_ClearBtn_Text.text);
+        Assert.Equal("Orcs", box.m_monsterStr.text);
+        Assert.True(box.m_ClearOnce.gameObject.activeSelf && box.m_Clear.gameObject.activeSelf);
+        Assert.Equal("UIDUPLICATE_STARTDUP", Ui.Text(root, "BG/normaldup/btn_Start/Label"));
+        Assert.Equal(new[] { "ui_star_yellow", "ui_star_yellow", "ui_star_yellow" }, Array.ConvertAll(box.m_stars, s => s.spriteName));
+        Assert.Equal(new[] { true, true, false, false, false, false }, Array.ConvertAll(box.m_items, i => i.gameObject.activeSelf));
+        Assert.Equal("702", box.m_items[1].m_Icon.spriteName);
+        UICamera.Notify(box.m_items[1].gameObject, "OnPress", true);
+        Assert.Equal(new[] { "press:1:True" }, log);
+
+        box.SetCountNum(0, 5);
+        Assert.Equal("0/5", box.m_count.text);
+        Assert.Equal("Sweep 三 times", box.m_ClearBtn_Text.text);
+        box.UpdateTitan(0.456f, "Titan", new IconData(5, 55, 4), 1);
+        Assert.Equal("45%", box.m_Boss_hp_text.text);
+        Assert.Equal("Fight", box.m_titanState.text);
+        Assert.False(box.m_btnStart.isEnabled);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J71_Dungeons_InfoBoxModes()
+    {
+        Strings();
+        GameObject root = Ui.Make("InfoBox");
+        UIDuplicateInfoBox box = InfoBox(root);
+        box.Init((go, down) => { }, new List<string> { "", "", "", "", "", "", "?", "", "", "Unlimited" });
+        var none = new List<UITreasureBoxItem.TreasureBoxItemData>();
+        box.Show(new UIDuplicateInfoBox.DuplicateData("Titan", "", 0, 0, 5, 2, true, none, null, ""), UIDuplicateInfoBox.EInfoBoxType.LOSTTITANFRIEND);
+        Assert.Equal("2/5", box.m_count.text);
+        Assert.False(box.m_monsterStr.gameObject.activeSelf);
+        Assert.False(box.m_Clear.gameObject.activeSelf);
+        Assert.False(box.m_stars[0].gameObject.activeSelf);
+
+        box.Show(new UIDuplicateInfoBox.DuplicateData("Guild", "", 0, 0, 0, 0, true, none, null, "Boss"), UIDuplicateInfoBox.EInfoBoxType.FACTIONDUPLICATE);
+        Assert.Equal("Unlimited", box.m_count.text);
+        Assert.True(box.m_factionDupBtn.activeSelf);
+        Assert.False(box.m_normalDupBtn.activeSelf);
+
+        box.Show(new UIDuplicateInfoBox.DuplicateData("1-1", "", 2, 0, 3, 3, true, none, null, "Boss"), UIDuplicateInfoBox.EInfoBoxType.DUP, "Need 3 stars", "Locked", true);
+        Assert.True(box.m_normalDupBtn.activeSelf);
+        Assert.False(box.m_factionDupBtn.activeSelf);
+        Assert.False(box.m_Clear.gameObject.activeSelf);
+        Assert.Equal("UIDUPLICATE_BUYCOUNT", Ui.Text(root, "BG/normaldup/btn_Start/Label"));
+        Assert.Equal("Need 3 stars", box.m_tishi.text);
+        Assert.Equal("ui_star_blank", box.m_stars[2].spriteName);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J71_Dungeons_ChooseDifficulty()
+    {
+        Strings();
+        GameObject root = Ui.Make("Difficulty");
+        List<string> log = new List<string>();
+        UIChoseDifficultyComponent c = Script<UIChoseDifficultyComponent>(root, p =>
+        {
+            p.m_title = At<UILabel>(root, "title"); p.m_content = At<UILabel>(root, "content");
+            p.m_count = At<UILabel>(root, "count"); p.m_buyTxt = At<UILabel>(root, "buy/Label");
+            p.m_buy = At<UIButton>(root, "buy"); p.m_mask = At<UIEventTrigger>(root, "mask");
+            p.m_btnSel = Many(3, i => At<UIButton>(root, "sel" + i));
+            p.m_btnSelStr = Many(3, i => At<UILabel>(root, "sel" + i + "/Label"));
+        });
+        Callback select = () => log.Add("select:" + UIButton.current.name);
+        c.Show((Callback)(() => log.Add("mask")), new List<string> { "Pick", "Left: ", "Level ", "No tries", "Buy", "Hard mode" },
+            select, 2, (Callback)(() => log.Add("buy")), 0, new uint[] { 10, 20, 30 });
+        Assert.Equal("No tries", c.m_count.text);
+        Assert.True(c.m_buy.gameObject.activeSelf);
+        Assert.Equal(new[] { "Level 1", "Level 2", "30LVL_OPEN" }, Array.ConvertAll(c.m_btnSelStr, l => l.text));
+        Assert.False(c.m_btnSel[2].isEnabled);
+        Assert.NotEqual(Color.white, c.m_btnSelStr[2].color);
+        foreach (string b in new[] { "sel1", "sel2", "buy", "mask" }) Ui.Click(root, b);
+        c.UpdateUIAfterBuy(5);
+        Assert.False(c.m_buy.gameObject.activeSelf);
+        Assert.Equal("Left: 5", c.m_count.text);
+        Assert.Equal(new[] { "select:sel1", "buy", "mask" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    static UIDuplicateClearItemComponent SweepRow(GameObject root, string path)
+    {
+        UIDuplicateClearItemComponent row = At<UIDuplicateClearItemComponent>(root, path);
+        row.m_label = At<UILabel>(root, path + "/label");
+        row.m_exp = At<UILabel>(root, path + "/exp");
+        row.m_gold = At<UILabel>(root, path + "/gold");
+        row.m_item2 = Ui.Path(root, path + "/line2");
+        row.m_icon = Many(10, i => { string p = path + "/icon" + i; At<UISprite>(root, p + "/tag"); At<UISprite>(root, p + "/BG"); return Icon(root, p); });
+        return row;
+    }
+
+    [Fact]
+    public void J72_Sweep_RevealsRowsOneByOne()
+    {
+        Strings();
+        GameObject root = Ui.Make("Sweep");
+        List<string> log = new List<string>();
+        UIDuplicateClearComponent c = Script<UIDuplicateClearComponent>(root, p =>
+        {
+            p.m_title = At<UILabel>(root, "title");
+            p.m_mask = At<UIEventListener>(root, "mask");
+            p.m_scroll = At<UIScrollView>(root, "Scroll");
+            p.m_table = At<UITable>(root, "Scroll/Table");
+            p.m_cleardupitems = new List<UIDuplicateClearItemComponent>(Many(3, i => SweepRow(root, "Scroll/Table/row" + i)));
+        });
+        List<IconData> Icons(int n) { var l = new List<IconData>(); for (int i = 0; i < n; i++) l.Add(new IconData((uint)i, 800 + (uint)i, 2, EIconType.DEFAULT, 1)); return l; }
+        List<string> Names(int n, string first) { var l = new List<string> { first }; while (l.Count < n) l.Add("x"); return l; }
+        var rows = c.m_cleardupitems;
+        rows[0].SetItemData(Icons(2), 100, 30, "1st", new List<string> { "new", "" }, new List<string> { "bg_a", "bg_b" });
+        rows[1].SetItemData(Icons(6), 200, 60, "2nd", Names(6, "x"), Names(6, "bg"));
+        rows[2].SetItemData(Icons(1), 300, 90, "3rd", Names(1, "x"), Names(1, "bg"));
+        rows[1].gameObject.SetActive(false);
+        rows[2].gameObject.SetActive(false);
+        Assert.Equal("800", rows[0].m_icon[0].m_icon.spriteName);
+        Assert.Equal("new", Ui.Get<UISprite>(rows[0].gameObject, "icon0/tag").spriteName);
+        Assert.False(Active(rows[0].gameObject, "icon1/tag"));
+        Assert.False(rows[0].m_icon[2].gameObject.activeSelf);
+        Assert.False(rows[0].m_item2.activeSelf);
+        Assert.True(rows[1].m_item2.activeSelf);
+        Assert.Equal("200", rows[1].m_gold.text);
+
+        c.Show((VoidDelegate)(go => log.Add("mask")), 3, "Sweeping", "Done");
+        Assert.Equal("Sweeping", c.m_title.text);
+        Host.RunSeconds(0.45f);
+        Assert.True(rows[1].gameObject.activeSelf);
+        Assert.False(rows[2].gameObject.activeSelf);
+        Assert.Equal(350f, c.m_scroll.GetComponent<SpringPanel>().target.y);
+        Host.RunSeconds(0.45f);
+        Assert.True(rows[2].gameObject.activeSelf);
+        Assert.Equal("Done", c.m_title.text);
+        Ui.Click(root, "mask");
+        Assert.Equal(new[] { "mask" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J73_TrialTower_ShowsAndCloses()
+    {
+        GameObject root = Ui.Make("Trial");
+        List<string> log = new List<string>();
+        UITrialTowerComponent c = Script<UITrialTowerComponent>(root, p => { p.m_btnClose = Ui.Path(root, "close"); p.UIText_btnCancel = At<UILabel>(root, "cancel"); });
+        Assert.False(root.activeSelf);
+        c.Show();
+        Assert.True(c.GetActiveSelf());
+        c.Close(Closed(log));
+        Ui.Frames(2);
+        Assert.False(root.activeSelf);
+        Assert.Equal(new[] { "closed:False" }, log);
+    }
 }
