@@ -212,8 +212,8 @@ public class UIBadgePanel : MonoBehaviour
     }
 
     /// <summary>
-    /// Each state only toggles some objects. For example Normal never touches m_btnActive or
-    /// m_btnReset, so those keep the previous state's visibility.
+    /// Each state only toggles some objects. For example Normal never touches m_btnReset, so it
+    /// keeps the previous state's visibility.
     /// </summary>
     public void AdjustUI( EBadgeState eState)
     {
@@ -225,6 +225,7 @@ public class UIBadgePanel : MonoBehaviour
                 NGUITools.SetActive(m_canActiveFrame, true);
                 NGUITools.SetActive(m_BossFrame, true);
                 NGUITools.SetActive(m_btnChallenge, false);
+                NGUITools.SetActive(m_btnActive, true);
 
                 NGUITools.SetActive(m_ActiveFrame.gameObject, true);
                 NGUITools.SetActive(m_BossIcon.gameObject, true);
@@ -407,7 +408,7 @@ public class UIBadgePanel : MonoBehaviour
         m_activeConsume.text = _data.m_activeConsume + "/" + _data.m_curHonor;
         m_lvRequire.text = _data.m_lvRequire;
 
-        m_CurHonor.text = _data.m_activeConsume + _data.m_curHonor;
+        m_CurHonor.text = _data.m_curHonor;
         
         // m_badgeIcon serves as the badge type in GetState.
         AdjustUI(GetState(_data.m_badge.m_badgeIcon,_data.m_badge.m_nextactiveddots,_data.m_state));

@@ -652,4 +652,200 @@ public class G6_BattleTests : IDisposable
         Assert.False(root.activeSelf);
         Assert.Equal(new[] { "closed:False" }, log);
     }
+    [Fact]
+    public void J74_BadgeBoss_ActivateChallengeAndTips()
+    {
+        GameObject root = Ui.Make("Badge");
+        List<string> log = new List<string>();
+        UIBadgePanel c = Script<UIBadgePanel>(root, p =>
+        {
+            p.m_Actived = At<UILabel>(root, "actived"); p.m_canActive = At<UILabel>(root, "canActive");
+            p.m_CurHonor = At<UILabel>(root, "honor"); p.m_activeConsume = At<UILabel>(root, "consume"); p.m_lvRequire = At<UILabel>(root, "lv");
+            UIBadgeItem item = p.m_BadgeItem = At<UIBadgeItem>(root, "item");
+            item.m_badgeName = At<UILabel>(root, "item/name"); item.m_nextbadgeName = At<UILabel>(root, "item/next");
+            item.m_badgeIcon = At<UISprite>(root, "item/icon"); item.m_dots = Many(10, i => At<UISprite>(root, "item/dot" + i));
+            p.m_HonourFrame = Ui.Path(root, "honourFrame"); p.m_HonourTips = Ui.Path(root, "honourTips");
+            At<UISprite>(root, "btnReset"); At<BoxCollider>(root, "btnReset");
+            p.m_btnReset = Ui.Path(root, "btnReset"); p.m_btnActive = Ui.Path(root, "btnActive");
+            p.m_btnChallenge = Ui.Path(root, "btnChallenge"); p.m_btnClose = Ui.Path(root, "btnClose");
+            p.m_BossFrame = Ui.Path(root, "boss"); At<UISprite>(root, "boss/icon"); At<UISlider>(root, "boss/Slider");
+            foreach (string n in new[] { "canActiveFrame", "frame", "tx", "activeFrame", "bossIcon", "stage", "bossHp", "nextPoint", "flag", "title" }) Ui.Path(root, n);
+            p.m_canActiveFrame = Ui.Path(root, "canActiveFrame"); p.m_Frame = Ui.Path(root, "frame"); p.m_badgetx = Ui.Path(root, "tx");
+            p.m_ActiveFrame = Ui.Path(root, "activeFrame"); p.m_BossIcon = Ui.Path(root, "bossIcon"); p.m_Stage = Ui.Path(root, "stage");
+            p.m_BossHpSlider = Ui.Path(root, "bossHp"); p.m_NextPointFrame = Ui.Path(root, "nextPoint");
+            p.m_Flag = Ui.Path(root, "flag"); p.m_BadegeNameTitle = Ui.Path(root, "title");
+        });
+        c.m_delegateActive = () => log.Add("active");
+        c.m_delegateChallenge = () => log.Add("challenge");
+        c.m_delegateReset = () => log.Add("reset");
+        c.m_delegateClose = () => log.Add("close");
+        c.m_delegateShowBattle = () => log.Add("battle");
+        Assert.False(c.m_badgetx.activeSelf);
+
+        c.ResetData(new UIBadgePanel.badgeData(new UIBadgeItem.badge("Iron", 3, 4, "Bronze"), "Atk 10", "Atk 12", "50", "Lv 20", "120", 0));
+        Assert.Equal("Atk 12", c.m_canActive.text);
+        Assert.Equal("50/120", c.m_activeConsume.text);
+        Assert.Equal("120", c.m_CurHonor.text);
+        Assert.Equal("3", c.m_BadgeItem.m_badgeIcon.spriteName);
+        Assert.Equal(new[] { true, true, true, false }, Array.ConvertAll(c.m_BadgeItem.m_dots[..4], s => s.gameObject.activeSelf));
+        Assert.True(c.m_btnActive.activeSelf);
+        Assert.False(c.m_btnChallenge.activeSelf);
+
+        c.ResetData(new UIBadgePanel.badgeData(new UIBadgeItem.badge("Iron", 3, 0, "Bronze"), "Atk 12", "Lv 20"));
+        Assert.False(c.m_btnActive.activeSelf);
+        Assert.True(c.m_btnChallenge.activeSelf && c.m_btnReset.activeSelf && c.m_Stage.activeSelf);
+        Assert.True(c.m_BadgeItem.m_dots[9].gameObject.activeSelf);
+        c.SetBossData(7, 1f);
+        Assert.Equal("icon_7", Ui.Get<UISprite>(root, "boss/icon").spriteName);
+        Assert.Equal("uibtn2_disabled", c.m_btnReset.GetComponent<UISprite>().spriteName);
+        Assert.False(c.m_btnReset.GetComponent<BoxCollider>().enabled);
+        c.SetBossData(7, 0.4f);
+        Assert.Equal("uibtn3_normal", c.m_btnReset.GetComponent<UISprite>().spriteName);
+        foreach (string b in new[] { "btnChallenge", "btnReset", "btnClose" }) Ui.Click(root, b);
+
+        c.ResetData(new UIBadgePanel.badgeData(new UIBadgeItem.badge("Bronze", 4, 1, "Silver"), "Atk 12", "Atk 15", "60", "Lv 25", "80", 0));
+        Assert.True(c.m_btnActive.activeSelf);
+        Ui.Click(root, "btnActive");
+
+        UICamera.Notify(c.m_HonourFrame, "OnPress", true);
+        Host.RunSeconds(0.2f);
+        Assert.True(c.m_HonourTips.activeSelf);
+        UICamera.Notify(c.m_HonourFrame, "OnPress", false);
+        Assert.False(c.m_HonourTips.activeSelf);
+
+        c.PlayAtrChangeAnim(new List<UIBadgePanel.XunZhangAtr> { new("Atk ", 0, 3), new("Def ", 0, 0) });
+        Host.RunSeconds(1.2f);
+        Assert.Equal("[ffffff]Atk 3\n[ffffff]Def \n", c.m_Actived.text);
+        Assert.Equal(new[] { "challenge", "reset", "close", "active", "battle" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J75_Temple_CountdownStatesAndButtons()
+    {
+        GameObject root = Ui.Make("Temple");
+        List<string> log = new List<string>();
+        UITempleComponent c = Script<UITempleComponent>(root, p =>
+        {
+            At<UIButton>(root, "Frame/BG/btn_Close");
+            p.m_title = At<UILabel>(root, "title"); p.m_timer = At<UILabel>(root, "timer"); p.m_timerBG = At<UILabel>(root, "timerBG");
+            p.m_templeIcon = Many(4, i =>
+            {
+                UITempleItemComponent t = At<UITempleItemComponent>(root, "temple" + i);
+                t.m_temple = At<UIButton>(root, "temple" + i); t.m_index = At<UILabel>(root, "temple" + i + "/index"); t.m_name = At<UILabel>(root, "temple" + i + "/name");
+                return t;
+            });
+        });
+        c.Init(() => log.Add("temple:" + UIButton.current.name), () => log.Add("close"),
+            new List<string> { "Temples", "Locked", "Cleared", "Closed", "Ends in", "Fire", "Water", "Wind", "Earth" });
+        Assert.Equal("Temples", c.m_title.text);
+        Assert.Equal("Wind", c.m_templeIcon[2].m_name.text);
+        DateTime now = new DateTime(2026, 5, 1, 12, 0, 0);
+        c.Show(now, now.AddSeconds(65));
+        Ui.Frames(1);
+        Assert.Equal("00:01:04", c.m_timer.text);
+        Host.RunSeconds(1f);
+        Assert.Equal("00:01:03", c.m_timer.text);
+
+        c.SetTempleState(1, 1, 2, 5);
+        c.SetTempleState(2, 0, 0, 5);
+        c.SetTempleState(3, 2, 5, 5);
+        Assert.Equal(new[] { "(2/5)", "Locked", "Cleared" }, new[] { c.m_templeIcon[0].m_index.text, c.m_templeIcon[1].m_index.text, c.m_templeIcon[2].m_index.text });
+        Assert.False(c.m_templeIcon[1].m_temple.isEnabled);
+        foreach (string b in new[] { "temple0", "temple1", "Frame/BG/btn_Close" }) Ui.Click(root, b);
+        c.Close((Callback)(() => log.Add("closed")));
+        Ui.Frames(2);
+        Host.RunSeconds(2f);
+        Assert.Equal("00:01:03", c.m_timer.text);
+        Assert.Equal(new[] { "temple:temple0", "close", "closed" }, log);
+
+        c.Show(now, now.AddSeconds(1));
+        Host.RunSeconds(2f);
+        Assert.False(c.m_timer.gameObject.activeSelf);
+        Assert.False(c.m_timerBG.gameObject.activeSelf);
+
+        GameObject ch = Ui.Path(root, "Challenge");
+        UiTempleChallengeComponent challenge = Script<UiTempleChallengeComponent>(ch, p => p.m_close = At<UIButton>(ch, "close"));
+        challenge.Show((Callback)(() => log.Add("challenge close")));
+        Ui.Click(ch, "close");
+        challenge.Close(Closed(log));
+        Ui.Frames(2);
+        Assert.Equal(new[] { "temple:temple0", "close", "closed", "challenge close", "closed:False" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J76_Tbc_MainAndEnemyInfo()
+    {
+        Strings();
+        GameObject root = Ui.Make("Tbc");
+        List<string> log = new List<string>();
+        UITbcMainComponent main = Script<UITbcMainComponent>(root, p => p.m_button = At<UIButton>(root, "go"));
+        main.Show((Callback)(() => log.Add("go")), (Callback)(() => log.Add("ready")));
+        Ui.Click(root, "go");
+        root.SendMessage("ShowAnimReady");
+
+        GameObject box = Ui.Path(root, "Enemy");
+        UITbcEnemyInfoBoxComponent info = Script<UITbcEnemyInfoBoxComponent>(box, p =>
+        {
+            p.m_monsterLv = At<UILabel>(box, "lv"); p.m_name = At<UILabel>(box, "name");
+            p.m_level = At<UILabel>(box, "level"); p.m_zdl = At<UILabel>(box, "zdl");
+            p.m_challenge = At<UIButton>(box, "challenge"); p.m_close = At<UIEventTrigger>(box, "close");
+            p.m_monsters = Many(4, i => { At<UISlider>(box, "m" + i + "/hp"); return Icon(box, "m" + i); });
+        });
+        var enemy = new TBCEnemyInfo { m_name = "Raider", m_zdl = 5400, m_level = "Stage 3", m_iconList = new List<IconData> { new(1, 41, 3, EIconType.MONSTER, 12), new(2, 42, 2, EIconType.MONSTER, 11) } };
+        info.Show(enemy, (Callback)(() => log.Add("fight")), (Callback)(() => log.Add("close")));
+        Assert.Equal("Raider", info.m_name.text);
+        Assert.Equal("5400", info.m_zdl.text);
+        Assert.Equal("Lv.12", info.m_monsterLv.text);
+        Assert.Equal("icon_42", info.m_monsters[1].m_icon.spriteName);
+        Assert.Equal(new[] { true, true, false, false }, Array.ConvertAll(info.m_monsters, m => m.gameObject.activeSelf));
+        Assert.False(info.m_monsters[0].m_hpbar.gameObject.activeSelf);
+        Ui.Click(box, "challenge");
+        Ui.Click(box, "close");
+        Assert.Equal(new[] { "go", "ready", "fight", "close" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J76_Tbc_RewardBoxList()
+    {
+        Strings();
+        GameObject root = Ui.Make("TbcReward");
+        List<string> log = new List<string>();
+        UITbcRewardBoxComponent c = Script<UITbcRewardBoxComponent>(root, p =>
+        {
+            p.m_title = At<UILabel>(root, "title"); p.m_btnGetReward = At<UIButton>(root, "get"); p.m_btnLabel = At<UILabel>(root, "get/Label");
+            At<UIScrollView>(root, "Scroll");
+            At<UIGrid>(root, "Scroll/Grid");
+            for (int i = 0; i < 3; i++)
+            {
+                string r = "Scroll/Grid/r" + i;
+                UITbcRewardBoxItemComponent row = At<UITbcRewardBoxItemComponent>(root, r);
+                row.m_icon = Icon(root, r + "/icon"); row.m_counter = At<UILabel>(root, r + "/count"); row.m_pic = At<UISprite>(root, r + "/pic");
+            }
+            p.m_scroll = At<LoopScrollView_ZX>(root, "Scroll/Grid");
+        });
+        var rewards = new List<CReward> { new(ERewardType.GOLD, 500), new(ERewardType.ITEM, 3, new IconData(9, 901, 4, EIconType.ITEM)) };
+        c.Show("Day 2", "", rewards, (Callback)(() => log.Add("claim")), "Claim");
+        Assert.Equal("Day 2", c.m_title.text);
+        Assert.Equal("Claim", c.m_btnLabel.text);
+        var rows = c.m_scroll.GetItemList<UITbcRewardBoxItemComponent>();
+        Assert.Equal(new[] { "0", "1", "2" }, rows.ConvertAll(r => r.name));
+        Assert.Equal("500", rows[0].m_counter.text);
+        Assert.True(rows[0].m_pic.gameObject.activeSelf);
+        Assert.False(rows[0].m_icon.gameObject.activeSelf);
+        Assert.Equal("X3", rows[1].m_counter.text);
+        Assert.Equal("901", rows[1].m_icon.m_icon.spriteName);
+        Assert.False(rows[1].m_pic.gameObject.activeSelf);
+        Assert.False(rows[2].gameObject.activeSelf);
+        Ui.Click(root, "get");
+
+        GameObject list = Ui.Path(root, "List");
+        UITbcRewardComponent panel = Script<UITbcRewardComponent>(list, p => p.m_close = At<UIButton>(list, "close"));
+        panel.Show((Callback)(() => log.Add("close")));
+        Ui.Click(list, "close");
+        Assert.Equal(new[] { "claim", "close" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
