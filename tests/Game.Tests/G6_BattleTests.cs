@@ -848,4 +848,173 @@ public class G6_BattleTests : IDisposable
         Assert.Equal(new[] { "claim", "close" }, log);
         Assert.Empty(Host.Errors);
     }
+    static UILostCanyonComponent Canyon(GameObject root)
+    {
+        return Script<UILostCanyonComponent>(root, p =>
+        {
+            p.m_btnClose = At<UIButton>(root, "close");
+            p.m_btns = Many(3, i => At<UIButton>(root, "btn" + i));
+            p.m_titles = Many(3, i => At<UILabel>(root, "btn" + i + "/title"));
+            p.m_timers = Many(3, i => At<UILabel>(root, "btn" + i + "/time/label"));
+            p.m_eventContent = Many(2, i => At<UILabel>(root, "btn" + i + "/content"));
+            p.m_title = At<UILabel>(root, "title"); p.m_bossName = At<UILabel>(root, "bossName"); p.m_bossBg = At<UISprite>(root, "bossBg");
+            p.m_invite = At<UIButton>(root, "invite"); p.m_inviteStr = At<UILabel>(root, "invite/Label");
+            p.m_three = Ui.Path(root, "card"); At<UITexture>(root, "card");
+            p.weikaiqi = new Texture { name = "closed" }; p.taitan = new Texture { name = "titan" }; p.gift = new Texture { name = "gift" };
+            p.m_tips = At<UIEventListener>(root, "tips"); p.m_tween = At<TweenScale>(root, "tips");
+            p.m_tween.duration = 0.2f; p.m_tween.enabled = false;
+            p.m_tipstitle = At<UILabel>(root, "tips/title"); p.m_tipsContent = At<UILabel>(root, "tips/content"); p.m_tipsContentEX = At<UILabel>(root, "tips/ex");
+            p.m_tipsitems = Many(3, i => Icon(root, "tips/item" + i));
+            foreach (string o in new[] { "btn0/time/label", "btn0/content", "btn1/content", "bossBg", "invite" }) Ui.Path(root, o).SetActive(false);
+        });
+    }
+
+    [Fact]
+    public void J77_LostCanyon_EventsBossCardAndTips()
+    {
+        Strings();
+        GameObject root = Ui.Make("Canyon");
+        List<string> log = new List<string>();
+        UILostCanyonComponent c = Canyon(root);
+        var strs = new List<string> { "Pirates", "Temple", "Titan up", "Gift", "Canyon", "", "Tips1", "Tips2", "Tips3", "Invite", "", "Closed" };
+        var items1 = new List<IconData> { new(1, 11, 2, EIconType.DEFAULT), new(2, 12, 3, EIconType.DEFAULT) };
+        c.Show((Callback)(() => log.Add("close")), strs, (Callback)(() => log.Add("slot:" + UIButton.current.name)), (VoidDelegate)(go => log.Add("tips")),
+            new List<byte> { 1, 0, 1 }, new List<float> { 100f, 0f, 0.5f, 80f }, null, (Callback)(() => log.Add("invite")), Color.red, (byte)1,
+            items1, new List<IconData>(), "Titan", 1, new List<int> { 0, 0, 0 });
+        Assert.Equal(new[] { "Pirates", "Temple", "Titan up" }, Array.ConvertAll(c.m_titles, l => l.text));
+        Assert.Equal("Canyon", c.m_title.text);
+        Assert.Equal("Titan", c.m_bossName.text);
+        Assert.Equal(Color.red, c.m_bossBg.color);
+        Assert.True(c.m_bossBg.gameObject.activeSelf && c.m_invite.gameObject.activeSelf);
+        Assert.True(c.m_timers[0].gameObject.activeSelf);
+        Assert.False(c.m_eventContent[0].gameObject.activeSelf);
+        Assert.True(c.m_eventContent[1].gameObject.activeSelf);
+        Assert.Equal("titan", c.m_three.GetComponent<UITexture>().mainTexture.name);
+        Assert.Equal(new Vector3(25, 35, 0), c.m_timers[2].transform.localPosition);
+        Ui.Frames(1);
+        Assert.Equal("00:01:39", c.m_timers[0].text);
+        Assert.Equal("00:00:00", c.m_timers[2].text);
+        foreach (string b in new[] { "btn0", "btn2", "invite", "tips", "close" }) Ui.Click(root, b);
+        Assert.Equal(new[] { "slot:btn0", "slot:btn2", "invite", "tips", "close" }, log);
+
+        c.ShowTips(true, 1);
+        Host.RunSeconds(0.3f);
+        Assert.Equal("Tips1", c.m_tipsContent.text);
+        Assert.Equal("Pirates", c.m_tipstitle.text);
+        Assert.Equal(new[] { true, true, false }, Array.ConvertAll(c.m_tipsitems, i => i.gameObject.activeSelf));
+        Assert.Equal("12", c.m_tipsitems[1].m_icon.spriteName);
+        c.ShowTips(false);
+        Host.RunSeconds(2f);
+        Assert.False(c.m_tips.gameObject.activeSelf);
+        Assert.Equal("Closed", c.m_titles[2].text);
+        Assert.False(c.m_bossBg.gameObject.activeSelf);
+        Assert.False(c.m_timers[2].transform.parent.gameObject.activeSelf);
+        Assert.Equal("closed", c.m_three.GetComponent<UITexture>().mainTexture.name);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J77_LostCanyon_ChangedBossStateFlipsTheCard()
+    {
+        Strings();
+        GameObject root = Ui.Make("Canyon");
+        UILostCanyonComponent c = Canyon(root);
+        var strs = new List<string> { "Pirates", "Temple", "Titan up", "Gift", "Canyon", "", "", "", "", "Invite", "", "Closed" };
+        c.Show((Callback)(() => { }), strs, (Callback)(() => { }), (VoidDelegate)(go => { }), new List<byte> { 0, 0, 2 }, new List<float> { 0f, 0f, 0f, 100f },
+            null, (Callback)(() => { }), Color.red, (byte)1, new List<IconData>(), new List<IconData>(), "Titan", 1, new List<int> { 0, 0, 0 });
+        Assert.Equal("Gift", c.m_titles[2].text);
+        Assert.True(c.m_eventContent[0].gameObject.activeSelf);
+        Host.RunSeconds(0.5f);
+        Assert.Null(c.m_three.GetComponent<UITexture>().mainTexture);
+        Host.RunSeconds(2.7f);
+        Assert.Equal("gift", c.m_three.GetComponent<UITexture>().mainTexture.name);
+        Assert.Equal(2, c.old_state);
+        Assert.False(c.m_invite.gameObject.activeSelf);
+        Assert.True(c.m_timers[2].transform.parent.gameObject.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J78_WingOfSky_StagesCountdownAndButtons()
+    {
+        Strings();
+        GameObject root = Ui.Make("Wing");
+        List<string> log = new List<string>();
+        UIWingOfSkyComponent c = Script<UIWingOfSkyComponent>(root, p =>
+        {
+            At<UIScrollView>(root, "Scroll");
+            for (int i = 0; i < 7; i++) { Icon(root, "Scroll/Grid/s" + i + "/0"); At<UIEventListener>(root, "Scroll/Grid/s" + i + "/0"); }
+            At<UIGrid>(root, "Scroll/Grid"); At<UICenterOnChild>(root, "Scroll/Grid");
+            p.m_scroll = At<LoopScrollView_ZX>(root, "Scroll/Grid");
+            p.m_model = At<UITexture>(root, "model"); At<UIEventListener>(root, "model");
+            p.labs = Many(7, i => At<UILabel>(root, "lab" + i));
+            p.btns = Many(4, i => At<UIButton>(root, "btn" + i));
+        });
+        Callback Note(string s) { return () => log.Add(s); }
+        c.Init((VoidDelegate)(go => log.Add("item:" + go.transform.parent.name)), Note("join"), Note("rank"),
+            new List<string> { "Join", "Wing of sky", " s", "Ready", "Attack ", "Raid %d", "Wait " }, Note("left"), Note("right"));
+        Assert.Equal("Wing of sky", c.labs[1].text);
+        c.BindData(new List<UIWingOfSkyComponent.CData>(), 5);
+        Assert.Equal(0, c.selectedItemNum);
+
+        var stages = new List<UIWingOfSkyComponent.CData>();
+        for (uint i = 0; i < 7; i++) stages.Add(new UIWingOfSkyComponent.CData(new IconData(i, 300 + i, 2, EIconType.DEFAULT), "Stage " + i, i == 3 ? "3600" : "60", i));
+        c.BindData(stages, 120);
+        Assert.Equal("304", root.transform.Find("Scroll/Grid/4/0").GetComponent<UIIconComponent>().m_icon.spriteName);
+        Assert.Equal(3, c.selectedItemNum);
+        Assert.Equal("Stage 3", c.labs[0].text);
+        c.Show();
+        Ui.Frames(2);
+        Assert.Equal("Raid 00:59:59", c.labs[3].text);
+        Assert.Equal("Wait 01:59", c.labs[6].text);
+
+        c.SetItem(1);
+        Assert.Equal("60 s", c.labs[3].text);
+        Assert.False(c.labs[6].gameObject.activeSelf);
+        c.SetItem(0);
+        Assert.False(c.btns[2].gameObject.activeSelf);
+        c.SetItem(6);
+        Assert.True(c.btns[2].gameObject.activeSelf);
+        Assert.False(c.btns[3].gameObject.activeSelf);
+        c.SetTimes(1);
+        Assert.Equal("Attack 1/2", c.labs[2].text);
+        Assert.False(c.btns[0].gameObject.activeSelf);
+        c.SetTimes(0);
+        Assert.Equal("Ready", c.labs[2].text);
+        Assert.True(c.btns[0].gameObject.activeSelf);
+
+        Ui.Click(root, "Scroll/Grid/2/0");
+        Ui.Click(root, "model");
+        foreach (string b in new[] { "btn0", "btn1", "btn2" }) Ui.Click(root, b);
+        Assert.Equal(new[] { "item:2", "item:Wing", "join", "rank", "left" }, log);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J79_LevelTips_ButtonsAndDelayedNotice()
+    {
+        GameObject root = Ui.Make("LevelTips");
+        List<string> log = new List<string>();
+        UILEVEL_TISHIComponent c = Script<UILEVEL_TISHIComponent>(root, p =>
+        {
+            p.m_mask = At<UIButton>(root, "mask"); p.m_mission = At<UIButton>(root, "mission");
+            p.m_saodang = At<UIButton>(root, "saodang"); p.m_messge = At<UILabel>(root, "msg");
+        });
+        c.Show((Callback)(() => log.Add("mask")), (Callback)(() => log.Add("mission")), (Callback)(() => log.Add("sweep")));
+        foreach (string b in new[] { "saodang", "mission", "mask" }) Ui.Click(root, b);
+        c.Close(Closed(log));
+        Ui.Frames(2);
+        Assert.False(root.activeSelf);
+
+        GameObject box = Ui.Path(Ui.Make("Notice"), "box");
+        TishikuangComponent t = Script<TishikuangComponent>(box, p => p.m_Text = At<UILabel>(box, "text"));
+        t.m_delegateShow = () => log.Add("shown");
+        Host.RunSeconds(1.9f);
+        Assert.DoesNotContain("shown", log);
+        Host.RunSeconds(0.2f);
+        t.SetVisible(box, false);
+        Assert.False(box.activeSelf);
+        Assert.Equal(new[] { "sweep", "mission", "mask", "closed:False", "shown" }, log);
+        Assert.Empty(Host.Errors);
+    }
 }
