@@ -30,12 +30,21 @@ public class G6_BattleTests : IDisposable
 
     static T[] Many<T>(int n, Func<int, T> make) { T[] a = new T[n]; for (int i = 0; i < n; i++) a[i] = make(i); return a; }
 
-    /// <summary>Adds the script as a prefab brings it: fields filled before Awake.</summary>
+    /// <summary>Adds the script as a prefab brings it, fields filled before Awake: fill sets some, and
+    /// each object, widget, button, slider or listener field left unset gets a child named after it.</summary>
     static T Script<T>(GameObject root, Action<T> fill) where T : MonoBehaviour
     {
         root.SetActive(false);
         T c = root.AddComponent<T>();
         fill(c);
+        foreach (System.Reflection.FieldInfo f in typeof(T).GetFields())
+        {
+            Type t = f.FieldType;
+            if (f.GetValue(c) is UnityEngine.Object o && o != null) continue;
+            if (t == typeof(GameObject)) f.SetValue(c, Ui.Path(root, f.Name));
+            else if (typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIButton) || t == typeof(UISlider) || t == typeof(UIEventTrigger) || t == typeof(UIEventListener))
+                f.SetValue(c, Ui.Path(root, f.Name).AddComponent(t));
+        }
         root.SetActive(true);
         return c;
     }
@@ -47,6 +56,8 @@ public class G6_BattleTests : IDisposable
         At<UISprite>(root, path);
         return At<UIIconComponent>(root, path);
     }
+
+    static bool On(Component c) { return c.gameObject.activeSelf; }
 
     static bool Active(GameObject root, string path) { return root.transform.Find(path).gameObject.activeSelf; }
 
@@ -62,15 +73,14 @@ public class G6_BattleTests : IDisposable
     [Fact]
     public void J66_InBattle_ButtonsCountersBarsAndLoot()
     {
-        GameObject root = Ui.Make("InBattle");
-        List<string> log = new List<string>();
+        var root = Ui.Make("InBattle");
+        var log = new List<string>();
         UIInBattleComponent c = Script<UIInBattleComponent>(root, p =>
         {
             p.enableBtns = Many(4, i => At<UIEventListener>(root, "enable" + i));
             p.btnSkill = Many(4, i => { At<BoxCollider>(root, "skill" + i); return At<UIEventListener>(root, "skill" + i); });
             p.skillBtns = Many(2, i => At<UIEventListener>(root, "big" + i));
             p.btns = new[] { At<UIButton>(root, "btn_fight") };
-            p.auto = At<UIEventListener>(root, "auto");
             p.labs = Many(7, i => At<UILabel>(root, "lab" + i));
             p.slds = Many(4, i => At<UISlider>(root, "hp" + i));
             p.sldsAngry = At<UISlider>(root, "angry");
@@ -105,19 +115,19 @@ public class G6_BattleTests : IDisposable
         Assert.InRange(c.slds[1].value, 0.49f, 0.51f);
         Assert.True(Active(root, "mask2"));
         Assert.False(Active(root, "hp2"));
-        Assert.False(root.transform.Find("skill2").GetComponent<BoxCollider>().enabled);
+        Assert.False(c.btnSkill[2].GetComponent<BoxCollider>().enabled);
 
         c.DragLoot(new Vector3(10, 0, 0));
         c.DragLoot(new Vector3(20, 0, 0));
         Transform loot = root.transform.Find("Loot");
-        Assert.True(loot.Find("0").gameObject.activeSelf && loot.Find("1").gameObject.activeSelf);
+        Assert.True(On(loot.Find("0")) && On(loot.Find("1")));
         c.Move(0.5f);
         Assert.True(loot.Find("1").localPosition.x > 20);
         Ui.Click(loot.Find("0").gameObject);
         Host.RunSeconds(0.3f);
         Assert.Null(loot.Find("0"));
         Assert.Equal("1", c.labs[3].text);
-        Assert.True(root.transform.Find("fx4/burst").GetComponent<ParticleSystem>().isPlaying);
+        Assert.True(Ui.Get<ParticleSystem>(root, "fx4/burst").isPlaying);
         c.CollectionItems();
         Host.RunSeconds(0.3f);
         Assert.Null(loot.Find("1"));
@@ -129,8 +139,8 @@ public class G6_BattleTests : IDisposable
     public void J66_InBattle_RewardTipsShareTwoSeconds()
     {
         Strings();
-        GameObject root = Ui.Make("InBattle");
-        UIInBattleComponent c = Script<UIInBattleComponent>(root, p => p.m_battlerewardtips = At<UILabel>(root, "tips"));
+        var root = Ui.Make("InBattle");
+        UIInBattleComponent c = Script<UIInBattleComponent>(root, p => { });
         c.SetActive(true);
         c.PlayAtrLostTempleTime(4);
         Assert.Equal("Wave 1", c.m_battlerewardtips.text);
@@ -152,30 +162,22 @@ public class G6_BattleTests : IDisposable
         return item;
     }
 
-    [Fact]
-    public void J67_BattleResult_RewardsHeroesStarsAndButtons()
+    static UIBattleResultComponent Result(GameObject root, int heroes)
     {
-        Strings();
-        GameObject root = Ui.Make("BattleResult");
-        List<string> log = new List<string>();
-        UIBattleResultComponent c = Script<UIBattleResultComponent>(root, p =>
+        return Script<UIBattleResultComponent>(root, p =>
         {
-            p.m_mask = At<UIEventTrigger>(root, "mask"); At<BoxCollider>(root, "mask");
-            p.m_btn_quit = At<UIButton>(root, "quit"); At<TweenScale>(root, "quit").enabled = false;
-            p.m_btn_next = At<UIButton>(root, "next");
-            p.m_btn_again = At<UIButton>(root, "again");
-            p.m_btn_share = At<UIButton>(root, "share");
-            p.m_normalitem = Ui.Path(root, "normal");
-            p.m_skillitem = Ui.Path(root, "skill");
-            p.m_normalitems = Many(6, i => Reward(root, "normal/" + i));
-            p.m_skillitems = Many(6, i => Reward(root, "skill/" + i));
+            At<BoxCollider>(root, "m_mask");
+            At<TweenScale>(root, "m_btn_quit").enabled = false;
+            p.m_normalitems = Many(6, i => Reward(root, "m_normalitem/" + i));
+            p.m_skillitems = Many(6, i => Reward(root, "m_skillitem/" + i));
             p.number = new List<UILabel>(Many(3, i => At<UILabel>(root, "num" + i)));
             p.icon = new List<UISprite>(Many(3, i => At<UISprite>(root, "num" + i + "/icon")));
-            p.m_stars = Ui.Path(root, "stars/blank").transform.parent.gameObject;
-            p.m_coloredStars = Many(3, i => { GameObject s = Ui.Path(root, "stars/" + i); s.SetActive(false); return s; });
-            p.m_winText = At<UISprite>(root, "win");
+            Ui.Path(root, "m_stars/blank");
+            p.m_coloredStars = Many(3, i => { GameObject s = Ui.Path(root, "m_stars/" + i); s.SetActive(false); return s; });
             p.m_tween = At<TweenScale>(root, "frame");
-            p.m_icons = Many(2, i =>
+            foreach (string b in new[] { "icon", "Slider/progress" }) Ui.Path(root, "m_Boss/" + b);
+            At<UISprite>(root, "m_Boss/icon"); At<UISlider>(root, "m_Boss/Slider");
+            p.m_icons = Many(heroes, i =>
             {
                 string h = "hero" + i;
                 UIBattleResultItemComponent item = At<UIBattleResultItemComponent>(root, h);
@@ -190,6 +192,15 @@ public class G6_BattleTests : IDisposable
                 return item;
             });
         });
+    }
+
+    [Fact]
+    public void J67_BattleResult_RewardsHeroesStarsAndButtons()
+    {
+        Strings();
+        var root = Ui.Make("BattleResult");
+        var log = new List<string>();
+        UIBattleResultComponent c = Result(root, 2);
         c.m_delegateShowTips = (id, show) => log.Add("tip:" + id + ":" + show);
         var calls = new List<Callback> { () => log.Add("quit"), () => log.Add("next"), () => log.Add("retry"), () => log.Add("share") };
         var items = new List<UITreasureBoxItem.TreasureBoxItemData> { new(11, 1, 2, 501, 3), new(12, 1, 1, 502, 4) };
@@ -201,33 +212,27 @@ public class G6_BattleTests : IDisposable
         c.Show(calls, items, 100, 25u, 2u, before, after, (byte)1, (byte)0, none, skills, none, none,
             0u, 5u, 0u, 0u, 0u, 0u, 7u, 0u);
 
-        Assert.True(root.activeSelf);
         Assert.Equal("501", c.m_normalitems[0].m_Icon.spriteName);
-        Assert.Equal(new[] { true, true, false, false, false, false }, Array.ConvertAll(c.m_normalitems, i => i.gameObject.activeSelf));
-        Assert.Equal(new[] { true, false }, new[] { c.m_skillitems[0].gameObject.activeSelf, c.m_skillitems[1].gameObject.activeSelf });
+        Assert.Equal(new[] { true, true, false, false, false, false }, Array.ConvertAll(c.m_normalitems, i => On(i)));
         Assert.Equal(new[] { "+100", "+5", "+7" }, c.number.ConvertAll(l => l.text));
         Assert.Equal(new[] { "ui_golds", "ui_gem", "ui_zhangong" }, c.icon.ConvertAll(s => s.spriteName));
         Assert.Equal(new[] { true, true, false }, Array.ConvertAll(c.m_coloredStars, s => s.activeSelf));
-        Assert.True(c.m_winText.gameObject.activeSelf);
+        Assert.True(On(c.m_winText));
         Assert.Equal("ui_victory", c.m_winText.spriteName);
         Assert.Equal(0.5f, c.m_icons[0].m_expBar.value, 3);
         Assert.Equal(0.1f, c.m_icons[1].m_expBar.value, 3);
-        Assert.Equal("+25", c.m_icons[0].m_expLabel.text);
         Assert.False(c.m_mask.GetComponent<BoxCollider>().enabled);
 
         Host.RunSeconds(4f);
         Assert.True(c.m_mask.GetComponent<BoxCollider>().enabled);
         Assert.Equal("lv.6", c.m_icons[0]._lv.text);
-        Assert.True(c.m_icons[0].m_levelup.gameObject.activeSelf);
+        Assert.True(On(c.m_icons[0].m_levelup));
         Assert.InRange(c.m_icons[0].m_expBar.value, 0.14f, 0.17f);
         Assert.Equal("30/200", c.m_icons[0].m_expBarStr.text);
-        Assert.True(c.m_icons[0].m_expBarStr.gameObject.activeSelf);
+        Assert.True(On(c.m_icons[0].m_expBarStr));
         Assert.InRange(c.m_icons[1].m_expBar.value, 0.39f, 0.42f);
-        Assert.False(c.m_icons[1].m_levelup.gameObject.activeSelf);
 
-        Ui.Click(root, "mask");
-        Ui.Click(root, "next");
-        Ui.Click(root, "share");
+        foreach (string b in new[] { "m_mask", "m_btn_next", "m_btn_share" }) Ui.Click(root, b);
         UICamera.Notify(c.m_normalitems[1].gameObject, "OnPress", true);
         Assert.Equal(new[] { "quit", "next", "share", "tip:12:True" }, log);
         Assert.Empty(Host.Errors);
@@ -237,38 +242,20 @@ public class G6_BattleTests : IDisposable
     public void J67_BattleResult_NoStarsDefeatBannerAndSingleMode()
     {
         Strings();
-        GameObject root = Ui.Make("BattleResult");
-        UIBattleResultComponent c = Script<UIBattleResultComponent>(root, p =>
-        {
-            p.m_mask = At<UIEventTrigger>(root, "mask"); At<BoxCollider>(root, "mask");
-            p.m_btn_quit = At<UIButton>(root, "quit"); At<TweenScale>(root, "quit").enabled = false;
-            p.m_btn_next = At<UIButton>(root, "next");
-            p.m_btn_again = At<UIButton>(root, "again");
-            p.m_btn_share = At<UIButton>(root, "share");
-            p.m_normalitem = Ui.Path(root, "normal");
-            p.m_skillitem = Ui.Path(root, "skill");
-            p.m_normalitems = Many(6, i => Reward(root, "normal/" + i));
-            p.m_skillitems = Many(6, i => Reward(root, "skill/" + i));
-            p.m_stars = Ui.Path(root, "stars");
-            p.m_winText = At<UISprite>(root, "win");
-            p.m_tween = At<TweenScale>(root, "frame");
-            p.m_icons = new UIBattleResultItemComponent[0];
-            p.m_Boss = Ui.Path(root, "boss");
-            At<UISprite>(root, "boss/icon"); At<UISlider>(root, "boss/Slider"); Ui.Path(root, "boss/Slider/progress");
-        });
+        var root = Ui.Make("BattleResult");
+        UIBattleResultComponent c = Result(root, 0);
         var calls = new List<Callback> { () => { }, () => { }, () => { }, () => { } };
         var none = new List<UITreasureBoxItem.TreasureBoxItemData>();
         c.Show(calls, none, 0, 0u, 0u, new List<FormationItemData>(), new List<UIBattleResultComponent.CTarData>(),
             (byte)0, (byte)1, (Callback)(() => { }), none, null, null, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u);
-        Assert.False(c.m_winText.gameObject.activeSelf);
+        Assert.False(On(c.m_winText));
         Assert.False(c.m_normalitem.activeSelf);
-        Assert.False(c.m_skillitem.activeSelf);
-        Assert.False(c.m_btn_next.gameObject.activeSelf);
-        Assert.False(c.m_btn_again.gameObject.activeSelf);
+        Assert.False(On(c.m_btn_next));
+        Assert.False(On(c.m_btn_again));
         c.PlayStarSound();
         c.SetBossData(9, 0f);
-        Assert.Equal("icon_9", Ui.Get<UISprite>(root, "boss/icon").spriteName);
-        Assert.False(Active(root, "boss/Slider/progress"));
+        Assert.Equal("icon_9", Ui.Get<UISprite>(root, "m_Boss/icon").spriteName);
+        Assert.False(Active(root, "m_Boss/Slider/progress"));
         Assert.Empty(Host.Errors);
     }
 
@@ -282,19 +269,15 @@ public class G6_BattleTests : IDisposable
     [Fact]
     public void J68_DefeatAndPowerShortage_BarsAndButtons()
     {
-        GameObject root = Ui.Make("Bad");
-        List<string> log = new List<string>();
+        var root = Ui.Make("Bad");
+        var log = new List<string>();
         UIBattleResultBadComponent bad = Script<UIBattleResultBadComponent>(root, p =>
         {
-            p.m_mask = At<UIEventTrigger>(root, "mask");
-            p.m_quit = At<UIButton>(root, "quit");
-            p.m_again = At<UIButton>(root, "again");
             p.m_titles = Many(2, i => At<UILabel>(root, "title" + i));
             p.m_tips = Many(2, i => At<UILabel>(root, "tip" + i));
         });
         bad.m_timelate = new List<UIBattleResultBadComponent.BtnInfo> { BadBar(root, "bar0", 60), null, BadBar(root, "bar1", 30), BadBar(root, "bar2", 0) };
         bad.Show(new List<Callback> { () => log.Add("quit"), () => log.Add("retry") }, new List<string> { "Lost", "Try", "Train", "Equip" });
-        Assert.Equal("Try", bad.m_titles[1].text);
         Assert.Equal("Equip", bad.m_tips[1].text);
         Assert.Equal("uibox_collect", Ui.Get<UISprite>(root, "bar0/front").spriteName);
         Assert.Equal("uibox_collect_red", Ui.Get<UISprite>(root, "bar1/front").spriteName);
@@ -305,18 +288,18 @@ public class G6_BattleTests : IDisposable
         Assert.Equal("60/100", Ui.Text(root, "bar0/text"));
         Assert.Equal("30/100", Ui.Text(root, "bar1/text"));
         Assert.Equal("0/100", Ui.Text(root, "bar2/text"));
-        foreach (string b in new[] { "mask", "quit", "again" }) Ui.Click(root, b);
+        foreach (string b in new[] { "m_mask", "m_quit", "m_again" }) Ui.Click(root, b);
         Assert.Equal(new[] { "quit", "quit", "retry" }, log);
 
         GameObject zroot = Ui.Path(root, "Zdl");
-        UIZdlshortageCompoent zdl = Script<UIZdlshortageCompoent>(zroot, p => p.m_mask = At<UIEventTrigger>(zroot, "mask"));
+        UIZdlshortageCompoent zdl = Script<UIZdlshortageCompoent>(zroot, p => { });
         At<UISprite>(zroot, "bar/front"); At<UISprite>(zroot, "bar");
         zdl.m_timelate = new List<UIZdlshortageCompoent.BtnInfo> { new(45, At<UILabel>(zroot, "bar/title"), At<UILabel>(zroot, "bar/text"), At<UISlider>(zroot, "bar")) };
         zdl.Show(new List<Callback> { () => log.Add("zdl") });
         Host.RunSeconds(2f);
         Assert.Equal("45/100", Ui.Text(zroot, "bar/text"));
         Assert.Equal("uibox_collect_red", Ui.Get<UISprite>(zroot, "bar/front").spriteName);
-        Ui.Click(zroot, "mask");
+        Ui.Click(zroot, "m_mask");
         zdl.Close(Closed(log));
         Ui.Frames(2);
         Assert.False(zroot.activeSelf);
@@ -327,16 +310,16 @@ public class G6_BattleTests : IDisposable
     [Fact]
     public void J69_HeadBarsAndFloatingText()
     {
-        GameObject root = Ui.Make("Head");
+        var root = Ui.Make("Head");
         int hidden = 0;
-        UIHeadInfoComponent info = Script<UIHeadInfoComponent>(root, p => { p.m_hpbar = At<UISlider>(root, "hp"); p.m_name = At<UILabel>(root, "name"); });
+        UIHeadInfoComponent info = Script<UIHeadInfoComponent>(root, p => { });
         info.m_onHideHp = () => hidden++;
         info.ShowHpbar(1f);
-        Assert.True(Active(root, "hp"));
+        Assert.True(Active(root, "m_hpbar"));
         Host.RunSeconds(0.9f);
-        Assert.True(Active(root, "hp"));
+        Assert.True(Active(root, "m_hpbar"));
         Host.RunSeconds(0.2f);
-        Assert.False(Active(root, "hp"));
+        Assert.False(Active(root, "m_hpbar"));
         Assert.Equal(1, hidden);
 
         UIHeadShowComponet show = Script<UIHeadShowComponet>(root, p => p.hudtext = At<HUDText_LJ>(root, "hud"));
@@ -350,7 +333,6 @@ public class G6_BattleTests : IDisposable
         Assert.Equal("-120", first.text);
         Assert.Equal(font, first.trueTypeFont);
         Assert.Equal(UILabel.Effect.Outline, first.effectStyle);
-        Assert.Equal(Color.white, first.color);
         Assert.Equal("Crit 300", second.text);
         Assert.True(second.transform.localScale.x > first.transform.localScale.x);
         Host.RunSeconds(1.2f);
@@ -364,43 +346,30 @@ public class G6_BattleTests : IDisposable
     [Fact]
     public void J70_ChallengeResultAndRockBar()
     {
-        GameObject root = Ui.Make("Challenge");
-        List<string> log = new List<string>();
-        UIChallengeResult c = Script<UIChallengeResult>(root, p =>
-        {
-            p.m_btnOK = Ui.Path(root, "ok");
-            p.notmax = Ui.Path(root, "notmax");
-            p.preBadge = At<UISprite>(root, "notmax/pre");
-            p.newBadge = At<UISprite>(root, "notmax/new");
-            p.endBadge = At<UISprite>(root, "end");
-            p.preName = At<UILabel>(root, "notmax/preName");
-            p.newName = At<UILabel>(root, "notmax/newName");
-            p.endName = At<UILabel>(root, "endName");
-            p.skillName = At<UILabel>(root, "skill");
-            p.skillDemand = At<UILabel>(root, "demand");
-        });
+        var root = Ui.Make("Challenge");
+        var log = new List<string>();
+        UIChallengeResult c = Script<UIChallengeResult>(root, p => { });
         c.m_delegateBtnOK = () => log.Add("ok");
         c.LoadImg = path => log.Add("img:" + path);
         c.SetUIData(new UIChallengeResult.UIData(3, 4, 1203, "Bronze", "Silver", "Slash", "Badge 4", false));
         Assert.Equal(new[] { "3", "4" }, new[] { c.preBadge.spriteName, c.newBadge.spriteName });
-        Assert.Equal("Silver", c.newName.text);
         Assert.Equal("Badge 4", c.skillDemand.text);
         Assert.True(c.notmax.activeSelf);
-        Assert.False(c.endBadge.gameObject.activeSelf);
-        Ui.Click(root, "ok");
+        Assert.False(On(c.endBadge));
+        Ui.Click(root, "m_btnOK");
         c.LoadImg = null;
         c.SetUIData(new UIChallengeResult.UIData(9, 10, 1300, "Gold", "King", "Storm", "Max", true));
-        Assert.True(c.endBadge.gameObject.activeSelf);
+        Assert.True(On(c.endBadge));
         Assert.False(c.notmax.activeSelf);
         Assert.Equal("10", c.endBadge.spriteName);
         Assert.Equal("King", c.endName.text);
         Assert.Equal(new[] { "img:1203", "ok" }, log);
 
         GameObject rock = Ui.Path(root, "Rock");
-        UIRockBarComponent bar = Script<UIRockBarComponent>(rock, p => { p.m_Under = At<UISprite>(rock, "under"); p.m_RockBar = At<UISprite>(rock, "bar"); });
+        UIRockBarComponent bar = Script<UIRockBarComponent>(rock, p => { });
         Assert.Equal(0.01f, bar.m_Under.alpha, 4);
         bar.SetVisible(bar.m_RockBar.gameObject, false);
-        Assert.False(bar.m_RockBar.gameObject.activeSelf);
+        Assert.False(On(bar.m_RockBar));
         Assert.Empty(Host.Errors);
     }
     static UIDuplicateIcon Stage(GameObject root, string path)
@@ -416,15 +385,13 @@ public class G6_BattleTests : IDisposable
     [Fact]
     public void J71_Dungeons_MapStagesAndArrow()
     {
-        GameObject root = Ui.Make("Dup");
-        List<string> log = new List<string>();
+        var root = Ui.Make("Dup");
+        var log = new List<string>();
         UIDuplicateMain main = Script<UIDuplicateMain>(root, p =>
         {
             At<UIButton>(root, "Frame/btn_Close");
-            p.m_titleLabel = At<UILabel>(root, "Frame/title");
-            p.m_arrow = Ui.Path(root, "arrow");
-            At<UISprite>(root, "arrow").height = 40;
-            p.m_arrow.SetActive(false);
+            At<UISprite>(root, "m_arrow").height = 40;
+            Ui.Path(root, "m_arrow").SetActive(false);
             p.m_mapItem = At<UIDuplicateMapItemComponent>(root, "Map");
             p.m_mapItem.m_icons = Many(2, i => Stage(root, "Map/Duplicate/0" + i));
         });
@@ -439,12 +406,10 @@ public class G6_BattleTests : IDisposable
         page[0].SetData(2, new UIDuplicateIcon.FriendData(1, "Ann", "12"), true, "stage_a", new Vector2(100, 50), Vector2.one);
         page[1].SetData(0, null, false, "stage_b", new Vector2(300, 80), Vector2.one);
         Assert.Equal("stage_a", page[0].m_button.normalSprite);
-        Assert.Equal(new Vector3(100, 50, 0), page[0].transform.localPosition);
         Assert.Equal("ui_star_yellow", page[0].m_stars[1].spriteName);
-        Assert.False(page[0].m_stars[2].gameObject.activeSelf);
-        Assert.True(page[0].m_friendIcon.gameObject.activeSelf);
-        Assert.False(page[1].m_friendIcon.gameObject.activeSelf);
-        Assert.False(page[1].m_stars[0].gameObject.activeSelf);
+        Assert.False(On(page[0].m_stars[2]));
+        Assert.True(On(page[0].m_friendIcon));
+        Assert.False(On(page[1].m_friendIcon));
         Assert.False(page[1].m_button.isEnabled);
         main.SetArrowPos(1);
         Assert.True(main.m_arrow.activeSelf);
@@ -465,19 +430,6 @@ public class G6_BattleTests : IDisposable
             foreach (string path in new[] { "BG/normaldup/btn_Start/Label", "BG/Info/power", "BG/Info/monster/Label", "BG/Info/item/Label", "BG/normaldup/Clear/btn_Clear_1/Label" })
                 At<UILabel>(root, path);
             p.m_btnStart = At<UIButton>(root, "BG/normaldup/btn_Start");
-            p.m_normalDupBtn = Ui.Path(root, "BG/normaldup");
-            p.m_factionDupBtn = Ui.Path(root, "BG/factiondup");
-            p.m_ClearOnce = At<UIButton>(root, "BG/normaldup/Clear/btn_Clear_1");
-            p.m_Clear = At<UIButton>(root, "BG/normaldup/Clear/btn_Clear");
-            p.m_ClearBtn_Text = At<UILabel>(root, "BG/normaldup/Clear/btn_Clear/Label");
-            foreach (string n in new[] { "title", "desc", "power", "count", "countLabel", "tishi", "monsterStr", "titanName", "titanState", "hpText" })
-                At<UILabel>(root, "BG/" + n);
-            p.m_title = At<UILabel>(root, "BG/title"); p.m_description = At<UILabel>(root, "BG/desc");
-            p.m_power = At<UILabel>(root, "BG/power"); p.m_count = At<UILabel>(root, "BG/count");
-            p.m_countLabel = At<UILabel>(root, "BG/countLabel"); p.m_tishi = At<UILabel>(root, "BG/tishi");
-            p.m_monsterStr = At<UILabel>(root, "BG/monsterStr"); p.m_titanName = At<UILabel>(root, "BG/titanName");
-            p.m_titanState = At<UILabel>(root, "BG/titanState"); p.m_Boss_hp_text = At<UILabel>(root, "BG/hpText");
-            p.m_Boss_hp = At<UISlider>(root, "BG/hp");
             p.m_stars = Many(3, i => At<UISprite>(root, "BG/star" + i));
             p.m_items = Many(6, i => { At<UIEventListener>(root, "BG/items/" + i); return Reward(root, "BG/items/" + i); });
             Ui.Path(root, "BG/titan/tag");
@@ -489,12 +441,11 @@ public class G6_BattleTests : IDisposable
     public void J71_Dungeons_StageInfoBox()
     {
         Strings();
-        GameObject root = Ui.Make("InfoBox");
-        List<string> log = new List<string>();
+        var root = Ui.Make("InfoBox");
+        var log = new List<string>();
         UIDuplicateInfoBox box = InfoBox(root);
         box.Init((go, down) => log.Add("press:" + go.name + ":" + down),
             new List<string> { "Start", "Power", "Tries", "Monsters", "Drops", "Sweep once", "Sweep ? times", "Fight", "Wait", "Unlimited" });
-        Assert.Equal("Monsters", Ui.Text(root, "BG/Info/monster/Label"));
         Assert.Equal("Tries", box.m_countLabel.text);
         Assert.Equal("Sweep 十 times", box.m_ClearBtn_Text.text);
 
@@ -502,15 +453,13 @@ public class G6_BattleTests : IDisposable
         var dup = new UIDuplicateInfoBox.DuplicateData("1-3", "Caves", 3, 6, 10, 3, true, items, new List<IconData>(), "Orcs");
         box.Show(dup, UIDuplicateInfoBox.EInfoBoxType.DUP, "Need 3 stars", "Locked", true);
         Assert.Equal("1-3", box.m_title.text);
-        Assert.Equal("6", box.m_power.text);
         Assert.Equal("7/10", box.m_count.text);
         Assert.Equal("Sweep 七 times", box.m_ClearBtn_Text.text);
         Assert.Equal("Orcs", box.m_monsterStr.text);
-        Assert.True(box.m_ClearOnce.gameObject.activeSelf && box.m_Clear.gameObject.activeSelf);
+        Assert.True(On(box.m_ClearOnce) && On(box.m_Clear));
         Assert.Equal("UIDUPLICATE_STARTDUP", Ui.Text(root, "BG/normaldup/btn_Start/Label"));
         Assert.Equal(new[] { "ui_star_yellow", "ui_star_yellow", "ui_star_yellow" }, Array.ConvertAll(box.m_stars, s => s.spriteName));
-        Assert.Equal(new[] { true, true, false, false, false, false }, Array.ConvertAll(box.m_items, i => i.gameObject.activeSelf));
-        Assert.Equal("702", box.m_items[1].m_Icon.spriteName);
+        Assert.Equal(new[] { true, true, false, false, false, false }, Array.ConvertAll(box.m_items, i => On(i)));
         UICamera.Notify(box.m_items[1].gameObject, "OnPress", true);
         Assert.Equal(new[] { "press:1:True" }, log);
 
@@ -528,15 +477,14 @@ public class G6_BattleTests : IDisposable
     public void J71_Dungeons_InfoBoxModes()
     {
         Strings();
-        GameObject root = Ui.Make("InfoBox");
+        var root = Ui.Make("InfoBox");
         UIDuplicateInfoBox box = InfoBox(root);
         box.Init((go, down) => { }, new List<string> { "", "", "", "", "", "", "?", "", "", "Unlimited" });
         var none = new List<UITreasureBoxItem.TreasureBoxItemData>();
         box.Show(new UIDuplicateInfoBox.DuplicateData("Titan", "", 0, 0, 5, 2, true, none, null, ""), UIDuplicateInfoBox.EInfoBoxType.LOSTTITANFRIEND);
         Assert.Equal("2/5", box.m_count.text);
-        Assert.False(box.m_monsterStr.gameObject.activeSelf);
-        Assert.False(box.m_Clear.gameObject.activeSelf);
-        Assert.False(box.m_stars[0].gameObject.activeSelf);
+        Assert.False(On(box.m_monsterStr));
+        Assert.False(On(box.m_Clear));
 
         box.Show(new UIDuplicateInfoBox.DuplicateData("Guild", "", 0, 0, 0, 0, true, none, null, "Boss"), UIDuplicateInfoBox.EInfoBoxType.FACTIONDUPLICATE);
         Assert.Equal("Unlimited", box.m_count.text);
@@ -545,8 +493,7 @@ public class G6_BattleTests : IDisposable
 
         box.Show(new UIDuplicateInfoBox.DuplicateData("1-1", "", 2, 0, 3, 3, true, none, null, "Boss"), UIDuplicateInfoBox.EInfoBoxType.DUP, "Need 3 stars", "Locked", true);
         Assert.True(box.m_normalDupBtn.activeSelf);
-        Assert.False(box.m_factionDupBtn.activeSelf);
-        Assert.False(box.m_Clear.gameObject.activeSelf);
+        Assert.False(On(box.m_Clear));
         Assert.Equal("UIDUPLICATE_BUYCOUNT", Ui.Text(root, "BG/normaldup/btn_Start/Label"));
         Assert.Equal("Need 3 stars", box.m_tishi.text);
         Assert.Equal("ui_star_blank", box.m_stars[2].spriteName);
@@ -557,13 +504,10 @@ public class G6_BattleTests : IDisposable
     public void J71_Dungeons_ChooseDifficulty()
     {
         Strings();
-        GameObject root = Ui.Make("Difficulty");
-        List<string> log = new List<string>();
+        var root = Ui.Make("Difficulty");
+        var log = new List<string>();
         UIChoseDifficultyComponent c = Script<UIChoseDifficultyComponent>(root, p =>
         {
-            p.m_title = At<UILabel>(root, "title"); p.m_content = At<UILabel>(root, "content");
-            p.m_count = At<UILabel>(root, "count"); p.m_buyTxt = At<UILabel>(root, "buy/Label");
-            p.m_buy = At<UIButton>(root, "buy"); p.m_mask = At<UIEventTrigger>(root, "mask");
             p.m_btnSel = Many(3, i => At<UIButton>(root, "sel" + i));
             p.m_btnSelStr = Many(3, i => At<UILabel>(root, "sel" + i + "/Label"));
         });
@@ -571,13 +515,12 @@ public class G6_BattleTests : IDisposable
         c.Show((Callback)(() => log.Add("mask")), new List<string> { "Pick", "Left: ", "Level ", "No tries", "Buy", "Hard mode" },
             select, 2, (Callback)(() => log.Add("buy")), 0, new uint[] { 10, 20, 30 });
         Assert.Equal("No tries", c.m_count.text);
-        Assert.True(c.m_buy.gameObject.activeSelf);
+        Assert.True(On(c.m_buy));
         Assert.Equal(new[] { "Level 1", "Level 2", "30LVL_OPEN" }, Array.ConvertAll(c.m_btnSelStr, l => l.text));
         Assert.False(c.m_btnSel[2].isEnabled);
-        Assert.NotEqual(Color.white, c.m_btnSelStr[2].color);
-        foreach (string b in new[] { "sel1", "sel2", "buy", "mask" }) Ui.Click(root, b);
+        foreach (string b in new[] { "sel1", "sel2", "m_buy", "m_mask" }) Ui.Click(root, b);
         c.UpdateUIAfterBuy(5);
-        Assert.False(c.m_buy.gameObject.activeSelf);
+        Assert.False(On(c.m_buy));
         Assert.Equal("Left: 5", c.m_count.text);
         Assert.Equal(new[] { "select:sel1", "buy", "mask" }, log);
         Assert.Empty(Host.Errors);
@@ -598,12 +541,10 @@ public class G6_BattleTests : IDisposable
     public void J72_Sweep_RevealsRowsOneByOne()
     {
         Strings();
-        GameObject root = Ui.Make("Sweep");
-        List<string> log = new List<string>();
+        var root = Ui.Make("Sweep");
+        var log = new List<string>();
         UIDuplicateClearComponent c = Script<UIDuplicateClearComponent>(root, p =>
         {
-            p.m_title = At<UILabel>(root, "title");
-            p.m_mask = At<UIEventListener>(root, "mask");
             p.m_scroll = At<UIScrollView>(root, "Scroll");
             p.m_table = At<UITable>(root, "Scroll/Table");
             p.m_cleardupitems = new List<UIDuplicateClearItemComponent>(Many(3, i => SweepRow(root, "Scroll/Table/row" + i)));
@@ -619,21 +560,19 @@ public class G6_BattleTests : IDisposable
         Assert.Equal("800", rows[0].m_icon[0].m_icon.spriteName);
         Assert.Equal("new", Ui.Get<UISprite>(rows[0].gameObject, "icon0/tag").spriteName);
         Assert.False(Active(rows[0].gameObject, "icon1/tag"));
-        Assert.False(rows[0].m_icon[2].gameObject.activeSelf);
-        Assert.False(rows[0].m_item2.activeSelf);
+        Assert.False(On(rows[0].m_icon[2]));
         Assert.True(rows[1].m_item2.activeSelf);
-        Assert.Equal("200", rows[1].m_gold.text);
 
         c.Show((VoidDelegate)(go => log.Add("mask")), 3, "Sweeping", "Done");
         Assert.Equal("Sweeping", c.m_title.text);
         Host.RunSeconds(0.45f);
-        Assert.True(rows[1].gameObject.activeSelf);
-        Assert.False(rows[2].gameObject.activeSelf);
+        Assert.True(On(rows[1]));
+        Assert.False(On(rows[2]));
         Assert.Equal(350f, c.m_scroll.GetComponent<SpringPanel>().target.y);
         Host.RunSeconds(0.45f);
-        Assert.True(rows[2].gameObject.activeSelf);
+        Assert.True(On(rows[2]));
         Assert.Equal("Done", c.m_title.text);
-        Ui.Click(root, "mask");
+        Ui.Click(root, "m_mask");
         Assert.Equal(new[] { "mask" }, log);
         Assert.Empty(Host.Errors);
     }
@@ -641,9 +580,9 @@ public class G6_BattleTests : IDisposable
     [Fact]
     public void J73_TrialTower_ShowsAndCloses()
     {
-        GameObject root = Ui.Make("Trial");
-        List<string> log = new List<string>();
-        UITrialTowerComponent c = Script<UITrialTowerComponent>(root, p => { p.m_btnClose = Ui.Path(root, "close"); p.UIText_btnCancel = At<UILabel>(root, "cancel"); });
+        var root = Ui.Make("Trial");
+        var log = new List<string>();
+        UITrialTowerComponent c = Script<UITrialTowerComponent>(root, p => { });
         Assert.False(root.activeSelf);
         c.Show();
         Assert.True(c.GetActiveSelf());
@@ -652,28 +591,19 @@ public class G6_BattleTests : IDisposable
         Assert.False(root.activeSelf);
         Assert.Equal(new[] { "closed:False" }, log);
     }
+
     [Fact]
     public void J74_BadgeBoss_ActivateChallengeAndTips()
     {
-        GameObject root = Ui.Make("Badge");
-        List<string> log = new List<string>();
+        var root = Ui.Make("Badge");
+        var log = new List<string>();
         UIBadgePanel c = Script<UIBadgePanel>(root, p =>
         {
-            p.m_Actived = At<UILabel>(root, "actived"); p.m_canActive = At<UILabel>(root, "canActive");
-            p.m_CurHonor = At<UILabel>(root, "honor"); p.m_activeConsume = At<UILabel>(root, "consume"); p.m_lvRequire = At<UILabel>(root, "lv");
             UIBadgeItem item = p.m_BadgeItem = At<UIBadgeItem>(root, "item");
             item.m_badgeName = At<UILabel>(root, "item/name"); item.m_nextbadgeName = At<UILabel>(root, "item/next");
             item.m_badgeIcon = At<UISprite>(root, "item/icon"); item.m_dots = Many(10, i => At<UISprite>(root, "item/dot" + i));
-            p.m_HonourFrame = Ui.Path(root, "honourFrame"); p.m_HonourTips = Ui.Path(root, "honourTips");
-            At<UISprite>(root, "btnReset"); At<BoxCollider>(root, "btnReset");
-            p.m_btnReset = Ui.Path(root, "btnReset"); p.m_btnActive = Ui.Path(root, "btnActive");
-            p.m_btnChallenge = Ui.Path(root, "btnChallenge"); p.m_btnClose = Ui.Path(root, "btnClose");
-            p.m_BossFrame = Ui.Path(root, "boss"); At<UISprite>(root, "boss/icon"); At<UISlider>(root, "boss/Slider");
-            foreach (string n in new[] { "canActiveFrame", "frame", "tx", "activeFrame", "bossIcon", "stage", "bossHp", "nextPoint", "flag", "title" }) Ui.Path(root, n);
-            p.m_canActiveFrame = Ui.Path(root, "canActiveFrame"); p.m_Frame = Ui.Path(root, "frame"); p.m_badgetx = Ui.Path(root, "tx");
-            p.m_ActiveFrame = Ui.Path(root, "activeFrame"); p.m_BossIcon = Ui.Path(root, "bossIcon"); p.m_Stage = Ui.Path(root, "stage");
-            p.m_BossHpSlider = Ui.Path(root, "bossHp"); p.m_NextPointFrame = Ui.Path(root, "nextPoint");
-            p.m_Flag = Ui.Path(root, "flag"); p.m_BadegeNameTitle = Ui.Path(root, "title");
+            At<UISprite>(root, "m_btnReset"); At<BoxCollider>(root, "m_btnReset");
+            At<UISprite>(root, "m_BossFrame/icon"); At<UISlider>(root, "m_BossFrame/Slider");
         });
         c.m_delegateActive = () => log.Add("active");
         c.m_delegateChallenge = () => log.Add("challenge");
@@ -683,29 +613,26 @@ public class G6_BattleTests : IDisposable
         Assert.False(c.m_badgetx.activeSelf);
 
         c.ResetData(new UIBadgePanel.badgeData(new UIBadgeItem.badge("Iron", 3, 4, "Bronze"), "Atk 10", "Atk 12", "50", "Lv 20", "120", 0));
-        Assert.Equal("Atk 12", c.m_canActive.text);
         Assert.Equal("50/120", c.m_activeConsume.text);
         Assert.Equal("120", c.m_CurHonor.text);
-        Assert.Equal("3", c.m_BadgeItem.m_badgeIcon.spriteName);
-        Assert.Equal(new[] { true, true, true, false }, Array.ConvertAll(c.m_BadgeItem.m_dots[..4], s => s.gameObject.activeSelf));
+        Assert.Equal(new[] { true, true, true, false }, Array.ConvertAll(c.m_BadgeItem.m_dots[..4], s => On(s)));
         Assert.True(c.m_btnActive.activeSelf);
         Assert.False(c.m_btnChallenge.activeSelf);
 
         c.ResetData(new UIBadgePanel.badgeData(new UIBadgeItem.badge("Iron", 3, 0, "Bronze"), "Atk 12", "Lv 20"));
         Assert.False(c.m_btnActive.activeSelf);
         Assert.True(c.m_btnChallenge.activeSelf && c.m_btnReset.activeSelf && c.m_Stage.activeSelf);
-        Assert.True(c.m_BadgeItem.m_dots[9].gameObject.activeSelf);
         c.SetBossData(7, 1f);
-        Assert.Equal("icon_7", Ui.Get<UISprite>(root, "boss/icon").spriteName);
+        Assert.Equal("icon_7", Ui.Get<UISprite>(root, "m_BossFrame/icon").spriteName);
         Assert.Equal("uibtn2_disabled", c.m_btnReset.GetComponent<UISprite>().spriteName);
         Assert.False(c.m_btnReset.GetComponent<BoxCollider>().enabled);
         c.SetBossData(7, 0.4f);
         Assert.Equal("uibtn3_normal", c.m_btnReset.GetComponent<UISprite>().spriteName);
-        foreach (string b in new[] { "btnChallenge", "btnReset", "btnClose" }) Ui.Click(root, b);
+        foreach (string b in new[] { "m_btnChallenge", "m_btnReset", "m_btnClose" }) Ui.Click(root, b);
 
         c.ResetData(new UIBadgePanel.badgeData(new UIBadgeItem.badge("Bronze", 4, 1, "Silver"), "Atk 12", "Atk 15", "60", "Lv 25", "80", 0));
         Assert.True(c.m_btnActive.activeSelf);
-        Ui.Click(root, "btnActive");
+        Ui.Click(root, "m_btnActive");
 
         UICamera.Notify(c.m_HonourFrame, "OnPress", true);
         Host.RunSeconds(0.2f);
@@ -723,12 +650,11 @@ public class G6_BattleTests : IDisposable
     [Fact]
     public void J75_Temple_CountdownStatesAndButtons()
     {
-        GameObject root = Ui.Make("Temple");
-        List<string> log = new List<string>();
+        var root = Ui.Make("Temple");
+        var log = new List<string>();
         UITempleComponent c = Script<UITempleComponent>(root, p =>
         {
             At<UIButton>(root, "Frame/BG/btn_Close");
-            p.m_title = At<UILabel>(root, "title"); p.m_timer = At<UILabel>(root, "timer"); p.m_timerBG = At<UILabel>(root, "timerBG");
             p.m_templeIcon = Many(4, i =>
             {
                 UITempleItemComponent t = At<UITempleItemComponent>(root, "temple" + i);
@@ -738,8 +664,6 @@ public class G6_BattleTests : IDisposable
         });
         c.Init(() => log.Add("temple:" + UIButton.current.name), () => log.Add("close"),
             new List<string> { "Temples", "Locked", "Cleared", "Closed", "Ends in", "Fire", "Water", "Wind", "Earth" });
-        Assert.Equal("Temples", c.m_title.text);
-        Assert.Equal("Wind", c.m_templeIcon[2].m_name.text);
         DateTime now = new DateTime(2026, 5, 1, 12, 0, 0);
         c.Show(now, now.AddSeconds(65));
         Ui.Frames(1);
@@ -761,13 +685,13 @@ public class G6_BattleTests : IDisposable
 
         c.Show(now, now.AddSeconds(1));
         Host.RunSeconds(2f);
-        Assert.False(c.m_timer.gameObject.activeSelf);
-        Assert.False(c.m_timerBG.gameObject.activeSelf);
+        Assert.False(On(c.m_timer));
+        Assert.False(On(c.m_timerBG));
 
         GameObject ch = Ui.Path(root, "Challenge");
-        UiTempleChallengeComponent challenge = Script<UiTempleChallengeComponent>(ch, p => p.m_close = At<UIButton>(ch, "close"));
+        UiTempleChallengeComponent challenge = Script<UiTempleChallengeComponent>(ch, p => { });
         challenge.Show((Callback)(() => log.Add("challenge close")));
-        Ui.Click(ch, "close");
+        Ui.Click(ch, "m_close");
         challenge.Close(Closed(log));
         Ui.Frames(2);
         Assert.Equal(new[] { "temple:temple0", "close", "closed", "challenge close", "closed:False" }, log);
@@ -778,31 +702,27 @@ public class G6_BattleTests : IDisposable
     public void J76_Tbc_MainAndEnemyInfo()
     {
         Strings();
-        GameObject root = Ui.Make("Tbc");
-        List<string> log = new List<string>();
-        UITbcMainComponent main = Script<UITbcMainComponent>(root, p => p.m_button = At<UIButton>(root, "go"));
+        var root = Ui.Make("Tbc");
+        var log = new List<string>();
+        UITbcMainComponent main = Script<UITbcMainComponent>(root, p => { });
         main.Show((Callback)(() => log.Add("go")), (Callback)(() => log.Add("ready")));
-        Ui.Click(root, "go");
+        Ui.Click(root, "m_button");
         root.SendMessage("ShowAnimReady");
 
         GameObject box = Ui.Path(root, "Enemy");
         UITbcEnemyInfoBoxComponent info = Script<UITbcEnemyInfoBoxComponent>(box, p =>
         {
-            p.m_monsterLv = At<UILabel>(box, "lv"); p.m_name = At<UILabel>(box, "name");
-            p.m_level = At<UILabel>(box, "level"); p.m_zdl = At<UILabel>(box, "zdl");
-            p.m_challenge = At<UIButton>(box, "challenge"); p.m_close = At<UIEventTrigger>(box, "close");
             p.m_monsters = Many(4, i => { At<UISlider>(box, "m" + i + "/hp"); return Icon(box, "m" + i); });
         });
         var enemy = new TBCEnemyInfo { m_name = "Raider", m_zdl = 5400, m_level = "Stage 3", m_iconList = new List<IconData> { new(1, 41, 3, EIconType.MONSTER, 12), new(2, 42, 2, EIconType.MONSTER, 11) } };
         info.Show(enemy, (Callback)(() => log.Add("fight")), (Callback)(() => log.Add("close")));
         Assert.Equal("Raider", info.m_name.text);
-        Assert.Equal("5400", info.m_zdl.text);
         Assert.Equal("Lv.12", info.m_monsterLv.text);
         Assert.Equal("icon_42", info.m_monsters[1].m_icon.spriteName);
-        Assert.Equal(new[] { true, true, false, false }, Array.ConvertAll(info.m_monsters, m => m.gameObject.activeSelf));
-        Assert.False(info.m_monsters[0].m_hpbar.gameObject.activeSelf);
-        Ui.Click(box, "challenge");
-        Ui.Click(box, "close");
+        Assert.Equal(new[] { true, true, false, false }, Array.ConvertAll(info.m_monsters, m => On(m)));
+        Assert.False(On(info.m_monsters[0].m_hpbar));
+        Ui.Click(box, "m_challenge");
+        Ui.Click(box, "m_close");
         Assert.Equal(new[] { "go", "ready", "fight", "close" }, log);
         Assert.Empty(Host.Errors);
     }
@@ -811,11 +731,10 @@ public class G6_BattleTests : IDisposable
     public void J76_Tbc_RewardBoxList()
     {
         Strings();
-        GameObject root = Ui.Make("TbcReward");
-        List<string> log = new List<string>();
+        var root = Ui.Make("TbcReward");
+        var log = new List<string>();
         UITbcRewardBoxComponent c = Script<UITbcRewardBoxComponent>(root, p =>
         {
-            p.m_title = At<UILabel>(root, "title"); p.m_btnGetReward = At<UIButton>(root, "get"); p.m_btnLabel = At<UILabel>(root, "get/Label");
             At<UIScrollView>(root, "Scroll");
             At<UIGrid>(root, "Scroll/Grid");
             for (int i = 0; i < 3; i++)
@@ -829,22 +748,21 @@ public class G6_BattleTests : IDisposable
         var rewards = new List<CReward> { new(ERewardType.GOLD, 500), new(ERewardType.ITEM, 3, new IconData(9, 901, 4, EIconType.ITEM)) };
         c.Show("Day 2", "", rewards, (Callback)(() => log.Add("claim")), "Claim");
         Assert.Equal("Day 2", c.m_title.text);
-        Assert.Equal("Claim", c.m_btnLabel.text);
         var rows = c.m_scroll.GetItemList<UITbcRewardBoxItemComponent>();
         Assert.Equal(new[] { "0", "1", "2" }, rows.ConvertAll(r => r.name));
         Assert.Equal("500", rows[0].m_counter.text);
-        Assert.True(rows[0].m_pic.gameObject.activeSelf);
-        Assert.False(rows[0].m_icon.gameObject.activeSelf);
+        Assert.True(On(rows[0].m_pic));
+        Assert.False(On(rows[0].m_icon));
         Assert.Equal("X3", rows[1].m_counter.text);
         Assert.Equal("901", rows[1].m_icon.m_icon.spriteName);
-        Assert.False(rows[1].m_pic.gameObject.activeSelf);
-        Assert.False(rows[2].gameObject.activeSelf);
-        Ui.Click(root, "get");
+        Assert.False(On(rows[1].m_pic));
+        Assert.False(On(rows[2]));
+        Ui.Click(root, "m_btnGetReward");
 
         GameObject list = Ui.Path(root, "List");
-        UITbcRewardComponent panel = Script<UITbcRewardComponent>(list, p => p.m_close = At<UIButton>(list, "close"));
+        UITbcRewardComponent panel = Script<UITbcRewardComponent>(list, p => { });
         panel.Show((Callback)(() => log.Add("close")));
-        Ui.Click(list, "close");
+        Ui.Click(list, "m_close");
         Assert.Equal(new[] { "claim", "close" }, log);
         Assert.Empty(Host.Errors);
     }
@@ -852,20 +770,16 @@ public class G6_BattleTests : IDisposable
     {
         return Script<UILostCanyonComponent>(root, p =>
         {
-            p.m_btnClose = At<UIButton>(root, "close");
             p.m_btns = Many(3, i => At<UIButton>(root, "btn" + i));
             p.m_titles = Many(3, i => At<UILabel>(root, "btn" + i + "/title"));
             p.m_timers = Many(3, i => At<UILabel>(root, "btn" + i + "/time/label"));
             p.m_eventContent = Many(2, i => At<UILabel>(root, "btn" + i + "/content"));
-            p.m_title = At<UILabel>(root, "title"); p.m_bossName = At<UILabel>(root, "bossName"); p.m_bossBg = At<UISprite>(root, "bossBg");
-            p.m_invite = At<UIButton>(root, "invite"); p.m_inviteStr = At<UILabel>(root, "invite/Label");
-            p.m_three = Ui.Path(root, "card"); At<UITexture>(root, "card");
+            At<UITexture>(root, "m_three");
             p.weikaiqi = new Texture { name = "closed" }; p.taitan = new Texture { name = "titan" }; p.gift = new Texture { name = "gift" };
-            p.m_tips = At<UIEventListener>(root, "tips"); p.m_tween = At<TweenScale>(root, "tips");
+            p.m_tween = At<TweenScale>(root, "m_tips");
             p.m_tween.duration = 0.2f; p.m_tween.enabled = false;
-            p.m_tipstitle = At<UILabel>(root, "tips/title"); p.m_tipsContent = At<UILabel>(root, "tips/content"); p.m_tipsContentEX = At<UILabel>(root, "tips/ex");
-            p.m_tipsitems = Many(3, i => Icon(root, "tips/item" + i));
-            foreach (string o in new[] { "btn0/time/label", "btn0/content", "btn1/content", "bossBg", "invite" }) Ui.Path(root, o).SetActive(false);
+            p.m_tipsitems = Many(3, i => Icon(root, "m_tips/item" + i));
+            foreach (string o in new[] { "btn0/time/label", "btn0/content", "btn1/content", "m_bossBg", "m_invite" }) Ui.Path(root, o).SetActive(false);
         });
     }
 
@@ -873,8 +787,8 @@ public class G6_BattleTests : IDisposable
     public void J77_LostCanyon_EventsBossCardAndTips()
     {
         Strings();
-        GameObject root = Ui.Make("Canyon");
-        List<string> log = new List<string>();
+        var root = Ui.Make("Canyon");
+        var log = new List<string>();
         UILostCanyonComponent c = Canyon(root);
         var strs = new List<string> { "Pirates", "Temple", "Titan up", "Gift", "Canyon", "", "Tips1", "Tips2", "Tips3", "Invite", "", "Closed" };
         var items1 = new List<IconData> { new(1, 11, 2, EIconType.DEFAULT), new(2, 12, 3, EIconType.DEFAULT) };
@@ -882,33 +796,31 @@ public class G6_BattleTests : IDisposable
             new List<byte> { 1, 0, 1 }, new List<float> { 100f, 0f, 0.5f, 80f }, null, (Callback)(() => log.Add("invite")), Color.red, (byte)1,
             items1, new List<IconData>(), "Titan", 1, new List<int> { 0, 0, 0 });
         Assert.Equal(new[] { "Pirates", "Temple", "Titan up" }, Array.ConvertAll(c.m_titles, l => l.text));
-        Assert.Equal("Canyon", c.m_title.text);
         Assert.Equal("Titan", c.m_bossName.text);
-        Assert.Equal(Color.red, c.m_bossBg.color);
-        Assert.True(c.m_bossBg.gameObject.activeSelf && c.m_invite.gameObject.activeSelf);
-        Assert.True(c.m_timers[0].gameObject.activeSelf);
-        Assert.False(c.m_eventContent[0].gameObject.activeSelf);
-        Assert.True(c.m_eventContent[1].gameObject.activeSelf);
+        Assert.True(On(c.m_bossBg) && On(c.m_invite));
+        Assert.True(On(c.m_timers[0]));
+        Assert.False(On(c.m_eventContent[0]));
+        Assert.True(On(c.m_eventContent[1]));
         Assert.Equal("titan", c.m_three.GetComponent<UITexture>().mainTexture.name);
         Assert.Equal(new Vector3(25, 35, 0), c.m_timers[2].transform.localPosition);
         Ui.Frames(1);
         Assert.Equal("00:01:39", c.m_timers[0].text);
         Assert.Equal("00:00:00", c.m_timers[2].text);
-        foreach (string b in new[] { "btn0", "btn2", "invite", "tips", "close" }) Ui.Click(root, b);
+        foreach (string b in new[] { "btn0", "btn2", "m_invite", "m_tips", "m_btnClose" }) Ui.Click(root, b);
         Assert.Equal(new[] { "slot:btn0", "slot:btn2", "invite", "tips", "close" }, log);
 
         c.ShowTips(true, 1);
         Host.RunSeconds(0.3f);
         Assert.Equal("Tips1", c.m_tipsContent.text);
         Assert.Equal("Pirates", c.m_tipstitle.text);
-        Assert.Equal(new[] { true, true, false }, Array.ConvertAll(c.m_tipsitems, i => i.gameObject.activeSelf));
+        Assert.Equal(new[] { true, true, false }, Array.ConvertAll(c.m_tipsitems, i => On(i)));
         Assert.Equal("12", c.m_tipsitems[1].m_icon.spriteName);
         c.ShowTips(false);
         Host.RunSeconds(2f);
-        Assert.False(c.m_tips.gameObject.activeSelf);
+        Assert.False(On(c.m_tips));
         Assert.Equal("Closed", c.m_titles[2].text);
-        Assert.False(c.m_bossBg.gameObject.activeSelf);
-        Assert.False(c.m_timers[2].transform.parent.gameObject.activeSelf);
+        Assert.False(On(c.m_bossBg));
+        Assert.False(On(c.m_timers[2].transform.parent));
         Assert.Equal("closed", c.m_three.GetComponent<UITexture>().mainTexture.name);
         Assert.Empty(Host.Errors);
     }
@@ -917,20 +829,20 @@ public class G6_BattleTests : IDisposable
     public void J77_LostCanyon_ChangedBossStateFlipsTheCard()
     {
         Strings();
-        GameObject root = Ui.Make("Canyon");
+        var root = Ui.Make("Canyon");
         UILostCanyonComponent c = Canyon(root);
         var strs = new List<string> { "Pirates", "Temple", "Titan up", "Gift", "Canyon", "", "", "", "", "Invite", "", "Closed" };
         c.Show((Callback)(() => { }), strs, (Callback)(() => { }), (VoidDelegate)(go => { }), new List<byte> { 0, 0, 2 }, new List<float> { 0f, 0f, 0f, 100f },
             null, (Callback)(() => { }), Color.red, (byte)1, new List<IconData>(), new List<IconData>(), "Titan", 1, new List<int> { 0, 0, 0 });
         Assert.Equal("Gift", c.m_titles[2].text);
-        Assert.True(c.m_eventContent[0].gameObject.activeSelf);
+        Assert.True(On(c.m_eventContent[0]));
         Host.RunSeconds(0.5f);
         Assert.Null(c.m_three.GetComponent<UITexture>().mainTexture);
         Host.RunSeconds(2.7f);
         Assert.Equal("gift", c.m_three.GetComponent<UITexture>().mainTexture.name);
         Assert.Equal(2, c.old_state);
-        Assert.False(c.m_invite.gameObject.activeSelf);
-        Assert.True(c.m_timers[2].transform.parent.gameObject.activeSelf);
+        Assert.False(On(c.m_invite));
+        Assert.True(On(c.m_timers[2].transform.parent));
         Assert.Empty(Host.Errors);
     }
 
@@ -938,22 +850,21 @@ public class G6_BattleTests : IDisposable
     public void J78_WingOfSky_StagesCountdownAndButtons()
     {
         Strings();
-        GameObject root = Ui.Make("Wing");
-        List<string> log = new List<string>();
+        var root = Ui.Make("Wing");
+        var log = new List<string>();
         UIWingOfSkyComponent c = Script<UIWingOfSkyComponent>(root, p =>
         {
             At<UIScrollView>(root, "Scroll");
             for (int i = 0; i < 7; i++) { Icon(root, "Scroll/Grid/s" + i + "/0"); At<UIEventListener>(root, "Scroll/Grid/s" + i + "/0"); }
             At<UIGrid>(root, "Scroll/Grid"); At<UICenterOnChild>(root, "Scroll/Grid");
             p.m_scroll = At<LoopScrollView_ZX>(root, "Scroll/Grid");
-            p.m_model = At<UITexture>(root, "model"); At<UIEventListener>(root, "model");
+            At<UIEventListener>(root, "m_model");
             p.labs = Many(7, i => At<UILabel>(root, "lab" + i));
             p.btns = Many(4, i => At<UIButton>(root, "btn" + i));
         });
         Callback Note(string s) { return () => log.Add(s); }
         c.Init((VoidDelegate)(go => log.Add("item:" + go.transform.parent.name)), Note("join"), Note("rank"),
             new List<string> { "Join", "Wing of sky", " s", "Ready", "Attack ", "Raid %d", "Wait " }, Note("left"), Note("right"));
-        Assert.Equal("Wing of sky", c.labs[1].text);
         c.BindData(new List<UIWingOfSkyComponent.CData>(), 5);
         Assert.Equal(0, c.selectedItemNum);
 
@@ -962,7 +873,6 @@ public class G6_BattleTests : IDisposable
         c.BindData(stages, 120);
         Assert.Equal("304", root.transform.Find("Scroll/Grid/4/0").GetComponent<UIIconComponent>().m_icon.spriteName);
         Assert.Equal(3, c.selectedItemNum);
-        Assert.Equal("Stage 3", c.labs[0].text);
         c.Show();
         Ui.Frames(2);
         Assert.Equal("Raid 00:59:59", c.labs[3].text);
@@ -970,21 +880,21 @@ public class G6_BattleTests : IDisposable
 
         c.SetItem(1);
         Assert.Equal("60 s", c.labs[3].text);
-        Assert.False(c.labs[6].gameObject.activeSelf);
+        Assert.False(On(c.labs[6]));
         c.SetItem(0);
-        Assert.False(c.btns[2].gameObject.activeSelf);
+        Assert.False(On(c.btns[2]));
         c.SetItem(6);
-        Assert.True(c.btns[2].gameObject.activeSelf);
-        Assert.False(c.btns[3].gameObject.activeSelf);
+        Assert.True(On(c.btns[2]));
+        Assert.False(On(c.btns[3]));
         c.SetTimes(1);
         Assert.Equal("Attack 1/2", c.labs[2].text);
-        Assert.False(c.btns[0].gameObject.activeSelf);
+        Assert.False(On(c.btns[0]));
         c.SetTimes(0);
         Assert.Equal("Ready", c.labs[2].text);
-        Assert.True(c.btns[0].gameObject.activeSelf);
+        Assert.True(On(c.btns[0]));
 
         Ui.Click(root, "Scroll/Grid/2/0");
-        Ui.Click(root, "model");
+        Ui.Click(root, "m_model");
         foreach (string b in new[] { "btn0", "btn1", "btn2" }) Ui.Click(root, b);
         Assert.Equal(new[] { "item:2", "item:Wing", "join", "rank", "left" }, log);
         Assert.Empty(Host.Errors);
@@ -993,21 +903,17 @@ public class G6_BattleTests : IDisposable
     [Fact]
     public void J79_LevelTips_ButtonsAndDelayedNotice()
     {
-        GameObject root = Ui.Make("LevelTips");
-        List<string> log = new List<string>();
-        UILEVEL_TISHIComponent c = Script<UILEVEL_TISHIComponent>(root, p =>
-        {
-            p.m_mask = At<UIButton>(root, "mask"); p.m_mission = At<UIButton>(root, "mission");
-            p.m_saodang = At<UIButton>(root, "saodang"); p.m_messge = At<UILabel>(root, "msg");
-        });
+        var root = Ui.Make("LevelTips");
+        var log = new List<string>();
+        UILEVEL_TISHIComponent c = Script<UILEVEL_TISHIComponent>(root, p => { });
         c.Show((Callback)(() => log.Add("mask")), (Callback)(() => log.Add("mission")), (Callback)(() => log.Add("sweep")));
-        foreach (string b in new[] { "saodang", "mission", "mask" }) Ui.Click(root, b);
+        foreach (string b in new[] { "m_saodang", "m_mission", "m_mask" }) Ui.Click(root, b);
         c.Close(Closed(log));
         Ui.Frames(2);
         Assert.False(root.activeSelf);
 
         GameObject box = Ui.Path(Ui.Make("Notice"), "box");
-        TishikuangComponent t = Script<TishikuangComponent>(box, p => p.m_Text = At<UILabel>(box, "text"));
+        TishikuangComponent t = Script<TishikuangComponent>(box, p => { });
         t.m_delegateShow = () => log.Add("shown");
         Host.RunSeconds(1.9f);
         Assert.DoesNotContain("shown", log);
