@@ -238,6 +238,9 @@ public class G7_ArenaTests
             .Select(p => Ui.Get<UISprite>(grid, p).spriteName));
         Assert.Equal("Cid", Ui.Text(grid, "2/0/BG/Name"));
         Assert.False(On(grid, "3"));
+        // an empty answer leaves the rows as they are
+        ui.BindUI(new List<UIBattleRecordComponent.ItemData>(), null);
+        Assert.Equal("Ann", Ui.Text(grid, "0/0/BG/Name"));
 
         Ui.Click(grid, "1");
         Ui.Click(root, "Close");
