@@ -84,12 +84,12 @@ public class UIMaterial : MonoBehaviour
         // Only a literal "0" is put in front of the quality, so 3 gives "uibox_itemquality03" and
         // 10 gives "uibox_itemquality010".
         m_quality.spriteName = "uibox_itemquality0" + _data.m_quality.ToString();
+        m_item.atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
         if (_atlas != null)
         {
             m_item.atlas = _atlas;
         }
         m_item.spriteName = string.Empty + (_data.m_iconid);
-        m_item.atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
         m_defineid = _data.m_defineID;
         m_pos = _data.m_pos;
         SetMaterialState(state, str);

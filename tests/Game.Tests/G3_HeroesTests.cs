@@ -1,0 +1,129 @@
+// Jobs J26–J38: materials, item sources, god utensils, equipment notices, heroes, partners, skills,
+// leader, formation, god bless and spirit healer, run as the logic and the player drive them.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class G3_HeroesTests
+{
+    public G3_HeroesTests()
+    {
+        LogicHelper.GetUIString = k => k == "UIMSSHOP_HAS" ? "Has %d" : k == "FACDUPRANK_TIMER" ? "T{0}" : k;
+        UILogicHelper.m_delegateGetUIStringById = k => k;
+        UILogicHelper.m_delegateGetAtlasByName = n => new GameObject(n).AddComponent<UIAtlas>();
+    }
+
+    // The prefab is built inactive, so the script's Awake runs on Open, after its fields are filled.
+    static GameObject Prefab(string name, params string[] specs) { GameObject r = Ui.Make(name); r.SetActive(false); return Ui.Build(r, specs); }
+    static T Open<T>(GameObject root, Action<T> fill) where T : Component { T t = root.AddComponent<T>(); fill(t); root.SetActive(true); return t; }
+    static T Get<T>(GameObject r, string path) { return Ui.Get<T>(r, path); }
+    static GameObject Go(GameObject r, string path) { return r.transform.Find(path).gameObject; }
+    static bool On(GameObject r, string path) { return r.transform.Find(path).gameObject.activeSelf; }
+    static List<T> Rows<T>(Transform grid) where T : Component
+    {
+        return grid.GetComponentsInChildren<T>(true).Where(c => c.gameObject.activeSelf && c.transform.parent == grid).ToList();
+    }
+    static void Press(GameObject go, bool down) { UICamera.Notify(go, "OnPress", down); }
+
+    [Fact]
+    public void J26_Materials_ScrollListsIconsAndSlotShowsState()
+    {
+        GameObject root = Prefab("Materials", "Scroll View:UIPanel+UIScrollView", "Scroll View/Grid:UIGrid",
+            "Scroll View/Grid/Icon:UIMaterialIcon", "Scroll View/Grid/Icon/q:UISprite", "Scroll View/Grid/Icon/item:UISprite",
+            "Scroll View/Grid/Icon/sel", "Scroll View/Grid/Icon/arr");
+        UIMaterialIcon icon = Get<UIMaterialIcon>(root, "Scroll View/Grid/Icon");
+        icon.m_quality = Get<UISprite>(root, "Scroll View/Grid/Icon/q");
+        icon.m_item = Get<UISprite>(root, "Scroll View/Grid/Icon/item");
+        icon.m_select = Go(root, "Scroll View/Grid/Icon/sel");
+        icon.arr = Go(root, "Scroll View/Grid/Icon/arr");
+        UIMaterialsScroll scroll = Open<UIMaterialsScroll>(root, s => { s.m_gridItem = icon.gameObject; s.m_Grid = Get<UIGrid>(root, "Scroll View/Grid"); });
+        List<uint> clicked = new List<uint>();
+        scroll.SetDelegateFunc(go => clicked.Add(go.GetComponent<UIMaterialIcon>().GetDefineID()));
+        scroll.AddGridItem(new List<UIMaterialIcon.ItemData> { new UIMaterialIcon.ItemData(11, 501, 3), new UIMaterialIcon.ItemData(12, 502, 4) });
+        Ui.Frames(1);
+
+        List<UIMaterialIcon> rows = Rows<UIMaterialIcon>(scroll.m_Grid.transform);
+        Assert.Equal(new[] { "501", "502" }, rows.Select(r => r.m_item.spriteName));
+        Assert.Equal("uibox_itemquality03", rows[0].m_quality.spriteName);
+        Assert.Equal("Atlas_Items", rows[0].m_item.atlas.name);
+        Assert.True(rows[0].arr.activeSelf && !rows[0].m_select.activeSelf);
+        Assert.True(!rows[1].arr.activeSelf && rows[1].m_select.activeSelf);
+        Ui.Click(rows[1].gameObject);
+        Assert.Equal(new[] { 12u }, clicked);
+
+        // A material slot: the caller's atlas is kept; its tween ends by calling back and hiding the slot.
+        GameObject slot = Prefab("Slot", "q:UISprite", "item:UISprite", "add:UISprite", "state:UISprite");
+        slot.AddComponent<TweenAlpha>();
+        UIMaterial mat = Open<UIMaterial>(slot, m => { m.m_quality = Get<UISprite>(slot, "q"); m.m_item = Get<UISprite>(slot, "item");
+            m.m_add = Get<UISprite>(slot, "add"); m.m_stateText = Get<UISprite>(slot, "state"); m.m_Tween = slot.AddComponent<TweenScale>(); });
+        UIAtlas totems = new GameObject("Atlas_Totem").AddComponent<UIAtlas>();
+        mat.SetItemData(new UIMaterial.ItemData(7, "Gem", 301, 2, 1), UIMaterial.EState.CanMerge, totems);
+        Assert.Same(totems, mat.m_item.atlas);
+        Assert.Equal("txt_khc", mat.m_stateText.spriteName);
+        Assert.True(mat.m_add.gameObject.activeSelf);
+        Assert.Equal(0f, mat.m_item.color.r);
+        Assert.Equal(1u, mat.GetPos());
+        int done = 0;
+        mat.SetDelegate(() => done++);
+        mat.PlayTween(true);
+        Host.RunSeconds(1.5f);
+        Assert.Equal(1, done);
+        Assert.False(slot.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J26_Materials_TipShowsItemAndButtonsCallBack()
+    {
+        GameObject root = Prefab("Tip", "Container/Sprite:UISprite", "Container/Sprite/q:UISprite", "Container/Sprite/icon:UISprite",
+            "Container/Sprite/name:UILabel", "Container/Sprite/Scroll View:UIPanel+UIScrollView", "Container/Sprite/Scroll View/attrbg",
+            "Container/Sprite/Scroll View/attr:UILabel", "Container/Sprite/Scroll View/desc:UILabel", "Container/Sprite/lv:UILabel",
+            "Container/Sprite/possess/num:UILabel", "Container/Sprite/merge:UIButton", "Container/Sprite/merge/Label:UILabel",
+            "Container/Sprite/equip:UIButton", "Container/Sprite/ok:UIButton", "Container/Sprite/close:UIButton",
+            "Container/Sprite/dis:UILabel", "Container/Sprite/strong:UILabel");
+        root.AddComponent<TweenScale>();
+        string c = "Container/Sprite/";
+        UIMaterialTip tip = Open<UIMaterialTip>(root, t => {
+            t.m_Quality = Get<UISprite>(root, c + "q"); t.m_Item = Get<UISprite>(root, c + "icon"); t.m_ItemName = Get<UILabel>(root, c + "name");
+            t.m_Attr = Get<UILabel>(root, c + "Scroll View/attr"); t.m_Desc = Get<UILabel>(root, c + "Scroll View/desc"); t.m_AttrBg = Go(root, c + "Scroll View/attrbg");
+            t.m_Lv = Get<UILabel>(root, c + "lv"); t.m_possess = Go(root, c + "possess"); t.m_BtnMergeFormular = Go(root, c + "merge");
+            t.m_BtnEquip = Go(root, c + "equip"); t.m_BtnOK = Go(root, c + "ok"); t.m_BtnClose = Go(root, c + "close");
+            t.m_btnDis = Get<UILabel>(root, c + "dis"); t.m_btnStrong = Get<UILabel>(root, c + "strong"); });
+        tip.Init();
+        int closed = 0, expanded = 0;
+        tip.m_delegateCanEquip = id => false;
+        tip.m_delegateGetSubMaterial = id => new List<uint> { 21, 22 };
+        tip.m_delegateClose = () => closed++;
+        tip.m_delegateExFuc = () => expanded++;
+        tip.SetUIData(new UIMaterialTip.ItemData(Guid.NewGuid(), 9, "Ore", "", "A rock", 401, 3, 20, 7), UIMaterialTip.UIState.Merge, 0);
+
+        Assert.Equal("uibox_itemquality03", tip.m_Quality.spriteName);
+        Assert.Equal("Atlas_Items", tip.m_Item.atlas.name);
+        Assert.Equal("Has [ffb42e]7[-]", Ui.Text(root, c + "possess/num"));
+        Assert.Equal("NEED_PLAYER_LVL20", tip.m_Lv.text);
+        Assert.True(tip.m_Lv.gameObject.activeSelf);
+        Assert.False(tip.m_AttrBg.activeSelf); // an empty attribute hides its background
+        Assert.Equal("HECHENGGONGSHI", Ui.Text(root, c + "merge/Label"));
+        Assert.False(tip.m_BtnOK.activeSelf);
+        Ui.Click(tip.m_BtnMergeFormular);
+        Assert.Equal(1, expanded);
+        Assert.True(tip.m_BtnEquip.activeSelf && !tip.m_BtnMergeFormular.activeSelf);
+        Assert.Equal(-255f, Go(root, "Container/Sprite").transform.localPosition.x);
+        Ui.Click(tip.m_BtnClose);
+        Assert.Equal(1, closed);
+
+        // The merge tree under the tip: one dropped line per material.
+        GameObject tree = Prefab("Tree", "vertical:UISprite", "horizontal:UISprite", "branch/vertical_branch:UISprite");
+        UIMergeTree merge = Open<UIMergeTree>(tree, m => { });
+        merge.DrawBranch(100, 200, 3);
+        merge.DrawBranch(100, 200, 2);
+        Ui.Frames(1);
+        List<UISprite> lines = Rows<UISprite>(tree.transform.Find("branch"));
+        Assert.Equal(new[] { -100f, 100f }, lines.Select(l => l.transform.localPosition.x));
+        Assert.Equal(200, Get<UISprite>(tree, "horizontal").width);
+        Assert.Empty(Host.Errors);
+    }
+}
