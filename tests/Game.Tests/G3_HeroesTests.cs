@@ -126,4 +126,148 @@ public class G3_HeroesTests
         Assert.Equal(200, Get<UISprite>(tree, "horizontal").width);
         Assert.Empty(Host.Errors);
     }
+
+    // One UIContent section of the detail panel, with its row template.
+    static UIContent Section(GameObject root, string path)
+    {
+        Ui.Build(root, path + ":UIContent", path + "/cap:UILabel", path + "/bg:UISprite", path + "/Grid:UIGrid",
+            path + "/Grid/Row:UIContentItem+UIEventListener", path + "/Grid/Row/name:UILabel", path + "/Grid/Row/icon:UISprite", path + "/Grid/Row/q:UISprite");
+        UIContent s = Get<UIContent>(root, path);
+        s.m_item = Go(root, path + "/Grid/Row"); s.m_grid = Get<UIGrid>(root, path + "/Grid");
+        s._cap = Get<UILabel>(root, path + "/cap"); s.m_bg = Get<UISprite>(root, path + "/bg");
+        UIContentItem row = s.m_item.GetComponent<UIContentItem>();
+        row.itemname = Get<UILabel>(root, path + "/Grid/Row/name"); row.icon = Get<UISprite>(root, path + "/Grid/Row/icon"); row.quality = Get<UISprite>(root, path + "/Grid/Row/q");
+        return s;
+    }
+
+    [Fact]
+    public void J27_ItemSources_DetailShowsSectionsAndRowsJump()
+    {
+        GameObject root = Prefab("Detail", "Table:UITable", "close:UIButton");
+        UIContent items = Section(root, "Table/Items"), dups = Section(root, "Table/Dups"), gods = Section(root, "Table/Gods");
+        UIDetailPanel panel = Open<UIDetailPanel>(root, p => { p.m_content = items.gameObject; p.m_pathcontent = dups.gameObject;
+            p.m_godutensilcontent = gods.gameObject; p.m_table = Get<UITable>(root, "Table"); p.m_BtnClose = Go(root, "close"); });
+        List<string> calls = new List<string>();
+        panel.m_delegateGetItemDetail = id => new Hashtable { { "Made from", new List<UIContentItem.ItemData> {
+            new UIContentItem.ItemData(31, 1201, 4, "Sword+2", UIBagItem.EItemBgType.Normal), new UIContentItem.ItemData(32, 2202, 2, "Herb", UIBagItem.EItemBgType.Normal) } } };
+        panel.m_delegateGetDupDetail = id => new Hashtable { { "Dropped in", new List<UIContentItem.DupData> {
+            new UIContentItem.DupData(105, "Stage 5", true), new UIContentItem.DupData(208, "Elite 8", false) } } };
+        panel.m_delegateGetGodUtensilDetail = id => new Hashtable(); // no god utensil uses it
+        panel.m_delegateJumpToDuplicate = (id, isDup) => calls.Add(id + ":" + isDup);
+        panel.SetCallBack(go => calls.Add("close"));
+        panel.SetDetail(9);
+        Ui.Frames(1);
+
+        Assert.True(items.gameObject.activeSelf && dups.gameObject.activeSelf);
+        Assert.False(gods.gameObject.activeSelf);
+        Assert.Equal("Made from", items._cap.text);
+        List<UIContentItem> made = Rows<UIContentItem>(items.m_grid.transform);
+        Assert.Equal(new[] { "Sword+2", "Herb" }, made.Select(r => r.itemname.text));
+        Assert.Equal(new[] { "uibox_sqquality04_2", "uibox_itemquality02" }, made.Select(r => r.quality.spriteName));
+        List<UIContentItem> stages = Rows<UIContentItem>(dups.m_grid.transform);
+        Assert.Equal(new[] { "Stage 5", "Elite 8" }, stages.Select(r => r.itemname.text));
+        Ui.Click(stages[1].gameObject);
+        Ui.Click(root, "close");
+        Assert.Equal(new[] { "208:False", "close" }, calls);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J27_ItemSources_GotProcessListsSourcesInIdOrder()
+    {
+        GameObject root = Prefab("Got", "Sprite/Scroll View/Grid:UIGrid", "Sprite/Scroll View/Grid/Duplicate:UIGenPathItem",
+            "Sprite/Scroll View/Grid/Duplicate/bg:UISprite", "Sprite/Scroll View/Grid/Duplicate/title:UILabel",
+            "Sprite/Scroll View/Grid/Duplicate/state:UILabel", "Sprite/Scroll View/Grid/Duplicate/dupCount:UILabel");
+        UIGenPathItem item = Get<UIGenPathItem>(root, "Sprite/Scroll View/Grid/Duplicate");
+        item.m_dupLinebg = Get<UISprite>(root, "Sprite/Scroll View/Grid/Duplicate/bg");
+        item.m_title = Get<UILabel>(root, "Sprite/Scroll View/Grid/Duplicate/title");
+        item.m_state = Get<UILabel>(root, "Sprite/Scroll View/Grid/Duplicate/state");
+        UIGotProcess got = Open<UIGotProcess>(root, g => { });
+        UIGrid grid = Get<UIGrid>(root, "Sprite/Scroll View/Grid");
+        grid.sorting = UIGrid.Sorting.Alphabetic;
+        List<string> jumps = new List<string>();
+        got.m_delegateJumpToDuplicate = (id, isDup) => jumps.Add(id + ":" + isDup);
+        got.AddGridItem(new List<UIGenPathItem.Data> { new UIGenPathItem.Data(12, "Stage 12", "Open", true) { m_dupChance = "20%" },
+            new UIGenPathItem.Data(7, "Shop", "Locked", false) { m_isDup = false } });
+        Ui.Frames(1);
+
+        List<UIGenPathItem> rows = Rows<UIGenPathItem>(grid.transform).OrderBy(r => -r.transform.localPosition.y).ThenBy(r => r.transform.localPosition.x).ToList();
+        Assert.Equal(new[] { "0007", "0012" }, rows.Select(r => r.name));
+        Assert.Equal(new[] { "uibtn5_disabled", "uibtn5_normal" }, rows.Select(r => r.m_dupLinebg.spriteName));
+        Assert.Equal("20%", Ui.Text(rows[1].gameObject, "dupCount"));
+        Ui.Click(rows[0].gameObject);
+        Assert.Equal(new[] { "7:False" }, jumps);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J28_GodUtensils_SlotShowsItemAndAttributesOneByOne()
+    {
+        GameObject root = Prefab("God", "bg:UISprite", "item:UISprite", "enhance:UISprite", "upEffect", "activeEffect", "attrs",
+            "attr:UILabel+TweenPosition+TweenAlpha");
+        Go(root, "attr").SetActive(false);
+        UIGodUtensil god = Open<UIGodUtensil>(root, g => { g.m_ItemBG = Get<UISprite>(root, "bg"); g.m_Item = Get<UISprite>(root, "item");
+            g.m_enhance = Get<UISprite>(root, "enhance"); g.m_GodUtensilUpGradeEffect = Go(root, "upEffect");
+            g.m_GodUtensilUpGradeActiveEffect = Go(root, "activeEffect"); g.m_Attr = Go(root, "attr"); g.m_obj = Go(root, "attrs"); });
+        god.SetItemData(new UIGodUtensil.ItemData(77, "Blade+2", 1301, 3, 0));
+        god.ActiveEnhance(true);
+        god.SetAttrChangeStr("Atk +5;Def +3");
+        Assert.Equal("uibox_sqquality03_2", god.m_ItemBG.spriteName);
+        Assert.Equal("1301", god.m_Item.spriteName);
+        Assert.True(god.IsActivedEnhance() && On(root, "enhance") && On(root, "activeEffect"));
+        Assert.Equal(77u, god.GetGuid());
+
+        Transform attrs = root.transform.Find("attrs");
+        Host.RunSeconds(0.3f);
+        Assert.Equal(new[] { "Atk +5" }, Rows<UILabel>(attrs).Select(l => l.text));
+        Host.RunSeconds(0.3f);
+        Assert.Equal(new[] { "Atk +5", "Def +3" }, Rows<UILabel>(attrs).Select(l => l.text));
+
+        // The tip finds its widgets by scene path; Start shows the level row.
+        GameObject tipRoot = new GameObject("GodTip");
+        tipRoot.SetActive(false);
+        Ui.Build(tipRoot, "Container/Sprite/quality:UISprite", "Container/Sprite/Icon:UISprite", "Container/Sprite/itemname:UILabel",
+            "Container/Sprite/attribute:UILabel", "Container/Sprite/desc:UILabel", "Container/Sprite/require/requireLV:UILabel");
+        UIGodUtensilTip tip = Open<UIGodUtensilTip>(tipRoot, t => { });
+        tip.SetItemData(new UIGodUtensilTip.ItemData(Guid.NewGuid(), "Blade+2", "Atk 50", "Old blade", 1301, 3));
+        Ui.Frames(1);
+        Assert.Equal("Blade+2", Ui.Text(tipRoot, "Container/Sprite/itemname"));
+        Assert.Equal("Atk 50", Ui.Text(tipRoot, "Container/Sprite/attribute"));
+        Assert.Equal("1301", Get<UISprite>(tipRoot, "Container/Sprite/Icon").spriteName);
+        Assert.True(On(tipRoot, "Container/Sprite/require"));
+
+        // A utensil piece: a missing item leaves the tile as it was.
+        GameObject piece = Prefab("Piece", "q:UISprite", "item:UISprite");
+        UIGodUtensilItem part = Open<UIGodUtensilItem>(piece, p => { p.m_quality = Get<UISprite>(piece, "q"); p.m_item = Get<UISprite>(piece, "item"); });
+        part.SetItemData(new UIGodUtensilItem.ItemData(5, 901, 4, 2));
+        part.SetItemData(null);
+        Assert.Equal("uibox_sqquality04", part.m_quality.spriteName);
+        Assert.Equal(5u, part.GetDefineID());
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J29_Notices_CloseButtonAndCloseCallBack()
+    {
+        foreach (Type type in new[] { typeof(UISmelterCompoent), typeof(UIShowDoneEquipInfo), typeof(UIPropertyFontCompoent) })
+        {
+            GameObject root = Prefab(type.Name, "close:UIButton");
+            UIMaster panel = (UIMaster)root.AddComponent(type);
+            type.GetField("m_close").SetValue(panel, Get<UIButton>(root, "close"));
+            root.SetActive(true);
+            Assert.False(root.activeSelf);
+            int clicks = 0;
+            List<bool> closed = new List<bool>();
+            panel.Show((EventDelegate.Callback)(() => clicks++));
+            Assert.True(root.activeSelf);
+            Ui.Frames(2);
+            Ui.Click(root, "close");
+            Assert.Equal(1, clicks);
+            panel.Close((UIMaster.CloseCallback)(b => { closed.Add(b); return true; }));
+            Ui.Frames(2);
+            Assert.Equal(new[] { false }, closed);
+            Assert.False(root.activeSelf);
+            Assert.Empty(Host.Errors);
+        }
+    }
 }
