@@ -429,12 +429,9 @@ public class UICharPanel : UIMaster
         }
     }
 
-    /// <summary>
-    /// The guard tests m_progress, but the bar that is updated is m_ExpProgress.
-    /// </summary>
     private void SetExpProgress(uint possnum, int require, string _str = "")
     {
-        if (m_progress != null)
+        if (m_ExpProgress != null)
         {
             m_ExpProgress.GetComponent<UIRankProgress>().SetProgress(possnum, require, _str);
         }
@@ -470,10 +467,9 @@ public class UICharPanel : UIMaster
     private void ShowExpAddEffect(List<LevelUpExpChangeData> _LevelUpList)
     {
         m_LevelUpList = _LevelUpList;
-        // The string form of StopCoroutine only stops coroutines started by name, so this call
-        // does not stop the run started just below.
+        // Started by name, so the string form of StopCoroutine stops an earlier run.
         StopCoroutine("AddExpData");
-        StartCoroutine(this.AddExpData());
+        StartCoroutine("AddExpData");
     }
 
     void SetLv(int lv)
@@ -483,8 +479,7 @@ public class UICharPanel : UIMaster
 
     /// <summary>
     /// Lists of 100 or more entries are skipped entirely. Each entry counts m_CurExp up to m_AddExp
-    /// in steps that match the gap: a gap of 250 gives 111, 111, then 28. A gap above 100000 adds
-    /// nothing, so the loop would never end.
+    /// in steps that match the gap: a gap of 250 gives 111, 111, 11, 11, then 6.
     /// </summary>
     IEnumerator AddExpData()
     {
@@ -517,7 +512,7 @@ public class UICharPanel : UIMaster
                     {
                         data.m_CurExp += 1111;
                     }
-                    else if (tempNum <= 100000)
+                    else
                     {
                         data.m_CurExp += 11111;
                     }

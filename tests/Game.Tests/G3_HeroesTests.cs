@@ -270,4 +270,100 @@ public class G3_HeroesTests
             Assert.Empty(Host.Errors);
         }
     }
+
+    // The character panel as its prefab holds it, shown by the logic with its 15 arguments.
+    static UICharPanel CharPanel(GameObject root, List<string> calls)
+    {
+        Ui.Build(root, "bg:UISprite", "t0:UIToggle+UIEventListener", "t1:UIToggle+UIEventListener", "t2:UIToggle+UIEventListener",
+            "t3:UIToggle+UIEventListener", "close:UIButton", "rank:UIButton", "badge:UIButton", "add:UIButton", "addExp:UIButton",
+            "oneKey:UIButton", "autoKey:UIButton", "skillTip:UIPopToolTip", "left:UIEventListener", "right:UIEventListener",
+            "honer:UILabel", "badgeSkill:UILabel", "tooltip:UITooltip", "Exp/mask:UIEventListener", "Exp/lv:UILabel", "Exp/name:UILabel",
+            "Exp/bar:UISlider+UIRankProgress", "Exp/bar/ProgressValue:UILabel", "Exp/bar/Foreground:UISprite");
+        UICharPanel panel = Open<UICharPanel>(root, p => {
+            p.m_togglePanelBg = Get<UISprite>(root, "bg");
+            p.m_toggle = Enumerable.Range(0, 4).Select(i => Get<UIToggle>(root, "t" + i)).ToArray();
+            p.m_btnClose = Get<UIButton>(root, "close"); p.m_btnUpRank = Get<UIButton>(root, "rank"); p.m_btnBadge = Get<UIButton>(root, "badge");
+            p.m_btnAdd = Get<UIButton>(root, "add"); p.m_btnAddExp = Get<UIButton>(root, "addExp"); p.m_btnOneKey = Get<UIButton>(root, "oneKey");
+            p.m_btnAutoKey = Get<UIButton>(root, "autoKey"); p.m_btnPopSkillTip = Go(root, "skillTip");
+            p.m_LeftArrow = Get<UIEventListener>(root, "left"); p.m_RightArrow = Get<UIEventListener>(root, "right");
+            p.m_Honer = Get<UILabel>(root, "honer"); p.m_badgeSkill = Get<UILabel>(root, "badgeSkill");
+            p.m_ExpPanel = Go(root, "Exp"); p.m_expMask = Go(root, "Exp/mask"); p.m_ExpLv = Get<UILabel>(root, "Exp/lv");
+            p.m_roleName = Get<UILabel>(root, "Exp/name"); p.m_ExpProgress = Go(root, "Exp/bar"); p.m_ExpItems = new UIBagItem[0]; });
+        UIEventListener.VoidDelegate tab = go => calls.Add(go.name);
+        EventDelegate.Callback button = () => calls.Add("button");
+        panel.Show(tab, tab, tab, tab, (EventDelegate.Callback)(() => calls.Add("close")), button, button, button,
+            (UIPopToolTip.delegateGetSkillDesc)(() => "Roar"), (UICharPanel.delegateResetData)(g => calls.Add("reset " + g.ToString()[0])),
+            (UICharPanel.delegateGetBadgeSkillName)(() => "Fury"), (UICharPanel.delegateShowCharHandbook)(() => calls.Add("book")),
+            button, button, button);
+        panel.m_delegateGuide = () => calls.Add("guide");
+        panel.m_delegatePlayChange = () => calls.Add("change");
+        return panel;
+    }
+
+    static List<Guid> Guids(params char[] first) { return first.Select(c => Guid.Parse(new string(c, 8) + "-0000-0000-0000-000000000000")).ToList(); }
+
+    [Fact]
+    public void J30_CharPanel_CyclesHeroesAndShowsExpPanel()
+    {
+        GameObject root = Prefab("CharPanel");
+        List<string> calls = new List<string>();
+        UICharPanel panel = CharPanel(root, calls);
+        panel.InitRolePartnerList(Guids('a', 'b', 'c'));
+        Host.RunSeconds(0.4f);
+        Assert.Equal(new[] { "reset a", "guide" }, calls);
+        Assert.Equal("Fury", panel.m_badgeSkill.text);
+        Assert.True(panel.m_RightArrow.gameObject.activeSelf);
+        Press(panel.m_btnPopSkillTip, true);
+        Assert.Equal("Roar", Get<UITooltip>(root, "tooltip").tooltipText);
+
+        calls.Clear();
+        Ui.Click(panel.m_RightArrow.gameObject);
+        Assert.False(panel.m_badgeSkill.gameObject.activeSelf);
+        Ui.Click(panel.m_LeftArrow.gameObject);
+        Ui.Click(panel.m_LeftArrow.gameObject);
+        Ui.Click(panel.m_toggle[2].gameObject);
+        Ui.Click(root, "close");
+        Assert.Equal(new[] { "change", "reset b", "change", "reset a", "change", "reset c", "t2", "close" }, calls);
+        Assert.Equal(2u, panel.GetCurIndex());
+
+        panel.ShowExpPanel(new List<UIBagItem.ItemData>(), 12, "Hero", 30, 100);
+        Assert.True(panel.m_ExpPanel.activeSelf);
+        Assert.Equal("CAHRPANEL_LVL12", panel.m_ExpLv.text);
+        Assert.Equal("30/100", Ui.Text(root, "Exp/bar/ProgressValue"));
+        Assert.Equal(0.3f, Get<UISlider>(root, "Exp/bar").value, 3);
+        calls.Clear();
+        Ui.Click(panel.m_expMask);
+        Host.RunSeconds(0.3f);
+        Assert.False(panel.m_ExpPanel.activeSelf);
+        Assert.Equal(Vector3.one, panel.m_ExpPanel.transform.localScale);
+        Assert.Equal(new[] { "reset c" }, calls);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J30_CharPanel_ExpCountUpEndsOnLargeGapsAndRestarts()
+    {
+        GameObject root = Prefab("CharPanel");
+        UICharPanel panel = CharPanel(root, new List<string>());
+        panel.InitRolePartnerList(Guids('a'));
+        var none = new List<UIBagItem.ItemData>();
+        panel.RefreshExpPanelData(none, 0, "Hero", 0, 0, "", new List<UICharPanel.LevelUpExpChangeData> { new UICharPanel.LevelUpExpChangeData(0, 400000, 300000, 12) });
+        Host.RunSeconds(2f);
+        Assert.Equal("300000/400000", Ui.Text(root, "Exp/bar/ProgressValue"));
+
+        // A new level-up list stops the run still counting.
+        panel.RefreshExpPanelData(none, 0, "Hero", 0, 0, "", new List<UICharPanel.LevelUpExpChangeData> { new UICharPanel.LevelUpExpChangeData(0, 400000, 300000, 12) });
+        Ui.Frames(2);
+        panel.RefreshExpPanelData(none, 0, "Hero", 0, 0, "", new List<UICharPanel.LevelUpExpChangeData> { new UICharPanel.LevelUpExpChangeData(0, 100, 50, 13) });
+        Host.RunSeconds(2f);
+        Assert.Equal("50/100", Ui.Text(root, "Exp/bar/ProgressValue"));
+        Assert.Equal("CAHRPANEL_LVL13", panel.m_ExpLv.text);
+
+        // At the top level the bar is full and shows the caller's text.
+        panel.RefreshExpPanelData(none, 0, "Hero", 0, 0, "", new List<UICharPanel.LevelUpExpChangeData> { new UICharPanel.LevelUpExpChangeData(9, -1, 0, 60, "MAX") });
+        Ui.Frames(1);
+        Assert.Equal("MAX", Ui.Text(root, "Exp/bar/ProgressValue"));
+        Assert.Equal(1f, Get<UISlider>(root, "Exp/bar").value);
+        Assert.Empty(Host.Errors);
+    }
 }
