@@ -366,4 +366,56 @@ public class G3_HeroesTests
         Assert.Equal(1f, Get<UISlider>(root, "Exp/bar").value);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J31_RankUp_ResultShowsBeforeAfterAndAttributeRows()
+    {
+        GameObject root = Prefab("Result", "head0:UIHeadImg", "head0/icon:UISprite", "head0/lv:UILabel", "head1:UIHeadImg", "head1/icon:UISprite",
+            "head1/lv:UILabel", "attrs:UIPanel+UIScrollView+UIUpRankAtrrGrid", "attrs/grid:UIGrid", "attrs/grid/property/before:UILabel",
+            "attrs/grid/property/after:UILabel", "attrs/grid/property/name:UILabel", "attrs/grid/property/to:UISprite",
+            "ok:UIEventListener", "titleGod", "titleBreak", "pre:UILabel", "cur:UILabel", "unlock:UILabel");
+        UIHeadImg[] heads = { Get<UIHeadImg>(root, "head0"), Get<UIHeadImg>(root, "head1") };
+        for (int i = 0; i < 2; i++) { heads[i].m_PartnerIcon = Get<UISprite>(root, "head" + i + "/icon"); heads[i].m_PartnerLevel = Get<UILabel>(root, "head" + i + "/lv"); }
+        int closed = 0;
+        UIUpgradeRankResult result = Open<UIUpgradeRankResult>(root, r => { r.m_HeadImg = heads; r.m_AttrChange = Get<UIUpRankAtrrGrid>(root, "attrs");
+            r.m_btnOK = Go(root, "ok"); r.m_TitleGodUp = Go(root, "titleGod"); r.m_TitleBreakUp = Go(root, "titleBreak");
+            r.m_preName = Get<UILabel>(root, "pre"); r.m_curName = Get<UILabel>(root, "cur"); r.m_unlockSkill = Get<UILabel>(root, "unlock"); });
+        result.m_delegateClose = () => closed++;
+        UIHeadImg.PartnerData[] imgs = { new UIHeadImg.PartnerData(12, 30, 3, 2), new UIHeadImg.PartnerData(13, 30, 4, 3) };
+        result.ResetData(new UIUpgradeRankResult.ResultData(imgs, new List<string[]> { new[] { "100", "120", "Atk" }, new[] { "5", "0", "Crit" } },
+            new[] { "Lin", "Lin+1" }), UIUpgradeRankResult.EResultType.BreakLvlUp);
+        Ui.Frames(1);
+
+        Assert.True(On(root, "titleBreak") && !On(root, "titleGod"));
+        Assert.Equal(new[] { "icon_12", "icon_13" }, heads.Select(h => h.m_PartnerIcon.spriteName));
+        Assert.Equal("Lv.30", heads[1].m_PartnerLevel.text);
+        Assert.Equal("Lin+1", result.m_curName.text);
+        Assert.False(result.m_unlockSkill.gameObject.activeSelf); // no skill unlocked
+        List<Transform> rows = Rows<Transform>(root.transform.Find("attrs/grid"));
+        Assert.Equal(new[] { "Atk", "Crit" }, rows.Select(r => Ui.Text(r.gameObject, "name")));
+        Assert.Equal("120", Ui.Text(rows[0].gameObject, "after"));
+        Assert.True(On(rows[0].gameObject, "to"));
+        Assert.False(On(rows[1].gameObject, "to") || On(rows[1].gameObject, "after"));
+
+        result.ResetData(new UIUpgradeRankResult.ResultData(imgs, new List<string[]> { new[] { "1", "2", "Hp" } }, null, "Whirl"),
+            UIUpgradeRankResult.EResultType.RoleBlessLvlUp);
+        Ui.Frames(1);
+        Assert.True(On(root, "titleGod") && !On(root, "titleBreak"));
+        Assert.Equal("Whirl", result.m_unlockSkill.text);
+        Assert.Equal(new[] { "Hp" }, Rows<Transform>(root.transform.Find("attrs/grid")).Select(r => Ui.Text(r.gameObject, "name")));
+        Ui.Click(root, "ok");
+        Assert.Equal(1, closed);
+
+        // The break pop-up hands its three buttons to the caller.
+        GameObject pop = Prefab("Break", "item:UIEventListener", "close:UIEventListener", "break:UIEventListener");
+        UIBreakComponent brk = Open<UIBreakComponent>(pop, b => { b.m_btnItem = Get<UIEventListener>(pop, "item");
+            b.m_btnClose = Get<UIEventListener>(pop, "close"); b.m_btnBreak = Get<UIEventListener>(pop, "break"); });
+        List<string> clicks = new List<string>();
+        UIEventListener.VoidDelegate on = go => clicks.Add(go.name);
+        brk.Show(on, on, on);
+        Ui.Click(pop, "break");
+        Ui.Click(pop, "item");
+        Assert.Equal(new[] { "break", "item" }, clicks);
+        Assert.Empty(Host.Errors);
+    }
 }
