@@ -418,4 +418,65 @@ public class G3_HeroesTests
         Assert.Equal(new[] { "break", "item" }, clicks);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J32_Partners_ListsCalledAndUncalledCardsAndRoutesClicks()
+    {
+        string t = "Container/partner/Scroll View/Table/", called = t + "CalledPartner/", un = t + "NonCalledPartner/";
+        List<string> specs = new List<string> { "Center:UISprite", "close:UIEventListener", "role:UIEventListener", t + ":UITable",
+            called + ":UIPartnerContainer", called + "Grid:UIGrid", called + "Card:UISummonedHeroItem", called + "Card/head:UIHeadImg",
+            called + "Card/head/icon:UISprite", called + "Card/notice:UISprite", called + "Card/notice/lab:UILabel",
+            un + ":UIPartnerContainer", un + "Grid:UIGrid", un + "Card:UINoSummonedHeroItem", un + "Card/job:UISprite", un + "Card/jobText:UILabel",
+            un + "Card/jobName:UILabel", un + "Card/bar:UISlider+UISummonProgress", un + "Card/bar/ProgressValue:UILabel", un + "Card/bar/Foreground:UISprite" };
+        for (int i = 0; i < 4; i++) specs.AddRange(new[] { called + "Card/e" + i + ":UIEquipItem", called + "Card/e" + i + "/icon:UISprite", called + "Card/e" + i + "/q:UISprite", called + "Card/e" + i + "/can:UISprite" });
+        GameObject root = Prefab("Partners", specs.ToArray());
+        UISummonedHeroItem card = Get<UISummonedHeroItem>(root, called + "Card");
+        card.m_HeadImg = Get<UIHeadImg>(root, called + "Card/head"); card.m_HeadImg.m_PartnerIcon = Get<UISprite>(root, called + "Card/head/icon");
+        card.m_Noticebg = Get<UISprite>(root, called + "Card/notice"); card.m_Noticelab = Get<UILabel>(root, called + "Card/notice/lab");
+        card.m_equipItem = Enumerable.Range(0, 4).Select(i => { UIEquipItem e = Get<UIEquipItem>(root, called + "Card/e" + i);
+            e.m_itemIcon = Get<UISprite>(root, called + "Card/e" + i + "/icon"); e.m_quality = Get<UISprite>(root, called + "Card/e" + i + "/q");
+            e.m_canEquip = Get<UISprite>(root, called + "Card/e" + i + "/can"); return e; }).ToArray();
+        UINoSummonedHeroItem noCard = Get<UINoSummonedHeroItem>(root, un + "Card");
+        noCard.m_job = Get<UISprite>(root, un + "Card/job"); noCard.m_TextJob = Get<UILabel>(root, un + "Card/jobText");
+        noCard.m_jobName = Get<UILabel>(root, un + "Card/jobName"); noCard.m_progress = Get<UISummonProgress>(root, un + "Card/bar");
+        UIPartnerContainer calledBox = Get<UIPartnerContainer>(root, called), unBox = Get<UIPartnerContainer>(root, un);
+        calledBox.m_summonedpartner = card.gameObject; calledBox.m_grid = Get<UIGrid>(root, called + "Grid");
+        unBox.m_nosummonedpartner = noCard.gameObject; unBox.m_summonedpartner = calledBox.gameObject; unBox.m_grid = Get<UIGrid>(root, un + "Grid");
+        UIPartnerPanel panel = Open<UIPartnerPanel>(root, p => { p.m_Center = Go(root, "Center"); p.m_btnClose = Go(root, "close"); p.m_ShowRole = Go(root, "role"); });
+
+        List<string> calls = new List<string>();
+        calledBox.m_delegatePopCharPanel = g => calls.Add("char " + g.ToString()[0]);
+        unBox.m_delegateSummonReq = id => calls.Add("summon " + id);
+        unBox.m_delegatePopGenPath = (id, b) => calls.Add("path " + id);
+        UIRoleInfo.EquipData[] equips = Enumerable.Range(0, 4).Select(i => new UIRoleInfo.EquipData { m_uIconId = i == 0 ? 5001u : 0u, m_uQuality = 3, m_bCanEquip = i == 3 }).ToArray();
+        List<Guid> ids = Guids('a', 'b');
+        var data = new UIPartnerPanel.PartnerListData(
+            new List<UISummonedHeroItem.PartnerData> { new UISummonedHeroItem.PartnerData(new UIHeadImg.PartnerData(21, 10, 3, 1), 1, "Captain", 500, ids[0], 21, equips),
+                new UISummonedHeroItem.PartnerData(new UIHeadImg.PartnerData(22, 8, 2, 1), 2, "Archer", 300, ids[1], 22, equips) },
+            new List<UINoSummonedHeroItem.PartnerData> { new UINoSummonedHeroItem.PartnerData(901, null, 1, "Master", 9, 1), // kept off the list
+                new UINoSummonedHeroItem.PartnerData(31, null, 1, "Monk", 10, 10), new UINoSummonedHeroItem.PartnerData(32, null, 2, "Mage", 3, 10) });
+        panel.m_delegateInitPartnerList = () => panel.ResetPartnerList(data);
+        panel.Show((UIEventListener.VoidDelegate)(go => calls.Add("close")), (UIEventListener.VoidDelegate)(go => calls.Add("role")));
+        Host.RunSeconds(0.3f);
+
+        Assert.Equal(1f, Get<UISprite>(root, "Center").alpha);
+        List<Transform> calledRows = Rows<Transform>(calledBox.m_grid.transform).OrderBy(r => r.name).ToList();
+        Assert.Equal(new[] { "000", "001", "002" }, calledRows.Select(r => r.name));
+        Assert.Equal("KEZHAOHUAN", Ui.Text(calledRows[0].gameObject, "bar/ProgressValue"));
+        UISummonedHeroItem first = calledRows[1].GetComponent<UISummonedHeroItem>();
+        Assert.Equal("icon_21", first.m_HeadImg.m_PartnerIcon.spriteName);
+        Assert.Equal("5001", first.m_equipItem[0].m_itemIcon.spriteName);
+        Assert.True(!first.m_equipItem[1].m_itemIcon.gameObject.activeSelf && first.m_equipItem[3].m_canEquip.gameObject.activeSelf);
+        List<UINoSummonedHeroItem> unRows = Rows<UINoSummonedHeroItem>(unBox.m_grid.transform);
+        Assert.Equal(new[] { "Mage" }, unRows.Select(r => r.m_jobName.text));
+        Assert.Equal("3/10", unRows[0].m_progress.transform.Find("ProgressValue").GetComponent<UILabel>().text);
+        Assert.Equal("yuancheng_flag", unRows[0].m_job.spriteName);
+
+        Ui.Click(calledRows[2].gameObject);
+        Ui.Click(calledRows[0].gameObject);
+        Ui.Click(unRows[0].gameObject);
+        Ui.Click(root, "close");
+        Assert.Equal(new[] { "char b", "summon 31", "path 32", "close" }, calls);
+        Assert.Empty(Host.Errors);
+    }
 }
