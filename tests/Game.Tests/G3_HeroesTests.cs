@@ -479,4 +479,75 @@ public class G3_HeroesTests
         Assert.Equal(new[] { "char b", "summon 31", "path 32", "close" }, calls);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J33_CallResult_ShowsModelTextsAndCloses()
+    {
+        GameObject root = Prefab("CallResult", "closeModel:UIEventListener", "tips:UILabel", "title", "name:UILabel", "fx1", "fx2");
+        foreach (string p in new[] { "tips", "title", "fx1", "fx2" }) Go(root, p).SetActive(false);
+        UIPartnerCallResultComponent result = Open<UIPartnerCallResultComponent>(root, r => { r.closeModel = Go(root, "closeModel");
+            r.m_tips = Get<UILabel>(root, "tips"); r.m_title = Go(root, "title"); r.m_NameLabel = Get<UILabel>(root, "name");
+            r.m_ModelEffect1 = Go(root, "fx1"); r.m_ModelEffect2 = Go(root, "fx2"); });
+        List<string> calls = new List<string>();
+        result.Show((UIEventListener.VoidDelegate)(go => calls.Add("close")));
+        result.ShowModel("", "Lin"); // no tip: the title shows instead
+        Assert.Equal("Lin", result.m_NameLabel.text);
+        Assert.True(On(root, "title") && On(root, "fx1") && On(root, "fx2"));
+        Assert.False(On(root, "tips"));
+        Ui.Click(root, "closeModel");
+        result.Close((UIMaster.CloseCallback)(b => { calls.Add("closed " + b); return true; }));
+        Ui.Frames(1);
+        Assert.Equal(new[] { "close", "closed False" }, calls);
+
+        GameObject model = Prefab("Model", "name:UILabel", "tip:UILabel");
+        UIModleShowComponent show = Open<UIModleShowComponent>(model, m => { m.m_textName = Get<UILabel>(model, "name"); m.m_textTip = Get<UILabel>(model, "tip"); });
+        show.SetName("Lin");
+        show.SetTip("New partner!");
+        Assert.Equal("New partner!", Ui.Text(model, "tip"));
+
+        GameObject pick = Prefab("HeroSelect", "close:UIButton");
+        UIHeroSelect select = Open<UIHeroSelect>(pick, s => s.m_close = Get<UIButton>(pick, "close"));
+        int clicks = 0;
+        select.Show((EventDelegate.Callback)(() => clicks++));
+        Ui.Click(pick, "close");
+        Assert.Equal(1, clicks);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J34_Skills_SlotsShowLockLevelAndCost()
+    {
+        List<string> specs = new List<string> { "add:UISprite+UIEventListener", "name:UILabel", "level:UILabel", "tips:UILabel", "able:UILabel",
+            "unable:UILabel", "gold:UISprite", "cond:UILabel", "desc:UILabel" };
+        for (int i = 1; i <= 4; i++) specs.AddRange(new[] { "Frame/Grid_skill/" + i + "/Icon:UISprite+UIEventListener",
+            "Frame/Grid_skill/" + i + "/Icon/icon:UITexture", "Frame/Grid_skill/" + i + "/Icon/Level:UILabel", "Frame/Grid_skill/" + i + "/Sprite" });
+        GameObject root = Prefab("Skills", specs.ToArray());
+        UISkillComponent skills = Open<UISkillComponent>(root, s => { s.m_add = Go(root, "add"); s.m_name = Get<UILabel>(root, "name");
+            s.m_level = Get<UILabel>(root, "level"); s.m_tips = Get<UILabel>(root, "tips"); s.m_ableAmount = Get<UILabel>(root, "able");
+            s.m_unableAmount = Get<UILabel>(root, "unable"); s.m_gold = Get<UISprite>(root, "gold"); s.m_condition = Get<UILabel>(root, "cond"); });
+        List<string> calls = new List<string>();
+        skills.Init(go => calls.Add("icon " + go.transform.parent.name), () => calls.Add("buy"), go => calls.Add("add"), new List<string> { "", "", "", " to open" });
+        var data = Enumerable.Range(0, 4).Select(i => new UISkillComponent.CSkillData { m_name = "S" + i, m_type = "Active", m_level = 3 + i * 10, m_cost = i == 1 ? 900u : 100u }).ToList();
+        skills.SetSkill(data, new UISkillComponent.PlayerInfo { level = 12, Money = 500 });
+
+        string slot = "Frame/Grid_skill/";
+        Assert.Equal("Lv.3", Ui.Text(root, slot + "1/Icon/Level"));
+        Assert.Equal("", Ui.Text(root, slot + "4/Icon/Level")); // level 40 needed
+        Assert.Equal(0f, Get<UITexture>(root, slot + "4/Icon/icon").color.r);
+        skills.SelData(3);
+        Assert.Equal("\n40 to open", skills.m_tips.text);
+        Assert.False(skills.m_add.activeSelf);
+        skills.SelData(0);
+        Assert.Equal("Lv.3", skills.m_level.text);
+        Assert.True(skills.m_add.activeSelf && skills.m_ableAmount.gameObject.activeSelf && !skills.m_unableAmount.gameObject.activeSelf);
+        Assert.True(On(root, slot + "1/Sprite") && !On(root, slot + "4/Sprite"));
+        skills.SelData(1); // costs more than the player has
+        Assert.True(skills.m_unableAmount.gameObject.activeSelf && !skills.m_ableAmount.gameObject.activeSelf);
+        skills.SelData(2); // level 23 is above the player's 12
+        Assert.Equal("uibtn2_disabled", skills.m_add.GetComponent<UISprite>().spriteName);
+        Ui.Click(root, slot + "2/Icon");
+        Ui.Click(root, "add");
+        Assert.Equal(new[] { "icon 2", "add" }, calls);
+        Assert.Empty(Host.Errors);
+    }
 }
