@@ -95,6 +95,7 @@ public class UISetFormationComponent : UIMaster
     public void StartTimer(EventDelegate.Callback _callBack)
     {
         m_callBack = _callBack;
+        m_timerNum = 30;
         NGUITools.SetActive(m_timer.gameObject, true);
         InvokeRepeating("OnTimer", 0, 1);
     }
@@ -106,8 +107,8 @@ public class UISetFormationComponent : UIMaster
     private void OnTimer()
     {
         m_timer.text = string.Format(LogicHelper.GetUIStringById("FACDUPRANK_TIMER"), m_timerNum);
-        // Post-decrement on a uint: at 0 the test passes and the value wraps to uint.MaxValue, so
-        // calling StartTimer again without a reset starts from that huge value.
+        // Post-decrement on a uint: at 0 the test passes and the value wraps to uint.MaxValue;
+        // StartTimer sets it back to 30.
         if (m_timerNum-- <= 0)
         {
             CancelInvoke("OnTimer");

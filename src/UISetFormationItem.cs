@@ -34,7 +34,7 @@ public class UISetFormationItem : MonoBehaviour
         m_bHL = _b;
         // The shared overlay shows for a highlight, a death or a defence, so each setter ORs its
         // flag with m_bHL.
-        m_diestate.gameObject.SetActive(m_bHL);
+        m_diestate.gameObject.SetActive(m_bHL || m_bDie || m_bDefend);
         NGUITools.SetActive(m_highlight.gameObject, m_bHL);
     }
 

@@ -48,7 +48,6 @@ public class UISetLeaderComponent : UIMaster  {
         // The callback from OnShow runs first on every selection, so OnShow must have run before
         // SetItemData selects a leader.
         _callBack();
-        // This flag position is only passed on; the flag itself is moved in SelLeader, at y 290.
         Vector3 _leaderFlagPos = new Vector3(go.transform.localPosition.x - 45, 235,0f);
         string _str = string.Empty;
         // Both skill text entries are read, so m_skills needs at least two elements.
@@ -86,6 +85,7 @@ public class UISetLeaderComponent : UIMaster  {
     public void ReFreshData(uint _selectIndex,string _DescStr,Vector3 _leaderFlagPos)
     {
         m_DescText.text = _DescStr;
+        m_leaderFlag.transform.localPosition = _leaderFlagPos;
         // Resets the scroll view holding the description so new text starts at the top.
         if(m_DescText.parent.gameObject.GetComponent<UIScrollView>() != null)
         {

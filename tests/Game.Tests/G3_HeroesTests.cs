@@ -550,4 +550,78 @@ public class G3_HeroesTests
         Assert.Equal(new[] { "icon 2", "add" }, calls);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J35_Leader_SelectingMovesFrameFlagAndGreysSkills()
+    {
+        List<string> specs = new List<string> { "start:UIButton", "mask:UIButton", "flag:UISprite", "descView:UIPanel+UIScrollView", "descView/desc:UILabel", "tip:UILabel" };
+        for (int i = 0; i < 3; i++) specs.AddRange(new[] { "i" + i + ":UISetLeaderItem+UIEventListener+BoxCollider", "i" + i + "/frame:UISprite" });
+        for (int i = 1; i <= 4; i++) specs.Add("skills/" + i + ":UITexture+UIEventListener");
+        GameObject root = Prefab("Leader", specs.ToArray());
+        UISetLeaderItem[] icons = Enumerable.Range(0, 3).Select(i => { UISetLeaderItem it = Get<UISetLeaderItem>(root, "i" + i);
+            it.m_Framel = Get<UISprite>(root, "i" + i + "/frame"); it.transform.localPosition = new Vector3(100 * i, 0, 0); return it; }).ToArray();
+        UISetLeaderComponent leader = Open<UISetLeaderComponent>(root, l => { l.m_btnStart = Get<UIButton>(root, "start"); l.m_mask = Get<UIButton>(root, "mask");
+            l.m_leaderFlag = Get<UISprite>(root, "flag"); l.m_DescText = Get<UILabel>(root, "descView/desc"); l.m_Tip = Get<UILabel>(root, "tip");
+            l.m_leaderIcons = icons; l.m_Skills = Enumerable.Range(1, 4).Select(i => Get<UITexture>(root, "skills/" + i)).ToArray(); });
+        List<string> calls = new List<string>();
+        leader.DownLoadImg = (i, img) => calls.Add(i + "=" + img);
+        leader.Show((EventDelegate.Callback)(() => calls.Add("mask")), (EventDelegate.Callback)(() => calls.Add("start")), " lv", (EventDelegate.Callback)(() => calls.Add("picked")));
+        var skills = Enumerable.Range(0, 2).Select(l => Enumerable.Range(0, 4).Select(i => new UISkillComponent.CSkillData { m_iconid = (uint)(100 * l + i), m_desc = "D" + i }).ToList()).ToList();
+        leader.SetItemData(new List<UISetLeaderComponent.LeaderIconData> {
+            new UISetLeaderComponent.LeaderIconData(1, 21, 3, 2, new[] { "Rally", "" }, 30),
+            new UISetLeaderComponent.LeaderIconData(2, 22, 4, 1, new[] { "", "" }, 5) }, skills);
+
+        Assert.Equal("Rally", leader.m_DescText.text);
+        Assert.True(icons[0].m_Framel.gameObject.activeSelf && !icons[1].m_Framel.gameObject.activeSelf);
+        Assert.Equal(new Vector3(-45, 290, 0), leader.m_leaderFlag.transform.localPosition);
+        Assert.Equal(new[] { true, true, true, false }, leader.m_Skills.Select(s => s.color.r > 0));
+
+        calls.Clear();
+        Ui.Click(icons[1].gameObject);
+        Assert.Equal("NOLEADERSK", leader.m_DescText.text); // a leader without skill text
+        Assert.True(icons[1].m_Framel.gameObject.activeSelf && !icons[0].m_Framel.gameObject.activeSelf);
+        Assert.Equal(55f, leader.m_leaderFlag.transform.localPosition.x);
+        Assert.Equal(1u, leader.m_selectIndex);
+        Assert.Equal(new[] { true, true, false, false }, leader.m_Skills.Select(s => s.color.r > 0));
+        Press(leader.m_Skills[2].gameObject, true);
+        Assert.Equal("D2\n[ff0000](11 lv)[-]", leader.m_Tip.text);
+        Press(leader.m_Skills[2].gameObject, false);
+        Assert.False(leader.m_Tip.gameObject.activeSelf);
+        Ui.Click(root, "start");
+        Assert.Equal(new[] { "picked", "0=100", "1=101", "2=102", "3=103", "start" }, calls);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J36_Formation_TimerCountsDownAndRestarts_OverlayKeepsDeadHeroes()
+    {
+        GameObject root = Prefab("Formation", "timer:UILabel");
+        Go(root, "timer").SetActive(false);
+        UISetFormationComponent formation = Open<UISetFormationComponent>(root, f => f.m_timer = Get<UILabel>(root, "timer"));
+        int expired = 0;
+        formation.StartTimer(() => expired++);
+        Ui.Frames(1);
+        Assert.True(formation.m_timer.gameObject.activeSelf);
+        Assert.Equal("T30", formation.m_timer.text);
+        Host.RunSeconds(10f);
+        Assert.Equal("T20", formation.m_timer.text);
+        Host.RunSeconds(21f);
+        Assert.Equal("T0", formation.m_timer.text);
+        Assert.Equal(1, expired);
+        formation.StartTimer(() => expired++);
+        Ui.Frames(1);
+        Assert.Equal("T30", formation.m_timer.text);
+
+        GameObject item = Prefab("Hero", "hl:UISprite", "die:UISprite", "dieLabel:UILabel");
+        UISetFormationItem hero = Open<UISetFormationItem>(item, h => { h.m_highlight = Get<UISprite>(item, "hl");
+            h.m_diestate = Get<UISprite>(item, "die"); h.m_dielabel = Get<UILabel>(item, "dieLabel"); });
+        hero.SetDieState(true);
+        hero.HightLightSel(true);
+        Assert.True(On(item, "hl") && On(item, "die"));
+        hero.HightLightSel(false);
+        Assert.True(On(item, "die") && On(item, "dieLabel") && !On(item, "hl"));
+        hero.SetDieState(false);
+        Assert.False(On(item, "die"));
+        Assert.Empty(Host.Errors);
+    }
 }
