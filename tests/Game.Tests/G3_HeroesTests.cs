@@ -624,4 +624,78 @@ public class G3_HeroesTests
         Assert.False(On(item, "die"));
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void J37_GodBless_ShowsNextRankProgressCostAndCritical()
+    {
+        GameObject root = Prefab("Bless", "bless", "bless10", "mask", "cur:UISprite", "curQ:UISprite", "curName:UILabel", "stars:UIStarLv+UIGrid",
+            "stars/s1", "stars/s2", "stars/s3", "next:UISprite", "nextQ:UISprite", "nextName:UILabel", "bar:UISlider", "bar/ForeGround:UISprite",
+            "value:UILabel", "tip:UILabel", "skill:UILabel", "skillDesc:UILabel", "arr", "cost:UISprite", "costQ:UISprite", "cost0:UILabel",
+            "cost1:UILabel", "cri:TweenAlpha+TweenPosition+TweenScale");
+        Go(root, "cri").SetActive(false);
+        UIStarLv stars = Get<UIStarLv>(root, "stars");
+        stars.m_stars = new[] { Go(root, "stars/s1"), Go(root, "stars/s2"), Go(root, "stars/s3") }; stars.m_grid = Get<UIGrid>(root, "stars");
+        UIGodBlessComponent bless = Open<UIGodBlessComponent>(root, b => { b.m_btnBless = Go(root, "bless"); b.m_btnBless_ten = Go(root, "bless10");
+            b.mask = Go(root, "mask"); b.m_CurIcon = Get<UISprite>(root, "cur"); b.m_CurQuality = Get<UISprite>(root, "curQ"); b.m_CurName = Get<UILabel>(root, "curName");
+            b.m_Star = new[] { stars, stars }; b.m_NextIcon = Get<UISprite>(root, "next"); b.m_NextQuality = Get<UISprite>(root, "nextQ");
+            b.m_NextName = Get<UILabel>(root, "nextName"); b.m_BlessSlider = Go(root, "bar"); b.m_BlessValue = Get<UILabel>(root, "value");
+            b.m_Tip = Get<UILabel>(root, "tip"); b.m_SkillName = Get<UILabel>(root, "skill"); b.m_SkillDesc = Get<UILabel>(root, "skillDesc");
+            b.m_arr = Go(root, "arr"); b.m_CostIcon = Get<UISprite>(root, "cost"); b.m_CostQuality = Get<UISprite>(root, "costQ");
+            b.m_CostValue = new[] { Get<UILabel>(root, "cost0"), Get<UILabel>(root, "cost1") }; b.m_CriEffect = Go(root, "cri"); });
+        List<string> calls = new List<string>();
+        UIEventListener.VoidDelegate on = go => calls.Add(go.name);
+        bless.Show(on, on, on);
+        bless.SetPartnerData(new UIGodBlessComponent.BlessData { m_curIconID = 21, m_curColor = 3, m_curName = "Lin", m_nextIconID = 22, m_nextColor = 4,
+            m_nextName = "Lin+1", m_curBlessValue = 30, m_needBlessValue = 120, m_star = 2, m_skillName = "Whirl" });
+        bless.SetCostData(601, 2, new[] { "5/10", "200" }, false);
+
+        Assert.Equal("icon_22", bless.m_NextIcon.spriteName);
+        Assert.Equal("uibox_quality03", bless.m_CurQuality.spriteName);
+        Assert.Equal("30/120", bless.m_BlessValue.text);
+        Assert.Equal(0.25f, Get<UISlider>(root, "bar").value, 3);
+        Assert.True(On(root, "bar/ForeGround"));
+        Assert.True(On(root, "stars/s2") && !On(root, "stars/s3"));
+        Assert.Equal(new[] { "5/10", "200" }, bless.m_CostValue.Select(l => l.text));
+        Assert.Equal("uibox_itemquality02", bless.m_CostQuality.spriteName);
+        Ui.Click(bless.m_btnBless_ten);
+        Ui.Click(bless.mask);
+        Assert.Equal(new[] { "bless10", "mask" }, calls);
+
+        bless.ShowCriEffect(0); // no critical hit: nothing shows
+        Assert.False(bless.m_CriEffect.activeSelf);
+        bless.ShowCriEffect(2);
+        Assert.True(bless.m_CriEffect.activeSelf);
+        Host.RunSeconds(1.5f);
+        Assert.False(bless.m_CriEffect.activeSelf);
+
+        bless.SetLevelMaxUIData(new UIGodBlessComponent.BlessData { m_curIconID = 22, m_curColor = 4, m_curName = "Lin+1" }, "MAX");
+        Assert.Equal("MAX", bless.m_BlessValue.text);
+        Assert.Equal(1f, Get<UISlider>(root, "bar").value);
+        Assert.False(On(root, "arr") || On(root, "next"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void J38_SpiritHealer_ShowsTextsCostAndButtons()
+    {
+        GameObject root = Prefab("Healer", "ok:UIButton", "ok/Label:UILabel", "back:UIButton", "back/Label:UILabel", "cost:UILabel", "costLabel:UILabel", "label:UILabel");
+        UISpiritHealerComponent healer = Open<UISpiritHealerComponent>(root, h => { h.m_ok = Get<UIButton>(root, "ok"); h.m_back = Get<UIButton>(root, "back");
+            h.m_cost = Get<UILabel>(root, "cost"); h.m_costLabel = Get<UILabel>(root, "costLabel"); h.m_label = Get<UILabel>(root, "label"); });
+        List<string> calls = new List<string>();
+        healer.Show((EventDelegate.Callback)(() => calls.Add("ok")), (EventDelegate.Callback)(() => calls.Add("back")),
+            new List<string> { "Heal", "Later", "Revive all heroes?", "Cost:" }, 50u);
+        Assert.True(root.activeSelf);
+        Assert.Equal("Heal", Ui.Text(root, "ok/Label"));
+        Assert.Equal("Later", Ui.Text(root, "back/Label"));
+        Assert.Equal("Revive all heroes?", healer.m_label.text);
+        Assert.Equal("Cost:", healer.m_costLabel.text);
+        Assert.Equal("50", healer.m_cost.text);
+        Ui.Click(root, "ok");
+        Ui.Click(root, "back");
+        healer.Close((UIMaster.CloseCallback)(b => { calls.Add("closed " + b); return true; }));
+        Ui.Frames(1);
+        Assert.Equal(new[] { "ok", "back", "closed False" }, calls);
+        Assert.False(root.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
 }
