@@ -181,7 +181,7 @@ public class UICharPanel : UIMaster
     protected override IEnumerator OnStart()
     {
         if (m_args != null)
-        { }
+        { StartCoroutine(showChar()); }
         StartCoroutine(Init1());
         StartCoroutine(ResetData());
         yield return new WaitForSeconds(0.3f);

@@ -41,6 +41,7 @@ public class UISetFormationComponent : UIMaster
     private System.Collections.IEnumerator ShowGuide()
     {
         yield return new WaitForSeconds(3.0f);
+        m_delegateShowGuide();
     }
 
     public delegate void delegateShowGuide();
@@ -53,7 +54,7 @@ public class UISetFormationComponent : UIMaster
     }
 
     /// <summary>
-    /// The coroutine only waits three seconds and changes nothing.
+    /// The guide delegate is called three seconds after the first show.
     /// </summary>
     protected override IEnumerator OnStart()
     {

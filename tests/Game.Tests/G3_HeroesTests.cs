@@ -281,7 +281,7 @@ public class G3_HeroesTests
         UICharPanel panel = CharPanel(root, calls);
         panel.InitRolePartnerList(Guids('a', 'b', 'c'));
         Host.RunSeconds(0.4f);
-        Assert.Equal(new[] { "reset a", "guide" }, calls);
+        Assert.Equal(new[] { "book", "reset a", "guide" }, calls);
         Assert.Equal("Fury", panel.m_badgeSkill.text);
         Assert.True(panel.m_RightArrow.gameObject.activeSelf);
         Press(panel.m_btnPopSkillTip, true);
@@ -547,13 +547,16 @@ public class G3_HeroesTests
         GameObject root = Prefab("Formation", "timer:UILabel");
         Go(root, "timer").SetActive(false);
         UISetFormationComponent formation = Open<UISetFormationComponent>(root, "m_timer=timer");
-        int expired = 0;
+        int expired = 0, guide = 0;
+        formation.m_delegateShowGuide = () => guide++;
+        formation.Show();
         formation.StartTimer(() => expired++);
         Ui.Frames(1);
         Assert.True(formation.m_timer.gameObject.activeSelf);
         Assert.Equal("T30", formation.m_timer.text);
         Host.RunSeconds(10f);
         Assert.Equal("T20", formation.m_timer.text);
+        Assert.Equal(1, guide);
         Host.RunSeconds(21f);
         Assert.Equal("T0", formation.m_timer.text);
         Assert.Equal(1, expired);
