@@ -116,6 +116,12 @@ public class G3_HeroesTests
         Assert.Equal(-255f, Go(root, "Container/Sprite").transform.localPosition.x);
         Ui.Click(tip.m_BtnClose);
         Assert.Equal(1, closed);
+        // A totem, as the caller marks it in m_itemType: its own atlas, and no equip question.
+        tip.m_itemType = UIMaterialTip.ItemType.Totem;
+        tip.m_delegateCanEquip = null;
+        tip.SetUIData(new UIMaterialTip.ItemData(Guid.NewGuid(), 5, "Wolf", "Atk 9", "", 801, 4, 1, 1), UIMaterialTip.UIState.OK, 7);
+        Assert.Equal("Atlas_Totem", tip.m_Item.atlas.name);
+        Assert.True(tip.m_BtnOK.activeSelf && !tip.m_BtnEquip.activeSelf);
 
         // The merge tree under the tip: one dropped line per material.
         GameObject tree = Prefab("Tree", "vertical:UISprite", "horizontal:UISprite", "branch/vertical_branch:UISprite");
