@@ -345,6 +345,29 @@ public class G3_HeroesTests
     }
 
     [Fact]
+    public void J30_Character_HeadClicksUpgradeGlowAndStars()
+    {
+        GameObject root = Prefab("Character", "platform:UIEventListener+TweenAlpha", "stars:UIStarLv+UIGrid");
+        UIStarLv stars = Fill(Get<UIStarLv>(root, "stars"), root, "m_grid=stars");
+        stars.m_stars = new[] { Ui.Path(root, "stars/s1"), Ui.Path(root, "stars/s2") };
+        UICharacterComponent view = Open<UICharacterComponent>(root, "m_HeadIcon1=head1:UISprite", "m_HeadIcon2=head2:UISprite",
+            "m_LevelUp=levelUp:UISprite", "m_Platform=platform", "m_Star=stars", "m_UpgradeEffect1=fx1", "m_UpgradeEffect2=fx2");
+        List<string> calls = new List<string>();
+        UIEventListener.VoidDelegate on = go => calls.Add(go.name);
+        view.Show(on, on, on);
+        view.ActiveUpgrade(false);
+        view.SetStar(1);
+        view.ShowUpgradeEffect(false);
+        Ui.Click(root, "head2");
+        Ui.Click(root, "levelUp");
+        Assert.Equal(new[] { "head2", "levelUp" }, calls);
+        Assert.False(Get<TweenAlpha>(root, "platform").enabled);
+        Assert.True(On(root, "stars/s1") && !On(root, "stars/s2"));
+        Assert.False(On(root, "fx1") || On(root, "fx2"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void J31_RankUp_ResultShowsBeforeAfterAndAttributeRows()
     {
         GameObject root = Prefab("Result", "attrs:UIPanel+UIScrollView+UIUpRankAtrrGrid", "attrs/grid:UIGrid", "attrs/grid/property/before:UILabel",
