@@ -227,6 +227,14 @@ public class G3_HeroesTests
         Assert.Equal("Atk 50", Ui.Text(tipRoot, c + "attribute"));
         Assert.Equal("1301", Get<UISprite>(tipRoot, c + "Icon").spriteName);
         Assert.True(On(tipRoot, c + "require"));
+
+        // A utensil piece: a missing item leaves the tile as it was.
+        GameObject piece = Prefab("Piece");
+        UIGodUtensilItem part = Open<UIGodUtensilItem>(piece, "m_quality=q:UISprite", "m_item=item:UISprite");
+        part.SetItemData(new UIGodUtensilItem.ItemData(5, 901, 4, 2));
+        part.SetItemData(null);
+        Assert.Equal("uibox_sqquality04", part.m_quality.spriteName);
+        Assert.Equal("901", part.m_item.spriteName);
         Assert.Empty(Host.Errors);
     }
 
