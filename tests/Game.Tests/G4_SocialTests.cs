@@ -7,8 +7,10 @@ using UnityEngine;
 using Xunit;
 using static CustomData_ZX;
 
-public class G4_SocialTests
+public class G4_SocialTests : IDisposable
 {
+    public void Dispose() { LogicHelper.GetUIString = null; UILogicHelper.m_delegateGetAtlasByName = null; }
+
     static GameObject Scene(string name, params string[] specs)
     {
         GameObject root = Ui.Make(name, specs);
