@@ -1,7 +1,9 @@
 // The tests' one helper: plays the engine's part for a screen. It builds the part of a prefab's hierarchy
 // that a test touches, from child paths with the components they carry, and delivers NGUI input.
 using System;
+using System.Collections;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -44,14 +46,48 @@ static class Ui
         return t.gameObject;
     }
 
+    /// <summary>Adds script T to go as a prefab holds it: its public fields are filled before Awake runs,
+    /// each spec "field=path" (paths under go, built as Build does: "m_icon=Icon:UISprite"; "a,b" for an
+    /// array or list; "field=" for go itself) with the object there or its component of the field's type,
+    /// added where missing; then fill sets the rest.</summary>
+    public static T Add<T>(GameObject go, Action<T> fill, params string[] fields) where T : Component
+    {
+        bool was = go.activeSelf;
+        go.SetActive(false);
+        T c = go.AddComponent<T>();
+        foreach (string[] kv in fields.Select(f => f.Split('=')))
+        {
+            FieldInfo f = typeof(T).GetField(kv[0]);
+            Type t = f.FieldType, e = t.IsArray ? t.GetElementType() : t.IsGenericType ? t.GetGenericArguments()[0] : t;
+            object[] v = kv[1].Split(',').Select(spec =>
+            {
+                GameObject at = Path(Build(go, spec), spec.Split(':')[0]);
+                return e == typeof(GameObject) ? at : (object)(at.GetComponent(e) ?? at.AddComponent(e));
+            }).ToArray();
+            if (t.IsArray) { Array a = Array.CreateInstance(e, v.Length); v.CopyTo(a, 0); f.SetValue(c, a); }
+            else if (t.IsGenericType) { IList l = (IList)Activator.CreateInstance(t); foreach (object o in v) l.Add(o); f.SetValue(c, l); }
+            else f.SetValue(c, v[0]);
+        }
+        if (fill != null) fill(c);
+        go.SetActive(was);
+        return c;
+    }
+
+    public static T Add<T>(GameObject go, params string[] fields) where T : Component { return Add<T>(go, null, fields); }
+
     public static T Get<T>(GameObject root, string path) { return root.transform.Find(path).GetComponent<T>(); }
 
     public static string Text(GameObject root, string path) { return Get<UILabel>(root, path).text; }
+
+    public static bool On(GameObject root, string path) { return root.transform.Find(path).gameObject.activeSelf; }
 
     /// <summary>Delivers a click to the object as NGUI's camera does.</summary>
     public static void Click(GameObject go) { UICamera.Notify(go, "OnClick", null); }
 
     public static void Click(GameObject root, string path) { Click(root.transform.Find(path).gameObject); }
+
+    /// <summary>Delivers a press (true) or its release (false) as NGUI's camera does.</summary>
+    public static void Press(GameObject go, bool pressed) { UICamera.Notify(go, "OnPress", pressed); }
 
     public static void Frames(int count) { for (int i = 0; i < count; i++) Host.Frame(); }
 
