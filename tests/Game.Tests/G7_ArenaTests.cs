@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static CustomData_ZX;
@@ -16,29 +15,6 @@ public class G7_ArenaTests
         LogicHelper.GetUIString = k => "#" + k;
         UILogicHelper.m_delegateGetAtlasByName = n => new GameObject(n).AddComponent<UIAtlas>();
         return new List<string>();
-    }
-
-    /// Adds T as a prefab instance gets it: fields filled ("field=path,path", the field's component added
-    /// where missing) before Awake and OnEnable run.
-    static T Add<T>(GameObject root, params string[] specs) where T : Component
-    {
-        root.SetActive(false);
-        T c = root.AddComponent<T>();
-        foreach (string spec in specs)
-        {
-            string[] kv = spec.Split('=');
-            FieldInfo f = typeof(T).GetField(kv[0]);
-            Type t = f.FieldType, el = t.IsArray ? t.GetElementType() : t;
-            object[] v = kv[1].Split(',').Select(p =>
-            {
-                GameObject go = Ui.Path(root, p);
-                return el == typeof(GameObject) ? go : el == typeof(Transform) ? go.transform : (object)(go.GetComponent(el) ?? go.AddComponent(el));
-            }).ToArray();
-            if (t.IsArray) { Array a = Array.CreateInstance(el, v.Length); Array.Copy(v, a, v.Length); f.SetValue(c, a); }
-            else f.SetValue(c, v[0]);
-        }
-        root.SetActive(true);
-        return c;
     }
 
     /// "L0,L1,…": n paths for an array field.
@@ -60,8 +36,6 @@ public class G7_ArenaTests
 
     static IconData Hero(uint id, uint lv) { return new IconData(0, id, 2, EIconType.MONSTER, lv); }
 
-    static bool On(GameObject root, string path) { return root.transform.Find(path).gameObject.activeSelf; }
-
     static string[] Texts(GameObject root, string prefix, params string[] paths) { return paths.Select(p => Ui.Text(root, prefix + p)).ToArray(); }
 
     /// The arena screen after Init, with its three challenger slots; strList[21] holds the next-tier template.
@@ -74,7 +48,7 @@ public class G7_ArenaTests
                 .Select(p => "Ch/" + i + "/" + p));
         foreach (string icon in "Our0 Our1 Our2 Our3 Enemy0 Enemy1 Enemy2 Enemy3 Player".Split(' ')) specs.AddRange(Icon(icon));
         root = Ui.Make("Arena", specs.ToArray());
-        UIArenaComponent ui = Add<UIArenaComponent>(root, "widChalleng=Ch", "labs=" + Seq("L", 27), "btns=" + Seq("B", 6), "m_our=" + Seq("Our", 4),
+        UIArenaComponent ui = Ui.Add<UIArenaComponent>(root, "widChalleng=Ch", "labs=" + Seq("L", 27), "btns=" + Seq("B", 6), "m_our=" + Seq("Our", 4),
             "iconList=" + Seq("Enemy", 4), "sptPlayerHead=Player", "m_tishi_weishagnbang=NoRank", "labWeekInfo=Week", "btnClose=Close", "labTitle=Title");
         Hashtable calls = new Hashtable();
         foreach (string k in "Change BattleRecords Exchange RankList ChangeOhter Close Mask Challenge HeadImg".Split(' ')) calls[k] = Say(got, k);
@@ -105,7 +79,7 @@ public class G7_ArenaTests
 
         Assert.Equal(new[] { "s0", "s18", "s17", "s23" }, new[] { Ui.Text(root, "L0"), ui.labTitle.text, ui.labWeekInfo.text, Ui.Text(root, "Ch/1/Info/RankValue1") });
         Assert.Equal(new[] { "Ann", "Lv.30", "4800", "12" }, Texts(root, "Ch/0/Info/", "Name", "Level/LevelNum", "FightPowerValue", "RankValue"));
-        Assert.True(On(root, "Ch/1") && !On(root, "Ch/2") && On(root, "Our1") && !On(root, "Our2"));
+        Assert.True(Ui.On(root, "Ch/1") && !Ui.On(root, "Ch/2") && Ui.On(root, "Our1") && !Ui.On(root, "Our2"));
         Assert.Equal("icon_7", Ui.Get<UISprite>(root, "Ch/0/Head/HeadImg/icon").spriteName);
         // 700 points lie in the 500–999 bracket; the next bracket starts at 1000; rank 15 shows as A1A5
         Assert.Equal(new[] { "700", "s20", "11", "21", "31", "12", "Next tier at [3E89C7]1000[-]", "A1A5" },
@@ -138,7 +112,7 @@ public class G7_ArenaTests
         for (int r = 0; r < 4; r++) specs.AddRange(RankRow("Frame/Scroll View/Grid/0" + r + "/"));
         root = Ui.Make("ArenaRank", specs.ToArray());
         Ui.Get<UIGrid>(root, "Frame/Scroll View/Grid").cellHeight = 100;
-        UIArenaRankComponent ui = Add<UIArenaRankComponent>(root, "labs=" + Seq("L", 13), "iconItems=Item0,Item1", "btnClose=Close",
+        UIArenaRankComponent ui = Ui.Add<UIArenaRankComponent>(root, "labs=" + Seq("L", 13), "iconItems=Item0,Item1", "btnClose=Close",
             "labTitle=Title", "m_scroll=Frame/Scroll View/Grid");
         ui.Init(new Hashtable { { "Close", Say(got, "close") } }, new List<string> { "Rank", "Points", "Stone", "Next at %d", "Team", "Ranking", "Time" });
         return ui;
@@ -166,7 +140,7 @@ public class G7_ArenaTests
         Assert.Equal(new[] { "bgA", "9", "tagA" }, new[] { "Sprite", "icon", "tag" }.Select(p => Ui.Get<UISprite>(root, "Item0/" + p).spriteName));
         Assert.Equal(new[] { "A1", "P0", "1000", "Lv.30" }, Texts(grid, "0/0/", "RankNum", "BG/Name", "BG/Rank", "BG/Level/lvTextValue"));
         Assert.Equal(new[] { "4", "P3" }, Texts(grid, "3/0/", "RankNum", "BG/Name"));
-        Assert.True(On(grid, "0/0/Formation/1") && !On(grid, "0/0/Formation/2"));
+        Assert.True(Ui.On(grid, "0/0/Formation/1") && !Ui.On(grid, "0/0/Formation/2"));
 
         // the player drags the list up two rows: the two top rows come round as lines 4 and 5
         Ui.Get<UIScrollView>(root, "Frame/Scroll View").MoveRelative(new Vector3(0, 200, 0));
@@ -190,10 +164,10 @@ public class G7_ArenaTests
         // top bracket: no next tier; closed season: the second tip; rank 0: the "not ranked" text instead of the number
         arena.SetEnemy(0, 1200, ann, Brackets());
         Assert.Equal(new[] { "s22", "12", "s23" }, new[] { arena.labs[21].text, arena.labs[22].text, arena.m_tishi_weishagnbang.text });
-        Assert.True(!On(root, "L24") && !On(root, "L8") && On(root, "NoRank"));
+        Assert.True(!Ui.On(root, "L24") && !Ui.On(root, "L8") && Ui.On(root, "NoRank"));
         arena.SetEnemy(15, 700, ann, Brackets(), 1);
         Assert.Equal("Next tier at [3E89C7]1000[-]", arena.labs[24].text);
-        Assert.True(On(root, "L24") && On(root, "L8") && !On(root, "NoRank"));
+        Assert.True(Ui.On(root, "L24") && Ui.On(root, "L8") && !Ui.On(root, "NoRank"));
 
         UIArenaRankComponent rank = ArenaRank(got, out root);
         var tiers = new[] { 1u, 11u }.Select(b => new UIArenaRankComponent.RewardInfo { m_beginRank = b, m_endRank = b + 9, m_maxStage = 3 }).ToList();
@@ -203,14 +177,14 @@ public class G7_ArenaTests
         // rank 15, 100 points: stage 0 of the second tier gives no stones; no players leaves the rows as they are
         rank.SetRankList(null, 15, 100, tiers);
         Assert.Equal(new[] { "15", "100", "11", "Next at [FDA63B]500[-]" }, new[] { 1, 3, 5, 8 }.Select(i => rank.labs[i].text));
-        Assert.True(!On(root, "Item0") && !On(root, "L4/LabStoneNum"));
+        Assert.True(!Ui.On(root, "Item0") && !Ui.On(root, "L4/LabStoneNum"));
         Assert.Equal("Time", Ui.Text(root, "Frame/Scroll View/Grid/00/0/BG/RankLabel"));
         // more points later: the stone reward shows again and the next stage follows; the last stage has no next one
         rank.SetRankList(null, 5, 600, tiers);
         Assert.Equal(new[] { "2", "x1", "Next at [FDA63B]1000[-]" }, new[] { rank.labs[5].text, Ui.Text(root, "L4/LabStoneNum"), rank.labs[8].text });
-        Assert.True(On(root, "Item0") && On(root, "L4/LabStoneNum"));
+        Assert.True(Ui.On(root, "Item0") && Ui.On(root, "L4/LabStoneNum"));
         rank.SetRankList(null, 5, 1000, tiers);
-        Assert.False(On(root, "L8"));
+        Assert.False(Ui.On(root, "L8"));
         Assert.Empty(Host.Errors);
     }
 
@@ -224,7 +198,7 @@ public class G7_ArenaTests
                 .Select(p => "Scroll/Grid/" + r + "/0/" + p)));
         GameObject root = Ui.Make("Records", specs.ToArray());
         GameObject grid = Ui.Path(root, "Scroll/Grid");
-        UIBattleRecordComponent ui = Add<UIBattleRecordComponent>(root, "btnClose=Close", "m_scroll=Scroll/Grid", "labTitle=Title");
+        UIBattleRecordComponent ui = Ui.Add<UIBattleRecordComponent>(root, "btnClose=Close", "m_scroll=Scroll/Grid", "labTitle=Title");
 
         ui.Show(new List<string> { "Records" }, (UIEventListener.VoidDelegate)(go => got.Add("close")));
         var fights = new[] { "Ann", "Bob", "Cid" }.Select((n, i) => new UIBattleRecordComponent.ItemData { m_Name = n, m_icon = Hero(7u + (uint)i, 30),
@@ -237,7 +211,7 @@ public class G7_ArenaTests
         Assert.Equal(new[] { "ui_winflag", "ui_failflag", "icon_8" }, new[] { "0/0/SptFlag", "1/0/SptFlag", "1/0/Head/icon" }
             .Select(p => Ui.Get<UISprite>(grid, p).spriteName));
         Assert.Equal("Cid", Ui.Text(grid, "2/0/BG/Name"));
-        Assert.False(On(grid, "3"));
+        Assert.False(Ui.On(grid, "3"));
         // an empty answer leaves the rows as they are
         ui.BindUI(new List<UIBattleRecordComponent.ItemData>(), null);
         Assert.Equal("Ann", Ui.Text(grid, "0/0/BG/Name"));
@@ -263,7 +237,7 @@ public class G7_ArenaTests
         new GameObject("Atlas_Items(Clone)").AddComponent<UIAtlas>();
         UIAtlas buttons = new GameObject("UIButton(Clone)").AddComponent<UIAtlas>();
         GameObject grid = Ui.Path(root, "Scroll/Grid");
-        UIBillboardComponent ui = Add<UIBillboardComponent>(root, "labs=" + Seq("L", 31), "listener=Tabs/1,Tabs/2,B2,B3,B4",
+        UIBillboardComponent ui = Ui.Add<UIBillboardComponent>(root, "labs=" + Seq("L", 31), "listener=Tabs/1,Tabs/2,B2,B3,B4",
             "sortFilter=F/1,F/2,F/3,F/11,F/12,F/13", "rewards=" + Seq("R", 5), "tags=Tag0,Tag1", "btnClose=Close", "m_scroll=Scroll/Grid", "labTitle=Title");
         ui.m_scroll.m_scrollView = Ui.Get<UIScrollView>(root, "Scroll");
         NGUITools.SetActive(Ui.Path(root, "Tabs/1/Off"), false);
@@ -285,24 +259,24 @@ public class G7_ArenaTests
         for (int i = 0; i < 5; i++) list.Add(new UIBillboardComponent.SortData(Guid.NewGuid(), "N" + i, 7, 2, 30, 9000u - 1000u * (uint)i, true, i < 3 ? 1u : 2u));
 
         Ui.Click(root, "Tabs/2");
-        Assert.True(On(root, "Tabs/2/On") && !On(root, "Tabs/1/On") && On(root, "Tag1") && !On(root, "Tag0"));
+        Assert.True(Ui.On(root, "Tabs/2/On") && !Ui.On(root, "Tabs/1/On") && Ui.On(root, "Tag1") && !Ui.On(root, "Tag0"));
         Assert.False(Ui.Get<Collider>(root, "Tabs/2").enabled);
         Assert.Equal(new[] { "b0", "b3", "b4", "3", "b6:", "4200", "100", "2" }, new[] { ui.labTitle.text }.Concat(new[] { 3, 4, 13, 22, 23, 15, 16 }
             .Select(i => ui.labs[i].text)));
-        Assert.True(On(root, "R4") && !On(root, "L27") && On(root, "L22"));
+        Assert.True(Ui.On(root, "R4") && !Ui.On(root, "L27") && Ui.On(root, "L22"));
         Assert.Equal(new[] { "ui_gem", "501" }, new[] { ui.rewards[0].spriteName, ui.rewards[1].spriteName });
         Assert.Same(buttons, ui.rewards[0].atlas);
         Assert.Equal(new[] { "N0", "b6:9000" }, Texts(grid, "0/0/NormalRank/", "Name", "Desc"));
         Assert.Equal(new[] { "frist", "secend" }, new[] { "0", "1" }.Select(r => Ui.Get<UISprite>(grid, r + "/0/MingCi").spriteName));
         Assert.Equal(new[] { "4", "6000" }, Texts(grid, "3/0/", "RankNum", "NormalRank/num"));
-        Assert.True(!On(grid, "3/0/MingCi") && !On(grid, "3/0/NormalRank/Desc"));
+        Assert.True(!Ui.On(grid, "3/0/MingCi") && !Ui.On(grid, "3/0/NormalRank/Desc"));
 
         // back to the first tab, whose answer is a shorter list and a rank past 100: the gap to the last entry shows
         list.RemoveRange(2, 3);
         Ui.Click(root, "Tabs/1");
         Assert.Equal(new[] { "150", "b3:", "4200", "3800 behind, top 2" }, new[] { 10, 25, 26, 27 }.Select(i => ui.labs[i].text));
-        Assert.True(On(root, "L27") && !On(root, "R4") && !On(root, "L22"));
-        Assert.True(On(grid, "1") && !On(grid, "2") && !On(grid, "3"));
+        Assert.True(Ui.On(root, "L27") && !Ui.On(root, "R4") && !Ui.On(root, "L22"));
+        Assert.True(Ui.On(grid, "1") && !Ui.On(grid, "2") && !Ui.On(grid, "3"));
 
         ui._rewardRuleList = new List<UIBillboardComponent.RewardRule> { new UIBillboardComponent.RewardRule { m_rank = 1, m_diamond = 500, m_items = new uint[] { 501, 3 } },
             new UIBillboardComponent.RewardRule { m_rank = 2, m_gold = 800, m_items = new uint[0] } };
@@ -322,7 +296,7 @@ public class G7_ArenaTests
     {
         List<string> got = Logic();
         GameObject root = Ui.Make("Reset", "Ok:UISprite", "Cancel:UIEventListener", "Hp:UISlider");
-        UIResetComponent ui = Add<UIResetComponent>(root, "m_btnOK=Ok", "m_btnCancel=Cancel", "currentHonor=Cur", "costHonor=Cost", "bossHP=Hp");
+        UIResetComponent ui = Ui.Add<UIResetComponent>(root, "m_btnOK=Ok", "m_btnCancel=Cancel", "currentHonor=Cur", "costHonor=Cost", "bossHP=Hp");
         ui.m_delegateBtnOK = () => got.Add("ok");
         ui.m_delegateBtnCancel = () => got.Add("cancel");
 
@@ -339,7 +313,7 @@ public class G7_ArenaTests
     static UIMessageBoxComponent MessageBox(out GameObject root)
     {
         root = Ui.Make("MessageBox", "B0:UIButton", "B1:UIButton", "B2:UIButton", "B3:UIButton");
-        return Add<UIMessageBoxComponent>(root, "m_title=Title", "m_content=Content", "m_button=B0,B1,B2,B3", "m_buttonStr=B0/L,B1/L,B2/L");
+        return Ui.Add<UIMessageBoxComponent>(root, "m_title=Title", "m_content=Content", "m_button=B0,B1,B2,B3", "m_buttonStr=B0/L,B1/L,B2/L");
     }
 
     [Fact]
@@ -357,7 +331,7 @@ public class G7_ArenaTests
         Ui.Frames(2);
 
         Assert.Equal(new[] { "Leave?", "Your team stays.", "Yes", "Yes", "No" }, new[] { box.m_title, box.m_content }.Concat(box.m_buttonStr).Select(l => l.text));
-        Assert.True(!On(root, "B0") && On(root, "B1") && On(root, "B2"));
+        Assert.True(!Ui.On(root, "B0") && Ui.On(root, "B1") && Ui.On(root, "B2"));
         Assert.False(root.activeSelf);
         Assert.Equal(new[] { "yes", "no", "more", "closed False" }, got);
 
@@ -366,7 +340,7 @@ public class G7_ArenaTests
         box = MessageBox(out root);
         box.SetMessageBoxType(UIMessageBoxComponent.EType.OK, "OK");
         box.Show(Say(got, "ok"), Say(got, "no"), 3u, (UIMaster.CloseCallback)(b => { got.Add("auto " + b); return true; }), Say(got, "more"));
-        Assert.True(On(root, "B0") && !On(root, "B1") && !On(root, "B2"));
+        Assert.True(Ui.On(root, "B0") && !Ui.On(root, "B1") && !Ui.On(root, "B2"));
         Ui.Click(root, "B0");
         Host.RunSeconds(2.5f);
         Assert.True(root.activeSelf);
@@ -381,7 +355,7 @@ public class G7_ArenaTests
     {
         List<string> got = Logic();
         GameObject root = Ui.Make("Tip", "Bg0:UISprite", "Bg1:UISprite", "Price/Sprite:UISprite", "Desc:UILabel", "Level:UILabel", "Mask:UIButton");
-        UICommonTipComponent ui = Add<UICommonTipComponent>(root, "m_Attr=A0,A1", "m_Bg=Bg0,Bg1", "m_InfoName=Name", "m_Price=Price", "m_Desc=Desc",
+        UICommonTipComponent ui = Ui.Add<UICommonTipComponent>(root, "m_Attr=A0,A1", "m_Bg=Bg0,Bg1", "m_InfoName=Name", "m_Price=Price", "m_Desc=Desc",
             "m_Level=Level", "m_Pos=Pos");
         // the prefab's mask button names the tip's callback runner
         Ui.Get<UIButton>(root, "Mask").onClick.Add(new EventDelegate(ui, "RunDelegateCallBack"));
@@ -395,7 +369,7 @@ public class G7_ArenaTests
 
         Assert.Equal(new[] { "Sword", "Atk +5", "Crit +1", "Sharp.", "120", "Lv.5" }, new[] { "Name", "A0", "A1", "Desc", "Price", "Level" }.Select(p => Ui.Text(root, p)));
         Assert.Equal(UILogicHelper.GetQualityColor(3), ui.m_InfoName.color);
-        Assert.True(On(root, "Price/Sprite") && On(root, "Bg1") && !On(root, "Bg0"));
+        Assert.True(Ui.On(root, "Price/Sprite") && Ui.On(root, "Bg1") && !Ui.On(root, "Bg0"));
         Assert.Equal(new[] { UISprite.Flip.Horizontally, UISprite.Flip.Both }, ui.m_Bg.Select(b => b.flip));
         Assert.Equal(-10f, ui.m_Desc.topAnchor.absolute);
         Assert.Equal(new Vector3(40, -20, 0), ui.m_Pos.transform.localPosition);
@@ -403,7 +377,7 @@ public class G7_ArenaTests
         // an empty name keeps the old one; a price that is not a number hides the coin; no stats lift the description
         ui.SetItemData(new UICommonTipComponent.ItemTipData { m_Name = "", m_Desc = "Plain.", m_Price = "Not for sale" });
         Assert.Equal(new[] { "Sword", "Plain.", "Not for sale" }, new[] { "Name", "Desc", "Price" }.Select(p => Ui.Text(root, p)));
-        Assert.False(On(root, "Price/Sprite"));
+        Assert.False(Ui.On(root, "Price/Sprite"));
         Assert.Equal(30f, ui.m_Desc.topAnchor.absolute);
 
         Ui.Click(root, "Mask");
@@ -417,7 +391,7 @@ public class G7_ArenaTests
         List<string> got = Logic();
         GameObject root = Ui.Make("PopTips", "Grid:UIGrid", "Grid/Tmp/txt:UILabel+OpenMyURLFuncComponent", "Bg:UISprite");
         NGUITools.SetActive(Ui.Path(root, "Grid/Tmp"), false);
-        UIPopTipsComponent ui = Add<UIPopTipsComponent>(root, "m_Grid=Grid", "m_Tmp=Grid/Tmp", "m_SptBg=Bg");
+        UIPopTipsComponent ui = Ui.Add<UIPopTipsComponent>(root, "m_Grid=Grid", "m_Tmp=Grid/Tmp", "m_SptBg=Bg");
         ui.m_SptBg.height = 100;
         ui.m_analyzeFunc = go => got.Add(go.GetComponent<OpenMyURLFuncComponent>().url);
 
@@ -427,7 +401,7 @@ public class G7_ArenaTests
         Ui.Frames(1);
 
         Assert.Equal(new[] { "Welcome!", "See [url=shop]the shop[/url]" }, new[] { "1/txt", "2/txt" }.Select(p => Ui.Text(root, "Grid/" + p)));
-        Assert.True(On(root, "Grid/1") && On(root, "Grid/2") && !On(root, "Grid/Tmp"));
+        Assert.True(Ui.On(root, "Grid/1") && Ui.On(root, "Grid/2") && !Ui.On(root, "Grid/Tmp"));
         Assert.Equal(260, ui.m_SptBg.height);
         Ui.Click(root, "Grid/2/txt");
         ui.Close((UIMaster.CloseCallback)(b => { got.Add("closed"); return true; }));
@@ -443,7 +417,7 @@ public class G7_ArenaTests
         var specs = new List<string> { "Friend:UIEventListener", "Mask:UIEventListener", "Message:UIEventListener" };
         foreach (string icon in "F0 F1 F2 F3 Me".Split(' ')) specs.AddRange(Icon(icon));
         GameObject root = Ui.Make("ShowInfo", specs.ToArray());
-        UIShowInfoComponent ui = Add<UIShowInfoComponent>(root, "m_BattleFormation=" + Seq("F", 4), "m_PlayerFormation=Me", "spts=" + Seq("Empty", 4),
+        UIShowInfoComponent ui = Ui.Add<UIShowInfoComponent>(root, "m_BattleFormation=" + Seq("F", 4), "m_PlayerFormation=Me", "spts=" + Seq("Empty", 4),
             "m_TotalBattleForce=Force", "m_UnionName=Union", "m_PlayerName=Name", "m_PlayerVip=Vip", "m_btnSendMessage=Message", "m_btnAddFriend=Friend", "m_mask=Mask");
         UIEventListener.VoidDelegate Log(string what) { return go => got.Add(what); }
         ui.Init(Log("friend"), Log("mask"), Log("message"));
@@ -453,13 +427,13 @@ public class G7_ArenaTests
 
         Assert.Equal(new[] { "9100", "Wolves", "Ann", "vip5" }, new[] { "Force", "Union", "Name", "Vip" }.Select(p => Ui.Text(root, p)));
         Assert.Equal(id, ui.m_guid);
-        Assert.True(On(root, "F1") && !On(root, "F2") && !On(root, "Empty1") && On(root, "Empty2"));
+        Assert.True(Ui.On(root, "F1") && !Ui.On(root, "F2") && !Ui.On(root, "Empty1") && Ui.On(root, "Empty2"));
         Assert.Equal(new[] { "icon_7", "icon_8", "icon_7" }, new[] { "F0", "F1", "Me" }.Select(p => Ui.Get<UISprite>(root, p + "/icon").spriteName));
 
         // a player with no team: the text changes, the team slots are left as they were
         ui.SetUIData(new UIShowInfoComponent.DetailData(new List<IconData>(), 0, "", Guid.Empty, "Bob", 0));
         Assert.Equal(new[] { "Bob", "vip0" }, new[] { "Name", "Vip" }.Select(p => Ui.Text(root, p)));
-        Assert.True(On(root, "F1") && !On(root, "F2"));
+        Assert.True(Ui.On(root, "F1") && !Ui.On(root, "F2"));
 
         Ui.Click(root, "Friend");
         Ui.Click(root, "Message");
@@ -474,7 +448,7 @@ public class G7_ArenaTests
         List<string> got = Logic();
         GameObject root = Ui.Make("HomeMineral", Icon("Tpl"));
         NGUITools.SetActive(Ui.Path(root, "Tpl"), false);
-        UIHomeMineralComponet ui = Add<UIHomeMineralComponet>(root, Same("m_pos m_posTitle m_title m_stationTile m_stationContext m_relation m_relationTitle " +
+        UIHomeMineralComponet ui = Ui.Add<UIHomeMineralComponet>(root, Same("m_pos m_posTitle m_title m_stationTile m_stationContext m_relation m_relationTitle " +
             "m_occNumLabel m_costItemLabel m_productAndvanceLabel m_productAndvanceTitle m_alreayGeted m_alreayGetedTitle m_alreayOcced m_alreayOccedTitle " +
             "m_productTimeLabel m_productTimeTitle m_tip m_limitTime m_overProductButtonLabel m_attackButtonLabel m_infoTipLabel m_overProductButton " +
             "m_attackButton m_addCostButton m_QuitButton m_andvanceBar m_getedRewardIcon").Concat(new[] { "m_dependHeroGrid=Grid", "m_iconItem=Tpl" }).ToArray());
@@ -522,11 +496,11 @@ public class G7_ArenaTests
         tip.m_tipLabel = Ui.Get<UILabel>(root, "Tip/Text");
         tip.m_beSure = Ui.Get<UIButton>(root, "Tip/Ok");
         foreach (string p in new[] { "Tpl", "EventTpl", "Tip" }) NGUITools.SetActive(Ui.Path(root, p), false);
-        UIManagerHomeMineralComponent ui = Add<UIManagerHomeMineralComponent>(root, Same("m_posTitle m_productAndvanceTitle m_alreayGetedTitle m_alreayOccedTitle " +
+        UIManagerHomeMineralComponent ui = Ui.Add<UIManagerHomeMineralComponent>(root, Same("m_posTitle m_productAndvanceTitle m_alreayGetedTitle m_alreayOccedTitle " +
             "m_pos m_title m_stationTile m_productAndvanceLabel m_alreayGeted m_alreayOcced m_evenTitlelabel m_collectButtonLabel m_collectButtonLabel2 " +
             "m_giveUpButtonLabel m_productTimeLabel m_productTimeTitle m_collectButton m_collectButton2 m_giveUpButton m_QuitButton m_rewardIcon m_andvanceBar")
             .Concat(new[] { "m_dependHeroGrid=Grid", "m_iconItem=Tpl", "m_eventGrid=Events", "m_eventItem=EventTpl", "m_tipPanel=Tip" }).ToArray());
-        Assert.True(On(root, "m_collectButton") && On(root, "m_giveUpButton") && !On(root, "m_collectButton2"));
+        Assert.True(Ui.On(root, "m_collectButton") && Ui.On(root, "m_giveUpButton") && !Ui.On(root, "m_collectButton2"));
 
         ui.ShowPos(new Vector2(12.7f, 3.2f));
         ui.ShowProductTime(3725);
@@ -539,14 +513,14 @@ public class G7_ArenaTests
         ui.m_collectButton2.onClick.Add(new EventDelegate(Say(got, "collect")));
         Ui.Click(root, "m_collectButton2");
         ui.ShowTipPanel();
-        Assert.True(On(root, "Tip"));
+        Assert.True(Ui.On(root, "Tip"));
         Ui.Click(root, "Tip/Ok");
 
         Assert.Equal(new[] { "#HEROOCCMINERAL28", "#HEROOCCMINERAL28", "(12,3)", "1#STR_HOUR2#STR_MIN5#STR_SECEND", "[b][ff0000]100/100[-][-]" },
             new[] { ui.m_collectButtonLabel, ui.m_collectButtonLabel2, ui.m_pos, ui.m_productTimeLabel, ui.m_productAndvanceLabel }.Select(l => l.text));
         Assert.Equal(new[] { "Ann attacked twice", "Bob left" }, ui.m_eventGrid.transform.Cast<Transform>().Select(t => Ui.Text(t.gameObject, "Text")));
         Assert.Equal(new[] { "icon_7" }, Shown(root, "Grid"));
-        Assert.True(On(root, "m_collectButton2") && !On(root, "m_collectButton") && !On(root, "Tip"));
+        Assert.True(Ui.On(root, "m_collectButton2") && !Ui.On(root, "m_collectButton") && !Ui.On(root, "Tip"));
         Assert.Equal(new[] { "collect" }, got);
 
         root.SetActive(false);
@@ -563,7 +537,7 @@ public class G7_ArenaTests
         List<string> got = Logic();
         GameObject root = Ui.Make("Field", Icon("Tpl", "+UIButton"));
         NGUITools.SetActive(Ui.Path(root, "Tpl"), false);
-        UIFieldLandComponent ui = Add<UIFieldLandComponent>(root, Same("m_posTitle m_stationTile m_stationContext m_pos m_canOrGetFont m_occNumLabel " +
+        UIFieldLandComponent ui = Ui.Add<UIFieldLandComponent>(root, Same("m_posTitle m_stationTile m_stationContext m_pos m_canOrGetFont m_occNumLabel " +
             "m_costItemLabel m_tipLabel m_title m_attackButtonLabel m_addCostButton m_attackButton m_quitButton")
             .Concat(new[] { "m_dropItems=Drops", "m_dependHeroGrid=Heroes", "m_iconItem=Tpl" }).ToArray());
         ui.m_iconClick = go => { got.Add("drop " + ui.GetItemIdByGo(go)); return true; };
@@ -594,7 +568,7 @@ public class G7_ArenaTests
 
         // an unowned point, then the "all points taken" list with one of the player's points
         GameObject nobody = Ui.Build(new GameObject("Nobody"));
-        UINobodyMineralComponent free = Add<UINobodyMineralComponent>(nobody, Same("m_pos m_posTitle m_title m_stationTile m_stationContent " +
+        UINobodyMineralComponent free = Ui.Add<UINobodyMineralComponent>(nobody, Same("m_pos m_posTitle m_title m_stationTile m_stationContent " +
             "m_productAndvanceTitle m_productAndvanceLabel m_occNumLabel m_occButton m_occButtonlabel m_QuitButton m_resetTimeLabel m_andvanceBar"));
         free.ShowProductAndvance(10, 40);
         free.ShowOccNum(1, 2);
@@ -606,10 +580,10 @@ public class G7_ArenaTests
         Assert.Equal(0.25f, free.m_andvanceBar.value, 3);
 
         GameObject full = Ui.Build(new GameObject("Full"), Icon("Row/H0").Concat(Icon("Row/H1")).ToArray());
-        UIGetedMineralItem tpl = Add<UIGetedMineralItem>(Ui.Path(full, "Row"), Same("m_advanceLabel m_giveUpButton m_giveUpButtonLabel m_occButton " +
+        UIGetedMineralItem tpl = Ui.Add<UIGetedMineralItem>(Ui.Path(full, "Row"), Same("m_advanceLabel m_giveUpButton m_giveUpButtonLabel m_occButton " +
             "m_occButtonLabel m_nameLabel m_advanceTitleLabel m_dependTitleLabel").Append("m_heroIcons=H0,H1").ToArray());
         NGUITools.SetActive(tpl.gameObject, false);
-        UIOccFullTipPanelComponent list = Add<UIOccFullTipPanelComponent>(full, "m_tipInfo=Tip", "m_quitButton=Quit", "m_cloneItem=Row", "m_list=List");
+        UIOccFullTipPanelComponent list = Ui.Add<UIOccFullTipPanelComponent>(full, "m_tipInfo=Tip", "m_quitButton=Quit", "m_cloneItem=Row", "m_list=List");
         GameObject row = list.AddOccedMineralItem(0);
         Assert.Same(row, list.AddOccedMineralItem(0));
         UIGetedMineralItem item = row.GetComponent<UIGetedMineralItem>();
@@ -633,7 +607,7 @@ public class G7_ArenaTests
         var specs = new List<string>();
         foreach (string m in new[] { "M0", "M1" }) specs.AddRange(new[] { m + ":UISprite+UIButton", m + "/Font:UILabel", m + "/RewarTag" });
         GameObject root = Ui.Make("Occupation", specs.ToArray());
-        UIHeroOccMainComponent ui = Add<UIHeroOccMainComponent>(root, Same("m_costLabel m_timeLabel m_pos m_myMineralTitle").Append("m_mineralGo=M0,M1").ToArray());
+        UIHeroOccMainComponent ui = Ui.Add<UIHeroOccMainComponent>(root, Same("m_costLabel m_timeLabel m_pos m_myMineralTitle").Append("m_mineralGo=M0,M1").ToArray());
         ui.UpdateCostNum(0, 5);
         Assert.Equal("#HEROOCCMINERAL18[ff0000]0/5", ui.m_costLabel.text);
         ui.UpdateCostNum(3, 5);
@@ -651,19 +625,19 @@ public class G7_ArenaTests
             Ui.Get<UISprite>(root, "M0").spriteName, Ui.Text(root, "M0/Font") });
         Assert.Equal(new[] { "", "Opens at Lv.20" }, new[] { Ui.Get<UISprite>(root, "M1").spriteName, Ui.Text(root, "M1/Font") });
         Assert.Equal(new Color(0, 1, 1), Ui.Get<UISprite>(root, "M1").color);
-        Assert.True(On(root, "M0/RewarTag") && !On(root, "M1/RewarTag"));
+        Assert.True(Ui.On(root, "M0/RewarTag") && !Ui.On(root, "M1/RewarTag"));
         // an empty time hides the recovery label
         ui.UpdateRecoverTime("");
-        Assert.False(On(root, "m_timeLabel"));
+        Assert.False(Ui.On(root, "m_timeLabel"));
 
         GameObject enter = Ui.Build(new GameObject("Enter"));
-        UIHeroOccMineralEnterComponent door = Add<UIHeroOccMineralEnterComponent>(enter, Same("m_QuitButton m_EnterButton m_demand m_count m_title m_InfoTitle"));
+        UIHeroOccMineralEnterComponent door = Ui.Add<UIHeroOccMineralEnterComponent>(enter, Same("m_QuitButton m_EnterButton m_demand m_count m_title m_InfoTitle"));
         door.m_EnterButton.onClick.Add(new EventDelegate(Say(got, "enter")));
         Ui.Click(enter, "m_EnterButton");
         Assert.Equal(new[] { "#HEROOCCMINERAL60", "#HEROOCCMINERAL61", "#HEROOCCMINERAL39" }, new[] { door.m_InfoTitle, door.m_title, door.m_demand }.Select(l => l.text));
 
         GameObject msg = Ui.Build(new GameObject("Msg"));
-        UIHeroOccBattleMsg box = Add<UIHeroOccBattleMsg>(msg, Same("m_tipLabel m_beSure"));
+        UIHeroOccBattleMsg box = Ui.Add<UIHeroOccBattleMsg>(msg, Same("m_tipLabel m_beSure"));
         box.SetContent(new List<string> { "Ann took Iron", "Bob lost Gold" });
         box.SetContent(null);
         box.m_beSure.onClick.Add(new EventDelegate(Say(got, "ok")));
