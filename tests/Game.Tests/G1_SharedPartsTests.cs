@@ -11,17 +11,6 @@ using Xunit;
 
 public class G1_SharedPartsTests
 {
-    // Adds a script as a prefab holds it: the public fields are filled before Awake and OnEnable run.
-    static T Add<T>(GameObject go, Action<T> fill) where T : Component
-    {
-        bool was = go.activeSelf;
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        fill(c);
-        go.SetActive(was);
-        return c;
-    }
-
     // Runs a private method the editor's context menu or the engine's render pass calls by name.
     static object Call(object target, string method, params object[] args)
     {
@@ -85,7 +74,7 @@ public class G1_SharedPartsTests
     {
         GameObject cam = Ui.Make("Camera");
         cam.AddComponent<CGEventHelper>().PlayAnimation(1, "idle");
-        ScreenColorEffect fx = Add<ScreenColorEffect>(cam, e => e.m_Material = new Material(Shader.Find("ScreenColor")));
+        ScreenColorEffect fx = Ui.Add<ScreenColorEffect>(cam, e => e.m_Material = new Material(Shader.Find("ScreenColor")));
         Ui.Frames(1);
         Assert.True(fx.enabled);
         Call(fx, "OnRenderImage", new RenderTexture(8, 8, 0), new RenderTexture(8, 8, 0));
@@ -161,8 +150,8 @@ public class G1_SharedPartsTests
     public void J04_PanelLifeCycle_ShowCloseReShowRunTweensAndCallbacks()
     {
         GameObject root = Ui.Make("UIBagPanel", "Frame");
-        TweenScale tween = Add<TweenScale>(Ui.Path(root, "Frame"), t => { t.from = Vector3.one * 0.5f; t.to = Vector3.one; t.duration = 0.5f; t.enabled = false; });
-        G1Panel panel = Add<G1Panel>(root, p => p.m_Tweeners = new UITweener[] { tween, null });
+        TweenScale tween = Ui.Add<TweenScale>(Ui.Path(root, "Frame"), t => { t.from = Vector3.one * 0.5f; t.to = Vector3.one; t.duration = 0.5f; t.enabled = false; });
+        G1Panel panel = Ui.Add<G1Panel>(root, p => p.m_Tweeners = new UITweener[] { tween, null });
         Ui.Frames(2);
         Assert.False(root.activeSelf);
         Assert.Equal(new[] { "awake" }, panel.Log);
@@ -217,7 +206,7 @@ public class G1_SharedPartsTests
     {
         GameObject root = Ui.Make("MainMenu", "Time/lbl:UILabel");
         List<bool> done = new List<bool>();
-        AutoCountDownNGUILabel counter = Add<AutoCountDownNGUILabel>(root, c => c.m_LabelObject = Ui.Path(root, "Time"));
+        AutoCountDownNGUILabel counter = Ui.Add<AutoCountDownNGUILabel>(root, "m_LabelObject=Time");
         counter.m_OnCounterDone = done.Add;
         counter.CountSeconds = 3;
         Assert.Equal("00:00:03", Ui.Text(root, "Time/lbl"));
@@ -225,15 +214,15 @@ public class G1_SharedPartsTests
         Assert.Equal("00:00:02", Ui.Text(root, "Time/lbl"));
         Host.RunSeconds(2f);
         Assert.Equal("00:00:00", Ui.Text(root, "Time/lbl"));
-        Assert.False(Ui.Path(root, "Time").activeSelf);
+        Assert.False(Ui.On(root, "Time"));
         Assert.Equal(new[] { false, false, false, true }, done);
         Host.RunSeconds(2f);
         Assert.Equal(4, done.Count);
 
         counter.CountSeconds = 90061;
-        Assert.True(Ui.Path(root, "Time").activeSelf);
+        Assert.True(Ui.On(root, "Time"));
         Assert.Equal("25:01:01", Ui.Text(root, "Time/lbl"));
-        Add<TestAutoCountDownUILabel>(new GameObject("Harness"), t => t.Label = counter);
+        Ui.Add<TestAutoCountDownUILabel>(new GameObject("Harness"), t => t.Label = counter);
         Host.RunSeconds(0.5f); // the count goes on at the coroutine's next second
         Assert.Equal("25:01:00", Ui.Text(root, "Time/lbl"));
         Assert.Equal(5, done.Count);
@@ -303,7 +292,7 @@ public class G1_SharedPartsTests
         GameObject root = Ui.Make("Icon", "icon:UISprite", "amount:UILabel", "ranklv:UIGrid", "ranklv/s1:UISprite",
             "ranklv/s2:UISprite", "ranklv/s3:UISprite", "hp:UISlider", "die:UILabel");
         root.AddComponent<UISprite>();
-        UIIconComponent icon = Add<UIIconComponent>(root, c => c.m_dieLabel = Ui.Get<UILabel>(root, "die"));
+        UIIconComponent icon = Ui.Add<UIIconComponent>(root, "m_dieLabel=die");
         Ui.Path(root, "die").SetActive(false);
 
         icon.SetIconData(null); // harmless: no data leaves the icon as it was
@@ -321,24 +310,24 @@ public class G1_SharedPartsTests
         Assert.Equal("uibox_quality02", root.GetComponent<UISprite>().spriteName);
         Assert.Equal("12", Ui.Text(root, "amount"));
         Assert.Equal(Color.gray, Ui.Get<UISprite>(root, "icon").color);
-        Assert.True(Ui.Path(root, "die").activeSelf);
+        Assert.True(Ui.On(root, "die"));
         icon.SetIconData(new CustomData_ZX.IconData(8, 9, 2, CustomData_ZX.EIconType.MONSTER, 0, 1, -1f), "");
-        Assert.False(Ui.Path(root, "hp").activeSelf);
-        Assert.False(Ui.Path(root, "amount").activeSelf);
+        Assert.False(Ui.On(root, "hp"));
+        Assert.False(Ui.On(root, "amount"));
         icon.SetAmountLabel("3", true, true);
-        Assert.True(Ui.Path(root, "amount").activeSelf);
+        Assert.True(Ui.On(root, "amount"));
         Assert.Equal(Color.red, Ui.Get<UILabel>(root, "amount").color);
 
         UILogicHelper.m_SetIcon = (type, def, count, target) => target.SetIconData(new CustomData_ZX.IconData(def, def, 4, CustomData_ZX.EIconType.SKILL, count));
         icon.SetIconData(new CustomData_ZX.IconData(55, 0, 0, CustomData_ZX.EIconType.DEFAULT, 1, 3) { m_serverTypeid = 2 }, true);
         Assert.Equal("55", Ui.Get<UISprite>(root, "icon").spriteName);
         Assert.Same(atlases["Atlas_Skills"], Ui.Get<UISprite>(root, "icon").atlas);
-        Assert.True(Ui.Path(root, "ranklv/s3").activeSelf);
+        Assert.True(Ui.On(root, "ranklv/s3"));
         Assert.Equal(400f, Ui.Path(root, "ranklv/s3").transform.localPosition.x);
 
         GameObject head = Ui.Make("Head", "icon:UISprite", "color:UISprite", "lv:UILabel", "stars:UIGrid", "stars/1:UISprite", "stars/2:UISprite", "stars/3:UISprite");
-        UIStarLv stars = Add<UIStarLv>(Ui.Path(head, "stars"), s => { s.m_grid = s.GetComponent<UIGrid>(); s.m_stars = new[] { "1", "2", "3" }.Select(n => Ui.Path(head, "stars/" + n)).ToArray(); });
-        UIHeadImg img = Add<UIHeadImg>(head, h => { h.m_Icon = Ui.Get<UISprite>(head, "icon"); h.m_PartnerColor = Ui.Get<UISprite>(head, "color"); h.m_PartnerLevel = Ui.Get<UILabel>(head, "lv"); h.m_StarLv = stars; });
+        UIStarLv stars = Ui.Add<UIStarLv>(Ui.Path(head, "stars"), "m_grid=", "m_stars=1,2,3");
+        UIHeadImg img = Ui.Add<UIHeadImg>(head, "m_Icon=icon", "m_PartnerColor=color", "m_PartnerLevel=lv", "m_StarLv=stars");
         img.SetData(new UIHeadImg.PartnerData(12, 5, 3, 2));
         Assert.Equal("icon_12", Ui.Get<UISprite>(head, "icon").spriteName);
         Assert.Equal("uibox_quality03", Ui.Get<UISprite>(head, "color").spriteName);
@@ -358,7 +347,7 @@ public class G1_SharedPartsTests
         GameObject window = Ui.Path(root, "Window");
         window.SetActive(false);
         window.transform.localScale = Vector3.one * 2f;
-        UIPopScale pop = Add<UIPopScale>(window, p => p.m_Start = 0.5f);
+        UIPopScale pop = Ui.Add<UIPopScale>(window, p => p.m_Start = 0.5f);
         window.SetActive(true);
         Assert.Equal(Vector3.one, window.transform.localScale);
         Host.RunSeconds(0.2f);
@@ -379,11 +368,11 @@ public class G1_SharedPartsTests
         UISprite sprite = btn.GetComponent<UISprite>();
         sprite.autoResizeBoxCollider = true;
         btn.AddComponent<UIPressScale>();
-        UICamera.Notify(btn, "OnPress", true);
+        Ui.Press(btn, true);
         Assert.Equal(0.9f, btn.transform.localScale.x, 3);
         Assert.Equal(100f, btn.GetComponent<BoxCollider>().size.x, 3);
         Assert.False(sprite.autoResizeBoxCollider);
-        UICamera.Notify(btn, "OnPress", false);
+        Ui.Press(btn, false);
         Assert.Equal(Vector3.one, btn.transform.localScale);
         Assert.Equal(new Vector3(90, 45, 0), btn.GetComponent<BoxCollider>().size);
         Assert.True(sprite.autoResizeBoxCollider);
@@ -421,7 +410,7 @@ public class G1_SharedPartsTests
         GameObject bar = Ui.Make("Bar", "a", "b", "c", "d");
         for (int i = 0; i < 4; i++) bar.transform.GetChild(i).localPosition = new Vector3(100 * i, 5, 0);
         Ui.Path(bar, "c").SetActive(false);
-        GG_ItemAutoCenterCompoent spread = Add<GG_ItemAutoCenterCompoent>(bar, g => g.m_item = new GameObject[0]);
+        GG_ItemAutoCenterCompoent spread = Ui.Add<GG_ItemAutoCenterCompoent>(bar, g => g.m_item = new GameObject[0]);
         Ui.Frames(1);
         Assert.Equal(new[] { -100f, 0f, 100f }, new[] { "a", "b", "d" }.Select(n => Ui.Path(bar, n).transform.localPosition.x));
         Ui.Path(bar, "c").SetActive(true);
@@ -437,7 +426,7 @@ public class G1_SharedPartsTests
         GameObject root = Ui.Make("Missions", "Scroll:UIPanel", "Scroll/Grid:UIGrid", "Scroll/Grid/0", "Scroll/Grid/1", "Scroll/Grid/2");
         GameObject grid = Ui.Path(root, "Scroll/Grid");
         grid.GetComponent<UIGrid>().cellHeight = 100;
-        Uigroid_animation anim = Add<Uigroid_animation>(grid, g => g.m_gundong = Ui.Path(root, "Scroll"));
+        Uigroid_animation anim = Ui.Add<Uigroid_animation>(grid, g => g.m_gundong = Ui.Path(root, "Scroll"));
         anim.m_offset = Uigroid_animation.offset.MISSION;
         Ui.Path(grid, "1").SetActive(false);
         anim.reposition_2();
@@ -476,7 +465,7 @@ public class G1_SharedPartsTests
             Screen.width = 1920; Screen.height = 1080;
             GameObject root = Ui.Make("UI Root", "Loading:UITexture+BoxCollider");
             root.AddComponent<UIRoot>();
-            UIRootScale_ZX fit = Add<UIRootScale_ZX>(root, f => { f.m_aspectRatioHeight = 1024; f.m_aspectRatioWidth = 768; });
+            UIRootScale_ZX fit = Ui.Add<UIRootScale_ZX>(root, f => { f.m_aspectRatioHeight = 1024; f.m_aspectRatioWidth = 768; });
             Ui.Frames(1);
             UIRoot ui = root.GetComponent<UIRoot>();
             Assert.Equal(UIRoot.Scaling.FixedSize, ui.scalingStyle);
@@ -504,7 +493,7 @@ public class G1_SharedPartsTests
         GameObject fx = Ui.Make("Effect", "Sparks", "Smoke");
         Material shared = new Material(Shader.Find("Particles/Additive"));
         foreach (string n in new[] { "Sparks", "Smoke" }) Ui.Path(fx, n).AddComponent<MeshRenderer>().sharedMaterial = shared;
-        Add<UIRenderQueue>(fx, q => { q.renderQueue = 3100; q.runOnlyOnce = true; });
+        Ui.Add<UIRenderQueue>(fx, q => { q.renderQueue = 3100; q.runOnlyOnce = true; });
         Ui.Frames(1);
         Assert.Equal(3100, shared.renderQueue);
         Assert.False(fx.GetComponent<UIRenderQueue>().enabled);
@@ -515,7 +504,7 @@ public class G1_SharedPartsTests
         Ui.Get<UISprite>(menu, "Btn").drawCall = dc;
         GameObject glow = Ui.Path(menu, "Btn/Glow");
         glow.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Particles/Additive"));
-        UIRenderQueue_v2 q2 = Add<UIRenderQueue_v2>(glow, q => q.m_widget = Ui.Get<UISprite>(menu, "Btn"));
+        UIRenderQueue_v2 q2 = Ui.Add<UIRenderQueue_v2>(glow, q => q.m_widget = Ui.Get<UISprite>(menu, "Btn"));
         Ui.Frames(1);
         Assert.Equal(3006, glow.GetComponent<Renderer>().sharedMaterial.renderQueue);
         Ui.Build(glow, "Ring");
@@ -564,7 +553,7 @@ public class G1_SharedPartsTests
         displace.enabled = false;
         Assert.True(Shader.IsKeywordEnabled("WATER_VERTEX_DISPLACEMENT_OFF"));
         Assert.False(Shader.IsKeywordEnabled("WATER_VERTEX_DISPLACEMENT_ON"));
-        Add<GerstnerDisplace>(water, g => g.enabled = false);
+        Ui.Add<GerstnerDisplace>(water, g => g.enabled = false);
         Assert.True(Shader.IsKeywordEnabled("WATER_VERTEX_DISPLACEMENT_OFF"));
         water.GetComponent<GerstnerDisplace>().enabled = true;
         Assert.True(Shader.IsKeywordEnabled("WATER_VERTEX_DISPLACEMENT_ON"));
