@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using Act = UIActivityItem;
@@ -17,27 +16,6 @@ public class G5a_RewardsTests
         UILogicHelper.m_delegateGetUIStringById = k => "#" + k;
         UILogicHelper.m_delegateGetAtlasByName = n => new GameObject(n).AddComponent<UIAtlas>();
         return new List<string>();
-    }
-
-    /// Fills the public fields of c as the prefab would: "field=path" (paths under c's object, "," for
-    /// lists and arrays); the field's component is added where the object lacks it.
-    static T Fill<T>(T c, params string[] specs) where T : Component
-    {
-        foreach (string spec in specs)
-        {
-            string[] kv = spec.Split('=');
-            FieldInfo f = c.GetType().GetField(kv[0]);
-            Type t = f.FieldType, el = t.IsArray ? t.GetElementType() : t.IsGenericType ? t.GetGenericArguments()[0] : t;
-            object[] v = kv[1].Split(',').Select(p =>
-            {
-                GameObject go = Ui.Path(c.gameObject, p);
-                return el == typeof(GameObject) ? go : (object)(go.GetComponent(el) ?? go.AddComponent(el));
-            }).ToArray();
-            if (t.IsArray) { Array a = Array.CreateInstance(el, v.Length); Array.Copy(v, a, v.Length); f.SetValue(c, a); }
-            else if (t.IsGenericType) { IList l = (IList)Activator.CreateInstance(t); foreach (object o in v) l.Add(o); f.SetValue(c, l); }
-            else f.SetValue(c, v[0]);
-        }
-        return c;
     }
 
     static List<T> Rows<T>(GameObject grid) where T : Component
@@ -54,11 +32,11 @@ public class G5a_RewardsTests
         GameObject root = Ui.Make("NewPlayer", "Scroll/Grid:UIGrid", "Scroll/Grid/Project/Ok1:UISprite", "Scroll/Grid/Project/Ok2:UISprite",
             "Scroll/Grid/Project/Go1:UIEventListener", "Scroll/Grid/Project/Go2:UIEventListener", "Scroll/Grid/Project/Get:UIEventListener",
             "Scroll/Grid/Project/I0:UISprite+UIEventListener", "Scroll/Grid/Project/I1:UISprite+UIEventListener");
-        Fill(Ui.Path(root, "Scroll/Grid/Project").AddComponent<UINewPlayerItem>(), "Text_Name=Name", "Text_Time=Time",
+        Ui.Add<UINewPlayerItem>(Ui.Path(root, "Scroll/Grid/Project"), "Text_Name=Name", "Text_Time=Time",
             "Text_Mission1=M1", "Text_Mission2=M2", "Text_Schdule1=S1", "Text_Schdule2=S2", "m_Success1=Ok1", "m_Success2=Ok2",
             "m_Goto1=Go1", "m_Goto2=Go2", "Btn_Receive=Get", "Btn_Received=Got", "frame_notstart=Off", "frame_start=On",
             "m_ItemFrame=I0,I1", "m_ItemIcon=I0/Icon,I1/Icon", "m_ItemNum=I0/Num,I1/Num", "m_ItemFlags=I0/Flag,I1/Flag");
-        UINewPlayerComponent ui = Fill(root.AddComponent<UINewPlayerComponent>(), "btn_Close=Close", "m_grid=Scroll");
+        UINewPlayerComponent ui = Ui.Add<UINewPlayerComponent>(root, "btn_Close=Close", "m_grid=Scroll");
 
         ui.Init(new Hashtable { { "Close", Say(got, "close") } });
         ui.m_grid.m_delegateGo = id => got.Add("goto " + id);
@@ -97,7 +75,7 @@ public class G5a_RewardsTests
         Ui.Click(day1.Btn_Receive);
         Ui.Click(day1.m_Goto2);
         Ui.Click(day2.m_Goto1);
-        UICamera.Notify(day1.m_ItemFrame[0], "OnPress", true);
+        Ui.Press(day1.m_ItemFrame[0], true);
         Ui.Click(root, "Close");
         Assert.Equal(new[] { "receive 11", "goto 1", "goto 2", "press 109006+1 True", "close" }, got);
         Assert.Empty(Host.Errors);
@@ -109,12 +87,12 @@ public class G5a_RewardsTests
         List<string> got = Logic();
         GameObject root = Ui.Make("Popups");
         Hashtable sure = new Hashtable { { "Sure", Say(got, "sure") } };
-        UIRewardComponent reward = Fill(Ui.Path(root, "Reward").AddComponent<UIRewardComponent>(), "m_Sure=Sure", "m_RewardName=Name",
+        UIRewardComponent reward = Ui.Add<UIRewardComponent>(Ui.Path(root, "Reward"), "m_Sure=Sure", "m_RewardName=Name",
             "m_itemIcon=I0/Icon,I1/Icon", "m_itemNum=I0/Num,I1/Num");
-        ReceiveComponent receive = Fill(Ui.Path(root, "Receive").AddComponent<ReceiveComponent>(), "m_Sure=Sure", "m_number=Num");
-        UIRechargeReceiveComponent recharge = Fill(Ui.Path(root, "Recharge").AddComponent<UIRechargeReceiveComponent>(), "m_Sure=Sure");
-        NewPlayerReceiveComponent newPlayer = Fill(Ui.Path(root, "NewPlayer").AddComponent<NewPlayerReceiveComponent>(), "m_Sure=Sure");
-        CarnivalReceiveComponent carnival = Fill(Ui.Path(root, "Carnival").AddComponent<CarnivalReceiveComponent>(), "m_Sure=Sure");
+        ReceiveComponent receive = Ui.Add<ReceiveComponent>(Ui.Path(root, "Receive"), "m_Sure=Sure", "m_number=Num");
+        UIRechargeReceiveComponent recharge = Ui.Add<UIRechargeReceiveComponent>(Ui.Path(root, "Recharge"), "m_Sure=Sure");
+        NewPlayerReceiveComponent newPlayer = Ui.Add<NewPlayerReceiveComponent>(Ui.Path(root, "NewPlayer"), "m_Sure=Sure");
+        CarnivalReceiveComponent carnival = Ui.Add<CarnivalReceiveComponent>(Ui.Path(root, "Carnival"), "m_Sure=Sure");
         reward.Init(sure); receive.Init(sure); recharge.Init(sure); newPlayer.Init(sure);
 
         reward.SetVisible(reward.gameObject, false);
@@ -128,10 +106,8 @@ public class G5a_RewardsTests
 
         // The UIMaster panels: Awake hides them, Show shows, Close hides and then calls back.
         GameObject tp = Ui.Path(root, "Target"), cp = Ui.Path(root, "Common");
-        tp.SetActive(false); cp.SetActive(false);
-        UITargetRewardComponet target = Fill(tp.AddComponent<UITargetRewardComponet>(), "m_titleLabel=Title", "m_quitButton=Quit");
-        UICommonRewardsInfoComponent common = cp.AddComponent<UICommonRewardsInfoComponent>();
-        tp.SetActive(true); cp.SetActive(true);
+        UITargetRewardComponet target = Ui.Add<UITargetRewardComponet>(tp, "m_titleLabel=Title", "m_quitButton=Quit");
+        UICommonRewardsInfoComponent common = Ui.Add<UICommonRewardsInfoComponent>(cp);
         Assert.False(tp.activeSelf || cp.activeSelf);
         Assert.Equal("#HEROOCCMINERAL35", target.m_titleLabel.text);
         UIMaster.CloseCallback closed = b => { got.Add("closed " + b); return true; };
@@ -144,7 +120,7 @@ public class G5a_RewardsTests
         Ui.Frames(2);
         Assert.False(tp.activeSelf || cp.activeSelf);
         Assert.Equal(new[] { "quit", "closed False", "closed False" }, got.Skip(4));
-        UITargetRewardItem line = Fill(Ui.Path(root, "Target/Line").AddComponent<UITargetRewardItem>(), "m_icon=Icon", "m_frame=Frame",
+        UITargetRewardItem line = Ui.Add<UITargetRewardItem>(Ui.Path(root, "Target/Line"), "m_icon=Icon", "m_frame=Frame",
             "m_advanceLabel=Advance", "m_titleLabel=Title", "m_rewardLabel=Reward");
         line.SetContent("Reach Lv 10", "5/10", "x100", 2031, 3);
         Assert.Equal(new[] { "uibox_itemquality03", "2031" }, new[] { line.m_frame.spriteName, line.m_icon.spriteName });
@@ -164,7 +140,7 @@ public class G5a_RewardsTests
             Ui.Build(root, c + ":UIEventListener", c + "/shade:UISprite", c + "/icon:UISprite", c + "/number:UILabel",
                 c + "/viplv:UILabel", c + "/flag:UISprite", c + "/bg:UISprite", "Act/Grid/" + i.ToString("00") + ":UIActivitySineItem");
         }
-        SignComponent sign = Fill(root.AddComponent<SignComponent>(), "m_Close=Close", "m_Months=Month", "m_Sign=Signed");
+        SignComponent sign = Ui.Add<SignComponent>(root, "m_Close=Close", "m_Months=Month", "m_Sign=Signed");
         sign.Init(new Hashtable { { "Close", Say(got, "close") } });
         sign.Show(go => got.Add("click " + go.name), (go, down) => got.Add("press " + go.name + " " + down));
         sign.SetStr(new List<string> { "June", "Signed 12" });
@@ -174,15 +150,15 @@ public class G5a_RewardsTests
         Assert.Same(Ui.Get<UILabel>(root, "Frame/content/Panel/Grid/4/number"), sign.m_SignData[4].m_number);
         Assert.Same(Ui.Get<UISprite>(root, "Frame/content/Panel/Grid/30/bg"), sign.m_SignData[30].m_bg);
         Ui.Click(root, "Frame/content/Panel/Grid/4");
-        UICamera.Notify(Ui.Path(root, "Frame/content/Panel/Grid/30"), "OnPress", true);
+        Ui.Press(Ui.Path(root, "Frame/content/Panel/Grid/30"), true);
         Ui.Click(root, "Close");
         Assert.Equal(new[] { "click 4", "press 30 True", "close" }, got);
 
         // The activity page's sign-in grid shows the first n of its 31 days.
-        SignUIObjects objs = Fill(Ui.Path(root, "Act").AddComponent<SignUIObjects>(), "m_activitySineGrid=");
+        SignUIObjects objs = Ui.Add<SignUIObjects>(Ui.Path(root, "Act"), "m_activitySineGrid=");
         List<UIActivitySineItem> days = objs.SetSignMessageGridList(3);
         Assert.Equal(new[] { "00", "01", "02" }, days.Select(d => d.name));
-        Assert.False(Ui.Path(root, "Act/Grid/03").activeSelf);
+        Assert.False(Ui.On(root, "Act/Grid/03"));
         days[1].SetClickEvent(go => got.Add("day " + go.name), null);
         Ui.Click(days[1].gameObject);
         Ui.Frames(1);
@@ -210,17 +186,19 @@ public class G5a_RewardsTests
         Ui.Build(root, "List/Grid:UIGrid+Uigroid_animation", g + "Btn:UISprite+UIEventListener+BoxCollider",
             "Pro/Grid:UIGrid", "Pro/Grid/Project/Btn:UIEventListener+BoxCollider");
         Ui.Get<Uigroid_animation>(root, "List/Grid").m_gundong = list;
-        Act row = Fill(Ui.Path(root, "List/Grid/Group").AddComponent<Act>(), "text_title=Title", "text_schedule=Sched",
+        // The slots' star rows come last, each with its own stars and grid.
+        Ui.Add<Act>(Ui.Path(root, "List/Grid/Group"),
+            row => row.m_Star = slots.Select(n => Ui.Add<UIStarLv>(Ui.Path(root, g + n + "/Star"), "m_stars=s0,s1,s2", "m_grid=")).ToArray(),
+            "text_title=Title", "text_schedule=Sched",
             "text_nowprice=Now", "btn_text=Btn/Label", "m_button=Btn", "m_nowprice=NowPrice", "m_curprice=CurPrice",
             "cur_price=CurPrice/Label", "now_price=NowPrice/Label", "halfprice=Half", "line=Line", "item_name=ItemName",
             "item_curprice=ItemCur", "item_halfprice=ItemHalf", "m_YuekaDes=Yueka", "m_itemframe=" + all(""), "m_itemIcon=" + all("/Icon"),
-            "m_itemNum=" + all("/Num"), "m_bgs=" + all("/Bg"), "m_flags=" + all("/Flag"), "m_vipnum=" + all("/Vip"), "m_Star=" + all("/Star"));
-        foreach (UIStarLv star in row.m_Star) Fill(star, "m_stars=s0,s1,s2", "m_grid=");
-        Fill(Ui.Path(root, "Pro/Grid/Project").AddComponent<UIActivityProject>(), "text_proname=Name", "m_picture=Pic",
+            "m_itemNum=" + all("/Num"), "m_bgs=" + all("/Bg"), "m_flags=" + all("/Flag"), "m_vipnum=" + all("/Vip"));
+        Ui.Add<UIActivityProject>(Ui.Path(root, "Pro/Grid/Project"), "text_proname=Name", "m_picture=Pic",
             "m_select=Sel", "m_redpoint=Red", "project=Btn");
         list.AddComponent<UIActivityGrid>();
         list.SetActive(true);
-        UIActivityComponent ui = Fill(root.AddComponent<UIActivityComponent>(), "btn_Close=Close", "m_grid=List", "m_progrid=Pro",
+        UIActivityComponent ui = Ui.Add<UIActivityComponent>(root, "btn_Close=Close", "m_grid=List", "m_progrid=Pro",
             "m_bestPlayBuyButton=BestBuy", "m_goodPlayBuyButton=GoodBuy");
         Ui.Frames(1); // the panel is open before the logic fills it
         return ui;
@@ -267,7 +245,7 @@ public class G5a_RewardsTests
 
         Ui.Click(spend.m_button);
         Ui.Click(first.m_button);
-        UICamera.Notify(spend.m_itemframe[0], "OnPress", true);
+        Ui.Press(spend.m_itemframe[0], true);
         Ui.Click(pros[0].project);
         Ui.Click(ui.m_bestPlayBuyButton.gameObject);
         Ui.Click(ui.m_goodPlayBuyButton.gameObject);
@@ -327,10 +305,10 @@ public class G5a_RewardsTests
         {
             string t = plan + "/Grid/AwardGroup";
             Ui.Build(plans, plan + "/Grid:UIGrid", t + "/HasGetButton/Label:UILabel", t + "/NoGetButton/Label:UILabel", t + "/GetButton/Label:UILabel");
-            Fill(Ui.Path(plans, t).AddComponent<UIActivityAwardGroup>(), "m_needLvLabel=Lv", "m_moneyNumLabel=Money",
+            Ui.Add<UIActivityAwardGroup>(Ui.Path(plans, t), "m_needLvLabel=Lv", "m_moneyNumLabel=Money",
                 "m_canGetAwardButton=GetButton", "m_noGetAwardButton=NoGetButton", "m_hasGetAwardButton=HasGetButton");
         }
-        GrowPlanUIObjects ui = Fill(plans.AddComponent<GrowPlanUIObjects>(), "m_bestPlanGrid=Best", "m_goodPlanGrid=Good",
+        GrowPlanUIObjects ui = Ui.Add<GrowPlanUIObjects>(plans, "m_bestPlanGrid=Best", "m_goodPlanGrid=Good",
             "m_bestPlayBuyButton=BestBuy", "m_goodPlayBuyButton=GoodBuy");
         plans.SetActive(true);
 
@@ -359,7 +337,7 @@ public class G5a_RewardsTests
         Assert.Equal(new[] { "best 1", "good 4", "buy best", "buy good" }, got);
 
         // The main menu's level-gift button shows one gift after another.
-        LevelGifItem gift = Fill(Ui.Path(root, "Gift").AddComponent<LevelGifItem>(), "text_gifname=Name", "m_quality=Quality",
+        LevelGifItem gift = Ui.Add<LevelGifItem>(Ui.Path(root, "Gift"), "text_gifname=Name", "m_quality=Quality",
             "m_itemicon=Icon", "m_bg=Bg", "m_flag=Flag");
         gift.SetUIData(new LevelGifItem.LevelGifStruct(2, 2031, "Sword shard", "sword", "3", UIBagItem.EItemBgType.Normal, UIBagItem.EItemFalgType.Fragment));
         Assert.Equal("uibox_itemquality03", gift.m_quality.spriteName);
