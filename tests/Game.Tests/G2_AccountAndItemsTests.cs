@@ -21,19 +21,8 @@ public class G2_AccountAndItemsTests : IDisposable
         UILogicHelper.m_delegateGetUIStringById = m_uiStringById;
     }
 
-    // Adds the script as a prefab instance holds it: its public fields are filled before Awake runs.
-    static T Prefab<T>(GameObject go, Action<T> fill) where T : Component
-    {
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        fill(c);
-        go.SetActive(true);
-        return c;
-    }
-
-    static GameObject Go(GameObject root, string path) { return root.transform.Find(path).gameObject; }
-
-    static T[] Row<T>(GameObject root, string dir, int n) { return Enumerable.Range(0, n).Select(i => Ui.Get<T>(root, dir + "/" + i)).ToArray(); }
+    // The paths dir/0 … dir/n-1, as Ui.Add takes them for an array field.
+    static string Row(string dir, int n) { return string.Join(",", Enumerable.Range(0, n).Select(i => dir + "/" + i)); }
 
     // A Hashtable of EventDelegate.Callback by key, each logging its key.
     static Hashtable Callbacks(List<string> log, params string[] keys)
@@ -112,7 +101,7 @@ public class G2_AccountAndItemsTests : IDisposable
     {
         GameObject root = Ui.Make("ServerList", "Recent/Row/ServerName:UILabel", "Recent/Row/State:UILabel",
             "Recent/Row/RoleName:UILabel", "Recent/Row/RoleHead:UISprite", "Recent/Row:UIServerItem");
-        GameObject second = NGUITools.AddChild(Go(root, "Recent"), Go(root, "Recent/Row"));
+        GameObject second = NGUITools.AddChild(Ui.Path(root, "Recent"), Ui.Path(root, "Recent/Row"));
         Ui.Get<UIServerItem>(root, "Recent/Row").SetData(new UIServerItem.ItemData("S1 Dawn", "Busy", "Kora", 1001));
         second.GetComponent<UIServerItem>().SetData(new UIServerItem.ItemData("S7 Ember", "New", "Ilse", 1002));
 
@@ -130,9 +119,9 @@ public class G2_AccountAndItemsTests : IDisposable
     {
         GameObject uiRoot = Ui.Make("UI Root", ":UIRoot+UIRootScale_ZX", "Loading/left:UITexture", "Loading/right:UITexture");
         Ui.Frames(1);   // the root's Start fixes the UI size the curtain reads: 1024 high, 1817 wide on 1136x640
-        GameObject panel = Go(uiRoot, "Loading");
+        GameObject panel = Ui.Path(uiRoot, "Loading");
         UITexture left = Ui.Get<UITexture>(uiRoot, "Loading/left"), right = Ui.Get<UITexture>(uiRoot, "Loading/right");
-        UILoadingComponent loading = Prefab<UILoadingComponent>(panel, l => { l.m_w1 = left; l.m_w2 = right; });
+        UILoadingComponent loading = Ui.Add<UILoadingComponent>(panel, "m_w1=left", "m_w2=right");
 
         Assert.False(panel.activeSelf);
         Assert.Equal(908, left.width);
@@ -163,7 +152,7 @@ public class G2_AccountAndItemsTests : IDisposable
         text.GetComponent<TweenPosition>().enabled = false;
         text.width = 200;
         Ui.Get<UISprite>(root, "Frame").width = 400;
-        UIAnnouncementComponent banner = Prefab<UIAnnouncementComponent>(root, a => a.m_Text = text);
+        UIAnnouncementComponent banner = Ui.Add<UIAnnouncementComponent>(root, "m_Text=Frame/Clip/Text");
         var calls = new List<string>();
         banner.m_delegateShow = () => calls.Add("show");
         banner.Show((EventDelegate.Callback)(() => calls.Add("scrolled")));
@@ -190,20 +179,16 @@ public class G2_AccountAndItemsTests : IDisposable
     {
         GameObject root = Ui.Make("Notice", "Title:UILabel", "Close:UIButton", "Scroll View:UIScrollView+UIPanel",
             "Scroll View/Content/line:UILabel+OpenMyURLFuncComponent");
-        GameObject line = Go(root, "Scroll View/Content/line");
+        GameObject line = Ui.Path(root, "Scroll View/Content/line");
         line.GetComponent<UILabel>().height = 40;
         line.SetActive(false);
-        UINoticeCompoent notice = Prefab<UINoticeCompoent>(root, n =>
-        {
-            n.m_item = line; n.m_close = Ui.Get<UIButton>(root, "Close");
-            n.m_Title = Ui.Get<UILabel>(root, "Title"); n.m_scrollview = Ui.Get<UIScrollView>(root, "Scroll View");
-        });
+        UINoticeCompoent notice = Ui.Add<UINoticeCompoent>(root, "m_item=Scroll View/Content/line", "m_close=Close", "m_Title=Title", "m_scrollview=Scroll View");
         var calls = new List<string>();
         notice.Show((EventDelegate.Callback)(() => calls.Add("close")), "News",
             new List<string> { "Version 1.2 is out", "See [url=notice/42]the patch notes[/url]" },
             (OpenMyURLFuncComponent.VoidDelegate)(go => calls.Add("link " + go.GetComponent<OpenMyURLFuncComponent>().url)));
 
-        List<Transform> rows = Go(root, "Scroll View/Content").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
+        List<Transform> rows = Ui.Path(root, "Scroll View/Content").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
         Assert.Equal(2, rows.Count);
         Assert.Equal("Version 1.2 is out", rows[0].GetComponent<UILabel>().text);
         Assert.Equal(new Vector3(-543, 5, 0), rows[0].localPosition);
@@ -225,16 +210,11 @@ public class G2_AccountAndItemsTests : IDisposable
         for (int i = 0; i < 6; i++) specs.Add("txt/" + i + ":UILabel");
         specs.Add("func/24/Time:UILabel+AutoCountDownUILabel");
         GameObject root = Ui.Make("MainMenu", specs.ToArray());
-        Ui.Get<AutoCountDownUILabel>(root, "func/24/Time").m_LabelObject = Go(root, "func/24/Time");
-        UIMainMenuComponent menu = Prefab<UIMainMenuComponent>(root, m =>
-        {
-            m.funcBtns = Row<UIButton>(root, "func", 28); m.bottomBtns = Row<UIButton>(root, "bottom", 8);
-            m.rightBtns = Row<UIButton>(root, "right", 4); m.hideBtns = Row<UIButton>(root, "hide", 3);
-            m.moneyLab = Row<UILabel>(root, "money", 4); m.uiTxt = Row<UILabel>(root, "txt", 6);
-            m.m_modelCamera = Ui.Get<Camera>(root, "Cam"); m.m_renderTexture = Ui.Get<UITexture>(root, "Tex");
-            m.m_objEffect = Ui.Get<UIRenderQueue_v2>(root, "Models"); m.m_modelRoot = Go(root, "Models");
-            m.text_multcharge = Ui.Get<UILabel>(root, "Mult"); m.m_strCanGot = "Reward ready";
-        });
+        Ui.Get<AutoCountDownUILabel>(root, "func/24/Time").m_LabelObject = Ui.Path(root, "func/24/Time");
+        UIMainMenuComponent menu = Ui.Add<UIMainMenuComponent>(root, m => m.m_strCanGot = "Reward ready",
+            "funcBtns=" + Row("func", 28), "bottomBtns=" + Row("bottom", 8), "rightBtns=" + Row("right", 4), "hideBtns=" + Row("hide", 3),
+            "moneyLab=" + Row("money", 4), "uiTxt=" + Row("txt", 6), "m_modelCamera=Cam", "m_renderTexture=Tex",
+            "m_objEffect=Models", "m_modelRoot=Models", "text_multcharge=Mult");
         Assert.Same(menu.m_modelCamera.targetTexture, menu.m_renderTexture.mainTexture);
         var calls = new List<string>();
         LogicHelper.GetUIString = key => "ui:" + key;
@@ -251,7 +231,7 @@ public class G2_AccountAndItemsTests : IDisposable
         menu.SetGifBtn(new LevelGifItem.LevelGifStruct(1, 2, "Gift", "7", "3"));   // no LevelGifItem on the button: nothing happens
 
         foreach (string path in new[] { "bottom/4", "hide/2", "func/23", "func/14", "func/17", "func/19" }) Ui.Click(root, path);
-        UICamera.Notify(Go(root, "money/2"), "OnPress", true);
+        Ui.Press(Ui.Path(root, "money/2"), true);
         Assert.Equal(new[] { "Bag", "Hero", "VipShop", "reward", "recharge", "multcharge", "press 2 True" }, calls);
         Assert.Equal("ui:MULTCHARGE", menu.text_multcharge.text);
         Assert.Equal("Week online", Ui.Text(root, "txt/4"));
@@ -265,7 +245,7 @@ public class G2_AccountAndItemsTests : IDisposable
         Assert.Equal("", Ui.Text(root, "txt/5"));
         Host.RunSeconds(2.5f);
         Assert.Equal("Reward ready", Ui.Text(root, "txt/5"));
-        Assert.False(Go(root, "func/24/Time").activeSelf);
+        Assert.False(Ui.On(root, "func/24/Time"));
         menu.CCanelInvoke("CheckDataChange");
         Host.RunSeconds(2f);
         Assert.Equal(3, calls.Count(c => c == "check"));
@@ -306,10 +286,10 @@ public class G2_AccountAndItemsTests : IDisposable
         Func<string, UIButton> b = p => Ui.Get<UIButton>(root, p);
         info.m_btn_ExChange = b("ExChange"); info.m_btn_ResetName = b("Resetname"); info.m_btn_Notice = b("Notice");
         info.m_btn_VIP = b("VIP"); info.m_btn_Instal = b("Instal"); info.m_btn_Association = b("Association");
-        info.m_btn_Service = b("Service"); info.m_close = b("Close"); info.m_Mask = Go(root, "Mask");
+        info.m_btn_Service = b("Service"); info.m_close = b("Close"); info.m_Mask = Ui.Path(root, "Mask");
         info.m_delegateClose = () => calls.Add("mask");
         info.Init(Callbacks(calls, keys));
-        UIRoleInstalComponent settings = Prefab<UIRoleInstalComponent>(Go(root, "Settings"), s => s.m_MaskClose = Go(root, "Settings/Mask"));
+        UIRoleInstalComponent settings = Ui.Add<UIRoleInstalComponent>(Ui.Path(root, "Settings"), "m_MaskClose=Mask");
         settings.m_delegateClose = () => calls.Add("settings mask");
         UIResetNameComponent rename = root.transform.Find("Rename").gameObject.AddComponent<UIResetNameComponent>();
         rename.btn_quit = b("Rename/Quit"); rename.btn_sure = b("Rename/Sure"); rename.btn_shaizi = b("Rename/Shaizi");
@@ -320,8 +300,8 @@ public class G2_AccountAndItemsTests : IDisposable
         Ui.Click(root, "Settings/Mask");
         foreach (string p in new[] { "Rename/Shaizi", "Rename/Sure", "Rename/Quit" }) Ui.Click(root, p);
         Assert.Equal(keys.Concat(new[] { "mask", "settings mask", "Shaizi", "Sure", "Quit" }), calls);
-        rename.SetVisible(Go(root, "Rename"), false);
-        Assert.False(Go(root, "Rename").activeSelf);
+        rename.SetVisible(Ui.Path(root, "Rename"), false);
+        Assert.False(Ui.On(root, "Rename"));
         Assert.Empty(Host.Errors);
     }
 
@@ -367,7 +347,7 @@ public class G2_AccountAndItemsTests : IDisposable
         view.m_model = Ui.Get<UITexture>(root, "Model"); view.m_partnerName = Ui.Get<UILabel>(root, "Name");
         view.m_partnerJob = Ui.Get<UILabel>(root, "Job"); view.m_partnerLv = Ui.Get<UILabel>(root, "Lv");
         view.m_badgeName = Ui.Get<UILabel>(root, "Badge"); view.m_Noticebg = Ui.Get<UISprite>(root, "Notice");
-        view.m_Noticelab = Ui.Get<UILabel>(root, "Notice/Label"); view.points[0] = Go(root, "Red");
+        view.m_Noticelab = Ui.Get<UILabel>(root, "Notice/Label"); view.points[0] = Ui.Path(root, "Red");
         for (int i = 0; i < 4; i++)
         {
             UIEquipItem e = view.m_equipItems[i] = Ui.Get<UIEquipItem>(root, "Equip" + i);
@@ -386,15 +366,15 @@ public class G2_AccountAndItemsTests : IDisposable
         Assert.Equal("2102", Ui.Get<UISprite>(root, "Equip1/Icon").spriteName);
         Assert.Equal("uibox_itemquality03", Ui.Get<UISprite>(root, "Equip1/Quality").spriteName);
         Assert.Equal("+1 Blade", Ui.Text(root, "Equip1/Lv"));
-        Assert.False(Go(root, "Equip3/Icon").activeSelf);
+        Assert.False(Ui.On(root, "Equip3/Icon"));
         Assert.Equal("", Ui.Text(root, "Equip3/Lv"));
-        Assert.True(Go(root, "Equip3/Can").activeSelf);
-        Assert.True(Go(root, "Red").activeSelf);
+        Assert.True(Ui.On(root, "Equip3/Can"));
+        Assert.True(Ui.On(root, "Red"));
         Assert.Equal("ui:ROLELIST_BLESS", Ui.Text(root, "Notice/Label"));
-        Assert.True(Go(root, "Notice").activeSelf);
+        Assert.True(Ui.On(root, "Notice"));
         role.m_shownotice = 0;
         view.SetInfo(role);
-        Assert.False(Go(root, "Notice").activeSelf);
+        Assert.False(Ui.On(root, "Notice"));
         Assert.Empty(Host.Errors);
     }
 
@@ -424,7 +404,7 @@ public class G2_AccountAndItemsTests : IDisposable
         Assert.Equal("uibox_quality04", Ui.Get<UISprite>(root, "Frame/RoleIcon").spriteName);
         Assert.Equal(0u, data.m_ranklv);
         attr.AdjustForLimitTimeHeroModle();
-        Assert.False(Go(root, c + "attribute").activeSelf);
+        Assert.False(Ui.On(root, c + "attribute"));
         Assert.Empty(Host.Errors);
     }
 
@@ -432,7 +412,7 @@ public class G2_AccountAndItemsTests : IDisposable
     public void J21_WorldMap_OpensTheCloudsAfterAShortDelay()
     {
         GameObject root = Ui.Make("WorldMap", "Clouds:Animation", "Page:UILabel");
-        UIWorldMapComponent map = Prefab<UIWorldMapComponent>(root, m => { m.ani = Ui.Get<Animation>(root, "Clouds"); m.m_pageName = Ui.Get<UILabel>(root, "Page"); });
+        UIWorldMapComponent map = Ui.Add<UIWorldMapComponent>(root, "ani=Clouds", "m_pageName=Page");
         Assert.False(root.activeSelf);
         map.Show();
         map.SetPageName("Chapter 2");
@@ -454,7 +434,7 @@ public class G2_AccountAndItemsTests : IDisposable
         GameObject root = Ui.Make("Guide", "Tip:UILabel", "Arrow");
         TweenScale pop = root.AddComponent<TweenScale>();
         pop.from = Vector3.zero; pop.duration = 0.5f; pop.enabled = false;
-        GuideComponent guide = Prefab<GuideComponent>(root, g => { g.m_Tip = Ui.Get<UILabel>(root, "Tip"); g.m_Arrow = Go(root, "Arrow"); g.m_Tweeners = new UITweener[] { pop }; });
+        GuideComponent guide = Ui.Add<GuideComponent>(root, g => g.m_Tweeners = new UITweener[] { pop }, "m_Tip=Tip", "m_Arrow=Arrow");
         var calls = new List<string>();
         guide.Show();
         guide.m_Tip.text = "Tap the hero";
@@ -468,7 +448,7 @@ public class G2_AccountAndItemsTests : IDisposable
         Assert.Equal(new[] { "closed False" }, calls);
 
         GameObject lead = Ui.Build(new GameObject("Leadp"), "Close:UIButton");
-        UILeadpCompoent leadp = Prefab<UILeadpCompoent>(lead, l => l.m_close = Ui.Get<UIButton>(lead, "Close"));
+        UILeadpCompoent leadp = Ui.Add<UILeadpCompoent>(lead, "m_close=Close");
         leadp.Show((EventDelegate.Callback)(() => calls.Add("leadp close")));
         Ui.Click(lead, "Close");
         leadp.Close(Closed(calls));
@@ -483,17 +463,11 @@ public class G2_AccountAndItemsTests : IDisposable
     {
         GameObject root = Ui.Make("Dialog", "Bg:UIButton", "Mask:UIButton", "R1:UILabel", "R2:UILabel", "R3:UILabel", "R4:UILabel",
             "Icon0:UISprite", "Icon1:UISprite", "Item0/Icon:UISprite", "Item0/Quality:UISprite", "Item1/Icon:UISprite", "Item1/Quality:UISprite");
-        UITreasureBoxItem[] items = Enumerable.Range(0, 2).Select(i => Prefab<UITreasureBoxItem>(Go(root, "Item" + i), t =>
-            { t.m_Icon = Ui.Get<UISprite>(root, "Item" + i + "/Icon"); t.m_Quality = Ui.Get<UISprite>(root, "Item" + i + "/Quality"); })).ToArray();
+        UITreasureBoxItem[] items = Enumerable.Range(0, 2).Select(i => Ui.Add<UITreasureBoxItem>(Ui.Path(root, "Item" + i), "m_Icon=Icon", "m_Quality=Quality")).ToArray();
         foreach (UITreasureBoxItem item in items) item.gameObject.SetActive(false);
-        Go(root, "Icon0").SetActive(false); Go(root, "Icon1").SetActive(false);
-        DialogComponent dialog = Prefab<DialogComponent>(root, d =>
-        {
-            d.m_DialogBg = Ui.Get<UIButton>(root, "Bg"); d.m_Mask = Ui.Get<UIButton>(root, "Mask"); d.m_items = items;
-            d.m_TextTaskResult1 = Ui.Get<UILabel>(root, "R1"); d.m_TextTaskResult2 = Ui.Get<UILabel>(root, "R2");
-            d.m_TextTaskResult3 = Ui.Get<UILabel>(root, "R3"); d.m_TextTaskResult4 = Ui.Get<UILabel>(root, "R4");
-            d.m_rewardIcons = new[] { Go(root, "Icon0"), Go(root, "Icon1") };
-        });
+        Ui.Path(root, "Icon0").SetActive(false); Ui.Path(root, "Icon1").SetActive(false);
+        DialogComponent dialog = Ui.Add<DialogComponent>(root, d => d.m_items = items, "m_DialogBg=Bg", "m_Mask=Mask",
+            "m_TextTaskResult1=R1", "m_TextTaskResult2=R2", "m_TextTaskResult3=R3", "m_TextTaskResult4=R4", "m_rewardIcons=Icon0,Icon1");
         UILogicHelper.m_delegateGetAtlasByName = name => null;
         var calls = new List<string>();
         dialog.Show((EventDelegate.Callback)(() => calls.Add("tap")));
@@ -520,23 +494,21 @@ public class G2_AccountAndItemsTests : IDisposable
     // pool of 7 rows of 5 slots.
     static GameObject MakeBag()
     {
-        GameObject root = Ui.Make("Bag", "FilterGrid:UIGrid", "FilterGrid/filtertype:UITypeFilter+UIToggle+UIEventListener",
-            "FilterGrid/filtertype/Label:UILabel", "FilterGrid/filtertype/redpoint", "gold/Label:UILabel", "diamond/Label:UILabel",
+        GameObject root = Ui.Make("Bag", "FilterGrid:UIGrid");
+        Ui.Add<UITypeFilter>(Ui.Path(root, "FilterGrid/filtertype"), "m_bFilterName=Label:UILabel");
+        Ui.Build(root, "FilterGrid/filtertype:UIToggle+UIEventListener", "FilterGrid/filtertype/redpoint", "gold/Label:UILabel", "diamond/Label:UILabel",
             "ItemContainer/Scroll View:UIPanel+UIScrollView", "ItemContainer/Scroll View/Grid:UIGrid+LoopScrollView_ZX");
-        Ui.Get<UITypeFilter>(root, "FilterGrid/filtertype").m_bFilterName = Ui.Get<UILabel>(root, "FilterGrid/filtertype/Label");
         Ui.Get<UIPanel>(root, "ItemContainer/Scroll View").baseClipRegion = new Vector4(0, 0, 500, 300);
         Ui.Get<UIGrid>(root, "ItemContainer/Scroll View/Grid").cellHeight = 100;
         GameObject row = Ui.Path(root, "ItemContainer/Scroll View/Grid/row");
         for (int i = 0; i < 5; i++)
         {
             string s = "ItemContainer/Scroll View/Grid/row/" + i;
-            Ui.Build(root, s + ":UIBagItem+UIEventListener", s + "/quality:UISprite", s + "/icon:UISprite", s + "/Container/num:UILabel", s + "/redpoint");
-            UIBagItem slot = Ui.Get<UIBagItem>(root, s);
-            slot.m_quality = Ui.Get<UISprite>(root, s + "/quality"); slot.m_item = Ui.Get<UISprite>(root, s + "/icon");
+            Ui.Add<UIBagItem>(Ui.Path(root, s), "m_quality=quality:UISprite", "m_item=icon:UISprite");
+            Ui.Build(root, s + ":UIEventListener", s + "/Container/num:UILabel", s + "/redpoint");
         }
         for (int i = 1; i < 7; i++) NGUITools.AddChild(row.transform.parent.gameObject, row);
-        UIItemContainer container = Ui.Build(root, "ItemContainer:UIItemContainer").transform.Find("ItemContainer").GetComponent<UIItemContainer>();
-        container.m_scroll = Ui.Get<LoopScrollView_ZX>(root, "ItemContainer/Scroll View/Grid");
+        Ui.Add<UIItemContainer>(Ui.Path(root, "ItemContainer"), "m_scroll=Scroll View/Grid");
         UILogicHelper.m_delegateGetAtlasByName = name => null;
         return root;
     }
@@ -566,31 +538,31 @@ public class G2_AccountAndItemsTests : IDisposable
         Assert.Equal("1200", Ui.Text(root, "gold/Label"));
         Assert.Equal("35", Ui.Text(root, "diamond/Label"));
         const string grid = "ItemContainer/Scroll View/Grid/";
-        Assert.True(Go(root, grid + "0/4").activeSelf);
-        Assert.Equal(new[] { true, true, false, false, false }, Enumerable.Range(0, 5).Select(i => Go(root, grid + "1/" + i).activeSelf));
-        Assert.False(Go(root, grid + "2").activeSelf);
+        Assert.True(Ui.On(root, grid + "0/4"));
+        Assert.Equal(new[] { true, true, false, false, false }, Enumerable.Range(0, 5).Select(i => Ui.On(root, grid + "1/" + i)));
+        Assert.False(Ui.On(root, grid + "2"));
         Assert.Equal("uibox_itemquality03", Ui.Get<UISprite>(root, grid + "0/0/quality").spriteName);
         Assert.Equal("306", Ui.Get<UISprite>(root, grid + "1/1/icon").spriteName);
         Assert.Equal("", Ui.Text(root, grid + "0/0/Container/num"));     // a count of 1 shows no number
         Assert.Equal("7", Ui.Text(root, grid + "1/1/Container/num"));
-        Assert.True(Go(root, grid + "0/2/redpoint").activeSelf);
-        Assert.False(Go(root, grid + "0/1/redpoint").activeSelf);
+        Assert.True(Ui.On(root, grid + "0/2/redpoint"));
+        Assert.False(Ui.On(root, grid + "0/1/redpoint"));
 
         Ui.Click(root, grid + "1/0");
         Ui.Click(root, "FilterGrid/1");      // the current filter: nothing changes
         Ui.Click(root, "FilterGrid/2");
         Assert.Equal(3u, bag.GetCurType());
-        Assert.False(Go(root, grid + "1").activeSelf);
+        Assert.False(Ui.On(root, grid + "1"));
         Assert.Equal("502", Ui.Get<UISprite>(root, grid + "0/2/icon").spriteName);
-        Assert.False(Go(root, grid + "0/3").activeSelf);
+        Assert.False(Ui.On(root, grid + "0/3"));
         Ui.Click(root, grid + "0/1");
         Assert.Equal(new[] { "tip 305 eq5", "sound", "tip 501 eq1" }, calls);
 
         bag.UpdateCompose(true);
-        Assert.True(Go(root, "FilterGrid/2/redpoint").activeSelf);
+        Assert.True(Ui.On(root, "FilterGrid/2/redpoint"));
         byType[3] = Items(6, 5, 500);
         bag.RefreshData();
-        Assert.True(Go(root, grid + "1/0").activeSelf);
+        Assert.True(Ui.On(root, grid + "1/0"));
         Assert.Empty(Host.Errors);
     }
 
@@ -608,7 +580,7 @@ public class G2_AccountAndItemsTests : IDisposable
         const string grid = "ItemContainer/Scroll View/Grid/";
         Assert.Equal("335", Ui.Get<UISprite>(root, grid + "7/0/icon").spriteName);
         Assert.Equal("341", Ui.Get<UISprite>(root, grid + "8/1/icon").spriteName);
-        Assert.False(Go(root, grid + "8/2").activeSelf);      // 42 items: the last line holds two
+        Assert.False(Ui.On(root, grid + "8/2"));      // 42 items: the last line holds two
         Assert.Null(root.transform.Find(grid + "0"));
         Assert.Empty(Host.Errors);
     }
@@ -618,14 +590,9 @@ public class G2_AccountAndItemsTests : IDisposable
     {
         GameObject root = Ui.Make("ItemTip", "Quality:UISprite", "Item:UISprite", "Flag:UISprite", "Attr:UILabel", "AttrBg", "Desc:UILabel",
             "Name:UILabel", "Price:UILabel", "possess/num:UILabel", "Detail/Label:UILabel", "Sell", "Stars:UIStarLv+UIGrid", "Stars/0", "Stars/1", "Stars/2");
-        UIItemTip tip = Prefab<UIItemTip>(root, t =>
-        {
-            t.m_Quality = Ui.Get<UISprite>(root, "Quality"); t.m_Item = Ui.Get<UISprite>(root, "Item"); t.m_iconFlag = Ui.Get<UISprite>(root, "Flag");
-            t.m_Attr = Ui.Get<UILabel>(root, "Attr"); t.m_attrBg = Go(root, "AttrBg"); t.m_Desc = Ui.Get<UILabel>(root, "Desc");
-            t.m_ItemName = Ui.Get<UILabel>(root, "Name"); t.m_SellPrice = Ui.Get<UILabel>(root, "Price");
-            t.m_BtnDetail = Go(root, "Detail"); t.m_BtnSell = Go(root, "Sell"); t.m_Star = Ui.Get<UIStarLv>(root, "Stars");
-        });
-        tip.m_Star.m_stars = Row<Transform>(root, "Stars", 3).Select(t => t.gameObject).ToArray();
+        UIItemTip tip = Ui.Add<UIItemTip>(root, "m_Quality=Quality", "m_Item=Item", "m_iconFlag=Flag", "m_Attr=Attr", "m_attrBg=AttrBg",
+            "m_Desc=Desc", "m_ItemName=Name", "m_SellPrice=Price", "m_BtnDetail=Detail", "m_BtnSell=Sell", "m_Star=Stars");
+        tip.m_Star.m_stars = new[] { "Stars/0", "Stars/1", "Stars/2" }.Select(p => Ui.Path(root, p)).ToArray();
         tip.m_Star.m_grid = Ui.Get<UIGrid>(root, "Stars");
         UILogicHelper.m_delegateGetAtlasByName = name => null;
         LogicHelper.GetUIString = key => "ui:" + key;
@@ -638,7 +605,7 @@ public class G2_AccountAndItemsTests : IDisposable
         Assert.Equal("piece3", tip.m_iconFlag.spriteName);
         Assert.Equal("uibox_itemquality04", tip.m_Quality.spriteName);
         Assert.Equal("Cold to the touch. Merge 10 into one.", tip.m_Desc.text);
-        Assert.False(Go(root, "AttrBg").activeSelf);
+        Assert.False(Ui.On(root, "AttrBg"));
         Assert.Equal(new[] { "12", "250", "ui:TITLE_HECHENG" }, new[] { "possess/num", "Price", "Detail/Label" }.Select(p => Ui.Text(root, p)));
         Assert.Equal(new[] { true, true, false }, tip.m_Star.m_stars.Select(s => s.activeSelf));
         Assert.Equal(new[] { "sell 7001" }, calls);
@@ -646,7 +613,7 @@ public class G2_AccountAndItemsTests : IDisposable
         tip.SetItemData(new UIItemTip.ItemData(Guid.NewGuid(), 7002, "Iron Sword", "Attack +40", "A plain blade.", 72, 2, 90, "1", 3));
         Assert.Equal("72", tip.m_Item.spriteName);
         Assert.Equal("Attack +40", tip.m_Attr.text);
-        Assert.True(Go(root, "AttrBg").activeSelf);
+        Assert.True(Ui.On(root, "AttrBg"));
         Assert.Equal("ui:TITLE_XIANGQING", Ui.Text(root, "Detail/Label"));
         Assert.Empty(Host.Errors);
     }
@@ -656,13 +623,8 @@ public class G2_AccountAndItemsTests : IDisposable
     {
         GameObject root = Ui.Make("ItemSell", "Quality:UISprite", "Item:UISprite", "Flag:UISprite", "Name:UILabel", "Price:UILabel",
             "Container/possess/num:UILabel", "Count:UILabel", "Money:UILabel", "Sell", "Close", "Sub", "Add", "Max");
-        UIItemSell sell = Prefab<UIItemSell>(root, s =>
-        {
-            s.m_Quality = Ui.Get<UISprite>(root, "Quality"); s.m_Item = Ui.Get<UISprite>(root, "Item"); s.m_ItemFlag = Ui.Get<UISprite>(root, "Flag");
-            s.m_ItemName = Ui.Get<UILabel>(root, "Name"); s.m_SellPrice = Ui.Get<UILabel>(root, "Price");
-            s.m_SellCount = Ui.Get<UILabel>(root, "Count"); s.m_GetMoney = Ui.Get<UILabel>(root, "Money");
-            s.m_BtnSell = Go(root, "Sell"); s.m_BtnClose = Go(root, "Close"); s.m_BtnSub = Go(root, "Sub"); s.m_BtnAdd = Go(root, "Add"); s.m_BtnMax = Go(root, "Max");
-        });
+        UIItemSell sell = Ui.Add<UIItemSell>(root, "m_Quality=Quality", "m_Item=Item", "m_ItemFlag=Flag", "m_ItemName=Name", "m_SellPrice=Price",
+            "m_SellCount=Count", "m_GetMoney=Money", "m_BtnSell=Sell", "m_BtnClose=Close", "m_BtnSub=Sub", "m_BtnAdd=Add", "m_BtnMax=Max");
         UILogicHelper.m_delegateGetAtlasByName = name => null;
         var calls = new List<string>();
         sell.m_delegateSendSellReq = (id, n) => calls.Add("sell " + id + " x" + n);
@@ -679,9 +641,9 @@ public class G2_AccountAndItemsTests : IDisposable
         Ui.Click(root, "Max");
         Assert.Equal("10/12", Ui.Text(root, "Count"));   // type 1 caps at 10
         Ui.Click(root, "Add");
-        UICamera.Notify(Go(root, "Sub"), "OnPress", true);
+        Ui.Press(Ui.Path(root, "Sub"), true);
         Host.RunSeconds(1.2f);                              // steps of 5 at 0.8 s and 1.1 s
-        UICamera.Notify(Go(root, "Sub"), "OnPress", false);
+        Ui.Press(Ui.Path(root, "Sub"), false);
         Host.RunSeconds(1f);
         Assert.Equal("1/12", Ui.Text(root, "Count"));
         Ui.Click(root, "Add");
@@ -697,15 +659,9 @@ public class G2_AccountAndItemsTests : IDisposable
     {
         GameObject root = Ui.Make("ItemMerge", "From:UISprite", "FromQuality:UISprite", "FromCount:UILabel", "FromFlag:UISprite", "Target:UISprite",
             "TargetQuality:UISprite", "TargetName:UILabel", "TargetFlag:UISprite", "Cost:UILabel", "Merge", "Close", "Title:UILabel", "Tip:UILabel");
-        UIItemMergeComponent merge = Prefab<UIItemMergeComponent>(root, m =>
-        {
-            m.m_ItemFrom = Ui.Get<UISprite>(root, "From"); m.m_QualityFrom = Ui.Get<UISprite>(root, "FromQuality");
-            m.m_ProcessFrom = Ui.Get<UILabel>(root, "FromCount"); m.m_FlagFrom = Ui.Get<UISprite>(root, "FromFlag");
-            m.m_ItemTarget = Ui.Get<UISprite>(root, "Target"); m.m_QualityTarget = Ui.Get<UISprite>(root, "TargetQuality");
-            m.m_NameTarget = Ui.Get<UILabel>(root, "TargetName"); m.m_FlagTarget = Ui.Get<UISprite>(root, "TargetFlag");
-            m.m_Cost = Ui.Get<UILabel>(root, "Cost"); m.m_btnMerge = Go(root, "Merge"); m.m_btnClose = Go(root, "Close");
-            m.m_Title = Ui.Get<UILabel>(root, "Title"); m.m_Tip = Ui.Get<UILabel>(root, "Tip");
-        });
+        UIItemMergeComponent merge = Ui.Add<UIItemMergeComponent>(root, "m_ItemFrom=From", "m_QualityFrom=FromQuality", "m_ProcessFrom=FromCount",
+            "m_FlagFrom=FromFlag", "m_ItemTarget=Target", "m_QualityTarget=TargetQuality", "m_NameTarget=TargetName", "m_FlagTarget=TargetFlag",
+            "m_Cost=Cost", "m_btnMerge=Merge", "m_btnClose=Close", "m_Title=Title", "m_Tip=Tip");
         UILogicHelper.m_delegateGetAtlasByName = name => null;
         LogicHelper.GetUIString = key => "ui:" + key;
         var calls = new List<string>();
@@ -720,7 +676,7 @@ public class G2_AccountAndItemsTests : IDisposable
 
         target.m_myUnbind = 300;
         merge.ShowData(new UIItemMergeComponent.ItemData(7001, "Frost Shard", 71, 3, 0, 0, "10/10", "piece"), target);
-        Assert.False(Go(root, "Tip").activeSelf);
+        Assert.False(Ui.On(root, "Tip"));
         Assert.Equal("[38dd41]300[-]", merge.m_Cost.text);
         Ui.Click(root, "Merge");
         Ui.Click(root, "Close");
