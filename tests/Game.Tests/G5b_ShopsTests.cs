@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static CustomData_ZX;
@@ -31,7 +30,8 @@ public class G5b_ShopsTests : IDisposable
         UILogicHelper.m_delegateGetAtlasByName = n => null;
     }
 
-    // A new scene whose root stays inactive until the scripts' fields are filled, as in a prefab.
+    // A new scene whose root stays inactive until all its scripts are added (Ui.Add fills each one's
+    // fields), so that, as in a prefab, no Awake runs before the whole screen is wired.
     static GameObject Scene(string name, params string[] specs)
     {
         GameObject root = Ui.Make(name, specs);
@@ -39,29 +39,7 @@ public class G5b_ShopsTests : IDisposable
         return root;
     }
 
-    // Adds script T at path and fills its public fields as the prefab would: "field=child path"
-    // under the script's object ("field=" for the object itself, "a,b" for arrays and lists).
-    static T Add<T>(GameObject root, string path, params string[] fields) where T : Component
-    {
-        GameObject go = Ui.Path(root, path);
-        T c = go.AddComponent<T>();
-        foreach (string f in fields)
-        {
-            string[] kv = f.Split('=');
-            FieldInfo fi = typeof(T).GetField(kv[0]);
-            Type t = fi.FieldType, e = t.IsArray ? t.GetElementType() : t.IsGenericType ? t.GetGenericArguments()[0] : t;
-            object[] refs = kv[1].Split(',').Select(p => e == typeof(GameObject) ? Ui.Path(go, p)
-                : (object)Ui.Path(go, p).GetComponent(e) ?? throw new ArgumentException(f)).ToArray();
-            if (t.IsArray) { Array a = Array.CreateInstance(e, refs.Length); refs.CopyTo(a, 0); fi.SetValue(c, a); }
-            else if (t.IsGenericType) { IList l = (IList)Activator.CreateInstance(t); foreach (object r in refs) l.Add(r); fi.SetValue(c, l); }
-            else fi.SetValue(c, refs[0]);
-        }
-        return c;
-    }
-
-    static bool On(GameObject root, string path) { return root.transform.Find(path).gameObject.activeInHierarchy; }
     static string Sprite(GameObject root, string path) { return Ui.Get<UISprite>(root, path).spriteName; }
-    static void Press(GameObject go, bool down) { UICamera.Notify(go, "OnPress", down); }
     EventDelegate.Callback Log(string s) { return () => log.Add(s); }
     Hashtable Calls(params string[] keys) { var h = new Hashtable(); foreach (string k in keys) h[k] = Log(k); return h; }
 
@@ -82,16 +60,16 @@ public class G5b_ShopsTests : IDisposable
         {
             Ui.Build(root, s + ":UISprite+UIEventListener", s + "/Icon:UISprite", s + "/Bg:UISprite", s + "/Flag:UISprite",
                 s + "/Num:UILabel", s + "/Vip:UILabel", s + "/Star:UIGrid", s + "/Star/1");
-            Add<UIStarLv>(root, s + "/Star", "m_stars=1", "m_grid=");
+            Ui.Add<UIStarLv>(Ui.Path(root, s + "/Star"), "m_stars=1", "m_grid=");
         }
-        Add<UICarnivalItem>(root, "Missions/Grid/Mission", "text_title=Title", "btn_Text=Btn/Text", "m_Button=Btn", "m_NotFinish=Done",
+        Ui.Add<UICarnivalItem>(Ui.Path(root, "Missions/Grid/Mission"), "text_title=Title", "btn_Text=Btn/Text", "m_Button=Btn", "m_NotFinish=Done",
             "m_ItemQuality=S0,S1", "m_ItemIcon=S0/Icon,S1/Icon", "m_ItemBg=S0/Bg,S1/Bg", "m_ItemFlag=S0/Flag,S1/Flag",
             "m_ItemNum=S0/Num,S1/Num", "m_VipNum=S0/Vip,S1/Vip", "m_Star=S0/Star,S1/Star");
-        Add<Uigroid_animation>(root, "Missions/Grid").m_gundong = Ui.Path(root, "Missions");
-        Add<UICarnivalGrid>(root, "Missions");
-        Add<UICarnivalProject>(root, "Days/Grid/Day", "text_proname=Name", "m_select=Sel", "m_redpoint=Red", "project=Btn", "free=Free", "fivestar=Five");
-        Add<UICarnivalProjectGrid>(root, "Days");
-        UICarnivalComponent ui = Add<UICarnivalComponent>(root, "", "m_grid=Missions", "m_progrid=Days", "m_ItemQuality=Shop/Q",
+        Ui.Add<Uigroid_animation>(Ui.Path(root, "Missions/Grid"), c => c.m_gundong = Ui.Path(root, "Missions"));
+        Ui.Add<UICarnivalGrid>(Ui.Path(root, "Missions"));
+        Ui.Add<UICarnivalProject>(Ui.Path(root, "Days/Grid/Day"), "text_proname=Name", "m_select=Sel", "m_redpoint=Red", "project=Btn", "free=Free", "fivestar=Five");
+        Ui.Add<UICarnivalProjectGrid>(Ui.Path(root, "Days"));
+        UICarnivalComponent ui = Ui.Add<UICarnivalComponent>(root, "m_grid=Missions", "m_progrid=Days", "m_ItemQuality=Shop/Q",
             "m_ItemIcon=Shop/Q/Icon", "m_ItemBg=Shop/Q/Bg", "m_ItemFlag=Shop/Q/Flag", "m_ItemNum=Shop/Q/Num", "m_Star=Shop/Q/Star",
             "m_ItemName=Shop/Name", "m_ItemReMainNum=Shop/Left", "m_OriginalPrice=Shop/Old", "m_NowPrice=Shop/Now",
             "btn_text=Shop/Buy/Text", "btn_Buy=Shop/Buy", "m_redpoint=R0,R1,R2,R3");
@@ -127,19 +105,19 @@ public class G5b_ShopsTests : IDisposable
         Assert.Equal("Get", Ui.Text(root, "Missions/Grid/00001/Btn/Text"));
         Assert.Equal("uibox_itemquality04", Sprite(root, "Missions/Grid/00001/501+2"));
         Assert.Equal("VIP5", Ui.Text(root, "Missions/Grid/00001/item1/Vip"));
-        Assert.False(On(root, "Missions/Grid/503/Btn"));
+        Assert.False(Ui.On(root, "Missions/Grid/503/Btn"));
         Assert.Equal("ui_newplayer_done", Sprite(root, "Missions/Grid/503/Done"));
-        Assert.True(On(root, "Days/Grid/7/Sel") && On(root, "Days/Grid/7/Free") && On(root, "Days/Grid/7/Red"));
-        Assert.True(On(root, "Days/Grid/2/Five") && !On(root, "Days/Grid/2/Sel") && !On(root, "Days/Grid/Day"));
+        Assert.True(Ui.On(root, "Days/Grid/7/Sel") && Ui.On(root, "Days/Grid/7/Free") && Ui.On(root, "Days/Grid/7/Red"));
+        Assert.True(Ui.On(root, "Days/Grid/2/Five") && !Ui.On(root, "Days/Grid/2/Sel") && !Ui.On(root, "Days/Grid/Day"));
         Assert.False(root.transform.Find("Days/Grid/7/Btn").GetComponent<Collider>().enabled);
         Assert.Equal(new[] { "Gem chest", "Left 3", "120", "60" }, new[] { "Name", "Left", "Old", "Now" }.Select(p => Ui.Text(root, "Shop/" + p)));
-        Assert.True(ui.btn_Buy.GetComponent<Collider>().enabled && On(root, "R3"));
+        Assert.True(ui.btn_Buy.GetComponent<Collider>().enabled && Ui.On(root, "R3"));
 
         Ui.Click(root, "Missions/Grid/00001/Btn");
         Ui.Click(root, "Missions/Grid/20002/Btn");
-        Press(root.transform.Find("Missions/Grid/00001/501+2").gameObject, true);
+        Ui.Press(root.transform.Find("Missions/Grid/00001/501+2").gameObject, true);
         Ui.Click(root, "Days/Grid/2/Btn");
-        Press(ui.m_ItemQuality.gameObject, false);
+        Ui.Press(ui.m_ItemQuality.gameObject, false);
         Assert.Equal(new[] { "receive 1", "goto 2", "press 501+2 True", "day 2", "shop 601+2 False" }, log);
         Assert.Empty(Host.Errors);
     }
@@ -150,7 +128,7 @@ public class G5b_ShopsTests : IDisposable
     public void J59_Recharge_CloseAndGotoReachTheLogic()
     {
         GameObject root = Scene("Recharge", "Close:UIButton", "Recharge");
-        UIRechargeComponent ui = Add<UIRechargeComponent>(root, "", "m_Close=Close", "m_Recharge=Recharge");
+        UIRechargeComponent ui = Ui.Add<UIRechargeComponent>(root, "m_Close=Close", "m_Recharge=Recharge");
         root.SetActive(true);
         ui.Init(Calls("Close"));
         ui.m_Goto = () => log.Add("goto");
@@ -166,10 +144,10 @@ public class G5b_ShopsTests : IDisposable
             "Shop/Grid:UIGrid", "Shop/Grid/Item/Name:UILabel", "Shop/Grid/Item/Demand:UILabel", "Shop/Grid/Item/Price/Value:UILabel",
             "Shop/Grid/Item/Count:UILabel", "Shop/Grid/Item/Bg:UISprite", "Shop/Grid/Item/Icon:UIEventListener",
             "Shop/Grid/Item/Flag:UISprite", "Shop/Grid/Item/Zs:UISprite");
-        Add<VIPShopItem>(root, "Shop/Grid/Item", "m_itemname=Name", "m_itemdemand=Demand", "m_itemprice=Price/Value",
+        Ui.Add<VIPShopItem>(Ui.Path(root, "Shop/Grid/Item"), "m_itemname=Name", "m_itemdemand=Demand", "m_itemprice=Price/Value",
             "m_itembuynum=Count", "m_itemBg=Bg", "m_item=Icon", "m_flag=Flag", "m_zs=Zs");
-        Add<VIPShopGrid>(root, "Shop");
-        UIVIPComponent ui = Add<UIVIPComponent>(root, "", "m_grid=Shop", "btn_Close=Close", "btn_Privilege=Privilege",
+        Ui.Add<VIPShopGrid>(Ui.Path(root, "Shop"));
+        UIVIPComponent ui = Ui.Add<UIVIPComponent>(root, "m_grid=Shop", "btn_Close=Close", "btn_Privilege=Privilege",
             "btn_Recharge=Recharge", "btn_Left=Left", "btn_Right=Right");
         root.SetActive(true);
         return ui;
@@ -193,10 +171,10 @@ public class G5b_ShopsTests : IDisposable
 
         GameObject card = Row(ui, 0), gift = Row(ui, 1);
         Assert.Equal(new[] { "MonthCard1", "30", "" }, new[] { Sprite(card, "Bg"), Ui.Text(card, "Price/Value"), Ui.Text(card, "Count") });
-        Assert.True(On(card, "Flag") && !On(card, "Name") && !On(card, "Zs"));
+        Assert.True(Ui.On(card, "Flag") && !Ui.On(card, "Name") && !Ui.On(card, "Zs"));
         Assert.Equal("recharge", Sprite(card, "Flag"));
         Assert.Equal(new[] { "VIP gift", "2", "6" }, new[] { Ui.Text(gift, "Name"), Ui.Text(gift, "Count"), Sprite(gift, "Zs") });
-        Assert.True(On(gift, "Name") && !On(gift, "Price") && !On(gift, "Flag"));
+        Assert.True(Ui.On(gift, "Name") && !Ui.On(gift, "Price") && !Ui.On(gift, "Flag"));
 
         foreach (string b in new[] { "Left", "Right", "Privilege", "Recharge", "Close" }) Ui.Click(root, b);
         Ui.Click(gift, "Icon");
@@ -213,9 +191,9 @@ public class G5b_ShopsTests : IDisposable
         ui.setGridList(new List<VIPShopItem.CElementStruct> { MonthCard, VipGift });
         ui.setGridList(new List<VIPShopItem.CElementStruct> { VipGift, MonthCard });
 
-        Assert.True(On(Row(ui, 0), "Name"));
+        Assert.True(Ui.On(Row(ui, 0), "Name"));
         Assert.Equal("VIP gift", Ui.Text(Row(ui, 0), "Name"));
-        Assert.True(On(Row(ui, 1), "Price"));
+        Assert.True(Ui.On(Row(ui, 1), "Price"));
         Assert.Equal("30", Ui.Text(Row(ui, 1), "Price/Value"));
     }
 
@@ -227,7 +205,7 @@ public class G5b_ShopsTests : IDisposable
         GameObject root = Scene("Midas", "Mask", "Use:UIButton", "Vip:UIButton",
             "Fx/Show:UILabel+TweenAlpha+TweenPosition+TweenScale", "Fx/Crit:TweenAlpha+TweenScale", "Fx/Crit/num1:UISprite", "Fx/Crit/num2:UISprite");
         Ui.Path(root, "Fx/Crit").SetActive(false);
-        UIMidasComponent ui = Add<UIMidasComponent>(root, "", "m_Mask=Mask", "btn_Use=Use", "btn_Vip=Vip", "m_show=Fx/Show", "m_crit=Fx/Crit");
+        UIMidasComponent ui = Ui.Add<UIMidasComponent>(root, "m_Mask=Mask", "btn_Use=Use", "btn_Vip=Vip", "m_show=Fx/Show", "m_crit=Fx/Crit");
         root.SetActive(true);
         ui.Init(Calls("Use", "Vip"));
         ui.m_delegateClose = () => log.Add("close");
@@ -258,7 +236,7 @@ public class G5b_ShopsTests : IDisposable
     public void J60_HalfPrice_MaskCloses()
     {
         GameObject root = Scene("HalfPrice", "Mask");
-        UIHalfPriceComponent ui = Add<UIHalfPriceComponent>(root, "", "m_Mask=Mask");
+        UIHalfPriceComponent ui = Ui.Add<UIHalfPriceComponent>(root, "m_Mask=Mask");
         root.SetActive(true);
         ui.m_delegateClose = () => log.Add("close");
 
@@ -275,7 +253,7 @@ public class G5b_ShopsTests : IDisposable
         Ui.Build(root, tip + "Mask:UIEventTrigger", tip + "Buy:UIButton", tip + "Buy/Text:UILabel", tip + "BuyTxt:UILabel", tip + "Add:UIButton",
             tip + "Reduce:UIButton", tip + "Max:UIButton", tip + "Max/Text:UILabel", tip + "Num:UILabel", tip + "Desc:UILabel", tip + "Sum:UILabel",
             tip + "Total:UILabel", tip + "Name:UILabel", tip + "Pic:UISprite", tip + "Go1", tip + "Go2:UISprite", tip + "Go3:UISprite");
-        Add<UIExchangeShopBuyTipsComponent>(root, tip, "m_mask=Mask", "btnBuy=Buy", "labBtnBuyTxt=Buy/Text", "labBuyTxt=BuyTxt", "btnAdd=Add",
+        Ui.Add<UIExchangeShopBuyTipsComponent>(Ui.Path(root, tip), "m_mask=Mask", "btnBuy=Buy", "labBtnBuyTxt=Buy/Text", "labBuyTxt=BuyTxt", "btnAdd=Add",
             "btnReduce=Reduce", "labNum=Num", "labDescTxt=Desc", "labSumTxt=Sum", "labMoneyNum=Total", "labTitleTxt=Name", "labMax=Max/Text",
             "btn_max=Max", "m_moneyPic=Pic", "m_go1=Go1", "m_go2=Go2", "m_go3=Go3");
         foreach (string cell in new[] { "0/0", "0/1", "1/0", "1/1" })
@@ -283,13 +261,13 @@ public class G5b_ShopsTests : IDisposable
             string p = "Scroll/Grid/" + cell;
             Ui.Build(root, p + "/Buy:UISprite+BoxCollider+UIEventListener", p + "/Buy/Text:UILabel", p + "/Cost:UILabel", p + "/Name:UILabel",
                 p + "/Icon:UISprite", p + "/Icon/icon:UISprite", p + "/Pic:UISprite", p + "/Sold", p + "/Limit:UILabel");
-            Add<UIIconComponent>(root, p + "/Icon");
-            Add<UIExchangeShopItemComponent>(root, p, "m_btnBuy=Buy", "m_btnText=Buy/Text", "m_cost=Cost", "m_name=Name", "m_icon=Icon",
+            Ui.Add<UIIconComponent>(Ui.Path(root, p + "/Icon"));
+            Ui.Add<UIExchangeShopItemComponent>(Ui.Path(root, p), "m_btnBuy=Buy", "m_btnText=Buy/Text", "m_cost=Cost", "m_name=Name", "m_icon=Icon",
                 "m_moneyPic=Pic", "m_soldOut=Sold", "m_limitbuy=Limit");
         }
-        Add<LoopScrollView_ZX>(root, "Scroll/Grid");
+        Ui.Add<LoopScrollView_ZX>(Ui.Path(root, "Scroll/Grid"));
         Ui.Path(root, "UIArenaRewardTip").SetActive(false);
-        UIExchangeShopComponent ui = Add<UIExchangeShopComponent>(root, "", "btnClose=Close", "m_scroll=Scroll/Grid", "m_titleLabel=Title",
+        UIExchangeShopComponent ui = Ui.Add<UIExchangeShopComponent>(root, "btnClose=Close", "m_scroll=Scroll/Grid", "m_titleLabel=Title",
             "m_moneyPic=Pic", "labMyMoney=Money/Value", "m_timer=Timer", "m_money=Money");
         root.SetActive(true);
         return ui;
@@ -317,11 +295,11 @@ public class G5b_ShopsTests : IDisposable
         Assert.Equal(new[] { "[FF0000]800[-]", "" }, new[] { "Cost", "Limit" }.Select(p => Ui.Text(root, "Scroll/Grid/0/1/" + p)));
         Assert.Equal(new[] { "Rank 12", "uibtn2_disabled" }, new[] { Ui.Text(root, "Scroll/Grid/1/0/Limit"), Sprite(root, "Scroll/Grid/1/0/Buy") });
         Assert.False(Ui.Get<Collider>(root, "Scroll/Grid/1/0/Buy").enabled);
-        Assert.False(On(root, "Scroll/Grid/1/1"));
+        Assert.False(Ui.On(root, "Scroll/Grid/1/1"));
 
         Ui.Click(root, "Scroll/Grid/0/0/Buy");
         string tip = "UIArenaRewardTip/";
-        Assert.True(On(root, "UIArenaRewardTip"));
+        Assert.True(Ui.On(root, "UIArenaRewardTip"));
         Assert.Equal(new[] { "Sword", "1", "100", "Exchange" }, new[] { "Name", "Num", "Total", "Buy/Text" }.Select(p => Ui.Text(root, tip + p)));
         Ui.Click(root, tip + "Add");
         Ui.Click(root, tip + "Add");
@@ -332,7 +310,7 @@ public class G5b_ShopsTests : IDisposable
         Assert.Equal(5u, ui.GetBuyNum());
         Assert.True(ui.CanBuy());
         Ui.Click(root, tip + "Mask");
-        Assert.False(On(root, "UIArenaRewardTip"));
+        Assert.False(Ui.On(root, "UIArenaRewardTip"));
 
         ui.Close((UIMaster.CloseCallback)(b => { log.Add("closed"); return b; }));
         Ui.Frames(3);
@@ -356,10 +334,10 @@ public class G5b_ShopsTests : IDisposable
         Host.RunSeconds(1.5f);
 
         Assert.Equal("01:59:59", Ui.Text(root, "Timer"));
-        Assert.False(On(root, "Money"));
+        Assert.False(Ui.On(root, "Money"));
         Assert.Equal(new[] { "ui_gold", "ui_gem" }, new[] { Sprite(root, "Scroll/Grid/0/0/Pic"), Sprite(root, "Scroll/Grid/0/1/Pic") });
         Assert.Equal(new[] { "[20E329]100[-]", "[FF0000]10[-]" }, new[] { Ui.Text(root, "Scroll/Grid/0/0/Cost"), Ui.Text(root, "Scroll/Grid/0/1/Cost") });
-        Assert.True(!On(root, "Scroll/Grid/0/0/Sold") && On(root, "Scroll/Grid/0/1/Sold"));
+        Assert.True(!Ui.On(root, "Scroll/Grid/0/0/Sold") && Ui.On(root, "Scroll/Grid/0/1/Sold"));
         Assert.Equal("uibtn2_disabled", Sprite(root, "Scroll/Grid/0/1/Buy"));
         Assert.Empty(Host.Errors);
     }
@@ -378,7 +356,7 @@ public class G5b_ShopsTests : IDisposable
         Ui.Path(root, "Tabs/1/A").SetActive(false);
         Ui.Path(root, "S1").SetActive(false);
         Ui.Get<Collider>(root, "Tabs/0").enabled = false;
-        UIMysteriousShopComponent ui = Add<UIMysteriousShopComponent>(root, "", "labs=" + string.Join(",", labs), "btns=B0", "spts=S0,S1,S2",
+        UIMysteriousShopComponent ui = Ui.Add<UIMysteriousShopComponent>(root, "labs=" + string.Join(",", labs), "btns=B0", "spts=S0,S1,S2",
             "listener=" + string.Join(",", listeners), "Tip=Tip");
         root.SetActive(true);
 
@@ -391,16 +369,16 @@ public class G5b_ShopsTests : IDisposable
             new[] { 2, 3, 4, 5, 0, 18, 1, 16 }.Select(i => Ui.Text(root, "L" + i)));
 
         Ui.Click(root, "Tabs/1");
-        Assert.True(On(root, "Tabs/1/A") && !On(root, "Tabs/1/B") && !On(root, "Tabs/0/A") && On(root, "Tabs/0/B"));
-        Assert.True(!On(root, "S0") && On(root, "S1"));
+        Assert.True(Ui.On(root, "Tabs/1/A") && !Ui.On(root, "Tabs/1/B") && !Ui.On(root, "Tabs/0/A") && Ui.On(root, "Tabs/0/B"));
+        Assert.True(!Ui.On(root, "S0") && Ui.On(root, "S1"));
         Assert.True(Ui.Get<Collider>(root, "Tabs/0").enabled && !Ui.Get<Collider>(root, "Tabs/1").enabled);
         Ui.Click(root, "Tabs/0");
-        Assert.True(On(root, "Tabs/0/A") && !On(root, "Tabs/1/A") && On(root, "S0") && !On(root, "S1"));
+        Assert.True(Ui.On(root, "Tabs/0/A") && !Ui.On(root, "Tabs/1/A") && Ui.On(root, "S0") && !Ui.On(root, "S1"));
         Assert.True(!Ui.Get<Collider>(root, "Tabs/0").enabled && Ui.Get<Collider>(root, "Tabs/1").enabled);
 
         Host.RunSeconds(2f);
         foreach (string p in new[] { "E11", "E16", "B0", "S2" }) Ui.Click(root, p);
-        Assert.False(On(root, "Tip"));
+        Assert.False(Ui.On(root, "Tip"));
         Assert.Equal(new[] { "request", "red point", "E11", "E16", "refresh" }, log);
         Assert.Empty(Host.Errors);
     }
@@ -413,7 +391,7 @@ public class G5b_ShopsTests : IDisposable
         string[] labels = { "GoldOne", "GoldTen", "DiaOne", "DiaTen", "CdGold", "CdDia", "BtnGold", "BtnDia" };
         GameObject root = Scene("TreasureBox", "BuyGoldOne:UIButton", "BuyGoldTen:UIButton", "BuyDiaOne:UIButton", "BuyDiaTen:UIButton", "Close:UIEventListener");
         Ui.Build(root, labels.Select(l => l + ":UILabel").ToArray());
-        UITreasureBoxComponent ui = Add<UITreasureBoxComponent>(root, "", "m_BuyGold_One=BuyGoldOne", "m_BuyGold_Ten=BuyGoldTen",
+        UITreasureBoxComponent ui = Ui.Add<UITreasureBoxComponent>(root, "m_BuyGold_One=BuyGoldOne", "m_BuyGold_Ten=BuyGoldTen",
             "m_BuyDiamond_One=BuyDiaOne", "m_BuyDiamond_Ten=BuyDiaTen", "m_btnClose=Close", "m_textGoldOne_Cost=GoldOne", "m_textGoldTen_Cost=GoldTen",
             "m_textDiamondOne_Cost=DiaOne", "m_textDiamondTen_Cost=DiaTen", "m_textFreeCD_Gold=CdGold", "m_textFreeCD_Diamond=CdDia",
             "m_textBtnGoldOne=BtnGold", "m_textBtnDiamondOne=BtnDia");
@@ -453,10 +431,10 @@ public class G5b_ShopsTests : IDisposable
         {
             string p = "Slot" + i;
             Ui.Build(root, p + ":UISprite+TweenScale+UIEventListener", p + "/Icon:UISprite", p + "/Name:UILabel", p + "/Num:UILabel");
-            Add<UITreasureBoxItem>(root, p, "m_Quality=", "m_Icon=Icon", "m_name=Name", "m_Num=Num", "m_Tween=", "m_EventListener=");
+            Ui.Add<UITreasureBoxItem>(Ui.Path(root, p), "m_Quality=", "m_Icon=Icon", "m_name=Name", "m_Num=Num", "m_Tween=", "m_EventListener=");
             Ui.Path(root, p).SetActive(false);
         }
-        UITreasureBoxResult ui = Add<UITreasureBoxResult>(root, "", "m_btnOK=OK", "m_btnRetry=Retry", "m_textCost=Cost/Value",
+        UITreasureBoxResult ui = Ui.Add<UITreasureBoxResult>(root, "m_btnOK=OK", "m_btnRetry=Retry", "m_textCost=Cost/Value",
             "m_iconZuanShiCost=Cost/Dia", "m_iconQiDaoCost=Cost/Gold", "m_title=Title", "m_TreasureBoxItems_Ten=Slot0,Slot1,Slot2", "m_qualityEffect=Fx3,Fx4");
         root.SetActive(true);
 
@@ -475,7 +453,7 @@ public class G5b_ShopsTests : IDisposable
         Host.RunSeconds(2f);
 
         Assert.Equal(new[] { "init", "model 9" }, log);
-        Assert.True(On(root, "Slot1") && !On(root, "Slot2") && !On(root, "OK"));
+        Assert.True(Ui.On(root, "Slot1") && !Ui.On(root, "Slot2") && !Ui.On(root, "OK"));
         Assert.Equal(new[] { "Gold", "3w", "uibox_itemquality04" }, new[] { Ui.Text(root, "Slot0/Name"), Ui.Text(root, "Slot0/Num"), Sprite(root, "Slot0") });
         Assert.Equal(new[] { "icon_9", "uibox_quality03" }, new[] { Sprite(root, "Slot1/Icon"), Sprite(root, "Slot1") });
         Assert.Equal(new[] { "Ten again", "2520", "Ten draws" }, new[] { "Retry/Label", "Cost/Value", "Title" }.Select(p => Ui.Text(root, p)));
@@ -483,11 +461,11 @@ public class G5b_ShopsTests : IDisposable
         ui.CloseModel();
         Host.RunSeconds(1f);
         Assert.Equal("1.5w", Ui.Text(root, "Slot2/Num"));
-        Assert.True(On(root, "Slot2") && On(root, "OK") && On(root, "Retry") && On(root, "Cost/Dia") && !On(root, "Cost/Gold"));
+        Assert.True(Ui.On(root, "Slot2") && Ui.On(root, "OK") && Ui.On(root, "Retry") && Ui.On(root, "Cost/Dia") && !Ui.On(root, "Cost/Gold"));
         Assert.Equal(new[] { "Fx4(Clone)", "Fx3(Clone)" }, new[] { "Slot0", "Slot1" }.Select(p => root.transform.Find(p).GetChild(3).name));
         Assert.Equal(3, root.transform.Find("Slot2").childCount);
 
-        UICamera.Notify(root.transform.Find("Slot1").gameObject, "OnPress", true);
+        Ui.Press(root.transform.Find("Slot1").gameObject, true);
         Ui.Click(root, "Retry");
         Ui.Click(root, "OK");
         Assert.Equal(new[] { "init", "model 9", "tip 9 True", "retry", "ok" }, log);
@@ -507,13 +485,13 @@ public class G5b_ShopsTests : IDisposable
             "Tpl/Rank/Icon:UISprite", "Tpl/Rank/Name:UILabel", "Tpl/Rank/Score:UILabel", "Tpl/Rank/No:UILabel", "Time:UILabel", "OnceInfo:UILabel",
             "TenInfo:UILabel", "Discount:UILabel", "Free:UILabel", "OnceCost:UILabel", "OnceIcon", "FiveNow", "FiveIn/Num:UILabel", "Score:UILabel", "Rank:UILabel");
         Ui.Path(root, "Tpl").SetActive(false);
-        Add<UIStarLv>(root, "Head/Stars", "m_stars=1,2,3,4", "m_grid=");
-        Add<UILimitHeroItemContainer>(root, "Head", "m_heroIcon=Icon", "m_heroNameLabel=Name", "m_heroFrame=Frame", "m_heroStar=Stars");
-        Add<UILimitHeroRankItem>(root, "Tpl/One", "m_rankIcon=Icon", "m_lastLabel=Reward");
-        Add<UILimitHeroRankItem>(root, "Tpl/Two", "m_rankIcon=Icon", "m_preRankLabel=From", "m_lastRankLabel=To", "m_lastLabel=Reward");
-        Add<UILimitHeroScoreRankItem>(root, "Tpl/Rank", "m_rankIcon=Icon", "m_nameLabel=Name", "m_scoreLabel=Score", "m_scoreRankLabel=No");
-        Add<LoopScrollView_ZX>(root, "Ranks");
-        UILimitTimeHeroComponent ui = Add<UILimitTimeHeroComponent>(root, "", "m_callHeroOnce=UIButtonAtlas/CallOnce", "m_callHeroTen=UIButtonAtlas/CallTen",
+        Ui.Add<UIStarLv>(Ui.Path(root, "Head/Stars"), "m_stars=1,2,3,4", "m_grid=");
+        Ui.Add<UILimitHeroItemContainer>(Ui.Path(root, "Head"), "m_heroIcon=Icon", "m_heroNameLabel=Name", "m_heroFrame=Frame", "m_heroStar=Stars");
+        Ui.Add<UILimitHeroRankItem>(Ui.Path(root, "Tpl/One"), "m_rankIcon=Icon", "m_lastLabel=Reward");
+        Ui.Add<UILimitHeroRankItem>(Ui.Path(root, "Tpl/Two"), "m_rankIcon=Icon", "m_preRankLabel=From", "m_lastRankLabel=To", "m_lastLabel=Reward");
+        Ui.Add<UILimitHeroScoreRankItem>(Ui.Path(root, "Tpl/Rank"), "m_rankIcon=Icon", "m_nameLabel=Name", "m_scoreLabel=Score", "m_scoreRankLabel=No");
+        Ui.Add<LoopScrollView_ZX>(Ui.Path(root, "Ranks"));
+        UILimitTimeHeroComponent ui = Ui.Add<UILimitTimeHeroComponent>(root, "m_callHeroOnce=UIButtonAtlas/CallOnce", "m_callHeroTen=UIButtonAtlas/CallTen",
             "m_closeButton=Close", "m_goToShop=Shop", "m_wenHao=Help", "m_heroHeadContainer=Head", "m_infoPanel=InfoPanel", "m_infoText=InfoPanel/Text",
             "m_rankRewardGrid=Rewards", "m_rankRewardItemOne=Tpl/One", "m_rankRewardItemTwo=Tpl/Two", "m_scroeRankGrid=Ranks", "m_scroeRankItem=Tpl/Rank",
             "m_activeTime=Time", "m_callHeroOnceInfoLabel=OnceInfo", "m_callHeroTenInfoLabel=TenInfo", "m_discountLabel=Discount",
@@ -552,19 +530,19 @@ public class G5b_ShopsTests : IDisposable
         Assert.Equal(new[] { "frist", "500 gems", "4", "10", "100 gems" }, new[] { one.Find("Icon").GetComponent<UISprite>().spriteName,
             Ui.Text(one.gameObject, "Reward"), Ui.Text(two.gameObject, "From"), Ui.Text(two.gameObject, "To"), Ui.Text(two.gameObject, "Reward") });
         GameObject ann = ui.m_scroeRankGrid.transform.GetChild(0).gameObject, bob = ui.m_scroeRankGrid.transform.GetChild(1).gameObject;
-        Assert.True(On(ann, "Icon") && !On(ann, "No") && !On(bob, "Icon") && On(bob, "No"));
+        Assert.True(Ui.On(ann, "Icon") && !Ui.On(ann, "No") && !Ui.On(bob, "Icon") && Ui.On(bob, "No"));
         Assert.Equal(new[] { "Ann", "900", "Bob", "300", "5" }, new[] { Ui.Text(ann, "Name"), Ui.Text(ann, "Score"), Ui.Text(bob, "Name"),
             Ui.Text(bob, "Score"), Ui.Text(bob, "No") });
         Assert.Equal(new[] { "icon_9", "uibox_quality05", "Hero" }, new[] { Sprite(root, "Head/Icon"), Sprite(root, "Head/Frame"), Ui.Text(root, "Head/Name") });
         Assert.Equal(3, root.transform.Find("Head/Stars").Cast<Transform>().Count(t => t.gameObject.activeSelf));
         Assert.Equal(new[] { "Ends in 1h2m5s", "8.5 off", "2520", "01:02:05 to free", "280", "3", "Score 900", "Rank 1", "Rules" },
             new[] { "Time", "Discount", "TenInfo", "OnceInfo", "OnceCost", "FiveIn/Num", "Score", "Rank", "InfoPanel/Text" }.Select(p => Ui.Text(root, p)));
-        Assert.True(!On(root, "Free") && On(root, "OnceIcon") && On(root, "FiveIn") && !On(root, "FiveNow") && On(root, "InfoPanel"));
+        Assert.True(!Ui.On(root, "Free") && Ui.On(root, "OnceIcon") && Ui.On(root, "FiveIn") && !Ui.On(root, "FiveNow") && Ui.On(root, "InfoPanel"));
 
         ui.CloseInfoPanel();
         Ui.Click(root, "UIButtonAtlas/CallOnce");
         Ui.Click(root, "UIButtonAtlas/CallTen");
-        Assert.False(On(root, "InfoPanel"));
+        Assert.False(Ui.On(root, "InfoPanel"));
         Assert.Equal(new[] { "once", "ten" }, log);
         Assert.Empty(Host.Errors);
     }
@@ -595,8 +573,8 @@ public class G5b_ShopsTests : IDisposable
     {
         GameObject root = Scene("Panda", "Quit:UIButton", "Enter:UIButton", "Demand:UILabel",
             "Order/Login:UIButton", "Order/Double:UIButton", "Order/Goal:UIButton", "Order/Half:UIButton", "Order/Close:UIButton");
-        UIPandaComponent panda = Add<UIPandaComponent>(root, "", "m_Quit=Quit", "m_Enter=Enter", "m_demand=Demand");
-        UITianhuiSecretOrderComponent order = Add<UITianhuiSecretOrderComponent>(root, "Order", "m_btn_login=Login", "m_btn_double=Double",
+        UIPandaComponent panda = Ui.Add<UIPandaComponent>(root, "m_Quit=Quit", "m_Enter=Enter", "m_demand=Demand");
+        UITianhuiSecretOrderComponent order = Ui.Add<UITianhuiSecretOrderComponent>(Ui.Path(root, "Order"), "m_btn_login=Login", "m_btn_double=Double",
             "m_btn_goal=Goal", "m_btn_half=Half", "m_Close=Close");
         root.SetActive(true);
         panda.Init(Calls("Quit", "Enter"));
