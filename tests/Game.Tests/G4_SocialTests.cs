@@ -19,43 +19,9 @@ public class G4_SocialTests : IDisposable
         return root;
     }
 
-    static T Add<T>(GameObject root, string path) where T : Component { return Ui.Path(root, path).AddComponent<T>(); }
+    static string Slots(string part, int n) { return string.Join(",", Enumerable.Range(0, n).Select(i => "R" + i + "/" + part)); }
 
-    /// Fills public fields as the prefab would, from "field=path" (lists and arrays: "field=path,path");
-    /// each value is the object at the path or its component of the field's type, added if missing.
-    static T Wire<T>(T c, GameObject root, params string[] pairs) where T : Component
-    {
-        foreach (string[] kv in pairs.Select(p => p.Split('=')))
-        {
-            var f = typeof(T).GetField(kv[0]);
-            Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
-            var values = kv[1].Split(',').Select(path =>
-            {
-                GameObject go = Ui.Path(root, path);
-                if (t == typeof(GameObject)) return (object)go;
-                Component comp = go.GetComponent(t);
-                return comp != null ? comp : go.AddComponent(t);
-            }).ToArray();
-            if (f.FieldType.IsArray) { Array a = Array.CreateInstance(t, values.Length); values.CopyTo(a, 0); f.SetValue(c, a); }
-            else if (f.FieldType.IsGenericType) { var l = (IList)Activator.CreateInstance(f.FieldType); foreach (object v in values) l.Add(v); f.SetValue(c, l); }
-            else f.SetValue(c, values[0]);
-        }
-        return c;
-    }
-
-    static string[] Under(string prefix, params string[] pairs) { return pairs.Select(p => p.Replace("=", "=" + prefix).Replace(",", "," + prefix)).ToArray(); }
-
-    static string Slots(string row, string part, int n) { return string.Join(",", Enumerable.Range(0, n).Select(i => row + "R" + i + "/" + part)); }
-
-    static bool On(GameObject root, string path) { return Act(root.transform, path); }
-
-    static void Tap(Transform t, string path = null) { Ui.Click(path == null ? t.gameObject : t.Find(path).gameObject); }
-
-    static bool Act(Transform t, string path) { return t.Find(path).gameObject.activeSelf; }
-
-    static string Txt(Transform t, string path) { return t.Find(path).GetComponent<UILabel>().text; }
-
-    static string Spr(Transform t, string path) { return t.Find(path).GetComponent<UISprite>().spriteName; }
+    static string Spr(Transform t, string path) { return Ui.Get<UISprite>(t.gameObject, path).spriteName; }
 
     /// An icon as the prefabs hold it: a quality frame with "icon" and "amount" children.
     static UIIconComponent Icon(GameObject root, string path)
@@ -69,9 +35,9 @@ public class G4_SocialTests : IDisposable
         string s = "Slot" + i + "/";
         Ui.Build(root, "Slot" + i + ":UISprite", s + "eq_kuang:UIWidget");
         Icon(root, s + "Icon");
-        return Wire(Add<UITotemItemComponent>(root, "Slot" + i), root, Under(s, "m_totemIcon=Icon", "m_expBar=Bar", "m_expText=Exp", "m_gold=Cost/Gold",
+        return Ui.Add<UITotemItemComponent>(Ui.Path(root, "Slot" + i), "m_totemIcon=Icon", "m_expBar=Bar", "m_expText=Exp", "m_gold=Cost/Gold",
             "m_lv=Lv", "m_name=Name", "m_Tips=Tips", "m_add=Add", "m_sprBg=Bg", "m_sprQuality=Quality", "m_add_kzb=Kzb/Yes", "m_add_no_kzb=Kzb/No",
-            "m_info=Info", "m_item=Hit", "m_highlight=High"));
+            "m_info=Info", "m_item=Hit", "m_highlight=High");
     }
 
     static UITotemComponent.CTotemData Totem(uint id, string name, uint lv, uint cur, uint max)
@@ -83,7 +49,7 @@ public class G4_SocialTests : IDisposable
     public void J39_TotemPanel_ShowsSlotsSelectsAndReportsActions()
     {
         GameObject root = Scene("TotemPanel", "BtnTunshi/Label:UILabel");
-        UITotemComponent panel = Wire(root.AddComponent<UITotemComponent>(), root, "m_btnTunshi=BtnTunshi", "m_btnReplace=BtnReplace", "m_labBtn=BtnList");
+        UITotemComponent panel = Ui.Add<UITotemComponent>(root, "m_btnTunshi=BtnTunshi", "m_btnReplace=BtnReplace", "m_labBtn=BtnList");
         for (int i = 0; i < 3; i++) panel.m_TotemData[i] = TotemSlot(root, i);
         var log = new List<string>();
         panel.Init(go => log.Add("icon"), () => log.Add("swallow"), go => log.Add("slot " + go.transform.parent.name), go => log.Add("minus"),
@@ -98,20 +64,20 @@ public class G4_SocialTests : IDisposable
         Assert.Equal("30/120", Ui.Text(root, "Slot0/Exp"));
         Assert.Equal(0.25f, panel.m_TotemData[0].m_expBar.value, 3);
         Assert.Equal("107", Ui.Get<UISprite>(root, "Slot0/Icon/icon").spriteName);
-        Assert.False(On(root, "Slot0/Tips"));
-        Assert.True(On(root, "Slot0/Info"));
-        Assert.False(On(root, "Slot0/Add"));
+        Assert.False(Ui.On(root, "Slot0/Tips"));
+        Assert.True(Ui.On(root, "Slot0/Info"));
+        Assert.False(Ui.On(root, "Slot0/Add"));
         Assert.Equal("Tap to equip", Ui.Text(root, "Slot1/Tips"));
-        Assert.True(On(root, "Slot1/Tips"));
+        Assert.True(Ui.On(root, "Slot1/Tips"));
         Assert.Equal("ui_cross_green", Ui.Get<UISprite>(root, "Slot1/Add").spriteName);
         Assert.Equal("Lv.40", Ui.Text(root, "Slot2/Tips"));
-        Assert.True(On(root, "Slot2/Tips"));
+        Assert.True(Ui.On(root, "Slot2/Tips"));
         Assert.Equal("ui_cross_black", Ui.Get<UISprite>(root, "Slot2/Add").spriteName);
 
         Ui.Click(root, "Slot0/Hit");
         panel.SelItem(0);
-        Assert.True(On(root, "Slot0/High"));
-        Assert.False(On(root, "Slot1/High"));
+        Assert.True(Ui.On(root, "Slot0/High"));
+        Assert.False(Ui.On(root, "Slot1/High"));
         Ui.Click(root, "BtnTunshi");
         Ui.Click(root, "BtnReplace");
         panel.SetExpBar(90, 120, 3);
@@ -125,9 +91,9 @@ public class G4_SocialTests : IDisposable
         Ui.Build(root, "Bag/0/minus");
         panel.SetTotemBagNum(Ui.Path(root, "Bag/0"), 0, "3", false);
         Assert.Equal("3", Ui.Text(root, "Bag/0/amount"));
-        Assert.False(On(root, "Bag/0/minus"));
+        Assert.False(Ui.On(root, "Bag/0/minus"));
         panel.SetMinusVisible(root.transform.Find("Bag/0"), true);
-        Assert.True(On(root, "Bag/0/minus"));
+        Assert.True(Ui.On(root, "Bag/0/minus"));
 
         // Level-up: the effect moves under the slot and the attribute changes float up one by one.
         Ui.Build(root, "Fx", "Slot0/Attr:UILabel+TweenPosition+TweenAlpha", "Float:UILabel+TweenAlpha+TweenPosition");
@@ -161,7 +127,7 @@ public class G4_SocialTests : IDisposable
     {
         GameObject root = Scene("TotemCompound", "Frame/Btn_Close:UIButton", "Frame/Title/Label:UILabel", "BtnCompound:UIButton",
             "Scroll:UIGrid", "Name:UILabel", "Fx3", "Fx4", "Fx5", "Fx6", "Template/highLight");
-        UITotemCompoundComponent view = Wire(root.AddComponent<UITotemCompoundComponent>(), root, "m_btnCompound=BtnCompound", "m_scroll=Scroll", "m_NameLabel=Name");
+        UITotemCompoundComponent view = Ui.Add<UITotemCompoundComponent>(root, "m_btnCompound=BtnCompound", "m_scroll=Scroll", "m_NameLabel=Name");
         view.m_axis = Icon(root, "Axis");
         for (int i = 0; i < 6; i++) view.m_icons[i] = Icon(root, "Ring/" + i);
         Ui.Path(root, "Ring").transform.localPosition = new Vector3(0, 100, 0); // the ring sits off the axis
@@ -177,9 +143,9 @@ public class G4_SocialTests : IDisposable
         Transform scroll = view.m_scroll.transform;
         Assert.Equal(2, scroll.childCount);
         Assert.Equal("12", Spr(scroll, "1/icon"));
-        Tap(scroll, "1");
+        Ui.Click(scroll.gameObject, "1");
         view.SelectIcon(1);
-        Assert.Equal(new[] { true, false }, new[] { Act(scroll, "1/highLight"), Act(scroll, "0/highLight") });
+        Assert.Equal(new[] { true, false }, new[] { Ui.On(scroll.gameObject, "1/highLight"), Ui.On(scroll.gameObject, "0/highLight") });
 
         // Three shards, one of them not held (the zero count the code greys out).
         view.SetMergeView(new IconData(9, 19, 5, T), new List<IconData> {
@@ -191,7 +157,7 @@ public class G4_SocialTests : IDisposable
         Assert.Equal(-86.6f, view.m_icons[1].transform.position.x, 1); // 120 degrees round the axis
         Assert.Equal(-50f, view.m_icons[1].transform.position.y, 1);
         view.PlayEffect();
-        Assert.True(On(root, "Fx3"));
+        Assert.True(Ui.On(root, "Fx3"));
         int updated = 0;
         view.SetDelegate(() => updated++);
         root.SendMessage("PlayDelegate"); // the effect's animation event
@@ -202,7 +168,7 @@ public class G4_SocialTests : IDisposable
 
         // A shorter list hides the surplus clone.
         view.SetTargetList(new List<IconData> { new IconData(5, 15, 1, T) });
-        Assert.False(Act(scroll, "1"));
+        Assert.False(Ui.On(scroll.gameObject, "1"));
         Assert.Equal(1, updated);
         Assert.Equal(new[] { "target 1", "shard 1", "axis", "compound", "close" }, log);
         Assert.Empty(Host.Errors);
@@ -212,7 +178,7 @@ public class G4_SocialTests : IDisposable
     public void J41_TotemTipAndEquip_ConfirmsAndListsReplacements()
     {
         GameObject root = Scene("TotemTip", "Cur:UILabel", "Tar:UILabel", "Cost:UILabel", "Ok/Label:UILabel", "No/Label:UILabel");
-        UITotemTipComponent tip = Wire(root.AddComponent<UITotemTipComponent>(), root, "m_curLvl=Cur/Value", "m_tarLvl=Tar/Value", "m_cost=Cost/Value",
+        UITotemTipComponent tip = Ui.Add<UITotemTipComponent>(root, "m_curLvl=Cur/Value", "m_tarLvl=Tar/Value", "m_cost=Cost/Value",
             "m_curName=CurName", "m_tarName=TarName", "m_btnOK=Ok", "m_btncancel=No");
         var log = new List<string>();
         tip.Init(() => log.Add("ok"), () => log.Add("cancel"), Totem(7, "Fire", 3, 0, 0), Totem(7, "Fire", 4, 0, 0),
@@ -228,7 +194,7 @@ public class G4_SocialTests : IDisposable
         for (int i = 0; i < 4; i++) Ui.Build(equip, "Item/Info/desc" + i + ":UILabel");
         Icon(equip, "Item/Icon_kuang");
         foreach (Transform d in equip.transform.Find("Item/Info")) if (d.name != "Name") d.gameObject.SetActive(false);
-        UITotem_EquipComponent panel = Wire(equip.AddComponent<UITotem_EquipComponent>(), equip, "m_item=Item", "m_btnClose=Close", "m_scroll=View/Scroll");
+        UITotem_EquipComponent panel = Ui.Add<UITotem_EquipComponent>(equip, "m_item=Item", "m_btnClose=Close", "m_scroll=View/Scroll");
         panel.m_scroll.GetComponent<LoopScrollView_ZX>().m_scrollView = Ui.Get<UIScrollView>(equip, "View");
         Assert.False(equip.activeSelf);
         UITotemComponent.CTotemData water = Totem(8, "Water", 2, 0, 0);
@@ -244,11 +210,11 @@ public class G4_SocialTests : IDisposable
         Transform scroll = panel.m_scroll.transform;
         Assert.True(equip.activeSelf);
         Assert.Equal(2, scroll.childCount);
-        Assert.Equal("Water|Def+3|Use", Txt(scroll, "1/Info/Name") + "|" + Txt(scroll, "1/Info/desc1") + "|" + Txt(scroll, "0/btn_replace/Label"));
-        Assert.Equal(new[] { true, false, true, false }, new[] { "1/Info/desc1", "1/Info/desc2", "1/qihun", "0/qihun" }.Select(p => Act(scroll, p)));
+        Assert.Equal("Water|Def+3|Use", Ui.Text(scroll.gameObject, "1/Info/Name") + "|" + Ui.Text(scroll.gameObject, "1/Info/desc1") + "|" + Ui.Text(scroll.gameObject, "0/btn_replace/Label"));
+        Assert.Equal(new[] { true, false, true, false }, new[] { "1/Info/desc1", "1/Info/desc2", "1/qihun", "0/qihun" }.Select(p => Ui.On(scroll.gameObject, p)));
         Assert.False(panel.m_item.activeSelf);
-        Tap(scroll, "1/btn_replace");
-        UICamera.Notify(scroll.Find("0/Icon_kuang").gameObject, "OnPress", true);
+        Ui.Click(scroll.gameObject, "1/btn_replace");
+        Ui.Press(scroll.Find("0/Icon_kuang").gameObject, true);
         Ui.Click(equip, "Close");
         bool closed = false;
         panel.Close((UIMaster.CloseCallback)(b => closed = true));
@@ -270,7 +236,7 @@ public class G4_SocialTests : IDisposable
                 e + "BG/Power:UILabel", e + "BG/Probability:UILabel");
             Icon(root, e + "BG/Icon");
         }
-        UITotemRobComponent rob = Wire(root.AddComponent<UITotemRobComponent>(), root, "m_btnClose=Close", "m_btnRefresh=Refresh", "m_power=Power",
+        UITotemRobComponent rob = Ui.Add<UITotemRobComponent>(root, "m_btnClose=Close", "m_btnRefresh=Refresh", "m_power=Power",
             "m_curEnergy=Energy", "m_expendEnergy=Cost", "m_RoleHeadIcon=Head", "m_RoleName=RoleName");
         var log = new List<string>();
         rob.Show();
@@ -285,7 +251,7 @@ public class G4_SocialTests : IDisposable
         Assert.Equal("Strong|Lv.33|6000|20%", string.Join("|", new[] { "Name", "Level/Label", "Power", "Probability" }
             .Select(p => Ui.Text(root, "Frame/Enemy/1/BG/" + p))));
         Assert.Equal("icon_21", Ui.Get<UISprite>(root, "Frame/Enemy/0/BG/Icon/icon").spriteName);
-        Assert.Equal(new[] { true, false, false }, new[] { "0/btnRob_bug", "1/btnRob_bug", "2" }.Select(p => On(root, "Frame/Enemy/" + p)));
+        Assert.Equal(new[] { true, false, false }, new[] { "0/btnRob_bug", "1/btnRob_bug", "2" }.Select(p => Ui.On(root, "Frame/Enemy/" + p)));
         Ui.Click(root, "Frame/Enemy/1/btnRob");
         Ui.Click(root, "Frame/Enemy/0/btnRob_bug");
         Ui.Click(root, "Refresh");
@@ -296,22 +262,22 @@ public class G4_SocialTests : IDisposable
 
         GameObject res = Scene("RobResult", "Retry:UIEventListener", "Esc:UIEventListener", "Panel");
         Ui.Path(res, "Panel").SetActive(false);
-        UITotemRobResultComponent result = Wire(res.AddComponent<UITotemRobResultComponent>(), res, "m_RobResultSuccess=Win", "m_RobResultFailed=Lose",
+        UITotemRobResultComponent result = Ui.Add<UITotemRobResultComponent>(res, "m_RobResultSuccess=Win", "m_RobResultFailed=Lose",
             "m_RobSuccess=Title", "m_RewardEnergy=Energy", "m_RewardHonor=Honor", "m_RewardGold=Gold", "m_btnRetry=Retry", "m_btnEsc=Esc",
             "m_RobEffect=Effect", "m_ResultPanel=Panel");
         result.Show((UIEventListener.VoidDelegate)(go => log.Add("retry")), (UIEventListener.VoidDelegate)(go => log.Add("esc")));
         result.SetUIData(true, "Robbed!", 2, 0, 300, null);
         Assert.Equal("Robbed!|2|300", string.Join("|", Ui.Text(res, "Title"), Ui.Text(res, "Energy"), Ui.Text(res, "Gold")));
-        Assert.True(On(res, "Win"));
-        Assert.False(On(res, "Honor"));
+        Assert.True(Ui.On(res, "Win"));
+        Assert.False(Ui.On(res, "Honor"));
         Ui.Frames(3);
-        Assert.False(On(res, "Panel"));
+        Assert.False(Ui.On(res, "Panel"));
         Host.RunSeconds(2.1f);
-        Assert.False(On(res, "Effect"));
-        Assert.True(On(res, "Panel"));
+        Assert.False(Ui.On(res, "Effect"));
+        Assert.True(Ui.On(res, "Panel"));
         // The same window shows the next raid: honour back, no gold.
         result.SetUIData(false, "Failed", 1, 15, 0, null);
-        Assert.Equal(new[] { true, false, true }, new[] { "Honor", "Gold", "Lose" }.Select(p => On(res, p)));
+        Assert.Equal(new[] { true, false, true }, new[] { "Honor", "Gold", "Lose" }.Select(p => Ui.On(res, p)));
         Ui.Click(res, "Retry");
         Ui.Click(res, "Esc");
 
@@ -327,11 +293,10 @@ public class G4_SocialTests : IDisposable
     [Fact]
     public void J43_Mail_ListsUnreadMailAndReportsTheTappedOne()
     {
-        string r = "List/Grid/Sprite0/";
         GameObject root = Scene("Mail", "List/Grid:UIGrid", "List/Grid/Sprite0:UIEventListener");
-        Wire(Add<MailItem>(root, "List/Grid/Sprite0"), root, Under(r, "m_Mail=Title", "m_bName=Sender", "m_Day=Day", "m_read=Read", "m_notread=NotRead"));
-        MailComponent mail = Wire(root.AddComponent<MailComponent>(), root, "m_Close=Close", "m_grid=List");
-        MailReadComponent reader = Wire(Add<MailReadComponent>(root, "Read"), root, "m_Close=Read/Close");
+        Ui.Add<MailItem>(Ui.Path(root, "List/Grid/Sprite0"), "m_Mail=Title", "m_bName=Sender", "m_Day=Day", "m_read=Read", "m_notread=NotRead");
+        MailComponent mail = Ui.Add<MailComponent>(root, "m_Close=Close", "m_grid=List");
+        MailReadComponent reader = Ui.Add<MailReadComponent>(Ui.Path(root, "Read"), "m_Close=Close");
         var log = new List<string>();
         mail.Init(new Hashtable { { "Close", (EventDelegate.Callback)(() => log.Add("close")) } });
         reader.Init(new Hashtable { { "Close", (EventDelegate.Callback)(() => log.Add("close read")) } });
@@ -344,11 +309,11 @@ public class G4_SocialTests : IDisposable
         mail.setGridList(null); // ignored
         Ui.Frames(1);
         Transform grid = root.transform.Find("List/Grid");
-        Assert.False(Act(grid, "Sprite0"));
+        Assert.False(Ui.On(grid.gameObject, "Sprite0"));
         Assert.Equal(new[] { "9759685", "9759598" }, grid.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
-        Assert.Equal("Reward|System|2024-03-15", string.Join("|", new[] { "Title", "Sender", "Day" }.Select(p => Txt(grid, "9759685/" + p))));
-        Tap(grid, "9759598");
-        Tap(grid, "9759685");
+        Assert.Equal("Reward|System|2024-03-15", string.Join("|", new[] { "Title", "Sender", "Day" }.Select(p => Ui.Text(grid.gameObject, "9759685/" + p))));
+        Ui.Click(grid.gameObject, "9759598");
+        Ui.Click(grid.gameObject, "9759685");
         Ui.Click(root, "Close");
         Ui.Click(root, "Read/Close");
         Assert.Equal(new[] { "b", "a", "close", "close read" }, log);
@@ -366,11 +331,11 @@ public class G4_SocialTests : IDisposable
         string r = "List/Box/Row/";
         GameObject root = Scene("Friends", "Apply/cue", "List/Box/Row:UIEventListener", r + "Rob:UIButton");
         root.SetActive(false);
-        UIFriendItem row = Wire(Add<UIFriendItem>(root, "List/Box/Row"), root, Under(r, "m_HeadIcon=Head", "m_RoleName=Name", "m_RoleLvl=Lv",
-            "m_Color=Color", "m_CountDownTime=CD", "m_btnRob=Rob", "m_btnPraiseX1=P1", "m_btnPraiseX32=P32"));
-        UIFriendsContainer list = Wire(Add<UIFriendsContainer>(root, "List/Box"), root, "m_gridItem=List/Box/Row", "m_Grid=List/Box/Grid");
+        UIFriendItem row = Ui.Add<UIFriendItem>(Ui.Path(root, "List/Box/Row"), "m_HeadIcon=Head", "m_RoleName=Name", "m_RoleLvl=Lv",
+            "m_Color=Color", "m_CountDownTime=CD", "m_btnRob=Rob", "m_btnPraiseX1=P1", "m_btnPraiseX32=P32");
+        UIFriendsContainer list = Ui.Add<UIFriendsContainer>(Ui.Path(root, "List/Box"), "m_gridItem=Row", "m_Grid=Grid");
         Ui.Path(root, "Progress").AddComponent<UISlider>();
-        UIFriendPanelComponent panel = Wire(root.AddComponent<UIFriendPanelComponent>(), root, "m_GetLizi=Lizi", "m_btnRobAll=RobAll", "m_HeadIcon=Head",
+        UIFriendPanelComponent panel = Ui.Add<UIFriendPanelComponent>(root, "m_GetLizi=Lizi", "m_btnRobAll=RobAll", "m_HeadIcon=Head",
             "m_RoleColor=Color", "m_RoleName=Name", "m_RoleLvl=Lv", "m_CollectProgress=Progress", "m_CountDownTime=CD", "m_FriendNum=Num",
             "m_CurrCollect=Collect", "m_FriendList=List/Box", "m_btnAddFriend=Add", "m_btnFriendApply=Apply", "m_btnRobLog=Log", "m_btnCollect=Harvest", "m_btnClose=Close");
         root.SetActive(true);
@@ -391,37 +356,36 @@ public class G4_SocialTests : IDisposable
         Assert.Equal("[ff0000]00:00:58[-]|14", Ui.Text(root, "CD") + "|" + Ui.Text(root, "Collect"));
         Assert.Equal(0.42f, panel.m_CollectProgress.GetComponent<UISlider>().value, 3);
         Transform ann = list.m_Grid.transform.GetChild(0), bob = list.m_Grid.transform.GetChild(1);
-        Assert.Equal("Ann|00:00:03<HOUKEQIANGDUO>", Txt(ann, "Name") + "|" + Txt(ann, "CD"));
-        Assert.Equal(new[] { true, false, false, false }, new[] { Act(ann, "Rob"), Act(ann, "P1"), Act(bob, "Rob"), Act(bob, "CD") });
+        Assert.Equal("Ann|00:00:03<HOUKEQIANGDUO>", Ui.Text(ann.gameObject, "Name") + "|" + Ui.Text(ann.gameObject, "CD"));
+        Assert.Equal(new[] { true, false, false, false }, new[] { Ui.On(ann.gameObject, "Rob"), Ui.On(ann.gameObject, "P1"), Ui.On(bob.gameObject, "Rob"), Ui.On(bob.gameObject, "CD") });
         Assert.Equal(Color.gray, bob.Find("Head").GetComponent<UISprite>().color);
 
-        Tap(bob);
-        Tap(ann);
-        Tap(ann, "Rob");
-        Tap(bob, "P1");
-        Tap(bob, "P32");
+        Ui.Click(bob.gameObject);
+        Ui.Click(ann.gameObject);
+        Ui.Click(ann.gameObject, "Rob");
+        Ui.Click(bob.gameObject, "P1");
+        Ui.Click(bob.gameObject, "P32");
         foreach (string b in new[] { "RobAll", "Add", "Apply", "Log", "Harvest", "Close" }) Ui.Click(root, b);
         Assert.Equal(new[] { "detail Bob", "detail Ann", "rob Ann", "x1 Bob", "x32 Bob", "rob all", "add", "apply", "log", "harvest", "close" }, log);
 
         // Bob's harvest restarts: he can be robbed again in 30 s.
         panel.UpdatePlayerData(new UIFriendPanelComponent.FriendBuffData(friends[1].m_Guid, true, 21, 2, 3600, 50, 70, 100, 0, 0, 3));
-        Assert.Equal("21|00:00:30", Txt(bob, "Lv") + "|" + Txt(bob, "CD"));
-        Assert.True(Act(bob, "Rob"));
+        Assert.Equal("21|00:00:30", Ui.Text(bob.gameObject, "Lv") + "|" + Ui.Text(bob.gameObject, "CD"));
+        Assert.True(Ui.On(bob.gameObject, "Rob"));
         panel.ShowNewRequestIcon(true);
-        Assert.True(On(root, "Apply/cue"));
+        Assert.True(Ui.On(root, "Apply/cue"));
         Assert.Empty(Host.Errors);
     }
 
     [Fact]
     public void J45_FriendRequests_ListsRequestsAndReportsAnswers()
     {
-        string r = "List/Box/Row/";
         GameObject root = Scene("FriendApply");
         root.SetActive(false);
-        UIFriendApplyItem row = Wire(Add<UIFriendApplyItem>(root, "List/Box/Row"), root, Under(r, "m_HeadIcon=Head", "m_Quality=Quality", "m_Job=Job",
-            "m_RoleName=Name", "m_RoleLvl=Lv", "m_btnRefuse=Refuse", "m_btnAgree=Agree"));
-        UIFriendApplyComponent panel = Wire(root.AddComponent<UIFriendApplyComponent>(), root, "btn_MaskClose=Mask", "m_RequsetList=List/Box");
-        Wire(panel.m_RequsetList, root, "m_gridItem=List/Box/Row", "m_Grid=List/Box/Grid");
+        UIFriendApplyItem row = Ui.Add<UIFriendApplyItem>(Ui.Path(root, "List/Box/Row"), "m_HeadIcon=Head", "m_Quality=Quality", "m_Job=Job",
+            "m_RoleName=Name", "m_RoleLvl=Lv", "m_btnRefuse=Refuse", "m_btnAgree=Agree");
+        Ui.Add<UIFriendApplyContainer>(Ui.Path(root, "List/Box"), "m_gridItem=Row", "m_Grid=Grid");
+        UIFriendApplyComponent panel = Ui.Add<UIFriendApplyComponent>(root, "btn_MaskClose=Mask", "m_RequsetList=List/Box");
         root.SetActive(true);
         row.gameObject.SetActive(false);
         var log = new List<string>();
@@ -437,10 +401,10 @@ public class G4_SocialTests : IDisposable
         Transform grid = panel.m_RequsetList.m_Grid.transform;
         Assert.Equal(2, grid.childCount);
         Transform b = grid.GetChild(1);
-        Assert.Equal("Bob|40|icon_5|jobicon_1", string.Join("|", Txt(b, "Name"), Txt(b, "Lv"),
+        Assert.Equal("Bob|40|icon_5|jobicon_1", string.Join("|", Ui.Text(b.gameObject, "Name"), Ui.Text(b.gameObject, "Lv"),
             Spr(b, "Head"), Spr(b, "Job")));
         Assert.Equal("uibox_quality02", Spr(b, "Quality"));
-        Tap(b, "Agree");
+        Ui.Click(b.gameObject, "Agree");
         Ui.Click(grid.GetChild(0).Find("Refuse").gameObject);
         Ui.Click(root, "Mask");
         Assert.Equal(new[] { "agree Bob", "refuse Ann", "close" }, log);
@@ -451,7 +415,7 @@ public class G4_SocialTests : IDisposable
     public void J46_FriendDetailAndAddFriend_ShowCardAndSuggestions()
     {
         GameObject root = Scene("FriendDetail");
-        UIFriendDetailComponent card = Wire(root.AddComponent<UIFriendDetailComponent>(), root, "m_TotalBattleForce=Power", "m_CompeteRank=Rank",
+        UIFriendDetailComponent card = Ui.Add<UIFriendDetailComponent>(root, "m_TotalBattleForce=Power", "m_CompeteRank=Rank",
             "m_Badge=Badge", "m_PartnerCollect=Collect", "m_UnionPosition=Post", "m_UnionName=Union");
         card.m_BattleFormation = Enumerable.Range(0, 4).Select(i => Icon(root, "Team/" + i)).ToArray();
         Guid ann = Guid.NewGuid();
@@ -466,7 +430,7 @@ public class G4_SocialTests : IDisposable
         GameObject add = Scene("AddFriend", "Err:UILabel", "AddAll:UIButton");
         Ui.Get<UILabel>(add, "Err").text = "old error";
         add.SetActive(false);
-        UIAddFriendComponent panel = Wire(add.AddComponent<UIAddFriendComponent>(), add, "m_InputBox=Input", "m_btnAddAll=AddAll", "m_ErrStr=Err", "btn_MaskClose=Mask");
+        UIAddFriendComponent panel = Ui.Add<UIAddFriendComponent>(add, "m_InputBox=Input", "m_btnAddAll=AddAll", "m_ErrStr=Err", "btn_MaskClose=Mask");
         panel.items = Enumerable.Range(0, 3).Select(i => Icon(Ui.Build(add, "Items/" + i + "/btn_add:UIButton", "Items/" + i + "/Name:UILabel",
             "Items/" + i + "/Vip:UILabel"), "Items/" + i)).ToArray();
         add.SetActive(true);
@@ -478,7 +442,7 @@ public class G4_SocialTests : IDisposable
             new UIAddFriendComponent.CItem { iconData = new IconData(1, 41, 2, M), name = "Cid", vip = "VIP3" },
             new UIAddFriendComponent.CItem { iconData = new IconData(2, 42, 2, M), name = "Dee", vip = "VIP0" } });
         Assert.Equal("Dee|VIP0|icon_42", Ui.Text(add, "Items/1/Name") + "|" + Ui.Text(add, "Items/1/Vip") + "|" + Ui.Get<UISprite>(add, "Items/1/icon").spriteName);
-        Assert.False(On(add, "Items/2"));
+        Assert.False(Ui.On(add, "Items/2"));
         panel.m_InputBox.value = "Eve";
         Assert.Equal("Eve", panel.GetInput());
         Ui.Click(add, "Items/1/btn_add");
@@ -491,15 +455,14 @@ public class G4_SocialTests : IDisposable
     [Fact]
     public void J47_RobLog_ListsEntriesAndClears()
     {
-        string r = "List/Box/Row/";
         GameObject root = Scene("RobLog", "List/Box/Grid:UIGrid");
-        UIRobLogItem row = Wire(Add<UIRobLogItem>(root, "List/Box/Row"), root, Under(r, "m_Action=Act/Won,Act/Lost", "m_ActionType=T0,T1,T2,T3,T4,T5",
-            "m_NameLabel=Name", "m_ActionContent=Content", "m_ActionTime=Time"));
+        UIRobLogItem row = Ui.Add<UIRobLogItem>(Ui.Path(root, "List/Box/Row"), "m_Action=Act/Won,Act/Lost", "m_ActionType=T0,T1,T2,T3,T4,T5",
+            "m_NameLabel=Name", "m_ActionContent=Content", "m_ActionTime=Time");
         foreach (UISprite sp in row.m_Action.Concat(row.m_ActionType)) sp.gameObject.SetActive(false);
         row.gameObject.SetActive(false);
         root.SetActive(false);
-        UIRobLogComponent panel = Wire(root.AddComponent<UIRobLogComponent>(), root, "btn_MaskClose=Mask", "m_btnClearLog=Clear", "m_LogList=List/Box");
-        Wire(panel.m_LogList, root, "m_gridItem=List/Box/Row", "m_Grid=List/Box/Grid");
+        Ui.Add<UIRobLogContainer>(Ui.Path(root, "List/Box"), "m_gridItem=Row", "m_Grid=Grid");
+        UIRobLogComponent panel = Ui.Add<UIRobLogComponent>(root, "btn_MaskClose=Mask", "m_btnClearLog=Clear", "m_LogList=List/Box");
         root.SetActive(true);
         var log = new List<string>();
         panel.m_delegateClose = () => log.Add("close");
@@ -509,9 +472,9 @@ public class G4_SocialTests : IDisposable
         Transform grid = panel.m_LogList.m_Grid.transform;
         Assert.Equal(2, grid.childCount);
         Transform ann = grid.GetChild(0), bob = grid.GetChild(1);
-        Assert.Equal("Ann|robbed you of 200 gold|10:05", string.Join("|", new[] { "Name", "Content", "Time" }.Select(p => Txt(ann, p))));
+        Assert.Equal("Ann|robbed you of 200 gold|10:05", string.Join("|", new[] { "Name", "Content", "Time" }.Select(p => Ui.Text(ann.gameObject, p))));
         Assert.Equal("Lost,T3", string.Join(",", ann.GetComponentsInChildren<UISprite>().Select(sp => sp.name)));
-        Assert.Equal("praised you", Txt(bob, "Content"));
+        Assert.Equal("praised you", Ui.Text(bob.gameObject, "Content"));
         Assert.Empty(bob.GetComponentsInChildren<UISprite>());
         panel.Clear();
         Ui.Frames(1);
@@ -526,12 +489,12 @@ public class G4_SocialTests : IDisposable
     {
         GameObject root = Scene("Invite", "Start/Label:UILabel");
         root.SetActive(false);
-        UIInviteFriendsComponent panel = Wire(root.AddComponent<UIInviteFriendsComponent>(), root, "m_btnStart=Start", "m_btnStr=Start/Label");
+        UIInviteFriendsComponent panel = Ui.Add<UIInviteFriendsComponent>(root, "m_btnStart=Start", "m_btnStr=Start/Label");
         for (int i = 0; i < 5; i++)
         {
             Icon(root, "Items/" + i + "/Icon");
-            panel.m_items[i] = Wire(Add<UIInviteFriendsItem>(root, "Items/" + i), root, Under("Items/" + i + "/", "m_icon=Icon", "m_job=Job",
-                "m_name=Name", "m_lv=Lv", "m_buff=B0,B1,B2", "m_listener=Hit", "m_highlight=High"));
+            panel.m_items[i] = Ui.Add<UIInviteFriendsItem>(Ui.Path(root, "Items/" + i), "m_icon=Icon", "m_job=Job",
+                "m_name=Name", "m_lv=Lv", "m_buff=B0,B1,B2", "m_listener=Hit", "m_highlight=High");
         }
         root.SetActive(true);
         Assert.False(root.activeSelf);
@@ -545,13 +508,13 @@ public class G4_SocialTests : IDisposable
         Assert.Equal("Go!", Ui.Text(root, "Start/Label"));
         Assert.Equal("Ann|Lv.30|ui_role_fs|Atk+5%|Hp+10%", string.Join("|", Ui.Text(root, "Items/0/Name"), Ui.Text(root, "Items/0/Lv"),
             Ui.Get<UISprite>(root, "Items/0/Job").spriteName, Ui.Text(root, "Items/0/B0"), Ui.Text(root, "Items/0/B1")));
-        Assert.False(On(root, "Items/0/B2"));
+        Assert.False(Ui.On(root, "Items/0/B2"));
         Assert.Equal(new[] { true, true, false, false, false }, panel.m_items.Select(i => i.gameObject.activeSelf));
         Assert.Equal(Guid.Empty, panel.GetSelItemGuid());
         Ui.Click(root, "Items/0/Hit");
         Ui.Click(root, "Items/1/Hit");
-        Assert.False(On(root, "Items/0/High"));
-        Assert.True(On(root, "Items/1/High"));
+        Assert.False(Ui.On(root, "Items/0/High"));
+        Assert.True(Ui.On(root, "Items/1/High"));
         Assert.Equal(bob, panel.GetSelItemGuid());
         Ui.Click(root, "Items/1/Hit");
         Assert.Equal(Guid.Empty, panel.GetSelItemGuid());
@@ -568,7 +531,7 @@ public class G4_SocialTests : IDisposable
     public void J49_Sharing_SharesAndReportsTheResult()
     {
         GameObject root = Scene("Share");
-        UISharedComponent panel = Wire(root.AddComponent<UISharedComponent>(), root, "m_btns=Friends,Moments");
+        UISharedComponent panel = Ui.Add<UISharedComponent>(root, "m_btns=Friends,Moments");
         var log = new List<string>();
         panel.m_sharedresult = r => log.Add("result '" + r + "'");
         panel.Show((EventDelegate.Callback)(() => log.Add("share")));
@@ -588,18 +551,19 @@ public class G4_SocialTests : IDisposable
     {
         string r = path + "/Grid/BG/";
         Ui.Build(root, path + "/Grid:UIGrid", path + "/Grid/BG:UIEventListener", r + "Goto:UISprite+UIEventListener", "View:UIPanel");
-        string[] slots = { "m_itemquality=" + Slots(r, "Q", 3), "m_itemicon=" + Slots(r, "Q/Icon", 3), "m_itemflag=" + Slots(r, "Q/Flag", 3),
-            "m_itemnum=" + Slots(r, "Q/Num", 3) };
-        string[] rewards = { "goldicon=" + Slots(r, "Gold", 3), "itemicon=" + Slots(r, "Exp", 3), "t_reward=" + Slots(r, "Text", 3) };
-        Wire(Add<MissionItem>(root, path + "/Grid/BG"), root, slots.Concat(new[] { "text_mission=" + r + "Title", "text_demand=" + r + "Demand",
-            "text_schedule=" + r + "Schedule", "m_rewardname=" + Slots(r, "Text", 3), "m_itemIcon=" + Slots(r, "Exp", 3), "m_goldIcon=" + Slots(r, "Gold", 3),
-            "text_goto=" + r + "Goto/Label", "btn_goto=" + r + "Goto", "btn_receive=" + r + "Receive", "btn_received=" + r + "Received" }).ToArray());
-        Wire(Add<MainMissItem>(root, path + "/Grid/BG"), root, slots.Concat(rewards).Concat(new[] { "text_missname=" + r + "Title",
-            "text_missdemand=" + r + "Demand", "text_moveto=" + r + "Goto/Label", "btn_moveto=" + r + "Goto", "btn_receive=" + r + "Receive" }).ToArray());
-        Wire(Add<Item>(root, path + "/Grid/BG"), root, slots.Concat(rewards).Concat(new[] { "Text_Title=" + r + "Title",
-            "Text_Achievedemand=" + r + "Demand", "Text_Schedule=" + r + "Schedule", "btn_receive=" + r + "Receive" }).ToArray());
-        Add<Uigroid_animation>(root, path + "/Grid").m_gundong = Ui.Path(root, "View");
-        return Add<MissionGrid>(root, path);
+        GameObject row = Ui.Path(root, path + "/Grid/BG");
+        string[] slots = { "m_itemquality=" + Slots("Q", 3), "m_itemicon=" + Slots("Q/Icon", 3), "m_itemflag=" + Slots("Q/Flag", 3),
+            "m_itemnum=" + Slots("Q/Num", 3) };
+        string[] rewards = { "goldicon=" + Slots("Gold", 3), "itemicon=" + Slots("Exp", 3), "t_reward=" + Slots("Text", 3) };
+        Ui.Add<MissionItem>(row, slots.Concat(new[] { "text_mission=Title", "text_demand=Demand", "text_schedule=Schedule",
+            "m_rewardname=" + Slots("Text", 3), "m_itemIcon=" + Slots("Exp", 3), "m_goldIcon=" + Slots("Gold", 3),
+            "text_goto=Goto/Label", "btn_goto=Goto", "btn_receive=Receive", "btn_received=Received" }).ToArray());
+        Ui.Add<MainMissItem>(row, slots.Concat(rewards).Concat(new[] { "text_missname=Title", "text_missdemand=Demand",
+            "text_moveto=Goto/Label", "btn_moveto=Goto", "btn_receive=Receive" }).ToArray());
+        Ui.Add<Item>(row, slots.Concat(rewards).Concat(new[] { "Text_Title=Title", "Text_Achievedemand=Demand", "Text_Schedule=Schedule",
+            "btn_receive=Receive" }).ToArray());
+        Ui.Add<Uigroid_animation>(Ui.Path(root, path + "/Grid"), g => g.m_gundong = Ui.Path(root, "View"));
+        return Ui.Add<MissionGrid>(Ui.Path(root, path));
     }
 
     [Fact]
@@ -607,7 +571,7 @@ public class G4_SocialTests : IDisposable
     {
         GameObject root = Scene("Missions");
         root.SetActive(false);
-        UIMissionComponent ui = Wire(root.AddComponent<UIMissionComponent>(), root, "m_Close=Close", "btn_Daily=Daily", "btn_Primary=Primary",
+        UIMissionComponent ui = Ui.Add<UIMissionComponent>(root, "m_Close=Close", "btn_Daily=Daily", "btn_Primary=Primary",
             "btn_Achieve=Achieve", "btn_Sociaty=Guild", "btn_Refresh=Refresh");
         MissionGrid grid = ui.m_grid = MissionList(root, "List");
         root.SetActive(true);
@@ -625,35 +589,35 @@ public class G4_SocialTests : IDisposable
         Transform g = grid.transform.Find("Grid");
         Transform[] rows = g.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToArray();
         Assert.Equal(new[] { "1", "2" }, rows.Select(t => t.name));
-        Assert.Equal("Win 3|3/3|x100|ui_golds", string.Join("|", Txt(rows[0], "Title"), Txt(rows[0], "Schedule"),
-            Txt(rows[0], "R0/Text"), Spr(rows[0], "R0/Gold")));
-        Assert.Equal("x1000", Txt(rows[1], "R0/Text"));
-        Assert.True(Act(rows[0], "Receive"));
-        Assert.True(Act(rows[1], "Goto"));
-        Tap(rows[0]);
+        Assert.Equal("Win 3|3/3|x100|ui_golds", string.Join("|", Ui.Text(rows[0].gameObject, "Title"), Ui.Text(rows[0].gameObject, "Schedule"),
+            Ui.Text(rows[0].gameObject, "R0/Text"), Spr(rows[0], "R0/Gold")));
+        Assert.Equal("x1000", Ui.Text(rows[1].gameObject, "R0/Text"));
+        Assert.True(Ui.On(rows[0].gameObject, "Receive"));
+        Assert.True(Ui.On(rows[1].gameObject, "Goto"));
+        Ui.Click(rows[0].gameObject);
         Assert.False(rows[0].gameObject.activeSelf);
-        Tap(rows[1], "Goto");
+        Ui.Click(rows[1].gameObject, "Goto");
 
         // Next refresh: the claimed row is reused for an unfinished mission; tapping it must not claim it.
         ui.setGridList(new List<MissionItem.CElementStruct> { new MissionItem.CElementStruct(8, "Win 9", "Arena", "0/9", MissionItem.EState.EGoto, gold, 1) });
         Assert.True(rows[0].gameObject.activeSelf);
-        Tap(rows[0]);
-        Tap(rows[0], "Goto");
+        Ui.Click(rows[0].gameObject);
+        Ui.Click(rows[0].gameObject, "Goto");
 
         // Main story: a gem reward, then gold in the same slot.
         ui.SetGridL(new List<MainMissItem.CElementStruct> { new MainMissItem.CElementStruct(11, "Chapter 1", "Beat the boss", MainMissItem.EState.EMoveTo, new Hashtable { { "DIAMOND", 5 } }, null) });
         Assert.Equal("ui_gem", Spr(rows[0], "R0/Gold"));
         ui.SetGridL(new List<MainMissItem.CElementStruct> { new MainMissItem.CElementStruct(12, "Chapter 2", "Beat the boss", MainMissItem.EState.EMoveTo, new Hashtable { { "GOLD", 300 } }, null) });
-        Assert.Equal("300|ui_golds|Chapter 2", Txt(rows[0], "R0/Text") + "|" + Spr(rows[0], "R0/Gold")
-            + "|" + Txt(rows[0], "Title"));
-        Tap(rows[0], "Goto");
+        Assert.Equal("300|ui_golds|Chapter 2", Ui.Text(rows[0].gameObject, "R0/Text") + "|" + Spr(rows[0], "R0/Gold")
+            + "|" + Ui.Text(rows[0].gameObject, "Title"));
+        Ui.Click(rows[0].gameObject, "Goto");
 
         ui.setGridListt(new List<Item.CElementStruct> { new Item.CElementStruct(21, "Collect", "10 gems", "10/10", new Hashtable { { "GEM", 50 } }, Item.EReceive.EReceived, true, null),
             new Item.CElementStruct(22, "Collect", "20 gems", "12/20", null, Item.EReceive.ENoReceive, false, null) });
-        Assert.Equal("50|ui_gem", Txt(rows[0], "R0/Text") + "|" + Spr(rows[0], "R0/Gold"));
-        Assert.False(Act(rows[1], "Receive"));
-        Tap(rows[1]);
-        Tap(rows[0]);
+        Assert.Equal("50|ui_gem", Ui.Text(rows[0].gameObject, "R0/Text") + "|" + Spr(rows[0], "R0/Gold"));
+        Assert.False(Ui.On(rows[1].gameObject, "Receive"));
+        Ui.Click(rows[1].gameObject);
+        Ui.Click(rows[0].gameObject);
         foreach (string b in new[] { "Daily", "Primary", "Achieve", "Guild", "Refresh", "Close" }) Ui.Click(root, b);
         Ui.Frames(2);
         Assert.Equal(new[] { "claim 5", "goto 6", "goto 8", "move 12", "item 21", "Daily", "Primary", "Achieve", "Sociaty", "Refresh", "Close" }, log);
@@ -665,10 +629,10 @@ public class G4_SocialTests : IDisposable
     {
         string r = "Fort/Grid/BG/";
         GameObject root = Scene("Achievements", "Fort/Grid:UIGrid", r + "Go:UISprite+UIEventListener", r + "R0/Q:UISprite", r + "R1/Q:UISprite");
-        Wire(Add<FortressItem>(root, "Fort/Grid/BG"), root, "m_MissionName=" + r + "Name", "m_Demand=" + r + "Demand", "m_Time=" + r + "Time",
-            "btn_text=" + r + "Go/Label", "btn_Goto=" + r + "Go", "m_rewardName=" + Slots(r, "Text", 2), "m_rewardIcon=" + Slots(r, "Icon", 2),
-            "m_itemquality=" + Slots(r, "Q", 2), "m_itemicon=" + Slots(r, "Q/Icon", 2), "m_itemflag=" + Slots(r, "Q/Flag", 2), "m_itemnum=" + Slots(r, "Q/Num", 2));
-        FortressGrid grid = Add<FortressGrid>(root, "Fort");
+        Ui.Add<FortressItem>(Ui.Path(root, "Fort/Grid/BG"), "m_MissionName=Name", "m_Demand=Demand", "m_Time=Time", "btn_text=Go/Label", "btn_Goto=Go",
+            "m_rewardName=" + Slots("Text", 2), "m_rewardIcon=" + Slots("Icon", 2), "m_itemquality=" + Slots("Q", 2), "m_itemicon=" + Slots("Q/Icon", 2),
+            "m_itemflag=" + Slots("Q/Flag", 2), "m_itemnum=" + Slots("Q/Num", 2));
+        FortressGrid grid = Ui.Add<FortressGrid>(Ui.Path(root, "Fort"));
         var log = new List<string>();
         grid.m_accept = id => log.Add("accept " + id); grid.m_receive = id => log.Add("receive " + id); grid.m_finish = id => log.Add("finish " + id);
         var F = (Func<uint, string, FortressItem.CRewardStruct>)((type, n) => new FortressItem.CRewardStruct(type, 1, n, 4, "9001"));
@@ -679,32 +643,32 @@ public class G4_SocialTests : IDisposable
             new FortressItem.CElementStruct(1, "Escort", "Guard the cart", 0, new List<FortressItem.CRewardStruct> { F(1, "100"), F(5, "20") }, FortressItem.EState.EAccept, Q),
             new FortressItem.CElementStruct(2, "Scout", "Find the camp", 3, new List<FortressItem.CRewardStruct> { F(4, "Pathfinder") }, FortressItem.EState.ECanReceive, FortressItem.EQuality.EOrange) });
         Transform a = grid.transform.Find("Grid").GetChild(1), b = grid.transform.Find("Grid").GetChild(2);
-        Assert.Equal("[00ff00]Escort<FORTRESS_MISSION_GREEN>|<MISSION_ACCEPT>|x100|ui_golds|x20|ui_gem", string.Join("|", Txt(a, "Name"),
-            Txt(a, "Go/Label"), Txt(a, "R0/Text"), Spr(a, "R0/Icon"),
-            Txt(a, "R1/Text"), Spr(a, "R1/Icon")));
-        Assert.Equal("Pathfinder|uibtn2_normal", Txt(b, "R0/Text") + "|" + Spr(b, "Go"));
+        Assert.Equal("[00ff00]Escort<FORTRESS_MISSION_GREEN>|<MISSION_ACCEPT>|x100|ui_golds|x20|ui_gem", string.Join("|", Ui.Text(a.gameObject, "Name"),
+            Ui.Text(a.gameObject, "Go/Label"), Ui.Text(a.gameObject, "R0/Text"), Spr(a, "R0/Icon"),
+            Ui.Text(a.gameObject, "R1/Text"), Spr(a, "R1/Icon")));
+        Assert.Equal("Pathfinder|uibtn2_normal", Ui.Text(b.gameObject, "R0/Text") + "|" + Spr(b, "Go"));
         Host.RunSeconds(1f);
-        Assert.StartsWith("00:00:0", Txt(b, "Time"));
-        Tap(a, "Go");
-        Tap(b, "Go");
+        Assert.StartsWith("00:00:0", Ui.Text(b.gameObject, "Time"));
+        Ui.Click(a.gameObject, "Go");
+        Ui.Click(b.gameObject, "Go");
 
         // Refreshed: the first pooled row now holds one equipment reward; its old currency slots clear.
         grid.AddGridItem(new List<FortressItem.CElementStruct> { new FortressItem.CElementStruct(3, "Hunt", "Slay 5 wolves", 0,
             new List<FortressItem.CRewardStruct> { F(2, "1") }, FortressItem.EState.EFinish, FortressItem.EQuality.EWhite) });
-        Assert.Equal("x1|uibox_itemquality04|<MISSION_FINISH>", Txt(a, "R0/Q/Num") + "|" + Spr(a, "R0/Q")
-            + "|" + Txt(a, "Go/Label"));
-        Assert.False(Act(a, "R0/Icon"));
-        Assert.False(Act(a, "R1/Icon"));
-        Assert.Equal("", Txt(a, "R1/Text"));
+        Assert.Equal("x1|uibox_itemquality04|<MISSION_FINISH>", Ui.Text(a.gameObject, "R0/Q/Num") + "|" + Spr(a, "R0/Q")
+            + "|" + Ui.Text(a.gameObject, "Go/Label"));
+        Assert.False(Ui.On(a.gameObject, "R0/Icon"));
+        Assert.False(Ui.On(a.gameObject, "R1/Icon"));
+        Assert.Equal("", Ui.Text(a.gameObject, "R1/Text"));
         Assert.False(b.gameObject.activeSelf);
-        Tap(a, "Go");
+        Ui.Click(a.gameObject, "Go");
 
         GameObject dlg = Scene("Dialogs");
         var sure = new Hashtable { { "Sure", (EventDelegate.Callback)(() => log.Add("sure " + UIButton.current.transform.parent.name)) } };
-        Wire(Add<FortressReceiveComponent>(dlg, "Fortress"), dlg, "m_Sure=Fortress/Sure").Init(sure);
-        Wire(Add<AchieveReceiveComponent>(dlg, "Achieve"), dlg, "m_Sure=Achieve/Sure").Init(sure);
-        Wire(Add<MissionReceiveComponent>(dlg, "Mission"), dlg, "m_Sure=Mission/Sure").Init(sure);
-        foreach (Transform d in dlg.transform) Tap(d, "Sure");
+        Ui.Add<FortressReceiveComponent>(Ui.Path(dlg, "Fortress"), "m_Sure=Sure").Init(sure);
+        Ui.Add<AchieveReceiveComponent>(Ui.Path(dlg, "Achieve"), "m_Sure=Sure").Init(sure);
+        Ui.Add<MissionReceiveComponent>(Ui.Path(dlg, "Mission"), "m_Sure=Sure").Init(sure);
+        foreach (Transform d in dlg.transform) Ui.Click(d.gameObject, "Sure");
         Assert.Equal(new[] { "accept 1", "receive 2", "finish 3", "sure Fortress", "sure Achieve", "sure Mission" }, log);
         Assert.Empty(Host.Errors);
     }
@@ -714,11 +678,10 @@ public class G4_SocialTests : IDisposable
     {
         string r = "List/Grid/Leisure/";
         GameObject root = Scene("Leisure", "List/Grid:UIGrid", "List/Grid/Leisure:UIEventListener");
-        Wire(Add<LeisureItem>(root, "List/Grid/Leisure"), root, "text_LeisureName=" + r + "Title/Name", "text_LeisureDemand=" + r + "Demand",
-            "text_LeisureLevel=" + r + "Level", "m_bg=" + r + "Bg", "m_unlock=" + r + "Lock", "m_title=" + r + "Title", "m_leisure=" + r + "Art",
-            "m_bottom=" + r + "Bottom", "m_redpoint=" + r + "Red");
+        Ui.Add<LeisureItem>(Ui.Path(root, "List/Grid/Leisure"), "text_LeisureName=Title/Name", "text_LeisureDemand=Demand", "text_LeisureLevel=Level",
+            "m_bg=Bg", "m_unlock=Lock", "m_title=Title", "m_leisure=Art", "m_bottom=Bottom", "m_redpoint=Red");
         Ui.Path(root, r + "Lock").SetActive(false);
-        UILeisureComponent ui = Wire(root.AddComponent<UILeisureComponent>(), root, "btn_Close=Close", "m_grid=List");
+        UILeisureComponent ui = Ui.Add<UILeisureComponent>(root, "btn_Close=Close", "m_grid=List");
         var log = new List<string>();
         ui.Init(new Hashtable { { "Close", (EventDelegate.Callback)(() => log.Add("close")) } });
         ui.m_grid.m_delegate = id => log.Add("open " + id);
@@ -730,15 +693,15 @@ public class G4_SocialTests : IDisposable
         Transform grid = root.transform.Find("List/Grid");
         Assert.Equal(new[] { "3", "4" }, grid.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
         Transform fish = grid.Find("3"), locked = grid.Find("4");
-        Assert.Equal("Fishing|Catch fish|Lv.10", string.Join("|", new[] { "Title/Name", "Demand", "Level" }.Select(p => Txt(fish, p))));
-        Assert.True(Act(fish, "Red"));
-        Assert.False(Act(fish, "Lock"));
+        Assert.Equal("Fishing|Catch fish|Lv.10", string.Join("|", new[] { "Title/Name", "Demand", "Level" }.Select(p => Ui.Text(fish.gameObject, p))));
+        Assert.True(Ui.On(fish.gameObject, "Red"));
+        Assert.False(Ui.On(fish.gameObject, "Lock"));
         Assert.Equal(fish.Find("Bg").GetComponent<UITexture>(), entries[0].m_Texture);
-        Assert.True(Act(locked, "Lock"));
-        Assert.False(Act(locked, "Title"));
-        Assert.False(Act(locked, "Level"));
-        Tap(fish);
-        Tap(locked);
+        Assert.True(Ui.On(locked.gameObject, "Lock"));
+        Assert.False(Ui.On(locked.gameObject, "Title"));
+        Assert.False(Ui.On(locked.gameObject, "Level"));
+        Ui.Click(fish.gameObject);
+        Ui.Click(locked.gameObject);
         Ui.Click(root, "Close");
         Assert.Equal(new[] { "open 3", "open 4", "close" }, log);
         Assert.Empty(Host.Errors);
