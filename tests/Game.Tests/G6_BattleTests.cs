@@ -30,24 +30,8 @@ public class G6_BattleTests : IDisposable
 
     static T[] Many<T>(int n, Func<int, T> make) { T[] a = new T[n]; for (int i = 0; i < n; i++) a[i] = make(i); return a; }
 
-    /// <summary>Adds the script as a prefab brings it, fields filled before Awake: fill sets some, and
-    /// each object, widget, button, slider or listener field left unset gets a child named after it.</summary>
-    static T Script<T>(GameObject root, Action<T> fill) where T : MonoBehaviour
-    {
-        root.SetActive(false);
-        T c = root.AddComponent<T>();
-        fill(c);
-        foreach (System.Reflection.FieldInfo f in typeof(T).GetFields())
-        {
-            Type t = f.FieldType;
-            if (f.GetValue(c) is UnityEngine.Object o && o != null) continue;
-            if (t == typeof(GameObject)) f.SetValue(c, Ui.Path(root, f.Name));
-            else if (typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIButton) || t == typeof(UISlider) || t == typeof(UIEventTrigger) || t == typeof(UIEventListener))
-                f.SetValue(c, Ui.Path(root, f.Name).AddComponent(t));
-        }
-        root.SetActive(true);
-        return c;
-    }
+    /// <summary>Ui.Add specs for fields held by children named after them: "m_title m_bar=Bar" gives "m_title=m_title", "m_bar=Bar".</summary>
+    static string[] Named(string fields) { return Array.ConvertAll(fields.Split(' '), f => f.Contains('=') ? f : f + "=" + f); }
 
     /// <summary>An icon as UIIconComponent finds it: a quality sprite with an "icon" child.</summary>
     static UIIconComponent Icon(GameObject root, string path)
@@ -56,10 +40,6 @@ public class G6_BattleTests : IDisposable
         At<UISprite>(root, path);
         return At<UIIconComponent>(root, path);
     }
-
-    static bool On(Component c) { return c.gameObject.activeSelf; }
-
-    static bool Active(GameObject root, string path) { return root.transform.Find(path).gameObject.activeSelf; }
 
     static void Strings()
     {
@@ -70,12 +50,15 @@ public class G6_BattleTests : IDisposable
 
     static UIMaster.CloseCallback Closed(List<string> log) { return b => { log.Add("closed:" + b); return true; }; }
 
+    const string InBattle = "m_FlyEffect m_baozha auto m_dialog text_dialog m_Skilldialog skilltext_dialog m_money_hurt m_moeny_txt m_hurt_txt QTEDes "
+        + "BadgeBossIcon m_bossicon fg_hp m_slider m_ItemRewaredStart m_battlerewardtips m_skillEffectTexture m_skillBigEffectTexture";
+
     [Fact]
     public void J66_InBattle_ButtonsCountersBarsAndLoot()
     {
         var root = Ui.Make("InBattle");
         var log = new List<string>();
-        UIInBattleComponent c = Script<UIInBattleComponent>(root, p =>
+        UIInBattleComponent c = Ui.Add<UIInBattleComponent>(root, p =>
         {
             p.enableBtns = Many(4, i => At<UIEventListener>(root, "enable" + i));
             p.btnSkill = Many(4, i => { At<BoxCollider>(root, "skill" + i); return At<UIEventListener>(root, "skill" + i); });
@@ -83,7 +66,6 @@ public class G6_BattleTests : IDisposable
             p.btns = new[] { At<UIButton>(root, "btn_fight") };
             p.labs = Many(7, i => At<UILabel>(root, "lab" + i));
             p.slds = Many(4, i => At<UISlider>(root, "hp" + i));
-            p.sldsAngry = At<UISlider>(root, "angry");
             p.sldsAngry.value = 0f;
             p.sptMask = Many(4, i => At<UISprite>(root, "mask" + i));
             p.spts = new[] { At<UISprite>(root, "spt0"), At<UISprite>(root, "Loot/drop") };
@@ -96,7 +78,7 @@ public class G6_BattleTests : IDisposable
             At<ParticleSystem>(root, "fx4/burst");
             foreach (UISlider s in p.slds) s.value = 1f;
             Ui.Path(root, "mask2").SetActive(false);
-        });
+        }, Named(InBattle + " sldsAngry=angry"));
         VoidDelegate Note(string what) { return go => log.Add(what + ":" + go.name); }
         c.Show(Note("s0"), Note("s1"), Note("s2"), Note("s3"), (Callback)(() => log.Add("fight")), Note("auto"), Note("enable"), Note("big"));
 
@@ -113,14 +95,14 @@ public class G6_BattleTests : IDisposable
         Assert.Equal("A1A0A1", c.labs[5].text);
         Assert.True(c.sldsAngry.value >= 0.3f);
         Assert.InRange(c.slds[1].value, 0.49f, 0.51f);
-        Assert.True(Active(root, "mask2"));
-        Assert.False(Active(root, "hp2"));
+        Assert.True(Ui.On(root, "mask2"));
+        Assert.False(Ui.On(root, "hp2"));
         Assert.False(c.btnSkill[2].GetComponent<BoxCollider>().enabled);
 
         c.DragLoot(new Vector3(10, 0, 0));
         c.DragLoot(new Vector3(20, 0, 0));
         Transform loot = root.transform.Find("Loot");
-        Assert.True(On(loot.Find("0")) && On(loot.Find("1")));
+        Assert.True(Ui.On(loot.gameObject, "0") && Ui.On(loot.gameObject, "1"));
         c.Move(0.5f);
         Assert.True(loot.Find("1").localPosition.x > 20);
         Ui.Click(loot.Find("0").gameObject);
@@ -140,7 +122,7 @@ public class G6_BattleTests : IDisposable
     {
         Strings();
         var root = Ui.Make("InBattle");
-        UIInBattleComponent c = Script<UIInBattleComponent>(root, p => { });
+        UIInBattleComponent c = Ui.Add<UIInBattleComponent>(root, Named(InBattle + " sldsAngry"));
         c.SetActive(true);
         c.PlayAtrLostTempleTime(4);
         Assert.Equal("Wave 1", c.m_battlerewardtips.text);
@@ -154,17 +136,12 @@ public class G6_BattleTests : IDisposable
 
     static UITreasureBoxItem Reward(GameObject root, string path)
     {
-        At<UISprite>(root, path + "/icon");
-        UITreasureBoxItem item = At<UITreasureBoxItem>(root, path);
-        item.m_Quality = At<UISprite>(root, path);
-        item.m_Icon = At<UISprite>(root, path + "/icon");
-        item.m_EventListener = At<UIEventListener>(root, path);
-        return item;
+        return Ui.Add<UITreasureBoxItem>(Ui.Path(Ui.Build(root, path + "/icon:UISprite"), path), "m_Quality=", "m_Icon=icon", "m_EventListener=");
     }
 
     static UIBattleResultComponent Result(GameObject root, int heroes)
     {
-        return Script<UIBattleResultComponent>(root, p =>
+        return Ui.Add<UIBattleResultComponent>(root, p =>
         {
             At<BoxCollider>(root, "m_mask");
             At<TweenScale>(root, "m_btn_quit").enabled = false;
@@ -179,19 +156,17 @@ public class G6_BattleTests : IDisposable
             At<UISprite>(root, "m_Boss/icon"); At<UISlider>(root, "m_Boss/Slider");
             p.m_icons = Many(heroes, i =>
             {
-                string h = "hero" + i;
-                UIBattleResultItemComponent item = At<UIBattleResultItemComponent>(root, h);
-                item.m_icon = Icon(root, h + "/icon");
-                item._lv = At<UILabel>(root, h + "/lv");
-                item.m_expLabel = At<UILabel>(root, h + "/exp");
-                item.m_expBar = At<UISlider>(root, h + "/bar");
-                item.m_expBarStr = At<UILabel>(root, h + "/bar/text");
-                item.m_levelup = At<UISprite>(root, h + "/up");
-                item.m_expBarStr.gameObject.SetActive(false);
-                item.m_levelup.gameObject.SetActive(false);
-                return item;
+                GameObject h = Ui.Path(root, "hero" + i);
+                Icon(h, "icon");
+                return Ui.Add<UIBattleResultItemComponent>(h, item =>
+                {
+                    item.m_expBarStr.gameObject.SetActive(false);
+                    item.m_levelup.gameObject.SetActive(false);
+                }, "m_icon=icon", "_lv=lv", "m_expLabel=exp", "m_expBar=bar", "m_expBarStr=bar/text", "m_levelup=up");
             });
-        });
+        }, Named("m_Boss m_DPS m_dps m_Reward m_number m_objWorldBossTip m_labKillBossPlayer m_sprLastKill m_labZhanGongNumber "
+                + "m_stars m_winText m_Flag m_normalitem m_skillitem m_mask m_gold m_otherIcon m_other m_btn_next m_btn_again "
+                + "m_btn_share m_btn_quit"));
     }
 
     [Fact]
@@ -213,11 +188,11 @@ public class G6_BattleTests : IDisposable
             0u, 5u, 0u, 0u, 0u, 0u, 7u, 0u);
 
         Assert.Equal("501", c.m_normalitems[0].m_Icon.spriteName);
-        Assert.Equal(new[] { true, true, false, false, false, false }, Array.ConvertAll(c.m_normalitems, i => On(i)));
+        Assert.Equal(new[] { true, true, false, false, false, false }, Array.ConvertAll(c.m_normalitems, i => Ui.On(i.gameObject, "")));
         Assert.Equal(new[] { "+100", "+5", "+7" }, c.number.ConvertAll(l => l.text));
         Assert.Equal(new[] { "ui_golds", "ui_gem", "ui_zhangong" }, c.icon.ConvertAll(s => s.spriteName));
         Assert.Equal(new[] { true, true, false }, Array.ConvertAll(c.m_coloredStars, s => s.activeSelf));
-        Assert.True(On(c.m_winText));
+        Assert.True(Ui.On(c.m_winText.gameObject, ""));
         Assert.Equal("ui_victory", c.m_winText.spriteName);
         Assert.Equal(0.5f, c.m_icons[0].m_expBar.value, 3);
         Assert.Equal(0.1f, c.m_icons[1].m_expBar.value, 3);
@@ -226,14 +201,14 @@ public class G6_BattleTests : IDisposable
         Host.RunSeconds(4f);
         Assert.True(c.m_mask.GetComponent<BoxCollider>().enabled);
         Assert.Equal("lv.6", c.m_icons[0]._lv.text);
-        Assert.True(On(c.m_icons[0].m_levelup));
+        Assert.True(Ui.On(c.m_icons[0].m_levelup.gameObject, ""));
         Assert.InRange(c.m_icons[0].m_expBar.value, 0.14f, 0.17f);
         Assert.Equal("30/200", c.m_icons[0].m_expBarStr.text);
-        Assert.True(On(c.m_icons[0].m_expBarStr));
+        Assert.True(Ui.On(c.m_icons[0].m_expBarStr.gameObject, ""));
         Assert.InRange(c.m_icons[1].m_expBar.value, 0.39f, 0.42f);
 
         foreach (string b in new[] { "m_mask", "m_btn_next", "m_btn_share" }) Ui.Click(root, b);
-        UICamera.Notify(c.m_normalitems[1].gameObject, "OnPress", true);
+        Ui.Press(c.m_normalitems[1].gameObject, true);
         Assert.Equal(new[] { "quit", "next", "share", "tip:12:True" }, log);
         Assert.Empty(Host.Errors);
     }
@@ -248,14 +223,14 @@ public class G6_BattleTests : IDisposable
         var none = new List<UITreasureBoxItem.TreasureBoxItemData>();
         c.Show(calls, none, 0, 0u, 0u, new List<FormationItemData>(), new List<UIBattleResultComponent.CTarData>(),
             (byte)0, (byte)1, (Callback)(() => { }), none, null, null, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u);
-        Assert.False(On(c.m_winText));
+        Assert.False(Ui.On(c.m_winText.gameObject, ""));
         Assert.False(c.m_normalitem.activeSelf);
-        Assert.False(On(c.m_btn_next));
-        Assert.False(On(c.m_btn_again));
+        Assert.False(Ui.On(c.m_btn_next.gameObject, ""));
+        Assert.False(Ui.On(c.m_btn_again.gameObject, ""));
         c.PlayStarSound();
         c.SetBossData(9, 0f);
         Assert.Equal("icon_9", Ui.Get<UISprite>(root, "m_Boss/icon").spriteName);
-        Assert.False(Active(root, "m_Boss/Slider/progress"));
+        Assert.False(Ui.On(root, "m_Boss/Slider/progress"));
         Assert.Empty(Host.Errors);
     }
 
@@ -271,17 +246,17 @@ public class G6_BattleTests : IDisposable
     {
         var root = Ui.Make("Bad");
         var log = new List<string>();
-        UIBattleResultBadComponent bad = Script<UIBattleResultBadComponent>(root, p =>
+        UIBattleResultBadComponent bad = Ui.Add<UIBattleResultBadComponent>(root, p =>
         {
             p.m_titles = Many(2, i => At<UILabel>(root, "title" + i));
             p.m_tips = Many(2, i => At<UILabel>(root, "tip" + i));
-        });
+        }, Named("m_mask m_again m_quit m_Title m_title_des m_forcestart"));
         bad.m_timelate = new List<UIBattleResultBadComponent.BtnInfo> { BadBar(root, "bar0", 60), null, BadBar(root, "bar1", 30), BadBar(root, "bar2", 0) };
         bad.Show(new List<Callback> { () => log.Add("quit"), () => log.Add("retry") }, new List<string> { "Lost", "Try", "Train", "Equip" });
         Assert.Equal("Equip", bad.m_tips[1].text);
         Assert.Equal("uibox_collect", Ui.Get<UISprite>(root, "bar0/front").spriteName);
         Assert.Equal("uibox_collect_red", Ui.Get<UISprite>(root, "bar1/front").spriteName);
-        Assert.False(Active(root, "bar2/front"));
+        Assert.False(Ui.On(root, "bar2/front"));
         Host.RunSeconds(0.75f);
         Assert.InRange(Ui.Get<UISlider>(root, "bar0").value, 0.25f, 0.35f);
         Host.RunSeconds(1.25f);
@@ -292,7 +267,7 @@ public class G6_BattleTests : IDisposable
         Assert.Equal(new[] { "quit", "quit", "retry" }, log);
 
         GameObject zroot = Ui.Path(root, "Zdl");
-        UIZdlshortageCompoent zdl = Script<UIZdlshortageCompoent>(zroot, p => { });
+        UIZdlshortageCompoent zdl = Ui.Add<UIZdlshortageCompoent>(zroot, Named("m_mask m_Title m_title_des m_forcestart"));
         At<UISprite>(zroot, "bar/front"); At<UISprite>(zroot, "bar");
         zdl.m_timelate = new List<UIZdlshortageCompoent.BtnInfo> { new(45, At<UILabel>(zroot, "bar/title"), At<UILabel>(zroot, "bar/text"), At<UISlider>(zroot, "bar")) };
         zdl.Show(new List<Callback> { () => log.Add("zdl") });
@@ -312,17 +287,17 @@ public class G6_BattleTests : IDisposable
     {
         var root = Ui.Make("Head");
         int hidden = 0;
-        UIHeadInfoComponent info = Script<UIHeadInfoComponent>(root, p => { });
+        UIHeadInfoComponent info = Ui.Add<UIHeadInfoComponent>(root, Named("m_hpbar m_hpbarOverlay m_name"));
         info.m_onHideHp = () => hidden++;
         info.ShowHpbar(1f);
-        Assert.True(Active(root, "m_hpbar"));
+        Assert.True(Ui.On(root, "m_hpbar"));
         Host.RunSeconds(0.9f);
-        Assert.True(Active(root, "m_hpbar"));
+        Assert.True(Ui.On(root, "m_hpbar"));
         Host.RunSeconds(0.2f);
-        Assert.False(Active(root, "m_hpbar"));
+        Assert.False(Ui.On(root, "m_hpbar"));
         Assert.Equal(1, hidden);
 
-        UIHeadShowComponet show = Script<UIHeadShowComponet>(root, p => p.hudtext = At<HUDText_LJ>(root, "hud"));
+        UIHeadShowComponet show = Ui.Add<UIHeadShowComponet>(root, "hudtext=hud");
         Font font = new Font("Battle");
         show.SetFont(font);
         show.Show(-120, new Vector2(5, 10));
@@ -348,38 +323,33 @@ public class G6_BattleTests : IDisposable
     {
         var root = Ui.Make("Challenge");
         var log = new List<string>();
-        UIChallengeResult c = Script<UIChallengeResult>(root, p => { });
+        UIChallengeResult c = Ui.Add<UIChallengeResult>(root, Named("m_btnOK notmax preBadge newBadge endBadge unlockSkill preName newName endName skillName skillDemand"));
         c.m_delegateBtnOK = () => log.Add("ok");
         c.LoadImg = path => log.Add("img:" + path);
         c.SetUIData(new UIChallengeResult.UIData(3, 4, 1203, "Bronze", "Silver", "Slash", "Badge 4", false));
         Assert.Equal(new[] { "3", "4" }, new[] { c.preBadge.spriteName, c.newBadge.spriteName });
         Assert.Equal("Badge 4", c.skillDemand.text);
         Assert.True(c.notmax.activeSelf);
-        Assert.False(On(c.endBadge));
+        Assert.False(Ui.On(c.endBadge.gameObject, ""));
         Ui.Click(root, "m_btnOK");
         c.LoadImg = null;
         c.SetUIData(new UIChallengeResult.UIData(9, 10, 1300, "Gold", "King", "Storm", "Max", true));
-        Assert.True(On(c.endBadge));
+        Assert.True(Ui.On(c.endBadge.gameObject, ""));
         Assert.False(c.notmax.activeSelf);
         Assert.Equal("10", c.endBadge.spriteName);
         Assert.Equal("King", c.endName.text);
         Assert.Equal(new[] { "img:1203", "ok" }, log);
 
         GameObject rock = Ui.Path(root, "Rock");
-        UIRockBarComponent bar = Script<UIRockBarComponent>(rock, p => { });
+        UIRockBarComponent bar = Ui.Add<UIRockBarComponent>(rock, Named("m_Under m_ClickSprite m_RockBar"));
         Assert.Equal(0.01f, bar.m_Under.alpha, 4);
         bar.SetVisible(bar.m_RockBar.gameObject, false);
-        Assert.False(On(bar.m_RockBar));
+        Assert.False(Ui.On(bar.m_RockBar.gameObject, ""));
         Assert.Empty(Host.Errors);
     }
     static UIDuplicateIcon Stage(GameObject root, string path)
     {
-        At<UISprite>(root, path);
-        UIDuplicateIcon icon = At<UIDuplicateIcon>(root, path);
-        icon.m_button = At<UIButton>(root, path);
-        icon.m_friendIcon = At<UISprite>(root, path + "/friend");
-        icon.m_stars = Many(3, i => At<UISprite>(root, path + "/star" + i));
-        return icon;
+        return Ui.Add<UIDuplicateIcon>(Ui.Path(Ui.Build(root, path + ":UISprite"), path), "m_button=", "m_friendIcon=friend", "m_stars=star0,star1,star2");
     }
 
     [Fact]
@@ -387,14 +357,13 @@ public class G6_BattleTests : IDisposable
     {
         var root = Ui.Make("Dup");
         var log = new List<string>();
-        UIDuplicateMain main = Script<UIDuplicateMain>(root, p =>
+        UIDuplicateMain main = Ui.Add<UIDuplicateMain>(root, p =>
         {
             At<UIButton>(root, "Frame/btn_Close");
             At<UISprite>(root, "m_arrow").height = 40;
             Ui.Path(root, "m_arrow").SetActive(false);
-            p.m_mapItem = At<UIDuplicateMapItemComponent>(root, "Map");
-            p.m_mapItem.m_icons = Many(2, i => Stage(root, "Map/Duplicate/0" + i));
-        });
+            p.m_mapItem = Ui.Add<UIDuplicateMapItemComponent>(Ui.Path(root, "Map"), m => m.m_icons = Many(2, i => Stage(root, "Map/Duplicate/0" + i)));
+        }, Named("m_titleLabel m_arrow"));
         UIAtlas atlas = At<UIAtlas>(root, "atlas");
         atlas.spriteMaterial = new Material((Shader)null);
         main.m_mapItem.m_icons[0].GetComponent<UISprite>().atlas = atlas;
@@ -407,9 +376,9 @@ public class G6_BattleTests : IDisposable
         page[1].SetData(0, null, false, "stage_b", new Vector2(300, 80), Vector2.one);
         Assert.Equal("stage_a", page[0].m_button.normalSprite);
         Assert.Equal("ui_star_yellow", page[0].m_stars[1].spriteName);
-        Assert.False(On(page[0].m_stars[2]));
-        Assert.True(On(page[0].m_friendIcon));
-        Assert.False(On(page[1].m_friendIcon));
+        Assert.False(Ui.On(page[0].m_stars[2].gameObject, ""));
+        Assert.True(Ui.On(page[0].m_friendIcon.gameObject, ""));
+        Assert.False(Ui.On(page[1].m_friendIcon.gameObject, ""));
         Assert.False(page[1].m_button.isEnabled);
         main.SetArrowPos(1);
         Assert.True(main.m_arrow.activeSelf);
@@ -425,16 +394,18 @@ public class G6_BattleTests : IDisposable
 
     static UIDuplicateInfoBox InfoBox(GameObject root)
     {
-        return Script<UIDuplicateInfoBox>(root, p =>
+        return Ui.Add<UIDuplicateInfoBox>(root, p =>
         {
             foreach (string path in new[] { "BG/normaldup/btn_Start/Label", "BG/Info/power", "BG/Info/monster/Label", "BG/Info/item/Label", "BG/normaldup/Clear/btn_Clear_1/Label" })
                 At<UILabel>(root, path);
-            p.m_btnStart = At<UIButton>(root, "BG/normaldup/btn_Start");
             p.m_stars = Many(3, i => At<UISprite>(root, "BG/star" + i));
             p.m_items = Many(6, i => { At<UIEventListener>(root, "BG/items/" + i); return Reward(root, "BG/items/" + i); });
             Ui.Path(root, "BG/titan/tag");
             p.m_titanBossIcon = Icon(root, "BG/titan");
-        });
+        }, Named("m_bossinfo m_bossIcon m_normalDupBtn m_factionDupBtn m_labPlayerInfo m_labFactionTip m_labBtnQuanli "
+                + "m_labBtnNormal m_btnQuanLi m_btnNormal m_description m_title m_Boss_hp m_Boss_hp_text m_tishi m_power m_count "
+                + "m_countLabel m_ClearOnce m_Clear m_ClearBtn_Text m_btnBack m_monsterStr m_titanName m_titanState "
+                + "m_RcommendZdl_labl m_btnStart=BG/normaldup/btn_Start"));
     }
 
     [Fact]
@@ -456,11 +427,11 @@ public class G6_BattleTests : IDisposable
         Assert.Equal("7/10", box.m_count.text);
         Assert.Equal("Sweep 七 times", box.m_ClearBtn_Text.text);
         Assert.Equal("Orcs", box.m_monsterStr.text);
-        Assert.True(On(box.m_ClearOnce) && On(box.m_Clear));
+        Assert.True(Ui.On(box.m_ClearOnce.gameObject, "") && Ui.On(box.m_Clear.gameObject, ""));
         Assert.Equal("UIDUPLICATE_STARTDUP", Ui.Text(root, "BG/normaldup/btn_Start/Label"));
         Assert.Equal(new[] { "ui_star_yellow", "ui_star_yellow", "ui_star_yellow" }, Array.ConvertAll(box.m_stars, s => s.spriteName));
-        Assert.Equal(new[] { true, true, false, false, false, false }, Array.ConvertAll(box.m_items, i => On(i)));
-        UICamera.Notify(box.m_items[1].gameObject, "OnPress", true);
+        Assert.Equal(new[] { true, true, false, false, false, false }, Array.ConvertAll(box.m_items, i => Ui.On(i.gameObject, "")));
+        Ui.Press(box.m_items[1].gameObject, true);
         Assert.Equal(new[] { "press:1:True" }, log);
 
         box.SetCountNum(0, 5);
@@ -483,8 +454,8 @@ public class G6_BattleTests : IDisposable
         var none = new List<UITreasureBoxItem.TreasureBoxItemData>();
         box.Show(new UIDuplicateInfoBox.DuplicateData("Titan", "", 0, 0, 5, 2, true, none, null, ""), UIDuplicateInfoBox.EInfoBoxType.LOSTTITANFRIEND);
         Assert.Equal("2/5", box.m_count.text);
-        Assert.False(On(box.m_monsterStr));
-        Assert.False(On(box.m_Clear));
+        Assert.False(Ui.On(box.m_monsterStr.gameObject, ""));
+        Assert.False(Ui.On(box.m_Clear.gameObject, ""));
 
         box.Show(new UIDuplicateInfoBox.DuplicateData("Guild", "", 0, 0, 0, 0, true, none, null, "Boss"), UIDuplicateInfoBox.EInfoBoxType.FACTIONDUPLICATE);
         Assert.Equal("Unlimited", box.m_count.text);
@@ -493,7 +464,7 @@ public class G6_BattleTests : IDisposable
 
         box.Show(new UIDuplicateInfoBox.DuplicateData("1-1", "", 2, 0, 3, 3, true, none, null, "Boss"), UIDuplicateInfoBox.EInfoBoxType.DUP, "Need 3 stars", "Locked", true);
         Assert.True(box.m_normalDupBtn.activeSelf);
-        Assert.False(On(box.m_Clear));
+        Assert.False(Ui.On(box.m_Clear.gameObject, ""));
         Assert.Equal("UIDUPLICATE_BUYCOUNT", Ui.Text(root, "BG/normaldup/btn_Start/Label"));
         Assert.Equal("Need 3 stars", box.m_tishi.text);
         Assert.Equal("ui_star_blank", box.m_stars[2].spriteName);
@@ -506,21 +477,21 @@ public class G6_BattleTests : IDisposable
         Strings();
         var root = Ui.Make("Difficulty");
         var log = new List<string>();
-        UIChoseDifficultyComponent c = Script<UIChoseDifficultyComponent>(root, p =>
+        UIChoseDifficultyComponent c = Ui.Add<UIChoseDifficultyComponent>(root, p =>
         {
             p.m_btnSel = Many(3, i => At<UIButton>(root, "sel" + i));
             p.m_btnSelStr = Many(3, i => At<UILabel>(root, "sel" + i + "/Label"));
-        });
+        }, Named("m_title m_content m_count m_buyTxt m_buy m_mask"));
         Callback select = () => log.Add("select:" + UIButton.current.name);
         c.Show((Callback)(() => log.Add("mask")), new List<string> { "Pick", "Left: ", "Level ", "No tries", "Buy", "Hard mode" },
             select, 2, (Callback)(() => log.Add("buy")), 0, new uint[] { 10, 20, 30 });
         Assert.Equal("No tries", c.m_count.text);
-        Assert.True(On(c.m_buy));
+        Assert.True(Ui.On(c.m_buy.gameObject, ""));
         Assert.Equal(new[] { "Level 1", "Level 2", "30LVL_OPEN" }, Array.ConvertAll(c.m_btnSelStr, l => l.text));
         Assert.False(c.m_btnSel[2].isEnabled);
         foreach (string b in new[] { "sel1", "sel2", "m_buy", "m_mask" }) Ui.Click(root, b);
         c.UpdateUIAfterBuy(5);
-        Assert.False(On(c.m_buy));
+        Assert.False(Ui.On(c.m_buy.gameObject, ""));
         Assert.Equal("Left: 5", c.m_count.text);
         Assert.Equal(new[] { "select:sel1", "buy", "mask" }, log);
         Assert.Empty(Host.Errors);
@@ -528,13 +499,11 @@ public class G6_BattleTests : IDisposable
 
     static UIDuplicateClearItemComponent SweepRow(GameObject root, string path)
     {
-        UIDuplicateClearItemComponent row = At<UIDuplicateClearItemComponent>(root, path);
-        row.m_label = At<UILabel>(root, path + "/label");
-        row.m_exp = At<UILabel>(root, path + "/exp");
-        row.m_gold = At<UILabel>(root, path + "/gold");
-        row.m_item2 = Ui.Path(root, path + "/line2");
-        row.m_icon = Many(10, i => { string p = path + "/icon" + i; At<UISprite>(root, p + "/tag"); At<UISprite>(root, p + "/BG"); return Icon(root, p); });
-        return row;
+        GameObject go = Ui.Path(root, path);
+        return Ui.Add<UIDuplicateClearItemComponent>(go, row => row.m_icon = Many(10, i =>
+        {
+            string p = "icon" + i; At<UISprite>(go, p + "/tag"); At<UISprite>(go, p + "/BG"); return Icon(go, p);
+        }), "m_label=label", "m_exp=exp", "m_gold=gold", "m_item2=line2");
     }
 
     [Fact]
@@ -543,12 +512,12 @@ public class G6_BattleTests : IDisposable
         Strings();
         var root = Ui.Make("Sweep");
         var log = new List<string>();
-        UIDuplicateClearComponent c = Script<UIDuplicateClearComponent>(root, p =>
+        UIDuplicateClearComponent c = Ui.Add<UIDuplicateClearComponent>(root, p =>
         {
             p.m_scroll = At<UIScrollView>(root, "Scroll");
             p.m_table = At<UITable>(root, "Scroll/Table");
             p.m_cleardupitems = new List<UIDuplicateClearItemComponent>(Many(3, i => SweepRow(root, "Scroll/Table/row" + i)));
-        });
+        }, Named("m_title m_mask"));
         List<IconData> Icons(int n) { var l = new List<IconData>(); for (int i = 0; i < n; i++) l.Add(new IconData((uint)i, 800 + (uint)i, 2, EIconType.DEFAULT, 1)); return l; }
         List<string> Names(int n, string first) { var l = new List<string> { first }; while (l.Count < n) l.Add("x"); return l; }
         var rows = c.m_cleardupitems;
@@ -559,18 +528,18 @@ public class G6_BattleTests : IDisposable
         rows[2].gameObject.SetActive(false);
         Assert.Equal("800", rows[0].m_icon[0].m_icon.spriteName);
         Assert.Equal("new", Ui.Get<UISprite>(rows[0].gameObject, "icon0/tag").spriteName);
-        Assert.False(Active(rows[0].gameObject, "icon1/tag"));
-        Assert.False(On(rows[0].m_icon[2]));
+        Assert.False(Ui.On(rows[0].gameObject, "icon1/tag"));
+        Assert.False(Ui.On(rows[0].m_icon[2].gameObject, ""));
         Assert.True(rows[1].m_item2.activeSelf);
 
         c.Show((VoidDelegate)(go => log.Add("mask")), 3, "Sweeping", "Done");
         Assert.Equal("Sweeping", c.m_title.text);
         Host.RunSeconds(0.45f);
-        Assert.True(On(rows[1]));
-        Assert.False(On(rows[2]));
+        Assert.True(Ui.On(rows[1].gameObject, ""));
+        Assert.False(Ui.On(rows[2].gameObject, ""));
         Assert.Equal(350f, c.m_scroll.GetComponent<SpringPanel>().target.y);
         Host.RunSeconds(0.45f);
-        Assert.True(On(rows[2]));
+        Assert.True(Ui.On(rows[2].gameObject, ""));
         Assert.Equal("Done", c.m_title.text);
         Ui.Click(root, "m_mask");
         Assert.Equal(new[] { "mask" }, log);
@@ -582,7 +551,11 @@ public class G6_BattleTests : IDisposable
     {
         var root = Ui.Make("Trial");
         var log = new List<string>();
-        UITrialTowerComponent c = Script<UITrialTowerComponent>(root, p => { });
+        UITrialTowerComponent c = Ui.Add<UITrialTowerComponent>(root,
+            Named("m_btnRank m_btnRefresh m_btnClose m_textCurFloorNum m_textMaxPassNum m_Floors m_HeadIcon m_btnStart m_btnClear "
+                + "m_btnResetBlood m_btnOnekeyClear m_btnReceve m_btnCancel m_textPrice m_textTalk UIText_RewardsMaybe "
+                + "UIText_RewardsFirst UIText_btnRank UIText_btnRefresh UIText_CurFloorNum UIText_Title UIText_btnClear "
+                + "UIText_btnResetBlood UIText_btnStart UIText_BoxItemsTitle UIText_MaxPassNum UIText_btnCancel"));
         Assert.False(root.activeSelf);
         c.Show();
         Assert.True(c.GetActiveSelf());
@@ -597,14 +570,15 @@ public class G6_BattleTests : IDisposable
     {
         var root = Ui.Make("Badge");
         var log = new List<string>();
-        UIBadgePanel c = Script<UIBadgePanel>(root, p =>
+        UIBadgePanel c = Ui.Add<UIBadgePanel>(root, p =>
         {
-            UIBadgeItem item = p.m_BadgeItem = At<UIBadgeItem>(root, "item");
-            item.m_badgeName = At<UILabel>(root, "item/name"); item.m_nextbadgeName = At<UILabel>(root, "item/next");
-            item.m_badgeIcon = At<UISprite>(root, "item/icon"); item.m_dots = Many(10, i => At<UISprite>(root, "item/dot" + i));
+            p.m_BadgeItem = Ui.Add<UIBadgeItem>(Ui.Path(root, "item"), "m_badgeName=name", "m_nextbadgeName=next", "m_badgeIcon=icon",
+                "m_dots=" + string.Join(",", Many(10, i => "dot" + i)));
             At<UISprite>(root, "m_btnReset"); At<BoxCollider>(root, "m_btnReset");
             At<UISprite>(root, "m_BossFrame/icon"); At<UISlider>(root, "m_BossFrame/Slider");
-        });
+        }, Named("m_Actived m_canActive m_HonourFrame m_HonourTips m_CurHonor m_activeConsume m_lvRequire m_btnReset m_btnActive "
+                + "m_btnChallenge m_btnClose m_BossFrame m_canActiveFrame m_Frame m_badgetx m_ActiveFrame m_BossIcon m_Stage "
+                + "m_BossHpSlider m_NextPointFrame m_BossModle m_SkillIcon m_SkillTips m_SkillFrame m_Flag m_BadegeNameTitle"));
         c.m_delegateActive = () => log.Add("active");
         c.m_delegateChallenge = () => log.Add("challenge");
         c.m_delegateReset = () => log.Add("reset");
@@ -615,7 +589,7 @@ public class G6_BattleTests : IDisposable
         c.ResetData(new UIBadgePanel.badgeData(new UIBadgeItem.badge("Iron", 3, 4, "Bronze"), "Atk 10", "Atk 12", "50", "Lv 20", "120", 0));
         Assert.Equal("50/120", c.m_activeConsume.text);
         Assert.Equal("120", c.m_CurHonor.text);
-        Assert.Equal(new[] { true, true, true, false }, Array.ConvertAll(c.m_BadgeItem.m_dots[..4], s => On(s)));
+        Assert.Equal(new[] { true, true, true, false }, Array.ConvertAll(c.m_BadgeItem.m_dots[..4], s => Ui.On(s.gameObject, "")));
         Assert.True(c.m_btnActive.activeSelf);
         Assert.False(c.m_btnChallenge.activeSelf);
 
@@ -634,10 +608,10 @@ public class G6_BattleTests : IDisposable
         Assert.True(c.m_btnActive.activeSelf);
         Ui.Click(root, "m_btnActive");
 
-        UICamera.Notify(c.m_HonourFrame, "OnPress", true);
+        Ui.Press(c.m_HonourFrame, true);
         Host.RunSeconds(0.2f);
         Assert.True(c.m_HonourTips.activeSelf);
-        UICamera.Notify(c.m_HonourFrame, "OnPress", false);
+        Ui.Press(c.m_HonourFrame, false);
         Assert.False(c.m_HonourTips.activeSelf);
 
         c.PlayAtrChangeAnim(new List<UIBadgePanel.XunZhangAtr> { new("Atk ", 0, 3), new("Def ", 0, 0) });
@@ -652,16 +626,11 @@ public class G6_BattleTests : IDisposable
     {
         var root = Ui.Make("Temple");
         var log = new List<string>();
-        UITempleComponent c = Script<UITempleComponent>(root, p =>
+        UITempleComponent c = Ui.Add<UITempleComponent>(root, p =>
         {
             At<UIButton>(root, "Frame/BG/btn_Close");
-            p.m_templeIcon = Many(4, i =>
-            {
-                UITempleItemComponent t = At<UITempleItemComponent>(root, "temple" + i);
-                t.m_temple = At<UIButton>(root, "temple" + i); t.m_index = At<UILabel>(root, "temple" + i + "/index"); t.m_name = At<UILabel>(root, "temple" + i + "/name");
-                return t;
-            });
-        });
+            p.m_templeIcon = Many(4, i => Ui.Add<UITempleItemComponent>(Ui.Path(root, "temple" + i), "m_temple=", "m_index=index", "m_name=name"));
+        }, Named("m_title m_timer m_timerBG"));
         c.Init(() => log.Add("temple:" + UIButton.current.name), () => log.Add("close"),
             new List<string> { "Temples", "Locked", "Cleared", "Closed", "Ends in", "Fire", "Water", "Wind", "Earth" });
         DateTime now = new DateTime(2026, 5, 1, 12, 0, 0);
@@ -685,11 +654,11 @@ public class G6_BattleTests : IDisposable
 
         c.Show(now, now.AddSeconds(1));
         Host.RunSeconds(2f);
-        Assert.False(On(c.m_timer));
-        Assert.False(On(c.m_timerBG));
+        Assert.False(Ui.On(c.m_timer.gameObject, ""));
+        Assert.False(Ui.On(c.m_timerBG.gameObject, ""));
 
         GameObject ch = Ui.Path(root, "Challenge");
-        UiTempleChallengeComponent challenge = Script<UiTempleChallengeComponent>(ch, p => { });
+        UiTempleChallengeComponent challenge = Ui.Add<UiTempleChallengeComponent>(ch, Named("m_item m_close"));
         challenge.Show((Callback)(() => log.Add("challenge close")));
         Ui.Click(ch, "m_close");
         challenge.Close(Closed(log));
@@ -704,23 +673,23 @@ public class G6_BattleTests : IDisposable
         Strings();
         var root = Ui.Make("Tbc");
         var log = new List<string>();
-        UITbcMainComponent main = Script<UITbcMainComponent>(root, p => { });
+        UITbcMainComponent main = Ui.Add<UITbcMainComponent>(root, Named("m_button m_label m_Times m_Count m_Addcout m_ShowF"));
         main.Show((Callback)(() => log.Add("go")), (Callback)(() => log.Add("ready")));
         Ui.Click(root, "m_button");
         root.SendMessage("ShowAnimReady");
 
         GameObject box = Ui.Path(root, "Enemy");
-        UITbcEnemyInfoBoxComponent info = Script<UITbcEnemyInfoBoxComponent>(box, p =>
+        UITbcEnemyInfoBoxComponent info = Ui.Add<UITbcEnemyInfoBoxComponent>(box, p =>
         {
             p.m_monsters = Many(4, i => { At<UISlider>(box, "m" + i + "/hp"); return Icon(box, "m" + i); });
-        });
+        }, Named("m_monsterLv m_name m_level m_zdl m_challenge m_close m_clear"));
         var enemy = new TBCEnemyInfo { m_name = "Raider", m_zdl = 5400, m_level = "Stage 3", m_iconList = new List<IconData> { new(1, 41, 3, EIconType.MONSTER, 12), new(2, 42, 2, EIconType.MONSTER, 11) } };
         info.Show(enemy, (Callback)(() => log.Add("fight")), (Callback)(() => log.Add("close")));
         Assert.Equal("Raider", info.m_name.text);
         Assert.Equal("Lv.12", info.m_monsterLv.text);
         Assert.Equal("icon_42", info.m_monsters[1].m_icon.spriteName);
-        Assert.Equal(new[] { true, true, false, false }, Array.ConvertAll(info.m_monsters, m => On(m)));
-        Assert.False(On(info.m_monsters[0].m_hpbar));
+        Assert.Equal(new[] { true, true, false, false }, Array.ConvertAll(info.m_monsters, m => Ui.On(m.gameObject, "")));
+        Assert.False(Ui.On(info.m_monsters[0].m_hpbar.gameObject, ""));
         Ui.Click(box, "m_challenge");
         Ui.Click(box, "m_close");
         Assert.Equal(new[] { "go", "ready", "fight", "close" }, log);
@@ -733,34 +702,34 @@ public class G6_BattleTests : IDisposable
         Strings();
         var root = Ui.Make("TbcReward");
         var log = new List<string>();
-        UITbcRewardBoxComponent c = Script<UITbcRewardBoxComponent>(root, p =>
+        UITbcRewardBoxComponent c = Ui.Add<UITbcRewardBoxComponent>(root, p =>
         {
             At<UIScrollView>(root, "Scroll");
             At<UIGrid>(root, "Scroll/Grid");
             for (int i = 0; i < 3; i++)
             {
                 string r = "Scroll/Grid/r" + i;
-                UITbcRewardBoxItemComponent row = At<UITbcRewardBoxItemComponent>(root, r);
-                row.m_icon = Icon(root, r + "/icon"); row.m_counter = At<UILabel>(root, r + "/count"); row.m_pic = At<UISprite>(root, r + "/pic");
+                Icon(root, r + "/icon");
+                Ui.Add<UITbcRewardBoxItemComponent>(Ui.Path(root, r), "m_icon=icon", "m_counter=count", "m_pic=pic");
             }
             p.m_scroll = At<LoopScrollView_ZX>(root, "Scroll/Grid");
-        });
+        }, Named("m_title m_btnGetReward m_btnLabel"));
         var rewards = new List<CReward> { new(ERewardType.GOLD, 500), new(ERewardType.ITEM, 3, new IconData(9, 901, 4, EIconType.ITEM)) };
         c.Show("Day 2", "", rewards, (Callback)(() => log.Add("claim")), "Claim");
         Assert.Equal("Day 2", c.m_title.text);
         var rows = c.m_scroll.GetItemList<UITbcRewardBoxItemComponent>();
         Assert.Equal(new[] { "0", "1", "2" }, rows.ConvertAll(r => r.name));
         Assert.Equal("500", rows[0].m_counter.text);
-        Assert.True(On(rows[0].m_pic));
-        Assert.False(On(rows[0].m_icon));
+        Assert.True(Ui.On(rows[0].m_pic.gameObject, ""));
+        Assert.False(Ui.On(rows[0].m_icon.gameObject, ""));
         Assert.Equal("X3", rows[1].m_counter.text);
         Assert.Equal("901", rows[1].m_icon.m_icon.spriteName);
-        Assert.False(On(rows[1].m_pic));
-        Assert.False(On(rows[2]));
+        Assert.False(Ui.On(rows[1].m_pic.gameObject, ""));
+        Assert.False(Ui.On(rows[2].gameObject, ""));
         Ui.Click(root, "m_btnGetReward");
 
         GameObject list = Ui.Path(root, "List");
-        UITbcRewardComponent panel = Script<UITbcRewardComponent>(list, p => { });
+        UITbcRewardComponent panel = Ui.Add<UITbcRewardComponent>(list, Named("m_close"));
         panel.Show((Callback)(() => log.Add("close")));
         Ui.Click(list, "m_close");
         Assert.Equal(new[] { "claim", "close" }, log);
@@ -768,7 +737,7 @@ public class G6_BattleTests : IDisposable
     }
     static UILostCanyonComponent Canyon(GameObject root)
     {
-        return Script<UILostCanyonComponent>(root, p =>
+        return Ui.Add<UILostCanyonComponent>(root, p =>
         {
             p.m_btns = Many(3, i => At<UIButton>(root, "btn" + i));
             p.m_titles = Many(3, i => At<UILabel>(root, "btn" + i + "/title"));
@@ -780,7 +749,7 @@ public class G6_BattleTests : IDisposable
             p.m_tween.duration = 0.2f; p.m_tween.enabled = false;
             p.m_tipsitems = Many(3, i => Icon(root, "m_tips/item" + i));
             foreach (string o in new[] { "btn0/time/label", "btn0/content", "btn1/content", "m_bossBg", "m_invite" }) Ui.Path(root, o).SetActive(false);
-        });
+        }, Named("m_btnClose m_three m_three_copy m_title m_bossName m_bossBg m_invite m_inviteStr m_tips m_tipstitle m_tipsContent m_tipsContentEX m_des m_rank"));
     }
 
     [Fact]
@@ -797,10 +766,10 @@ public class G6_BattleTests : IDisposable
             items1, new List<IconData>(), "Titan", 1, new List<int> { 0, 0, 0 });
         Assert.Equal(new[] { "Pirates", "Temple", "Titan up" }, Array.ConvertAll(c.m_titles, l => l.text));
         Assert.Equal("Titan", c.m_bossName.text);
-        Assert.True(On(c.m_bossBg) && On(c.m_invite));
-        Assert.True(On(c.m_timers[0]));
-        Assert.False(On(c.m_eventContent[0]));
-        Assert.True(On(c.m_eventContent[1]));
+        Assert.True(Ui.On(c.m_bossBg.gameObject, "") && Ui.On(c.m_invite.gameObject, ""));
+        Assert.True(Ui.On(c.m_timers[0].gameObject, ""));
+        Assert.False(Ui.On(c.m_eventContent[0].gameObject, ""));
+        Assert.True(Ui.On(c.m_eventContent[1].gameObject, ""));
         Assert.Equal("titan", c.m_three.GetComponent<UITexture>().mainTexture.name);
         Assert.Equal(new Vector3(25, 35, 0), c.m_timers[2].transform.localPosition);
         Ui.Frames(1);
@@ -813,14 +782,14 @@ public class G6_BattleTests : IDisposable
         Host.RunSeconds(0.3f);
         Assert.Equal("Tips1", c.m_tipsContent.text);
         Assert.Equal("Pirates", c.m_tipstitle.text);
-        Assert.Equal(new[] { true, true, false }, Array.ConvertAll(c.m_tipsitems, i => On(i)));
+        Assert.Equal(new[] { true, true, false }, Array.ConvertAll(c.m_tipsitems, i => Ui.On(i.gameObject, "")));
         Assert.Equal("12", c.m_tipsitems[1].m_icon.spriteName);
         c.ShowTips(false);
         Host.RunSeconds(2f);
-        Assert.False(On(c.m_tips));
+        Assert.False(Ui.On(c.m_tips.gameObject, ""));
         Assert.Equal("Closed", c.m_titles[2].text);
-        Assert.False(On(c.m_bossBg));
-        Assert.False(On(c.m_timers[2].transform.parent));
+        Assert.False(Ui.On(c.m_bossBg.gameObject, ""));
+        Assert.False(Ui.On(c.m_timers[2].transform.parent.gameObject, ""));
         Assert.Equal("closed", c.m_three.GetComponent<UITexture>().mainTexture.name);
         Assert.Empty(Host.Errors);
     }
@@ -835,14 +804,14 @@ public class G6_BattleTests : IDisposable
         c.Show((Callback)(() => { }), strs, (Callback)(() => { }), (VoidDelegate)(go => { }), new List<byte> { 0, 0, 2 }, new List<float> { 0f, 0f, 0f, 100f },
             null, (Callback)(() => { }), Color.red, (byte)1, new List<IconData>(), new List<IconData>(), "Titan", 1, new List<int> { 0, 0, 0 });
         Assert.Equal("Gift", c.m_titles[2].text);
-        Assert.True(On(c.m_eventContent[0]));
+        Assert.True(Ui.On(c.m_eventContent[0].gameObject, ""));
         Host.RunSeconds(0.5f);
         Assert.Null(c.m_three.GetComponent<UITexture>().mainTexture);
         Host.RunSeconds(2.7f);
         Assert.Equal("gift", c.m_three.GetComponent<UITexture>().mainTexture.name);
         Assert.Equal(2, c.old_state);
-        Assert.False(On(c.m_invite));
-        Assert.True(On(c.m_timers[2].transform.parent));
+        Assert.False(Ui.On(c.m_invite.gameObject, ""));
+        Assert.True(Ui.On(c.m_timers[2].transform.parent.gameObject, ""));
         Assert.Empty(Host.Errors);
     }
 
@@ -852,7 +821,7 @@ public class G6_BattleTests : IDisposable
         Strings();
         var root = Ui.Make("Wing");
         var log = new List<string>();
-        UIWingOfSkyComponent c = Script<UIWingOfSkyComponent>(root, p =>
+        UIWingOfSkyComponent c = Ui.Add<UIWingOfSkyComponent>(root, p =>
         {
             At<UIScrollView>(root, "Scroll");
             for (int i = 0; i < 7; i++) { Icon(root, "Scroll/Grid/s" + i + "/0"); At<UIEventListener>(root, "Scroll/Grid/s" + i + "/0"); }
@@ -861,7 +830,7 @@ public class G6_BattleTests : IDisposable
             At<UIEventListener>(root, "m_model");
             p.labs = Many(7, i => At<UILabel>(root, "lab" + i));
             p.btns = Many(4, i => At<UIButton>(root, "btn" + i));
-        });
+        }, Named("m_model"));
         Callback Note(string s) { return () => log.Add(s); }
         c.Init((VoidDelegate)(go => log.Add("item:" + go.transform.parent.name)), Note("join"), Note("rank"),
             new List<string> { "Join", "Wing of sky", " s", "Ready", "Attack ", "Raid %d", "Wait " }, Note("left"), Note("right"));
@@ -880,18 +849,18 @@ public class G6_BattleTests : IDisposable
 
         c.SetItem(1);
         Assert.Equal("60 s", c.labs[3].text);
-        Assert.False(On(c.labs[6]));
+        Assert.False(Ui.On(c.labs[6].gameObject, ""));
         c.SetItem(0);
-        Assert.False(On(c.btns[2]));
+        Assert.False(Ui.On(c.btns[2].gameObject, ""));
         c.SetItem(6);
-        Assert.True(On(c.btns[2]));
-        Assert.False(On(c.btns[3]));
+        Assert.True(Ui.On(c.btns[2].gameObject, ""));
+        Assert.False(Ui.On(c.btns[3].gameObject, ""));
         c.SetTimes(1);
         Assert.Equal("Attack 1/2", c.labs[2].text);
-        Assert.False(On(c.btns[0]));
+        Assert.False(Ui.On(c.btns[0].gameObject, ""));
         c.SetTimes(0);
         Assert.Equal("Ready", c.labs[2].text);
-        Assert.True(On(c.btns[0]));
+        Assert.True(Ui.On(c.btns[0].gameObject, ""));
 
         Ui.Click(root, "Scroll/Grid/2/0");
         Ui.Click(root, "m_model");
@@ -905,7 +874,7 @@ public class G6_BattleTests : IDisposable
     {
         var root = Ui.Make("LevelTips");
         var log = new List<string>();
-        UILEVEL_TISHIComponent c = Script<UILEVEL_TISHIComponent>(root, p => { });
+        UILEVEL_TISHIComponent c = Ui.Add<UILEVEL_TISHIComponent>(root, Named("m_saodang m_messge m_mission m_mask"));
         c.Show((Callback)(() => log.Add("mask")), (Callback)(() => log.Add("mission")), (Callback)(() => log.Add("sweep")));
         foreach (string b in new[] { "m_saodang", "m_mission", "m_mask" }) Ui.Click(root, b);
         c.Close(Closed(log));
@@ -913,7 +882,7 @@ public class G6_BattleTests : IDisposable
         Assert.False(root.activeSelf);
 
         GameObject box = Ui.Path(Ui.Make("Notice"), "box");
-        TishikuangComponent t = Script<TishikuangComponent>(box, p => { });
+        TishikuangComponent t = Ui.Add<TishikuangComponent>(box, Named("m_Text"));
         t.m_delegateShow = () => log.Add("shown");
         Host.RunSeconds(1.9f);
         Assert.DoesNotContain("shown", log);
