@@ -16,41 +16,22 @@ public class G3_HeroesTests
         UILogicHelper.m_delegateGetAtlasByName = n => new GameObject(n).AddComponent<UIAtlas>();
     }
 
-    // The prefab's root stays inactive until Open has filled the script's fields, so Awake runs then.
+    // A prefab whose root stays inactive while the test wires its scripts (Ui.Add) and children, so that all
+    // of them wake in hierarchy order when the test then activates the root.
     static GameObject Prefab(string name, params string[] specs) { GameObject r = Ui.Make(name); r.SetActive(false); return Ui.Build(r, specs); }
-    static T Open<T>(GameObject root, params string[] specs) where T : Component { T t = Fill(root.AddComponent<T>(), root, specs); root.SetActive(true); return t; }
-
-    // Builds children as Ui.Build does and fills fields with them as the prefab would: "m_Item=icon:UISprite"
-    // sets m_Item to the object at "icon", or to its component of the field's type.
-    static T Fill<T>(T o, GameObject root, params string[] specs)
-    {
-        foreach (string[] p in specs.Select(x => x.Split('=')))
-        {
-            Ui.Build(root, p[p.Length - 1]);
-            if (p.Length < 2) continue;
-            GameObject go = Ui.Path(root, p[1].Split(':')[0]);
-            System.Reflection.FieldInfo f = o.GetType().GetField(p[0]);
-            f.SetValue(o, f.FieldType == typeof(GameObject) ? go : go.GetComponent(f.FieldType));
-        }
-        return o;
-    }
-    static T Get<T>(GameObject r, string path) { return Ui.Get<T>(r, path); }
-    static GameObject Go(GameObject r, string path) { return r.transform.Find(path).gameObject; }
-    static bool On(GameObject r, string path) { return r.transform.Find(path).gameObject.activeSelf; }
     static List<T> Rows<T>(Transform grid) where T : Component
     {
         return grid.GetComponentsInChildren<T>(true).Where(c => c.gameObject.activeSelf && c.transform.parent == grid).ToList();
     }
-    static void Press(GameObject go, bool down) { UICamera.Notify(go, "OnPress", down); }
     static UIMaster.CloseCallback Closed(List<string> calls) { return b => { calls.Add("closed " + b); return true; }; }
 
     [Fact]
     public void J26_Materials_ScrollListsIconsAndSlotShowsState()
     {
-        GameObject root = Prefab("Materials", "Scroll View:UIPanel+UIScrollView", "Scroll View/Grid/Icon:UIMaterialIcon");
-        UIMaterialIcon icon = Fill(Get<UIMaterialIcon>(root, "Scroll View/Grid/Icon"), Go(root, "Scroll View/Grid/Icon"),
-            "m_quality=q:UISprite", "m_item=item:UISprite", "m_select=sel", "arr=arr");
-        UIMaterialsScroll scroll = Open<UIMaterialsScroll>(root, "m_gridItem=Scroll View/Grid/Icon", "m_Grid=Scroll View/Grid:UIGrid");
+        GameObject root = Prefab("Materials", "Scroll View:UIPanel+UIScrollView");
+        Ui.Add<UIMaterialIcon>(Ui.Path(root, "Scroll View/Grid/Icon"), "m_quality=q:UISprite", "m_item=item:UISprite", "m_select=sel", "arr=arr");
+        UIMaterialsScroll scroll = Ui.Add<UIMaterialsScroll>(root, "m_gridItem=Scroll View/Grid/Icon", "m_Grid=Scroll View/Grid:UIGrid");
+        root.SetActive(true);
         List<uint> clicked = new List<uint>();
         scroll.SetDelegateFunc(go => clicked.Add(go.GetComponent<UIMaterialIcon>().GetDefineID()));
         scroll.AddGridItem(new List<UIMaterialIcon.ItemData> { new UIMaterialIcon.ItemData(11, 501, 3), new UIMaterialIcon.ItemData(12, 502, 4) });
@@ -67,7 +48,8 @@ public class G3_HeroesTests
 
         // A material slot: the caller's atlas is kept; its tween ends by calling back and hiding the slot.
         GameObject slot = Prefab("Slot", ":TweenAlpha");
-        UIMaterial mat = Open<UIMaterial>(slot, "m_quality=q:UISprite", "m_item=item:UISprite", "m_add=add:UISprite", "m_stateText=state:UISprite", "m_Tween=:TweenScale");
+        UIMaterial mat = Ui.Add<UIMaterial>(slot, "m_quality=q:UISprite", "m_item=item:UISprite", "m_add=add:UISprite", "m_stateText=state:UISprite", "m_Tween=:TweenScale");
+        slot.SetActive(true);
         UIAtlas totems = new GameObject("Atlas_Totem").AddComponent<UIAtlas>();
         mat.SetItemData(new UIMaterial.ItemData(7, "Gem", 301, 2, 1), UIMaterial.EState.CanMerge, totems);
         Assert.Same(totems, mat.m_item.atlas);
@@ -86,14 +68,15 @@ public class G3_HeroesTests
     [Fact]
     public void J26_Materials_TipShowsItemAndButtonsCallBack()
     {
-        GameObject root = Prefab("Tip", ":TweenScale");
         string c = "Container/Sprite/";
-        UIMaterialTip tip = Open<UIMaterialTip>(root, c + ":UISprite", "m_Quality=" + c + "q:UISprite", "m_Item=" + c + "icon:UISprite",
-            "m_ItemName=" + c + "name:UILabel", c + "Scroll View:UIPanel+UIScrollView", "m_AttrBg=" + c + "Scroll View/attrbg",
+        GameObject root = Prefab("Tip", ":TweenScale", c + ":UISprite", c + "Scroll View:UIPanel+UIScrollView", c + "possess/num:UILabel", c + "merge/Label:UILabel");
+        UIMaterialTip tip = Ui.Add<UIMaterialTip>(root, "m_Quality=" + c + "q:UISprite", "m_Item=" + c + "icon:UISprite",
+            "m_ItemName=" + c + "name:UILabel", "m_AttrBg=" + c + "Scroll View/attrbg",
             "m_Attr=" + c + "Scroll View/attr:UILabel", "m_Desc=" + c + "Scroll View/desc:UILabel", "m_Lv=" + c + "lv:UILabel",
-            "m_possess=" + c + "possess", c + "possess/num:UILabel", "m_BtnMergeFormular=" + c + "merge:UIButton", c + "merge/Label:UILabel",
+            "m_possess=" + c + "possess", "m_BtnMergeFormular=" + c + "merge:UIButton",
             "m_BtnEquip=" + c + "equip:UIButton", "m_BtnOK=" + c + "ok:UIButton", "m_BtnClose=" + c + "close:UIButton",
             "m_btnDis=" + c + "dis:UILabel", "m_btnStrong=" + c + "strong:UILabel");
+        root.SetActive(true);
         tip.Init();
         int closed = 0, expanded = 0;
         tip.m_delegateCanEquip = id => false;
@@ -113,7 +96,7 @@ public class G3_HeroesTests
         Ui.Click(tip.m_BtnMergeFormular);
         Assert.Equal(1, expanded);
         Assert.True(tip.m_BtnEquip.activeSelf && !tip.m_BtnMergeFormular.activeSelf);
-        Assert.Equal(-255f, Go(root, "Container/Sprite").transform.localPosition.x);
+        Assert.Equal(-255f, Ui.Path(root, "Container/Sprite").transform.localPosition.x);
         Ui.Click(tip.m_BtnClose);
         Assert.Equal(1, closed);
         // A totem, as the caller marks it in m_itemType: its own atlas, and no equip question.
@@ -125,21 +108,21 @@ public class G3_HeroesTests
 
         // The merge tree under the tip: one dropped line per material.
         GameObject tree = Prefab("Tree", "vertical:UISprite", "horizontal:UISprite", "branch/vertical_branch:UISprite");
-        UIMergeTree merge = Open<UIMergeTree>(tree);
+        UIMergeTree merge = Ui.Add<UIMergeTree>(tree);
+        tree.SetActive(true);
         merge.DrawBranch(100, 200, 3);
         merge.DrawBranch(100, 200, 2);
         Ui.Frames(1);
         Assert.Equal(new[] { -100f, 100f }, Rows<UISprite>(tree.transform.Find("branch")).Select(l => l.transform.localPosition.x));
-        Assert.Equal(200, Get<UISprite>(tree, "horizontal").width);
+        Assert.Equal(200, Ui.Get<UISprite>(tree, "horizontal").width);
         Assert.Empty(Host.Errors);
     }
 
     // One UIContent section of the detail panel, with its row template.
     static GameObject Section(GameObject root, string path)
     {
-        Ui.Build(root, path + ":UIContent", path + "/Grid/Row:UIContentItem+UIEventListener");
-        Fill(Get<UIContentItem>(root, path + "/Grid/Row"), Go(root, path + "/Grid/Row"), "itemname=name:UILabel", "icon=icon:UISprite", "quality=q:UISprite");
-        return Fill(Get<UIContent>(root, path), Go(root, path), "m_item=Grid/Row", "m_grid=Grid:UIGrid", "_cap=cap:UILabel", "m_bg=bg:UISprite").gameObject;
+        Ui.Add<UIContentItem>(Ui.Path(root, path + "/Grid/Row"), "itemname=name:UILabel", "icon=icon:UISprite", "quality=q:UISprite").gameObject.AddComponent<UIEventListener>();
+        return Ui.Add<UIContent>(Ui.Path(root, path), "m_item=Grid/Row", "m_grid=Grid:UIGrid", "_cap=cap:UILabel", "m_bg=bg:UISprite").gameObject;
     }
 
     [Fact]
@@ -147,8 +130,9 @@ public class G3_HeroesTests
     {
         GameObject root = Prefab("Detail");
         Section(root, "Table/Items"); Section(root, "Table/Dups"); Section(root, "Table/Gods");
-        UIDetailPanel panel = Open<UIDetailPanel>(root, "m_content=Table/Items", "m_pathcontent=Table/Dups", "m_godutensilcontent=Table/Gods",
+        UIDetailPanel panel = Ui.Add<UIDetailPanel>(root, "m_content=Table/Items", "m_pathcontent=Table/Dups", "m_godutensilcontent=Table/Gods",
             "m_table=Table:UITable", "m_BtnClose=close:UIButton");
+        root.SetActive(true);
         List<string> calls = new List<string>();
         panel.m_delegateGetItemDetail = id => new Hashtable { { "Made from", new List<UIContentItem.ItemData> {
             new UIContentItem.ItemData(31, 1201, 4, "Sword+2", UIBagItem.EItemBgType.Normal), new UIContentItem.ItemData(32, 2202, 2, "Herb", UIBagItem.EItemBgType.Normal) } } };
@@ -160,7 +144,7 @@ public class G3_HeroesTests
         panel.SetDetail(9);
         Ui.Frames(1);
 
-        Assert.True(On(root, "Table/Items") && On(root, "Table/Dups") && !On(root, "Table/Gods"));
+        Assert.True(Ui.On(root, "Table/Items") && Ui.On(root, "Table/Dups") && !Ui.On(root, "Table/Gods"));
         Assert.Equal("Made from", Ui.Text(root, "Table/Items/cap"));
         List<UIContentItem> made = Rows<UIContentItem>(root.transform.Find("Table/Items/Grid"));
         Assert.Equal(new[] { "Sword+2", "Herb" }, made.Select(r => r.itemname.text));
@@ -177,10 +161,11 @@ public class G3_HeroesTests
     public void J27_ItemSources_GotProcessListsSourcesInIdOrder()
     {
         string row = "Sprite/Scroll View/Grid/Duplicate";
-        GameObject root = Prefab("Got", "Sprite/Scroll View/Grid:UIGrid", row + ":UIGenPathItem", row + "/dupCount:UILabel");
-        Fill(Get<UIGenPathItem>(root, row), Go(root, row), "m_dupLinebg=bg:UISprite", "m_title=title:UILabel", "m_state=state:UILabel");
-        UIGotProcess got = Open<UIGotProcess>(root);
-        UIGrid grid = Get<UIGrid>(root, "Sprite/Scroll View/Grid");
+        GameObject root = Prefab("Got", "Sprite/Scroll View/Grid:UIGrid", row + "/dupCount:UILabel");
+        Ui.Add<UIGenPathItem>(Ui.Path(root, row), "m_dupLinebg=bg:UISprite", "m_title=title:UILabel", "m_state=state:UILabel");
+        UIGotProcess got = Ui.Add<UIGotProcess>(root);
+        root.SetActive(true);
+        UIGrid grid = Ui.Get<UIGrid>(root, "Sprite/Scroll View/Grid");
         grid.sorting = UIGrid.Sorting.Alphabetic;
         List<string> jumps = new List<string>();
         got.m_delegateJumpToDuplicate = (id, isDup) => jumps.Add(id + ":" + isDup);
@@ -201,15 +186,16 @@ public class G3_HeroesTests
     public void J28_GodUtensils_SlotShowsItemAndAttributesOneByOne()
     {
         GameObject root = Prefab("God", "attr:UILabel+TweenPosition+TweenAlpha");
-        Go(root, "attr").SetActive(false);
-        UIGodUtensil god = Open<UIGodUtensil>(root, "m_ItemBG=bg:UISprite", "m_Item=item:UISprite", "m_enhance=enhance:UISprite",
+        Ui.Path(root, "attr").SetActive(false);
+        UIGodUtensil god = Ui.Add<UIGodUtensil>(root, "m_ItemBG=bg:UISprite", "m_Item=item:UISprite", "m_enhance=enhance:UISprite",
             "m_GodUtensilUpGradeEffect=upEffect", "m_GodUtensilUpGradeActiveEffect=activeEffect", "m_Attr=attr", "m_obj=attrs");
+        root.SetActive(true);
         god.SetItemData(new UIGodUtensil.ItemData(77, "Blade+2", 1301, 3, 0));
         god.ActiveEnhance(true);
         god.SetAttrChangeStr("Atk +5;Def +3");
         Assert.Equal("uibox_sqquality03_2", god.m_ItemBG.spriteName);
         Assert.Equal("1301", god.m_Item.spriteName);
-        Assert.True(god.IsActivedEnhance() && On(root, "enhance") && On(root, "activeEffect"));
+        Assert.True(god.IsActivedEnhance() && Ui.On(root, "enhance") && Ui.On(root, "activeEffect"));
         Host.RunSeconds(0.3f);
         Assert.Equal(new[] { "Atk +5" }, Rows<UILabel>(god.m_obj.transform).Select(l => l.text));
         Host.RunSeconds(0.3f);
@@ -220,17 +206,17 @@ public class G3_HeroesTests
         tipRoot.SetActive(false);
         string c = "Container/Sprite/";
         Ui.Build(tipRoot, c + "quality:UISprite", c + "Icon:UISprite", c + "itemname:UILabel", c + "attribute:UILabel", c + "desc:UILabel", c + "require/requireLV:UILabel");
-        UIGodUtensilTip tip = Open<UIGodUtensilTip>(tipRoot);
+        UIGodUtensilTip tip = Ui.Add<UIGodUtensilTip>(tipRoot);
+        tipRoot.SetActive(true);
         tip.SetItemData(new UIGodUtensilTip.ItemData(Guid.NewGuid(), "Blade+2", "Atk 50", "Old blade", 1301, 3));
         Ui.Frames(1);
         Assert.Equal("Blade+2", Ui.Text(tipRoot, c + "itemname"));
         Assert.Equal("Atk 50", Ui.Text(tipRoot, c + "attribute"));
-        Assert.Equal("1301", Get<UISprite>(tipRoot, c + "Icon").spriteName);
-        Assert.True(On(tipRoot, c + "require"));
+        Assert.Equal("1301", Ui.Get<UISprite>(tipRoot, c + "Icon").spriteName);
+        Assert.True(Ui.On(tipRoot, c + "require"));
 
         // A utensil piece: a missing item leaves the tile as it was.
-        GameObject piece = Prefab("Piece");
-        UIGodUtensilItem part = Open<UIGodUtensilItem>(piece, "m_quality=q:UISprite", "m_item=item:UISprite");
+        UIGodUtensilItem part = Ui.Add<UIGodUtensilItem>(Ui.Make("Piece"), "m_quality=q:UISprite", "m_item=item:UISprite");
         part.SetItemData(new UIGodUtensilItem.ItemData(5, 901, 4, 2));
         part.SetItemData(null);
         Assert.Equal("uibox_sqquality04", part.m_quality.spriteName);
@@ -241,11 +227,11 @@ public class G3_HeroesTests
     [Fact]
     public void J29_Notices_CloseButtonAndCloseCallBack()
     {
-        foreach (Type type in new[] { typeof(UISmelterCompoent), typeof(UIShowDoneEquipInfo), typeof(UIPropertyFontCompoent) })
+        Notice<UISmelterCompoent>(); Notice<UIShowDoneEquipInfo>(); Notice<UIPropertyFontCompoent>();
+        void Notice<T>() where T : UIMaster
         {
-            GameObject root = Prefab(type.Name);
-            UIMaster panel = Fill((UIMaster)root.AddComponent(type), root, "m_close=close:UIButton");
-            root.SetActive(true);
+            GameObject root = Ui.Make(typeof(T).Name);
+            UIMaster panel = Ui.Add<T>(root, "m_close=close:UIButton");
             Assert.False(root.activeSelf);
             List<string> calls = new List<string>();
             panel.Show((EventDelegate.Callback)(() => calls.Add("click")));
@@ -265,11 +251,9 @@ public class G3_HeroesTests
     {
         Ui.Build(root, "tooltip:UITooltip", "t0:UIToggle+UIEventListener", "t1:UIToggle+UIEventListener", "t2:UIToggle+UIEventListener",
             "t3:UIToggle+UIEventListener", "Exp/bar:UISlider+UIRankProgress", "Exp/bar/ProgressValue:UILabel", "Exp/bar/Foreground:UISprite");
-        UICharPanel panel = root.AddComponent<UICharPanel>();
-        panel.m_toggle = Enumerable.Range(0, 4).Select(i => Get<UIToggle>(root, "t" + i)).ToArray();
-        panel.m_ExpItems = new UIBagItem[0];
-        Fill(panel, root, "m_togglePanelBg=bg:UISprite", "m_btnClose=close:UIButton", "m_btnUpRank=rank:UIButton", "m_btnBadge=badge:UIButton",
-            "m_btnAdd=add:UIButton", "m_btnAddExp=addExp:UIButton", "m_btnOneKey=oneKey:UIButton", "m_btnAutoKey=autoKey:UIButton",
+        UICharPanel panel = Ui.Add<UICharPanel>(root, p => p.m_ExpItems = new UIBagItem[0], "m_toggle=t0,t1,t2,t3", "m_togglePanelBg=bg:UISprite",
+            "m_btnClose=close:UIButton", "m_btnUpRank=rank:UIButton", "m_btnBadge=badge:UIButton", "m_btnAdd=add:UIButton", "m_btnAddExp=addExp:UIButton",
+            "m_btnOneKey=oneKey:UIButton", "m_btnAutoKey=autoKey:UIButton",
             "m_btnPopSkillTip=skillTip:UIPopToolTip", "m_LeftArrow=left:UIEventListener", "m_RightArrow=right:UIEventListener",
             "m_Honer=honer:UILabel", "m_badgeSkill=badgeSkill:UILabel", "m_ExpPanel=Exp", "m_expMask=Exp/mask:UIEventListener",
             "m_ExpLv=Exp/lv:UILabel", "m_roleName=Exp/name:UILabel", "m_ExpProgress=Exp/bar");
@@ -298,8 +282,8 @@ public class G3_HeroesTests
         Assert.Equal(new[] { "book", "reset a", "guide" }, calls);
         Assert.Equal("Fury", panel.m_badgeSkill.text);
         Assert.True(panel.m_RightArrow.gameObject.activeSelf);
-        Press(panel.m_btnPopSkillTip, true);
-        Assert.Equal("Roar", Get<UITooltip>(root, "tooltip").tooltipText);
+        Ui.Press(panel.m_btnPopSkillTip, true);
+        Assert.Equal("Roar", Ui.Get<UITooltip>(root, "tooltip").tooltipText);
 
         calls.Clear();
         Ui.Click(panel.m_RightArrow.gameObject);
@@ -314,7 +298,7 @@ public class G3_HeroesTests
         Assert.True(panel.m_ExpPanel.activeSelf);
         Assert.Equal("CAHRPANEL_LVL12", panel.m_ExpLv.text);
         Assert.Equal("30/100", Ui.Text(root, "Exp/bar/ProgressValue"));
-        Assert.Equal(0.3f, Get<UISlider>(root, "Exp/bar").value, 3);
+        Assert.Equal(0.3f, Ui.Get<UISlider>(root, "Exp/bar").value, 3);
         calls.Clear();
         Ui.Click(panel.m_expMask);
         Host.RunSeconds(0.3f);
@@ -348,18 +332,18 @@ public class G3_HeroesTests
         levelUp(new UICharPanel.LevelUpExpChangeData(9, -1, 0, 60, "MAX"));
         Ui.Frames(1);
         Assert.Equal("MAX", Ui.Text(root, "Exp/bar/ProgressValue"));
-        Assert.Equal(1f, Get<UISlider>(root, "Exp/bar").value);
+        Assert.Equal(1f, Ui.Get<UISlider>(root, "Exp/bar").value);
         Assert.Empty(Host.Errors);
     }
 
     [Fact]
     public void J30_Character_HeadClicksUpgradeGlowAndStars()
     {
-        GameObject root = Prefab("Character", "platform:UIEventListener+TweenAlpha", "stars:UIStarLv+UIGrid");
-        UIStarLv stars = Fill(Get<UIStarLv>(root, "stars"), root, "m_grid=stars");
-        stars.m_stars = new[] { Ui.Path(root, "stars/s1"), Ui.Path(root, "stars/s2") };
-        UICharacterComponent view = Open<UICharacterComponent>(root, "m_HeadIcon1=head1:UISprite", "m_HeadIcon2=head2:UISprite",
+        GameObject root = Prefab("Character", "platform:UIEventListener+TweenAlpha");
+        Ui.Add<UIStarLv>(Ui.Path(root, "stars"), "m_grid=:UIGrid", "m_stars=s1,s2");
+        UICharacterComponent view = Ui.Add<UICharacterComponent>(root, "m_HeadIcon1=head1:UISprite", "m_HeadIcon2=head2:UISprite",
             "m_LevelUp=levelUp:UISprite", "m_Platform=platform", "m_Star=stars", "m_UpgradeEffect1=fx1", "m_UpgradeEffect2=fx2");
+        root.SetActive(true);
         List<string> calls = new List<string>();
         UIEventListener.VoidDelegate on = go => calls.Add(go.name);
         view.Show(on, on, on);
@@ -369,9 +353,9 @@ public class G3_HeroesTests
         Ui.Click(root, "head2");
         Ui.Click(root, "levelUp");
         Assert.Equal(new[] { "head2", "levelUp" }, calls);
-        Assert.False(Get<TweenAlpha>(root, "platform").enabled);
-        Assert.True(On(root, "stars/s1") && !On(root, "stars/s2"));
-        Assert.False(On(root, "fx1") || On(root, "fx2"));
+        Assert.False(Ui.Get<TweenAlpha>(root, "platform").enabled);
+        Assert.True(Ui.On(root, "stars/s1") && !Ui.On(root, "stars/s2"));
+        Assert.False(Ui.On(root, "fx1") || Ui.On(root, "fx2"));
         Assert.Empty(Host.Errors);
     }
 
@@ -380,11 +364,12 @@ public class G3_HeroesTests
     {
         GameObject root = Prefab("Result", "attrs:UIPanel+UIScrollView+UIUpRankAtrrGrid", "attrs/grid:UIGrid", "attrs/grid/property/before:UILabel",
             "attrs/grid/property/after:UILabel", "attrs/grid/property/name:UILabel", "attrs/grid/property/to:UISprite", "ok:UIEventListener");
-        UIHeadImg[] heads = Enumerable.Range(0, 2).Select(i => Fill(Ui.Path(root, "head" + i).AddComponent<UIHeadImg>(), Go(root, "head" + i),
+        UIHeadImg[] heads = Enumerable.Range(0, 2).Select(i => Ui.Add<UIHeadImg>(Ui.Path(root, "head" + i),
             "m_PartnerIcon=icon:UISprite", "m_PartnerLevel=lv:UILabel")).ToArray();
         List<string> calls = new List<string>();
-        UIUpgradeRankResult result = Open<UIUpgradeRankResult>(root, "m_AttrChange=attrs", "m_btnOK=ok", "m_TitleGodUp=titleGod",
+        UIUpgradeRankResult result = Ui.Add<UIUpgradeRankResult>(root, "m_AttrChange=attrs", "m_btnOK=ok", "m_TitleGodUp=titleGod",
             "m_TitleBreakUp=titleBreak", "m_preName=pre:UILabel", "m_curName=cur:UILabel", "m_unlockSkill=unlock:UILabel");
+        root.SetActive(true);
         result.m_HeadImg = heads;
         result.m_delegateClose = () => calls.Add("ok");
         UIHeadImg.PartnerData[] imgs = { new UIHeadImg.PartnerData(12, 30, 3, 2), new UIHeadImg.PartnerData(13, 30, 4, 3) };
@@ -392,27 +377,27 @@ public class G3_HeroesTests
             new[] { "Lin", "Lin+1" }), UIUpgradeRankResult.EResultType.BreakLvlUp);
         Ui.Frames(1);
 
-        Assert.True(On(root, "titleBreak") && !On(root, "titleGod"));
+        Assert.True(Ui.On(root, "titleBreak") && !Ui.On(root, "titleGod"));
         Assert.Equal(new[] { "icon_12", "icon_13" }, heads.Select(h => h.m_PartnerIcon.spriteName));
         Assert.Equal("Lv.30", heads[1].m_PartnerLevel.text);
         Assert.Equal("Lin+1", result.m_curName.text);
         Assert.False(result.m_unlockSkill.gameObject.activeSelf); // no skill unlocked
         List<Transform> rows = Rows<Transform>(root.transform.Find("attrs/grid"));
         Assert.Equal(new[] { "Atk", "Crit" }, rows.Select(r => Ui.Text(r.gameObject, "name")));
-        Assert.True(On(rows[0].gameObject, "to") && Ui.Text(rows[0].gameObject, "after") == "120");
-        Assert.False(On(rows[1].gameObject, "to") || On(rows[1].gameObject, "after"));
+        Assert.True(Ui.On(rows[0].gameObject, "to") && Ui.Text(rows[0].gameObject, "after") == "120");
+        Assert.False(Ui.On(rows[1].gameObject, "to") || Ui.On(rows[1].gameObject, "after"));
 
         result.ResetData(new UIUpgradeRankResult.ResultData(imgs, new List<string[]> { new[] { "1", "2", "Hp" } }, null, "Whirl"),
             UIUpgradeRankResult.EResultType.RoleBlessLvlUp);
         Ui.Frames(1);
-        Assert.True(On(root, "titleGod") && !On(root, "titleBreak"));
+        Assert.True(Ui.On(root, "titleGod") && !Ui.On(root, "titleBreak"));
         Assert.Equal("Whirl", result.m_unlockSkill.text);
         Assert.Equal(new[] { "Hp" }, Rows<Transform>(root.transform.Find("attrs/grid")).Select(r => Ui.Text(r.gameObject, "name")));
         Ui.Click(root, "ok");
 
         // The break pop-up hands its three buttons to the caller.
-        GameObject pop = Prefab("Break");
-        UIBreakComponent brk = Open<UIBreakComponent>(pop, "m_btnItem=item:UIEventListener", "m_btnClose=close:UIEventListener", "m_btnBreak=break:UIEventListener");
+        GameObject pop = Ui.Make("Break");
+        UIBreakComponent brk = Ui.Add<UIBreakComponent>(pop, "m_btnItem=item:UIEventListener", "m_btnClose=close:UIEventListener", "m_btnBreak=break:UIEventListener");
         UIEventListener.VoidDelegate on = go => calls.Add(go.name);
         brk.Show(on, on, on);
         Ui.Click(pop, "break");
@@ -425,19 +410,19 @@ public class G3_HeroesTests
     public void J32_Partners_ListsCalledAndUncalledCardsAndRoutesClicks()
     {
         string t = "Container/partner/Scroll View/Table/";
-        GameObject root = Prefab("Partners", t + ":UITable", t + "CalledPartner/Card:UISummonedHeroItem", t + "NonCalledPartner/Card:UINoSummonedHeroItem",
-            t + "NonCalledPartner/Card/bar:UISlider+UISummonProgress", t + "NonCalledPartner/Card/bar/ProgressValue:UILabel", t + "NonCalledPartner/Card/bar/Foreground:UISprite");
-        GameObject card = Go(root, t + "CalledPartner/Card"), noCard = Go(root, t + "NonCalledPartner/Card");
-        UISummonedHeroItem hero = Fill(card.GetComponent<UISummonedHeroItem>(), card, "m_HeadImg=head:UIHeadImg", "m_Noticebg=notice:UISprite", "m_Noticelab=notice/lab:UILabel");
-        Fill(hero.m_HeadImg, card, "m_PartnerIcon=head/icon:UISprite");
-        hero.m_equipItem = Enumerable.Range(0, 4).Select(i => Fill(Ui.Path(card, "e" + i).AddComponent<UIEquipItem>(), Go(card, "e" + i),
-            "m_itemIcon=icon:UISprite", "m_quality=q:UISprite", "m_canEquip=can:UISprite")).ToArray();
-        Fill(noCard.GetComponent<UINoSummonedHeroItem>(), noCard, "m_job=job:UISprite", "m_TextJob=jobText:UILabel", "m_jobName=jobName:UILabel", "m_progress=bar");
-        UIPartnerContainer calledBox = Fill(Ui.Path(root, t + "CalledPartner").AddComponent<UIPartnerContainer>(), root,
-            "m_summonedpartner=" + t + "CalledPartner/Card", "m_grid=" + t + "CalledPartner/Grid:UIGrid");
-        UIPartnerContainer unBox = Fill(Ui.Path(root, t + "NonCalledPartner").AddComponent<UIPartnerContainer>(), root, "m_nosummonedpartner=" + t + "NonCalledPartner/Card",
-            "m_summonedpartner=" + t + "CalledPartner", "m_grid=" + t + "NonCalledPartner/Grid:UIGrid");
-        UIPartnerPanel panel = Open<UIPartnerPanel>(root, "m_Center=Center:UISprite", "m_btnClose=close:UIEventListener", "m_ShowRole=role:UIEventListener");
+        GameObject root = Prefab("Partners", t + ":UITable", t + "CalledPartner/Card", t + "NonCalledPartner/Card/bar:UISlider+UISummonProgress",
+            t + "NonCalledPartner/Card/bar/ProgressValue:UILabel", t + "NonCalledPartner/Card/bar/Foreground:UISprite");
+        GameObject card = Ui.Path(root, t + "CalledPartner/Card");
+        Ui.Add<UIHeadImg>(Ui.Path(card, "head"), "m_PartnerIcon=icon:UISprite");
+        Ui.Add<UISummonedHeroItem>(card, hero => hero.m_equipItem = Enumerable.Range(0, 4).Select(i => Ui.Add<UIEquipItem>(Ui.Path(card, "e" + i),
+                "m_itemIcon=icon:UISprite", "m_quality=q:UISprite", "m_canEquip=can:UISprite")).ToArray(),
+            "m_HeadImg=head", "m_Noticebg=notice:UISprite", "m_Noticelab=notice/lab:UILabel");
+        Ui.Add<UINoSummonedHeroItem>(Ui.Path(root, t + "NonCalledPartner/Card"), "m_job=job:UISprite", "m_TextJob=jobText:UILabel", "m_jobName=jobName:UILabel", "m_progress=bar");
+        UIPartnerContainer calledBox = Ui.Add<UIPartnerContainer>(Ui.Path(root, t + "CalledPartner"), "m_summonedpartner=Card", "m_grid=Grid:UIGrid");
+        UIPartnerContainer unBox = Ui.Add<UIPartnerContainer>(Ui.Path(root, t + "NonCalledPartner"), b => b.m_summonedpartner = Ui.Path(root, t + "CalledPartner"),
+            "m_nosummonedpartner=Card", "m_grid=Grid:UIGrid");
+        UIPartnerPanel panel = Ui.Add<UIPartnerPanel>(root, "m_Center=Center:UISprite", "m_btnClose=close:UIEventListener", "m_ShowRole=role:UIEventListener");
+        root.SetActive(true);
 
         List<string> calls = new List<string>();
         calledBox.m_delegatePopCharPanel = g => calls.Add("char " + g.ToString()[0]);
@@ -479,26 +464,27 @@ public class G3_HeroesTests
     public void J33_CallResult_ShowsModelTextsAndCloses()
     {
         GameObject root = Prefab("CallResult", "tips:UILabel", "title", "fx1", "fx2");
-        foreach (string p in new[] { "tips", "title", "fx1", "fx2" }) Go(root, p).SetActive(false);
-        UIPartnerCallResultComponent result = Open<UIPartnerCallResultComponent>(root, "closeModel=closeModel:UIEventListener", "m_tips=tips",
+        foreach (string p in new[] { "tips", "title", "fx1", "fx2" }) Ui.Path(root, p).SetActive(false);
+        UIPartnerCallResultComponent result = Ui.Add<UIPartnerCallResultComponent>(root, "closeModel=closeModel:UIEventListener", "m_tips=tips",
             "m_title=title", "m_NameLabel=name:UILabel", "m_ModelEffect1=fx1", "m_ModelEffect2=fx2");
+        root.SetActive(true);
         List<string> calls = new List<string>();
         result.Show((UIEventListener.VoidDelegate)(go => calls.Add("close")));
         result.ShowModel("", "Lin"); // no tip: the title shows instead
         Assert.Equal("Lin", result.m_NameLabel.text);
-        Assert.True(On(root, "title") && On(root, "fx1") && On(root, "fx2") && !On(root, "tips"));
+        Assert.True(Ui.On(root, "title") && Ui.On(root, "fx1") && Ui.On(root, "fx2") && !Ui.On(root, "tips"));
         Ui.Click(root, "closeModel");
         result.Close(Closed(calls));
         Ui.Frames(1);
 
-        GameObject model = Prefab("Model");
-        UIModleShowComponent show = Open<UIModleShowComponent>(model, "m_textName=name:UILabel", "m_textTip=tip:UILabel");
+        GameObject model = Ui.Make("Model");
+        UIModleShowComponent show = Ui.Add<UIModleShowComponent>(model, "m_textName=name:UILabel", "m_textTip=tip:UILabel");
         show.SetName("Lin");
         show.SetTip("New partner!");
         Assert.Equal("New partner!", Ui.Text(model, "tip"));
 
-        GameObject pick = Prefab("HeroSelect");
-        UIHeroSelect select = Open<UIHeroSelect>(pick, "m_close=close:UIButton");
+        GameObject pick = Ui.Make("HeroSelect");
+        UIHeroSelect select = Ui.Add<UIHeroSelect>(pick, "m_close=close:UIButton");
         select.Show((EventDelegate.Callback)(() => calls.Add("select close")));
         Ui.Click(pick, "close");
         Assert.Equal(new[] { "close", "closed False", "select close" }, calls);
@@ -511,8 +497,9 @@ public class G3_HeroesTests
         string slot = "Frame/Grid_skill/";
         GameObject root = Prefab("Skills", Enumerable.Range(1, 4).SelectMany(i => new[] { slot + i + "/Icon:UISprite+UIEventListener",
             slot + i + "/Icon/icon:UITexture", slot + i + "/Icon/Level:UILabel", slot + i + "/Sprite" }).ToArray());
-        UISkillComponent skills = Open<UISkillComponent>(root, "m_add=add:UISprite+UIEventListener", "m_name=name:UILabel", "m_level=level:UILabel",
+        UISkillComponent skills = Ui.Add<UISkillComponent>(root, "m_add=add:UISprite+UIEventListener", "m_name=name:UILabel", "m_level=level:UILabel",
             "m_tips=tips:UILabel", "m_ableAmount=able:UILabel", "m_unableAmount=unable:UILabel", "m_gold=gold:UISprite", "m_condition=cond:UILabel");
+        root.SetActive(true);
         List<string> calls = new List<string>();
         skills.Init(go => calls.Add("icon " + go.transform.parent.name), () => calls.Add("buy"), go => calls.Add("add"), new List<string> { "", "", "", " to open" });
         var data = Enumerable.Range(0, 4).Select(i => new UISkillComponent.CSkillData { m_name = "S" + i, m_type = "Active", m_level = 3 + i * 10, m_cost = i == 1 ? 900u : 100u }).ToList();
@@ -520,14 +507,14 @@ public class G3_HeroesTests
 
         Assert.Equal("Lv.3", Ui.Text(root, slot + "1/Icon/Level"));
         Assert.Equal("", Ui.Text(root, slot + "4/Icon/Level")); // level 40 needed
-        Assert.Equal(0f, Get<UITexture>(root, slot + "4/Icon/icon").color.r);
+        Assert.Equal(0f, Ui.Get<UITexture>(root, slot + "4/Icon/icon").color.r);
         skills.SelData(3);
         Assert.Equal("\n40 to open", skills.m_tips.text);
         Assert.False(skills.m_add.activeSelf);
         skills.SelData(0);
         Assert.Equal("Lv.3", skills.m_level.text);
         Assert.True(skills.m_add.activeSelf && skills.m_ableAmount.gameObject.activeSelf && !skills.m_unableAmount.gameObject.activeSelf);
-        Assert.True(On(root, slot + "1/Sprite") && !On(root, slot + "4/Sprite"));
+        Assert.True(Ui.On(root, slot + "1/Sprite") && !Ui.On(root, slot + "4/Sprite"));
         skills.SelData(1); // costs more than the player has
         Assert.True(skills.m_unableAmount.gameObject.activeSelf && !skills.m_ableAmount.gameObject.activeSelf);
         skills.SelData(2); // level 23 is above the player's 12
@@ -542,13 +529,12 @@ public class G3_HeroesTests
     public void J35_Leader_SelectingMovesFrameFlagAndGreysSkills()
     {
         GameObject root = Prefab("Leader", "descView:UIPanel+UIScrollView");
-        UISetLeaderItem[] icons = Enumerable.Range(0, 3).Select(i => Fill(Ui.Build(Ui.Path(root, "i" + i), ":UIEventListener+BoxCollider").AddComponent<UISetLeaderItem>(),
-            Go(root, "i" + i), "m_Framel=frame:UISprite")).ToArray();
+        UISetLeaderItem[] icons = Enumerable.Range(0, 3).Select(i => Ui.Add<UISetLeaderItem>(Ui.Build(Ui.Path(root, "i" + i), ":UIEventListener+BoxCollider"),
+            "m_Framel=frame:UISprite")).ToArray();
         for (int i = 0; i < 3; i++) icons[i].transform.localPosition = new Vector3(100 * i, 0, 0);
-        UISetLeaderComponent leader = root.AddComponent<UISetLeaderComponent>();
-        leader.m_leaderIcons = icons;
-        leader.m_Skills = Enumerable.Range(1, 4).Select(i => Ui.Build(Ui.Path(root, "skills/" + i), ":UITexture+UIEventListener").GetComponent<UITexture>()).ToArray();
-        Fill(leader, root, "m_btnStart=start:UIButton", "m_mask=mask:UIButton", "m_leaderFlag=flag:UISprite", "m_DescText=descView/desc:UILabel", "m_Tip=tip:UILabel");
+        UISetLeaderComponent leader = Ui.Add<UISetLeaderComponent>(root, "m_leaderIcons=i0,i1,i2",
+            "m_Skills=" + string.Join(",", Enumerable.Range(1, 4).Select(i => "skills/" + i + ":UITexture+UIEventListener")),
+            "m_btnStart=start:UIButton", "m_mask=mask:UIButton", "m_leaderFlag=flag:UISprite", "m_DescText=descView/desc:UILabel", "m_Tip=tip:UILabel");
         root.SetActive(true);
         List<string> calls = new List<string>();
         leader.DownLoadImg = (i, img) => calls.Add(i + "=" + img);
@@ -569,9 +555,9 @@ public class G3_HeroesTests
         Assert.True(icons[1].m_Framel.gameObject.activeSelf && !icons[0].m_Framel.gameObject.activeSelf);
         Assert.Equal(55f, leader.m_leaderFlag.transform.localPosition.x);
         Assert.Equal(new[] { true, true, false, false }, leader.m_Skills.Select(s => s.color.r > 0));
-        Press(leader.m_Skills[2].gameObject, true);
+        Ui.Press(leader.m_Skills[2].gameObject, true);
         Assert.Equal("D2\n[ff0000](11 lv)[-]", leader.m_Tip.text);
-        Press(leader.m_Skills[2].gameObject, false);
+        Ui.Press(leader.m_Skills[2].gameObject, false);
         Assert.False(leader.m_Tip.gameObject.activeSelf);
         Ui.Click(root, "start");
         Assert.Equal(new[] { "picked", "0=100", "1=101", "2=102", "3=103", "start" }, calls);
@@ -582,8 +568,9 @@ public class G3_HeroesTests
     public void J36_Formation_TimerCountsDownAndRestarts_OverlayKeepsDeadHeroes()
     {
         GameObject root = Prefab("Formation", "timer:UILabel");
-        Go(root, "timer").SetActive(false);
-        UISetFormationComponent formation = Open<UISetFormationComponent>(root, "m_timer=timer");
+        Ui.Path(root, "timer").SetActive(false);
+        UISetFormationComponent formation = Ui.Add<UISetFormationComponent>(root, "m_timer=timer");
+        root.SetActive(true);
         int expired = 0, guide = 0;
         formation.m_delegateShowGuide = () => guide++;
         formation.Show();
@@ -601,15 +588,15 @@ public class G3_HeroesTests
         Ui.Frames(1);
         Assert.Equal("T30", formation.m_timer.text);
 
-        GameObject item = Prefab("Hero");
-        UISetFormationItem hero = Open<UISetFormationItem>(item, "m_highlight=hl:UISprite", "m_diestate=die:UISprite", "m_dielabel=dieLabel:UILabel");
+        GameObject item = Ui.Make("Hero");
+        UISetFormationItem hero = Ui.Add<UISetFormationItem>(item, "m_highlight=hl:UISprite", "m_diestate=die:UISprite", "m_dielabel=dieLabel:UILabel");
         hero.SetDieState(true);
         hero.HightLightSel(true);
-        Assert.True(On(item, "hl") && On(item, "die"));
+        Assert.True(Ui.On(item, "hl") && Ui.On(item, "die"));
         hero.HightLightSel(false);
-        Assert.True(On(item, "die") && On(item, "dieLabel") && !On(item, "hl"));
+        Assert.True(Ui.On(item, "die") && Ui.On(item, "dieLabel") && !Ui.On(item, "hl"));
         hero.SetDieState(false);
-        Assert.False(On(item, "die"));
+        Assert.False(Ui.On(item, "die"));
         Assert.Empty(Host.Errors);
     }
 
@@ -617,15 +604,14 @@ public class G3_HeroesTests
     public void J37_GodBless_ShowsNextRankProgressCostAndCritical()
     {
         GameObject root = Prefab("Bless", "cri:TweenAlpha+TweenPosition+TweenScale", "bar/ForeGround:UISprite");
-        Go(root, "cri").SetActive(false);
-        UIStarLv stars = Fill(Ui.Path(root, "stars").AddComponent<UIStarLv>(), root, "m_grid=stars:UIGrid");
-        stars.m_stars = new[] { Ui.Path(root, "stars/s1"), Ui.Path(root, "stars/s2"), Ui.Path(root, "stars/s3") };
-        UIGodBlessComponent bless = Open<UIGodBlessComponent>(root, "m_btnBless=bless", "m_btnBless_ten=bless10", "mask=mask", "m_CurIcon=cur:UISprite",
+        Ui.Path(root, "cri").SetActive(false);
+        UIStarLv stars = Ui.Add<UIStarLv>(Ui.Path(root, "stars"), "m_grid=:UIGrid", "m_stars=s1,s2,s3");
+        UIGodBlessComponent bless = Ui.Add<UIGodBlessComponent>(root, "m_btnBless=bless", "m_btnBless_ten=bless10", "mask=mask", "m_CurIcon=cur:UISprite",
             "m_CurQuality=curQ:UISprite", "m_CurName=curName:UILabel", "m_NextIcon=next:UISprite", "m_NextQuality=nextQ:UISprite",
             "m_NextName=nextName:UILabel", "m_BlessSlider=bar:UISlider", "m_BlessValue=value:UILabel", "m_Tip=tip:UILabel", "m_SkillName=skill:UILabel",
-            "m_SkillDesc=skillDesc:UILabel", "m_arr=arr", "m_CostIcon=cost:UISprite", "m_CostQuality=costQ:UISprite", "m_CriEffect=cri", "cost0:UILabel", "cost1:UILabel");
+            "m_SkillDesc=skillDesc:UILabel", "m_arr=arr", "m_CostIcon=cost:UISprite", "m_CostQuality=costQ:UISprite", "m_CriEffect=cri", "m_CostValue=cost0:UILabel,cost1:UILabel");
+        root.SetActive(true);
         bless.m_Star = new[] { stars, stars };
-        bless.m_CostValue = new[] { Get<UILabel>(root, "cost0"), Get<UILabel>(root, "cost1") };
         List<string> calls = new List<string>();
         UIEventListener.VoidDelegate on = go => calls.Add(go.name);
         bless.Show(on, on, on);
@@ -636,8 +622,8 @@ public class G3_HeroesTests
         Assert.Equal("icon_22", bless.m_NextIcon.spriteName);
         Assert.Equal("uibox_quality03", bless.m_CurQuality.spriteName);
         Assert.Equal("30/120", bless.m_BlessValue.text);
-        Assert.Equal(0.25f, Get<UISlider>(root, "bar").value, 3);
-        Assert.True(On(root, "bar/ForeGround") && On(root, "stars/s2") && !On(root, "stars/s3"));
+        Assert.Equal(0.25f, Ui.Get<UISlider>(root, "bar").value, 3);
+        Assert.True(Ui.On(root, "bar/ForeGround") && Ui.On(root, "stars/s2") && !Ui.On(root, "stars/s3"));
         Assert.Equal(new[] { "5/10", "200" }, bless.m_CostValue.Select(l => l.text));
         Ui.Click(bless.m_btnBless_ten);
         Ui.Click(bless.mask);
@@ -652,8 +638,8 @@ public class G3_HeroesTests
 
         bless.SetLevelMaxUIData(new UIGodBlessComponent.BlessData { m_curIconID = 22, m_curColor = 4, m_curName = "Lin+1" }, "MAX");
         Assert.Equal("MAX", bless.m_BlessValue.text);
-        Assert.Equal(1f, Get<UISlider>(root, "bar").value);
-        Assert.False(On(root, "arr") || On(root, "next"));
+        Assert.Equal(1f, Ui.Get<UISlider>(root, "bar").value);
+        Assert.False(Ui.On(root, "arr") || Ui.On(root, "next"));
         Assert.Empty(Host.Errors);
     }
 
@@ -661,8 +647,9 @@ public class G3_HeroesTests
     public void J38_SpiritHealer_ShowsTextsCostAndButtons()
     {
         GameObject root = Prefab("Healer", "ok/Label:UILabel", "back/Label:UILabel");
-        UISpiritHealerComponent healer = Open<UISpiritHealerComponent>(root, "m_ok=ok:UIButton", "m_back=back:UIButton", "m_cost=cost:UILabel",
+        UISpiritHealerComponent healer = Ui.Add<UISpiritHealerComponent>(root, "m_ok=ok:UIButton", "m_back=back:UIButton", "m_cost=cost:UILabel",
             "m_costLabel=costLabel:UILabel", "m_label=label:UILabel");
+        root.SetActive(true);
         List<string> calls = new List<string>();
         healer.Show((EventDelegate.Callback)(() => calls.Add("ok")), (EventDelegate.Callback)(() => calls.Add("back")),
             new List<string> { "Heal", "Later", "Revive all heroes?", "Cost:" }, 50u);
