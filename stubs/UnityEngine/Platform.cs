@@ -10,20 +10,9 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time; } }
-        public static float fixedDeltaTime = 0.02f;
-        public static float timeScale = 1f;
         public static int frameCount { get; private set; }
-        internal static void Advance(float dt)
-        {
-            frameCount++;
-            unscaledDeltaTime = dt; unscaledTime += dt;
-            deltaTime = dt * timeScale; time += deltaTime;
-        }
-        internal static void ResetTime() { time = deltaTime = unscaledTime = unscaledDeltaTime = 0f; timeScale = 1f; }
+        internal static void Advance(float dt) { frameCount++; deltaTime = dt; time += dt; }
+        internal static void ResetTime() { time = deltaTime = 0f; }
     }
 
     public static partial class Debug
@@ -35,10 +24,6 @@ namespace UnityEngine
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception e) { Console.Error.WriteLine("Exception: " + e); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
@@ -47,43 +32,28 @@ namespace UnityEngine
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
         public static string dataPath { get { return AppDomain.CurrentDomain.BaseDirectory; } }
         /// <summary>A writable folder of the player's; the host sets it.</summary>
         public static string persistentDataPath = System.IO.Path.GetTempPath();
-        public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
-        public static int targetFrameRate = -1;
-        public static bool runInBackground;
-        public static string loadedLevelName = "";
-        public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
-        public static void Quit() { }
     }
 
     public static partial class Screen
     {
         public static int width = 1136, height = 640;
-        public static int sleepTimeout;
     }
 
     public static partial class SystemInfo
     {
         public static bool supportsImageEffects { get { return true; } }
-        public static bool supportsRenderTextures { get { return true; } }
-        public static string deviceUniqueIdentifier { get { return "host"; } }
     }
 
     public static partial class Resources
     {
         /// <summary>The player holds no packed resources: a load finds nothing.</summary>
         public static Object Load(string path) { return null; }
-        public static Object Load(string path, Type type) { return null; }
-        public static T Load<T>(string path) where T : Object { return null; }
         public static Object LoadAssetAtPath(string path, Type type) { return null; }
         public static void UnloadAsset(Object asset) { }
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
     }
-
-    public partial class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } }
 
     public partial class TextAsset : Object
     {
@@ -103,8 +73,6 @@ namespace UnityEngine
         public static void EnableKeyword(string keyword) { s_Keywords.Add(keyword); }
         public static void DisableKeyword(string keyword) { s_Keywords.Remove(keyword); }
         public static bool IsKeywordEnabled(string keyword) { return s_Keywords.Contains(keyword); }
-        public int maximumLOD;
-        public bool isSupported { get { return true; } }
     }
 
     public partial class Material : Object
@@ -114,54 +82,25 @@ namespace UnityEngine
         public int renderQueue = 3000;
         public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
         public Material(Material source) { shader = source.shader; renderQueue = source.renderQueue; name = source.name; m_Values = new Dictionary<string, object>(source.m_Values); }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+        public Texture mainTexture { get { object v; return m_Values.TryGetValue("_MainTex", out v) ? (Texture)v : null; } set { m_Values["_MainTex"] = value; } }
         public void SetColor(string n, Color c) { m_Values[n] = c; }
-        public Color GetColor(string n) { object v; return m_Values.TryGetValue(n, out v) ? (Color)v : Color.white; }
-        public void SetFloat(string n, float f) { m_Values[n] = f; }
-        public float GetFloat(string n) { object v; return m_Values.TryGetValue(n, out v) ? (float)v : 0f; }
-        public void SetVector(string n, Vector4 f) { m_Values[n] = f; }
-        public Vector4 GetVector(string n) { object v; return m_Values.TryGetValue(n, out v) ? (Vector4)v : Vector4.zero; }
-        public void SetTexture(string n, Texture t) { m_Values[n] = t; }
-        public Texture GetTexture(string n) { object v; return m_Values.TryGetValue(n, out v) ? (Texture)v : null; }
-        public bool HasProperty(string n) { return true; }
-        public void CopyPropertiesFromMaterial(Material m) { foreach (KeyValuePair<string, object> p in m.m_Values) m_Values[p.Key] = p.Value; }
     }
-
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
     public partial class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode;
-        public TextureWrapMode wrapMode;
     }
 
     public partial class Texture2D : Texture
     {
-        Color[] m_Pixels;
-        public Texture2D(int width, int height) { this.width = width; this.height = height; m_Pixels = new Color[width * height]; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-        public void SetPixel(int x, int y, Color c) { m_Pixels[y * width + x] = c; }
-        public Color GetPixel(int x, int y) { return m_Pixels[y * width + x]; }
-        public void SetPixels(Color[] c) { m_Pixels = (Color[])c.Clone(); }
-        public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
-        public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
 
     public partial class RenderTexture : Texture
     {
         public int depth;
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
-        public static RenderTexture active;
-        public static RenderTexture GetTemporary(int width, int height) { return new RenderTexture(width, height, 0); }
-        public static void ReleaseTemporary(RenderTexture t) { }
-        public bool Create() { return true; }
-        public void Release() { }
     }
 
     public static partial class Graphics
@@ -172,33 +111,28 @@ namespace UnityEngine
 
     public partial class Renderer : Component
     {
-        Material m_Material;
         Material[] m_Materials = new Material[0];
+        bool m_Instanced;
         public bool enabled = true;
-        public int sortingOrder;
-        public string sortingLayerName = "Default";
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-        public Material sharedMaterial { get { return m_Material; } set { m_Material = value; m_Materials = value == null ? new Material[0] : new[] { value }; } }
-        public Material[] sharedMaterials { get { return m_Materials; } set { m_Materials = value; m_Material = value.Length > 0 ? value[0] : null; } }
-        public Material material
-        {
-            get { if (m_Material != null && !m_Material.name.EndsWith(" (Instance)")) { sharedMaterial = new Material(m_Material); m_Material.name += " (Instance)"; } return m_Material; }
-            set { sharedMaterial = value; }
-        }
+        public Material sharedMaterial { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { sharedMaterials = value == null ? new Material[0] : new[] { value }; } }
+        public Material[] sharedMaterials { get { return m_Materials; } set { m_Materials = value; m_Instanced = false; } }
+        /// <summary>The renderer's own copies of its materials, made on first use as the engine does.</summary>
         public Material[] materials
         {
-            get { for (int i = 0; i < m_Materials.Length; i++) if (m_Materials[i] != null && !m_Materials[i].name.EndsWith(" (Instance)")) { m_Materials[i] = new Material(m_Materials[i]); m_Materials[i].name += " (Instance)"; } m_Material = m_Materials.Length > 0 ? m_Materials[0] : null; return m_Materials; }
+            get
+            {
+                if (!m_Instanced) { m_Materials = Array.ConvertAll(m_Materials, m => m == null ? null : new Material(m)); m_Instanced = true; }
+                return m_Materials;
+            }
             set { sharedMaterials = value; }
         }
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+        public Material material { get { return materials.Length > 0 ? materials[0] : null; } set { sharedMaterial = value; } }
     }
     public partial class MeshRenderer : Renderer { }
-    public partial class SkinnedMeshRenderer : Renderer { }
 
     public partial class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
     public partial class BoxCollider : Collider
@@ -207,101 +141,43 @@ namespace UnityEngine
         public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale)); } }
     }
 
-    public struct RaycastHit
+    public partial struct RaycastHit
     {
         public Vector3 point, normal;
-        public float distance;
         public Collider collider;
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public partial class Camera : Behaviour
     {
-        public static Camera main { get { return FindObjectOfType<Camera>(); } }
-        public static Camera current;
-        public float depth, orthographicSize = 1f, fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, aspect = 16f / 9f;
-        public bool orthographic;
-        public int cullingMask = -1;
-        public Color backgroundColor;
         public RenderTexture targetTexture;
-        public Rect rect = new Rect(0, 0, 1, 1);
-        public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
-        public Vector3 WorldToViewportPoint(Vector3 p) { return p; }
-        public Vector3 ViewportToWorldPoint(Vector3 p) { return p; }
-        public void Render() { }
     }
 
     public partial class Font : Object
     {
-        public Font() { }
         public Font(string name) { this.name = name; }
-        public Material material;
     }
 
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-
-    public partial class AnimationClip : Object { public float length; public WrapMode wrapMode; }
-
-    public partial class AnimationState
-    {
-        public string name;
-        public float time, speed = 1f, length, normalizedTime;
-        public bool enabled;
-        public WrapMode wrapMode;
-        public AnimationClip clip;
-    }
+    public partial class AnimationState { public string name; }
 
     /// <summary>Keeps which clip plays; nothing is animated.</summary>
-    public partial class Animation : Behaviour, System.Collections.IEnumerable
+    public partial class Animation : Behaviour
     {
-        readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
         string m_Playing;
-        public AnimationClip clip;
-        public bool playAutomatically = true;
-        public WrapMode wrapMode;
-        public bool isPlaying { get { return m_Playing != null; } }
-        public AnimationState this[string name] { get { AnimationState s; if (!m_States.TryGetValue(name, out s)) m_States[name] = s = new AnimationState { name = name }; return s; } }
-        public bool Play() { return Play(clip == null ? "" : clip.name); }
-        public bool Play(string name) { m_Playing = name; this[name].enabled = true; return true; }
-        public bool Play(string name, PlayMode mode) { return Play(name); }
-        public bool Play(PlayMode mode) { return Play(); }
-        public void CrossFade(string name) { Play(name); }
-        public AnimationState CrossFadeQueued(string name) { Play(name); return this[name]; }
-        public void Stop() { m_Playing = null; }
-        public void Stop(string name) { if (m_Playing == name) m_Playing = null; }
+        public AnimationState CrossFadeQueued(string name) { m_Playing = name; return new AnimationState { name = name }; }
         public bool IsPlaying(string name) { return m_Playing == name; }
-        public void Sample() { }
-        public void AddClip(AnimationClip c, string name) { this[name].clip = c; }
-        public AnimationClip GetClip(string name) { return this[name].clip; }
-        public System.Collections.IEnumerator GetEnumerator() { return m_States.Values.GetEnumerator(); }
     }
 
     public sealed partial class AnimationEvent
     {
         public string stringParameter = "", functionName = "";
-        public float floatParameter, time;
-        public int intParameter;
-        public Object objectReferenceParameter;
     }
 
-    /// <summary>Keeps its play state and start values; no particles are made.</summary>
+    /// <summary>Keeps its play state and start colour; no particles are made.</summary>
     public partial class ParticleSystem : Component
     {
-        bool m_Playing;
         public Color startColor = Color.white;
-        public float startSpeed, startSize, startLifetime, playbackSpeed = 1f, duration = 5f, time;
-        public bool loop = true, playOnAwake = true;
-        public bool isPlaying { get { return m_Playing; } }
-        public bool isStopped { get { return !m_Playing; } }
-        public void Play() { Play(true); }
-        public void Play(bool withChildren) { m_Playing = true; if (withChildren) foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.m_Playing = true; }
-        public void Stop() { m_Playing = false; }
-        public void Stop(bool withChildren) { Stop(); }
-        public void Pause() { m_Playing = false; }
-        public void Clear() { }
-        public void Simulate(float t) { time += t; }
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
     }
 
     [Serializable]
@@ -329,8 +205,6 @@ namespace UnityEngine
     {
         public AndroidJavaObject(string className, params object[] args) { throw new Exception("AndroidJavaObject: no Java VM on this platform"); }
         public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
-        public void Call(string methodName, params object[] args) { }
         public void Dispose() { }
     }
     public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
@@ -338,7 +212,6 @@ namespace UnityEngine
     public static partial class Handheld
     {
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode control, FullScreenMovieScalingMode scaling) { return false; }
-        public static void Vibrate() { }
     }
     public enum iPhoneMovieControlMode { Full, Minimal, CancelOnTouch, Hidden }
     public enum iPhoneMovieScalingMode { None, AspectFit, AspectFill, Fill }
@@ -351,21 +224,13 @@ namespace UnityEngine
     public static partial class GUI
     {
         public static bool Button(Rect position, string text) { return false; }
-        public static void Label(Rect position, string text) { }
-        public static Color color = Color.white;
     }
 
     // ---- attributes ----
     [AttributeUsage(AttributeTargets.Field)] public sealed partial class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed partial class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed partial class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed partial class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed partial class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed partial class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed partial class MultilineAttribute : Attribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)] public sealed partial class ContextMenu : Attribute { public readonly string menuItem; public ContextMenu(string name) { menuItem = name; } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed partial class RequireComponent : Attribute { public RequireComponent(Type t) { } public RequireComponent(Type a, Type b) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed partial class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed partial class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed partial class DisallowMultipleComponent : Attribute { }
 }
