@@ -3,7 +3,6 @@ using UnityEngine;
 
 public static class NGUITools
 {
-    public static float soundVolume = 1f;
 
     /// A new empty child of parent, at the parent's origin and on its layer.
     public static GameObject AddChild(GameObject parent)
@@ -60,14 +59,6 @@ public static class NGUITools
             if (t.GetChild(i).gameObject.activeSelf) return;
         for (int i = 0, imax = t.childCount; i < imax; ++i)
             Activate(t.GetChild(i), true);
-    }
-
-    public static void SetActiveSelf(GameObject go, bool state) { go.SetActive(state); }
-
-    public static void SetActiveChildren(GameObject go, bool state)
-    {
-        Transform t = go.transform;
-        for (int i = 0, imax = t.childCount; i < imax; ++i) SetActive(t.GetChild(i).gameObject, state);
     }
 
     public static T FindInParents<T>(GameObject go) where T : Component

@@ -7,8 +7,6 @@ public class UISpriteData
 {
     public string name = "Sprite";
     public int x, y, width, height;
-    public int borderLeft, borderRight, borderTop, borderBottom;
-    public int paddingLeft, paddingRight, paddingTop, paddingBottom;
 }
 
 public class UIAtlas : MonoBehaviour
@@ -18,7 +16,6 @@ public class UIAtlas : MonoBehaviour
 
     public Material spriteMaterial { get { return material; } set { material = value; } }
     public Texture texture { get { return material != null ? material.mainTexture : null; } }
-    public List<UISpriteData> spriteList { get { return mSprites; } set { mSprites = value; } }
 
     public UISpriteData GetSprite(string name)
     {
@@ -26,12 +23,5 @@ public class UIAtlas : MonoBehaviour
         foreach (UISpriteData sp in mSprites)
             if (sp != null && sp.name == name) return sp;
         return null;
-    }
-
-    public List<string> GetListOfSprites()
-    {
-        List<string> list = new List<string>();
-        foreach (UISpriteData sp in mSprites) if (sp != null) list.Add(sp.name);
-        return list;
     }
 }

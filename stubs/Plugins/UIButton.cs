@@ -18,12 +18,6 @@ public class UIButtonColor : MonoBehaviour
 
     public State state { get { return mState; } set { SetState(value, false); } }
 
-    public Color defaultColor
-    {
-        get { Init(); return mDefaultColor; }
-        set { Init(); mDefaultColor = value; if (mState == State.Normal) ApplyColor(value); }
-    }
-
     public virtual bool isEnabled { get { return enabled; } set { enabled = value; } }
 
     protected UIWidget targetWidget { get { GameObject go = tweenTarget != null ? tweenTarget : gameObject; return go.GetComponent<UIWidget>(); } }
@@ -72,7 +66,6 @@ public class UIButton : UIButtonColor
 {
     public static UIButton current;
 
-    public bool dragHighlight = false;
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
     [SerializeField] string mNormalSprite;

@@ -9,7 +9,7 @@ public class UICamera : MonoBehaviour
         public Vector2 pos, lastPos, delta, totalDelta;
         public GameObject last, current, pressed, dragged;
         public float clickTime;
-        public bool touchBegan = true, pressStarted, dragStarted;
+        public bool pressStarted, dragStarted;
     }
 
     public delegate void OnScreenResize();
@@ -17,20 +17,14 @@ public class UICamera : MonoBehaviour
     public static List<UICamera> list = new List<UICamera>();
     public static OnScreenResize onScreenResize;
     public static UICamera current;
-    public static Camera currentCamera;
-    public static int currentTouchID = -1;
     public static MouseOrTouch currentTouch;
     public static RaycastHit lastHit;
-    public static Vector2 lastTouchPosition = Vector2.zero;
-    public static Vector3 lastWorldPosition = Vector3.zero;
     public static GameObject hoveredObject;
     public static GameObject selectedObject;
     public static GameObject genericEventHandler;
-    public static bool inputHasFocus = false;
 
     static bool mNotifying = false;
 
-    public Camera cachedCamera { get { return GetComponent<Camera>(); } }
 
     void Awake() { if (!list.Contains(this)) list.Add(this); }
     void OnDestroy() { list.Remove(this); }

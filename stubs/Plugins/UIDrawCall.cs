@@ -7,6 +7,5 @@ public class UIDrawCall : MonoBehaviour
 
     public int renderQueue;
     public int sortingOrder;
-    public UIPanel manager;
     public int finalRenderQueue { get { return renderQueue; } }
 }

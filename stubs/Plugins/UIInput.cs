@@ -56,15 +56,6 @@ public class UIInput : MonoBehaviour
 
     protected virtual void Start() { Init(); }
 
-    /// Runs the onSubmit list, as pressing Enter would.
-    public void Submit()
-    {
-        if (!NGUITools.GetActive(this) || current != null) return;
-        current = this;
-        try { EventDelegate.Execute(onSubmit); }
-        finally { current = null; }
-    }
-
     public void UpdateLabel()
     {
         if (label == null) return;

@@ -4,36 +4,22 @@ using UnityEngine;
 public class UILabel : UIWidget
 {
     public enum Effect { None, Shadow, Outline, Outline8 }
-    public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
 
     [SerializeField] string mText = "";
     [SerializeField] int mFontSize = 16;
     [SerializeField] Font mTrueTypeFont;
     [SerializeField] Effect mEffectStyle = Effect.None;
     [SerializeField] Color mEffectColor = Color.black;
-    [SerializeField] Vector2 mEffectDistance = Vector2.one;
-    [SerializeField] bool mApplyGradient = false;
     [SerializeField] Color mGradientTop = Color.white;
     [SerializeField] Color mGradientBottom = new Color(0.7f, 0.7f, 0.7f);
-    [SerializeField] Overflow mOverflow = Overflow.ShrinkContent;
-    [SerializeField] bool mEncoding = true;
-    [SerializeField] int mMaxLineCount = 0;
-    [SerializeField] int mSpacingY = 0;
 
     public string text { get { return mText; } set { mText = value ?? ""; } }
     public int fontSize { get { return mFontSize; } set { mFontSize = value; } }
     public Font trueTypeFont { get { return mTrueTypeFont; } set { mTrueTypeFont = value; } }
     public Effect effectStyle { get { return mEffectStyle; } set { mEffectStyle = value; } }
     public Color effectColor { get { return mEffectColor; } set { mEffectColor = value; } }
-    public Vector2 effectDistance { get { return mEffectDistance; } set { mEffectDistance = value; } }
-    public bool applyGradient { get { return mApplyGradient; } set { mApplyGradient = value; } }
     public Color gradientTop { get { return mGradientTop; } set { mGradientTop = value; } }
     public Color gradientBottom { get { return mGradientBottom; } set { mGradientBottom = value; } }
-    public Overflow overflowMethod { get { return mOverflow; } set { mOverflow = value; } }
-    public bool supportEncoding { get { return mEncoding; } set { mEncoding = value; } }
-    public int maxLineCount { get { return mMaxLineCount; } set { mMaxLineCount = value; } }
-    public int spacingY { get { return mSpacingY; } set { mSpacingY = value; } }
-    public string processedText { get { return mText; } }
 
     // Glyph cell width: full fontSize for CJK and other wide characters, half for the rest.
     float Advance(char c) { return c >= 0x2E80 ? mFontSize : mFontSize * 0.5f; }
@@ -44,7 +30,7 @@ public class UILabel : UIWidget
         Vector3 p = transform.InverseTransformPoint(worldPos);
         Vector4 r = drawingDimensions;
         float x = p.x - r.x, y = r.w - p.y;
-        float lineHeight = mFontSize + mSpacingY;
+        float lineHeight = mFontSize;
         if (x < 0f || y < 0f || lineHeight <= 0f) return -1;
         int line = (int)(y / lineHeight);
         float cx = 0f;
@@ -52,7 +38,7 @@ public class UILabel : UIWidget
         {
             char c = mText[i];
             if (c == '\n') { if (line == 0) return -1; --line; cx = 0f; ++i; continue; }
-            if (mEncoding && c == '[')
+            if (c == '[')
             {
                 int len = NGUIText.ParseSymbol(mText, i);
                 if (len > 0) { i += len; continue; }

@@ -9,8 +9,6 @@ public class UIPanel : UIRect
     public static List<UIPanel> list = new List<UIPanel>();
 
     public RenderQueue renderQueue = RenderQueue.Automatic;
-    public int startingRenderQueue = 3000;
-    [System.NonSerialized] public List<UIDrawCall> drawCalls = new List<UIDrawCall>();
 
     [SerializeField] float mAlpha = 1f;
     [SerializeField] int mDepth = 0;
@@ -24,7 +22,6 @@ public class UIPanel : UIRect
     public int depth { get { return mDepth; } set { mDepth = value; } }
     public int sortingOrder { get { return mSortingOrder; } set { mSortingOrder = value; } }
     public UIDrawCall.Clipping clipping { get { return mClipping; } set { mClipping = value; } }
-    public bool hasClipping { get { return mClipping == UIDrawCall.Clipping.SoftClip; } }
     public Vector2 clipSoftness { get { return mClipSoftness; } set { mClipSoftness = value; } }
     public Vector2 clipOffset { get { return mClipOffset; } set { mClipOffset = value; } }
     public Vector4 baseClipRegion { get { return mClipRange; } set { mClipRange = value; } }

@@ -30,9 +30,7 @@ public class UIPopupList : MonoBehaviour
         }
     }
 
-    public bool isOpen { get { return false; } }
 
-    public void AddItem(string text) { items.Add(text); }
     public void Clear() { items.Clear(); }
 
     protected virtual void Start()

@@ -8,17 +8,14 @@ public class UIProgressBar : MonoBehaviour
 
     public static UIProgressBar current;
 
-    public Transform thumb;
     public int numberOfSteps = 0;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    [SerializeField] protected UIWidget mBG;
     [SerializeField] protected UIWidget mFG;
     [SerializeField] protected float mValue = 1f;
     [SerializeField] protected FillDirection mFill = FillDirection.LeftToRight;
 
     public UIWidget foregroundWidget { get { return mFG; } set { mFG = value; ForceUpdate(); } }
-    public UIWidget backgroundWidget { get { return mBG; } set { mBG = value; } }
     public FillDirection fillDirection { get { return mFill; } set { mFill = value; ForceUpdate(); } }
 
     public float value
@@ -46,8 +43,8 @@ public class UIProgressBar : MonoBehaviour
 
     public float alpha
     {
-        get { return mFG != null ? mFG.alpha : mBG != null ? mBG.alpha : 1f; }
-        set { if (mFG != null) mFG.alpha = value; if (mBG != null) mBG.alpha = value; }
+        get { return mFG != null ? mFG.alpha : 1f; }
+        set { if (mFG != null) mFG.alpha = value; }
     }
 
     protected virtual void Start()

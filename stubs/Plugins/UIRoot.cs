@@ -28,7 +28,6 @@ public class UIRoot : MonoBehaviour
         }
     }
 
-    public float pixelSizeAdjustment { get { return GetPixelSizeAdjustment(Screen.height); } }
 
     public float GetPixelSizeAdjustment(int height)
     {

@@ -4,21 +4,14 @@ using UnityEngine;
 public class UIScrollView : MonoBehaviour
 {
     public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
-    public enum DragEffect { None, Momentum, MomentumAndSpring }
-    public delegate void OnDragNotification();
 
     public Movement movement = Movement.Horizontal;
-    public DragEffect dragEffect = DragEffect.MomentumAndSpring;
     public bool restrictWithinPanel = true;
     public bool disableDragIfFits = false;
     public float scrollWheelFactor = 0.25f;
     public float momentumAmount = 35f;
     public Vector2 customMovement = new Vector2(1f, 0f);
     public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
-    public OnDragNotification onDragStarted;
-    public OnDragNotification onDragFinished;
-    public OnDragNotification onMomentumMove;
-    public OnDragNotification onStoppedMoving;
     [System.NonSerialized] public Vector3 currentMomentum = Vector3.zero;
 
     [System.NonSerialized] UIPanel mPanel;
@@ -38,16 +31,6 @@ public class UIScrollView : MonoBehaviour
     /// Bounds of the widgets under the scroll view, in the panel's local space.
     public Bounds bounds { get { return NGUIMath.CalculateRelativeWidgetBounds(transform, transform); } }
 
-    public bool shouldMove
-    {
-        get
-        {
-            if (panel == null || !disableDragIfFits) return true;
-            Bounds b = bounds;
-            Vector4 clip = panel.finalClipRegion;
-            return (canMoveHorizontally && b.size.x > clip.z) || (canMoveVertically && b.size.y > clip.w);
-        }
-    }
 
     public void DisableSpring()
     {
@@ -104,11 +87,6 @@ public class UIScrollView : MonoBehaviour
         panel.clipOffset = co;
     }
 
-    public void MoveAbsolute(Vector3 absolute)
-    {
-        MoveRelative(transform.InverseTransformPoint(absolute) - transform.InverseTransformPoint(Vector3.zero));
-    }
-
     /// Moves the content back inside the clip region: at once, or springing there over frames.
     public bool RestrictWithinBounds(bool instant)
     {
@@ -134,6 +112,4 @@ public class UIScrollView : MonoBehaviour
         if (restrictWithinPanel) RestrictWithinBounds(true);
     }
 
-    public void UpdateScrollbars(bool recalculateBounds) { }
-    public void InvalidateBounds() { }
 }

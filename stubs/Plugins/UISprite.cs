@@ -49,5 +49,4 @@ public class UITexture : UIBasicSprite
     public Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
     public Material material { get { return mMat; } set { mMat = value; } }
     public Shader shader { get { return mShader; } set { mShader = value; } }
-    public Rect uvRect { get { return mRect; } set { mRect = value; } }
 }

@@ -10,7 +10,6 @@ public class UIToggle : MonoBehaviour
     public int group = 0;
     public UIWidget activeSprite;
     public bool startsActive = false;
-    public bool instantTween = false;
     public bool optionCanBeNone = false;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -26,13 +25,6 @@ public class UIToggle : MonoBehaviour
             if (!mStarted) startsActive = value;
             else if (group == 0 || value || optionCanBeNone) Set(value);
         }
-    }
-
-    public static UIToggle GetActiveToggle(int group)
-    {
-        foreach (UIToggle t in list)
-            if (t != null && t.group == group && t.mIsActive) return t;
-        return null;
     }
 
     protected virtual void OnEnable() { if (!list.Contains(this)) list.Add(this); }

@@ -9,7 +9,6 @@ public class UITooltip : MonoBehaviour
     [System.NonSerialized] public string tooltipText = "";
     [System.NonSerialized] public bool visible = false;
 
-    public static bool isVisible { get { return mInstance != null && mInstance.visible; } }
 
     void Awake() { mInstance = this; }
     void OnDestroy() { if (mInstance == this) mInstance = null; }

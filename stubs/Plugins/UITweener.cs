@@ -40,10 +40,8 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
 
     /// Forward while the factor grows toward 1.
-    public bool isForward { get { return amountPerDelta >= 0f; } }
 
     protected virtual void Start() { Update(); }
 
@@ -91,7 +89,6 @@ public abstract class UITweener : MonoBehaviour
     public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
     public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
     public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
-    public void RemoveOnFinished(EventDelegate del) { EventDelegate.Remove(onFinished, del); }
 
     /// Applies the value at factor (0..1) through the easing method or animationCurve.
     public void Sample(float factor, bool isFinished)

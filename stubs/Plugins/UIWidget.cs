@@ -15,8 +15,6 @@ public abstract class UIRect : MonoBehaviour
         public void Set(Transform target, float relative, float absolute) { this.target = target; Set(relative, absolute); }
     }
 
-    public AnchorPoint leftAnchor = new AnchorPoint();
-    public AnchorPoint rightAnchor = new AnchorPoint(1f);
     public AnchorPoint bottomAnchor = new AnchorPoint();
     public AnchorPoint topAnchor = new AnchorPoint(1f);
 
@@ -24,8 +22,6 @@ public abstract class UIRect : MonoBehaviour
     public abstract Vector3[] worldCorners { get; }
     /// The nearest widget or panel above this one.
     public UIRect parent { get { Transform p = transform.parent; return p != null ? NGUITools.FindInParents<UIRect>(p.gameObject) : null; } }
-    public Transform cachedTransform { get { return transform; } }
-    public GameObject cachedGameObject { get { return gameObject; } }
 }
 
 public class UIWidget : UIRect
@@ -110,6 +106,5 @@ public class UIWidget : UIRect
         }
     }
 
-    public virtual void MarkAsChanged() { }
     public virtual void MakePixelPerfect() { }
 }
