@@ -29,9 +29,6 @@ public class AutoReplacetext : MonoBehaviour {
 	[ContextMenu("绑定UI字符串")]
 	void FindText()
 	{
-		m_text.Clear ();
-		m_content.Clear ();
-		m_mark.Clear ();
 		Hashtable staticText = new Hashtable ();
 		staticText.Add ("确定","AUTOMATICBTNTEXT_OK");
 		staticText.Add ("完成","AUTOMATICBTNTEXT_DONE");
@@ -43,6 +40,9 @@ public class AutoReplacetext : MonoBehaviour {
 			Debug.Log("绑定请把m_verify设成false");
 			return;
 		}
+		m_text.Clear ();
+		m_content.Clear ();
+		m_mark.Clear ();
 			foreach(Transform t in transform)
 			{
 				GetChildren (t);

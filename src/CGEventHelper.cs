@@ -2,11 +2,9 @@ using UnityEngine;
 
 public class CGEventHelper : MonoBehaviour {
 
-	/// <summary>
-	/// Accepts a request to play an animation and currently does nothing with it.
-	/// </summary>
 	public void PlayAnimation(int nGameObjIndex, string strAnimName)
 	{
+		transform.GetChild(nGameObjIndex).GetComponent<Animation>().Play(strAnimName);
 	}
 
 }

@@ -297,6 +297,10 @@ public class MissionItem : MonoBehaviour
         m_data.m_state = EState.EReceived;
 
         m_delegateReceive((uint)m_data.m_guid);
+        if (m_delegateReceiveDlg != null)
+        {
+            m_delegateReceiveDlg(m_data);
+        }
 
         // The row hides itself after claiming; it is not destroyed.
         NGUITools.SetActive(this.gameObject, false);

@@ -67,6 +67,7 @@ public class UICharacterComponent : UIMaster
             m_LevelUp.gameObject.AddComponent<UIEventListener>();
         }
         m_LevelUp.gameObject.GetComponent<UIEventListener>().onClick = (UIEventListener.VoidDelegate)_args[2];
+        m_Platform.onClick = OnUpgrade;
     }
 
     protected override IEnumerator OnStart()

@@ -221,6 +221,7 @@ public class UIFriendItem : MonoBehaviour
     }
     public void SetHighLight(bool _b)
     {
+        NGUITools.SetActive(m_HighLight.gameObject, _b);
     }
 
     public void SetState(EState state)

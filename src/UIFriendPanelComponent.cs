@@ -135,6 +135,7 @@ public class UIFriendPanelComponent : MonoBehaviour
     //data
     private uint m_Speed; //收集速度
     private uint m_Collect;//已收集的
+    private uint m_CollectPart; // the part of a unit collected, in 1/3600
     private uint m_cdTime; // 倒计时时间
 
     //伙伴说话
@@ -273,9 +274,11 @@ public class UIFriendPanelComponent : MonoBehaviour
             {
                 NGUITools.SetActive(m_CollectProgress.gameObject, false);
             }
-            // Integer division per second: a speed of 7200 adds 2 each tick, but any speed under
-            // 3600 adds nothing, and 5400 adds 1, so the shown yield lags the hourly rate.
-            m_Collect += m_Speed / 3600;
+            // The speed is per hour: each second adds m_Speed/3600, and the part below one unit
+            // is kept for the next tick, so 5400 adds 1 and 2 in turn.
+            m_CollectPart += m_Speed;
+            m_Collect += m_CollectPart / 3600;
+            m_CollectPart %= 3600;
             m_CurrCollect.text = HarvestMoneyFormat(m_Collect);
         }
         // The tick stops only once the player's countdown is zero and the friends container

@@ -47,13 +47,18 @@ public class UINoSummonedHeroItem : MonoBehaviour
         if(m_HeadImg != null)
         {
             m_HeadImg.SetData(data.m_headimg);
-            // An unsummoned hero is tinted and its stars greyed; nothing here resets that, so a
-            // reused item keeps the grey look.
+            // An unsummoned hero is tinted and its stars greyed; a ready one is shown plain again,
+            // as the item may be reused.
             if (data.m_summoned < data.m_requiresummon)
             {
                 // Color takes values from 0 to 1, so 255 is clamped or treated as full strength.
                 m_HeadImg.m_PartnerIcon.color = new Color(0, 255, 255);
                 m_HeadImg.m_StarLv.SetGreyStar(true);
+            }
+            else
+            {
+                m_HeadImg.m_PartnerIcon.color = Color.white;
+                m_HeadImg.m_StarLv.SetGreyStar(false);
             }
         }
         // Any job icon other than 1 is shown as ranged.

@@ -9,6 +9,7 @@ public class UINoticeCompoent : UIMaster
     public GameObject m_item;
     public UIButton m_close;
     private float m_space = 30;
+    private List<GameObject> m_lines = new List<GameObject>();
 
     protected override void OnAwake()
     {
@@ -31,11 +32,16 @@ public class UINoticeCompoent : UIMaster
         // Running height used to stack lines downward; each line starts 30 below the previous
         // line's bottom, and the first sits at y 5.
         float total = -5;
+        foreach (GameObject line in m_lines)
+        {
+            NGUITools.Destroy(line);
+        }
+        m_lines.Clear();
         for (int i = 0; i < str.Count; i++)
         {
-            // Each line is a copy of m_item under the same parent; earlier copies are not removed,
-            // so showing again adds more lines.
+            // Each line is a copy of m_item under the same parent; the earlier Show's copies are removed above.
             GameObject m_obj = NGUITools.AddChild(m_item.transform.parent.gameObject,m_item);
+            m_lines.Add(m_obj);
             NGUITools.SetActive(m_obj,true);
             m_obj.transform.localScale = Vector3.one;
             // Negating total moves each line further down.

@@ -17,6 +17,7 @@ public class UITotemComponent : MonoBehaviour
     public GameObject m_TotemItem;
     private UIEventListener.VoidDelegate m_delegateIconClick;
     private UIEventListener.VoidDelegate m_delegateMinusClick;
+    private UIEventListener.BoolDelegate m_delegateIconPress;
 
     private int m_srcIndex;
 
@@ -79,8 +80,35 @@ public class UITotemComponent : MonoBehaviour
 
         m_delegateMinusClick = _onClickMinus;
         m_delegateIconClick = _iconClick;
+        m_delegateIconPress = _iconPress;
         m_MaxLvTip = _uiStr[3];
         m_labBtn.text = _uiStr[4];
+    }
+
+    /// <summary>
+    /// Fills the bag with one copy of m_TotemItem per entry, beside it and named by index; earlier
+    /// copies are removed.
+    /// </summary>
+    public void SetTotemBag(List<CTotemData> _data)
+    {
+        foreach (GameObject _old in m_clones)
+        {
+            NGUITools.Destroy(_old);
+        }
+        m_clones.Clear();
+        for (int i = 0; i < _data.Count; i++)
+        {
+            GameObject _clone = NGUITools.AddChild(m_TotemItem.transform.parent.gameObject, m_TotemItem);
+            m_clones.Add(_clone);
+            _clone.name = i.ToString();
+            _clone.GetComponent<UIIconComponent>().SetIconData(new CustomData_ZX.IconData(_data[i].m_defineid,
+                            _data[i].m_iconId, _data[i].m_quality, CustomData_ZX.EIconType.DEFAULT, _data[i].m_amount, 0), "Lv.");
+            UIEventListener.Get(_clone).onClick = m_delegateIconClick;
+            UIEventListener.Get(_clone).onPress = m_delegateIconPress;
+            UIEventListener.Get(_clone.transform.Find(_MINUSNAME).gameObject).onClick = m_delegateMinusClick;
+            NGUITools.SetActive(_clone, true);
+        }
+        NGUITools.SetActive(m_TotemItem, false);
     }
 
     /// <summary>

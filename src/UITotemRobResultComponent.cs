@@ -156,10 +156,14 @@ public class UITotemRobResultComponent : UIMaster {
     }
 
     //额外奖励;
+    for(int i = 0; i < m_ExRewards.Length; ++i)
+    {
+      NGUITools.SetActive(m_ExRewards[i].gameObject, false);
+    }
     if(_exRewards != null && _exRewards.Length > 0)
     {
       // Only two extra reward slots exist; a longer array throws. Null entries leave their slot
-      // untouched.
+      // hidden.
       for(int i = 0; i < _exRewards.Length; ++i)
       {
         if (_exRewards[i] != null)

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's player loop: the host's part of the engine. It runs the life cycle
-// (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy), coroutines, Invoke and deferred
-// Destroy, clones object trees for Instantiate, and lets the host (the example and the tests) run frames.
+// (Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy), the per-frame render and GUI
+// messages (nothing is drawn), coroutines, Invoke and deferred Destroy, clones object trees for
+// Instantiate, and lets the host (the example and the tests) run frames.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,7 +20,8 @@ namespace UnityEngine
         /// <summary>Exceptions thrown by scripts during engine callbacks; the engine logs them and goes on.</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
 
-        /// <summary>Runs one frame of the given length in seconds: Start, Update, Invoke, coroutines, LateUpdate, Destroy.</summary>
+        /// <summary>Runs one frame of the given length in seconds: Start, Update, Invoke, coroutines, LateUpdate,
+        /// the render messages (nothing is drawn), OnGUI, Destroy.</summary>
         public static void Frame(float deltaTime = 1f / 30f)
         {
             Time.Advance(deltaTime);
@@ -33,6 +35,11 @@ namespace UnityEngine
                 if (!b.m_Destroyed) foreach (Coroutine c in b.m_Coroutines.ToArray()) if (!c.m_Done && c.m_StepFrame != Time.frameCount) Step(c);
             foreach (MonoBehaviour b in all)
                 if (!b.m_Destroyed && b.m_Started && b.isActiveAndEnabled) Call(b, "LateUpdate");
+            Render(all, "OnWillRenderObject", typeof(Renderer));
+            Render(all, "OnRenderObject", null);
+            Render(all, "OnPostRender", typeof(Camera));
+            Render(all, "OnRenderImage", typeof(Camera));
+            Render(all, "OnGUI", null);
             foreach (KeyValuePair<Object, float> d in s_Destroys.ToArray())
                 if (d.Value <= Time.time) { s_Destroys.Remove(d); if (!d.Key.m_Destroyed) DestroyNow(d.Key); }
         }
@@ -96,6 +103,25 @@ namespace UnityEngine
             }
             foreach (Transform t in go.transform.m_Children.ToArray())
                 if (t.m_GameObject.m_ActiveSelf && !t.m_Destroyed) Walk(t.m_GameObject, active);
+        }
+
+        // Sends a render or GUI message to each active, enabled behaviour whose object has the given component.
+        static void Render(MonoBehaviour[] all, string message, Type needs)
+        {
+            foreach (MonoBehaviour b in all)
+            {
+                if (b.m_Destroyed || !b.isActiveAndEnabled || (needs != null && b.GetComponent(needs) == null)) continue;
+                if (message != "OnRenderImage") { Call(b, message); continue; }
+                for (Type t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+                {
+                    MethodInfo m = t.GetMethod(message, Flags);
+                    if (m == null) continue;
+                    RenderTexture source = new RenderTexture(Screen.width, Screen.height, 24);
+                    try { m.Invoke(b, new object[] { source, b.GetComponent<Camera>().targetTexture }); }
+                    catch (TargetInvocationException e) { Report(e.InnerException); }
+                    break;
+                }
+            }
         }
 
         // ---- destroy ----

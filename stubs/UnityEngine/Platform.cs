@@ -163,6 +163,7 @@ namespace UnityEngine
     public partial class Animation : Behaviour
     {
         string m_Playing;
+        public bool Play(string name) { m_Playing = name; return true; }
         public AnimationState CrossFadeQueued(string name) { m_Playing = name; return new AnimationState { name = name }; }
         public bool IsPlaying(string name) { return m_Playing == name; }
     }

@@ -20,7 +20,7 @@ public class G1_SharedPartsTests
     [Fact]
     public void J02_FrameHooks_CallTheLogicOnEngineEvents()
     {
-        GameObject go = Ui.Make("LuaHooks");
+        GameObject go = Ui.Make("LuaHooks", ":Camera+MeshRenderer", "Body/Anim:Animation", "Wing:Animation");
         List<string> calls = new List<string>();
         go.AddComponent<UpdateCallBack>().m_pCallBack = () => calls.Add("update");
         go.AddComponent<LateUpdateCallBack>().m_pCallBack = () => calls.Add("late");
@@ -32,6 +32,8 @@ public class G1_SharedPartsTests
         go.AddComponent<OnPlatformMessageCallBack>().m_pCallBack = s => calls.Add("platform:" + s);
         go.AddComponent<OnRenderImageCallBack>().m_pCallBack = (src, dst) => calls.Add("image:" + src.width);
         go.AddComponent<Bridge>().BUA = s => calls.Add("bridge:" + s);
+        Material colour = new Material(Shader.Find("ScreenColor"));
+        ScreenColorEffect fx = Ui.Add<ScreenColorEffect>(go, e => e.m_Material = colour);
         MonoBridge mono = go.AddComponent<MonoBridge>();
         MonoBridge.UpdateDelegate tick = () => calls.Add("tick");
         mono.AddUpdateDelegate(tick);
@@ -40,44 +42,28 @@ public class G1_SharedPartsTests
         idle.AddComponent<Bridge>().Going("lost");
 
         Ui.Frames(2);
-        Assert.Equal(new[] { "update", "tick", "late" }, new[] { calls[0], calls[1], calls[2] });
+        Assert.Equal(new[] { "update", "tick", "late", "willRender", "render", "postRender", "image:1136", "gui" }, calls.Take(8));
         Assert.Equal(2, calls.FindAll(c => c == "tick").Count);
-        Assert.Equal(2, calls.FindAll(c => c == "late").Count);
+        Assert.Equal(2, calls.FindAll(c => c == "gui").Count);
+        Assert.True(fx.enabled);
 
         calls.Clear();
         mono.RemoveUpdateDelegate(tick);
-        go.SendMessage("OnGUI");
-        go.SendMessage("OnWillRenderObject");
-        go.SendMessage("OnPostRender");
-        go.SendMessage("OnRenderObject");
-        Call(go.GetComponent<OnRenderImageCallBack>(), "OnRenderImage", new RenderTexture(64, 32, 0), new RenderTexture(64, 32, 0));
         go.SendMessage("OnPlatformMessage", "pay:ok");
         go.SendMessage("Going", "ua-7");
+        go.AddComponent<CGEventHelper>().PlayAnimation(1, "fly");
         Ui.Frames(1);
         Assert.DoesNotContain("tick", calls);
-        Assert.Contains("gui", calls);
-        Assert.Contains("willRender", calls);
-        Assert.Contains("postRender", calls);
-        Assert.Contains("render", calls);
-        Assert.Contains("image:64", calls);
         Assert.Contains("platform:pay:ok", calls);
         Assert.Contains("bridge:ua-7", calls);
+        Assert.True(Ui.Get<Animation>(go, "Wing").IsPlaying("fly"));
+        Assert.False(Ui.Get<Animation>(go, "Body/Anim").IsPlaying("fly"));
 
+        fx.enabled = false; // the effect takes its material with it
+        Assert.True(colour == null);
         UnityEngine.Object.Destroy(go);
         Ui.Frames(1);
         Assert.Equal("destroy", calls[calls.Count - 1]);
-        Assert.Empty(Host.Errors);
-    }
-
-    [Fact]
-    public void J02_ScreenColorEffect_BlitsWithItsMaterialWhileEnabled()
-    {
-        GameObject cam = Ui.Make("Camera");
-        cam.AddComponent<CGEventHelper>().PlayAnimation(1, "idle");
-        ScreenColorEffect fx = Ui.Add<ScreenColorEffect>(cam, e => e.m_Material = new Material(Shader.Find("ScreenColor")));
-        Ui.Frames(1);
-        Assert.True(fx.enabled);
-        Call(fx, "OnRenderImage", new RenderTexture(8, 8, 0), new RenderTexture(8, 8, 0));
         Assert.Empty(Host.Errors);
     }
 
@@ -256,6 +242,7 @@ public class G1_SharedPartsTests
         }
         finally { Directory.SetCurrentDirectory(cwd); }
         Assert.True(auto.m_verify);
+        Call(auto, "FindText"); // refused again: the binding stays
         Assert.Equal(new[] { "ShopAUTOMATIC00", "AUTOMATICBTNTEXT_OK", "ShopAUTOMATIC00" }, auto.m_mark);
         Assert.Equal("AUTOMATICBTNTEXT_OK", Ui.Text(root, "Btn/lbl"));
         Assert.Equal("说明", Ui.Text(root, "Note"));

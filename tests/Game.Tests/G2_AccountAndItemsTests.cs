@@ -196,6 +196,10 @@ public class G2_AccountAndItemsTests : IDisposable
         Ui.Click(rows[1].gameObject);
         Ui.Click(root, "Close");
         Assert.Equal(new[] { "link notice/42", "close" }, calls);
+
+        notice.Show((EventDelegate.Callback)(() => { }), "News", new List<string> { "Maintenance" }, null);
+        rows = Ui.Path(root, "Scroll View/Content").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
+        Assert.Equal("Maintenance", rows.Single().GetComponent<UILabel>().text);
         Assert.Empty(Host.Errors);
     }
 

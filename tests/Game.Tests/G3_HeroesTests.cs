@@ -346,13 +346,15 @@ public class G3_HeroesTests
         root.SetActive(true);
         List<string> calls = new List<string>();
         UIEventListener.VoidDelegate on = go => calls.Add(go.name);
+        view.m_delegateUpgrade = () => calls.Add("upgrade");
         view.Show(on, on, on);
         view.ActiveUpgrade(false);
         view.SetStar(1);
         view.ShowUpgradeEffect(false);
         Ui.Click(root, "head2");
         Ui.Click(root, "levelUp");
-        Assert.Equal(new[] { "head2", "levelUp" }, calls);
+        Ui.Click(root, "platform");
+        Assert.Equal(new[] { "head2", "levelUp", "upgrade" }, calls);
         Assert.False(Ui.Get<TweenAlpha>(root, "platform").enabled);
         Assert.True(Ui.On(root, "stars/s1") && !Ui.On(root, "stars/s2"));
         Assert.False(Ui.On(root, "fx1") || Ui.On(root, "fx2"));
@@ -417,7 +419,9 @@ public class G3_HeroesTests
         Ui.Add<UISummonedHeroItem>(card, hero => hero.m_equipItem = Enumerable.Range(0, 4).Select(i => Ui.Add<UIEquipItem>(Ui.Path(card, "e" + i),
                 "m_itemIcon=icon:UISprite", "m_quality=q:UISprite", "m_canEquip=can:UISprite")).ToArray(),
             "m_HeadImg=head", "m_Noticebg=notice:UISprite", "m_Noticelab=notice/lab:UILabel");
-        Ui.Add<UINoSummonedHeroItem>(Ui.Path(root, t + "NonCalledPartner/Card"), "m_job=job:UISprite", "m_TextJob=jobText:UILabel", "m_jobName=jobName:UILabel", "m_progress=bar");
+        Ui.Add<UIStarLv>(Ui.Path(root, t + "NonCalledPartner/Card/head/stars"), "m_grid=:UIGrid", "m_stars=s1:UISprite");
+        Ui.Add<UIHeadImg>(Ui.Path(root, t + "NonCalledPartner/Card/head"), "m_PartnerIcon=icon:UISprite", "m_StarLv=stars");
+        Ui.Add<UINoSummonedHeroItem>(Ui.Path(root, t + "NonCalledPartner/Card"), "m_HeadImg=head", "m_job=job:UISprite", "m_TextJob=jobText:UILabel", "m_jobName=jobName:UILabel", "m_progress=bar");
         UIPartnerContainer calledBox = Ui.Add<UIPartnerContainer>(Ui.Path(root, t + "CalledPartner"), "m_summonedpartner=Card", "m_grid=Grid:UIGrid");
         UIPartnerContainer unBox = Ui.Add<UIPartnerContainer>(Ui.Path(root, t + "NonCalledPartner"), b => b.m_summonedpartner = Ui.Path(root, t + "CalledPartner"),
             "m_nosummonedpartner=Card", "m_grid=Grid:UIGrid");
@@ -430,11 +434,12 @@ public class G3_HeroesTests
         unBox.m_delegatePopGenPath = (id, b) => calls.Add("path " + id);
         UIRoleInfo.EquipData[] equips = Enumerable.Range(0, 4).Select(i => new UIRoleInfo.EquipData { m_uIconId = i == 0 ? 5001u : 0u, m_bCanEquip = i == 3 }).ToArray();
         List<Guid> ids = Guids('a', 'b');
+        UIHeadImg.PartnerData head = new UIHeadImg.PartnerData(30, 1, 1, 1);
         var data = new UIPartnerPanel.PartnerListData(
             new List<UISummonedHeroItem.PartnerData> { new UISummonedHeroItem.PartnerData(new UIHeadImg.PartnerData(21, 10, 3, 1), 1, "Captain", 500, ids[0], 21, equips),
                 new UISummonedHeroItem.PartnerData(new UIHeadImg.PartnerData(22, 8, 2, 1), 2, "Archer", 300, ids[1], 22, equips) },
             new List<UINoSummonedHeroItem.PartnerData> { new UINoSummonedHeroItem.PartnerData(901, null, 1, "Master", 9, 1), // kept off the list
-                new UINoSummonedHeroItem.PartnerData(31, null, 1, "Monk", 10, 10), new UINoSummonedHeroItem.PartnerData(32, null, 2, "Mage", 3, 10) });
+                new UINoSummonedHeroItem.PartnerData(31, head, 1, "Monk", 10, 10), new UINoSummonedHeroItem.PartnerData(32, head, 2, "Mage", 3, 10) });
         panel.m_delegateInitPartnerList = () => panel.ResetPartnerList(data);
         panel.Show((UIEventListener.VoidDelegate)(go => calls.Add("close")), (UIEventListener.VoidDelegate)(go => calls.Add("role")));
         Host.RunSeconds(0.3f);
@@ -457,6 +462,13 @@ public class G3_HeroesTests
         Ui.Click(unRows[0].gameObject);
         Ui.Click(root, "close");
         Assert.Equal(new[] { "char b", "summon 31", "path 32", "close" }, calls);
+
+        unBox.ResetData(new List<UINoSummonedHeroItem.PartnerData> { new UINoSummonedHeroItem.PartnerData(34, head, 1, "Monk", 1, 10),
+            new UINoSummonedHeroItem.PartnerData(35, head, 2, "Mage", 10, 10) }); // the Mage's grey card is reused, now ready
+        UINoSummonedHeroItem ready = Rows<UINoSummonedHeroItem>(calledBox.m_grid.transform).Single();
+        Assert.Equal(35u, ready.GetPartnerID());
+        Assert.Equal(Color.white, ready.m_HeadImg.m_PartnerIcon.color);
+        Assert.Equal(Color.white, ready.m_HeadImg.m_StarLv.m_stars[0].GetComponent<UISprite>().color);
         Assert.Empty(Host.Errors);
     }
 

@@ -48,8 +48,9 @@ public class G4_SocialTests : IDisposable
     [Fact]
     public void J39_TotemPanel_ShowsSlotsSelectsAndReportsActions()
     {
-        GameObject root = Scene("TotemPanel", "BtnTunshi/Label:UILabel");
-        UITotemComponent panel = Ui.Add<UITotemComponent>(root, "m_btnTunshi=BtnTunshi", "m_btnReplace=BtnReplace", "m_labBtn=BtnList");
+        GameObject root = Scene("TotemPanel", "BtnTunshi/Label:UILabel", "Pack/item/minus");
+        Icon(root, "Pack/item");
+        UITotemComponent panel = Ui.Add<UITotemComponent>(root, "m_TotemItem=Pack/item", "m_btnTunshi=BtnTunshi", "m_btnReplace=BtnReplace", "m_labBtn=BtnList");
         for (int i = 0; i < 3; i++) panel.m_TotemData[i] = TotemSlot(root, i);
         var log = new List<string>();
         panel.Init(go => log.Add("icon"), () => log.Add("swallow"), go => log.Add("slot " + go.transform.parent.name), go => log.Add("minus"),
@@ -94,6 +95,15 @@ public class G4_SocialTests : IDisposable
         Assert.False(Ui.On(root, "Bag/0/minus"));
         panel.SetMinusVisible(root.transform.Find("Bag/0"), true);
         Assert.True(Ui.On(root, "Bag/0/minus"));
+        panel.SetTotemBag(new List<UITotemComponent.CTotemData> { Totem(8, "Wind", 1, 0, 10), Totem(9, "Rock", 2, 0, 10) });
+        panel.SetTotemBag(new List<UITotemComponent.CTotemData> { Totem(9, "Rock", 2, 0, 10) }); // the earlier bag goes
+        GameObject bagged = Ui.Path(root, "Pack").transform.Cast<Transform>().Single(t => t.gameObject.activeSelf).gameObject;
+        Assert.Equal("109", Ui.Get<UISprite>(bagged, "icon").spriteName);
+        panel.SetTotemBagNum(null, 0, "2");
+        Assert.Equal("2", Ui.Text(bagged, "amount"));
+        Ui.Click(bagged);
+        Ui.Press(bagged, true);
+        Ui.Click(bagged, "minus");
 
         // Level-up: the effect moves under the slot and the attribute changes float up one by one.
         Ui.Build(root, "Fx", "Slot0/Attr:UILabel+TweenPosition+TweenAlpha", "Float:UILabel+TweenAlpha+TweenPosition");
@@ -118,7 +128,7 @@ public class G4_SocialTests : IDisposable
         Ui.Frames(3);
         Assert.DoesNotContain("done", log);
         Host.RunSeconds(0.4f);
-        Assert.Equal(new[] { "slot Slot0", "swallow", "replace", "done" }, log);
+        Assert.Equal(new[] { "slot Slot0", "swallow", "replace", "icon", "press", "minus", "done" }, log);
         Assert.Empty(Host.Errors);
     }
 
@@ -265,8 +275,10 @@ public class G4_SocialTests : IDisposable
         UITotemRobResultComponent result = Ui.Add<UITotemRobResultComponent>(res, "m_RobResultSuccess=Win", "m_RobResultFailed=Lose",
             "m_RobSuccess=Title", "m_RewardEnergy=Energy", "m_RewardHonor=Honor", "m_RewardGold=Gold", "m_btnRetry=Retry", "m_btnEsc=Esc",
             "m_RobEffect=Effect", "m_ResultPanel=Panel");
+        for (int i = 0; i < 2; i++) result.m_ExRewards[i] = Ui.Add<UIBagItem>(Ui.Path(res, "Ex" + i), "m_quality=quality:UISprite", "m_item=icon:UISprite", "m_numText=num:UILabel");
         result.Show((UIEventListener.VoidDelegate)(go => log.Add("retry")), (UIEventListener.VoidDelegate)(go => log.Add("esc")));
-        result.SetUIData(true, "Robbed!", 2, 0, 300, null);
+        result.SetUIData(true, "Robbed!", 2, 0, 300, new[] { null, new UIBagItem.ItemData("", 6, 6, 2, "1", 0) });
+        Assert.Equal(new[] { false, true }, new[] { "Ex0", "Ex1" }.Select(p => Ui.On(res, p)));
         Assert.Equal("Robbed!|2|300", string.Join("|", Ui.Text(res, "Title"), Ui.Text(res, "Energy"), Ui.Text(res, "Gold")));
         Assert.True(Ui.On(res, "Win"));
         Assert.False(Ui.On(res, "Honor"));
@@ -277,7 +289,7 @@ public class G4_SocialTests : IDisposable
         Assert.True(Ui.On(res, "Panel"));
         // The same window shows the next raid: honour back, no gold.
         result.SetUIData(false, "Failed", 1, 15, 0, null);
-        Assert.Equal(new[] { true, false, true }, new[] { "Honor", "Gold", "Lose" }.Select(p => Ui.On(res, p)));
+        Assert.Equal(new[] { true, false, true, false }, new[] { "Honor", "Gold", "Lose", "Ex1" }.Select(p => Ui.On(res, p)));
         Ui.Click(res, "Retry");
         Ui.Click(res, "Esc");
 
@@ -332,7 +344,7 @@ public class G4_SocialTests : IDisposable
         GameObject root = Scene("Friends", "Apply/cue", "List/Box/Row:UIEventListener", r + "Rob:UIButton");
         root.SetActive(false);
         UIFriendItem row = Ui.Add<UIFriendItem>(Ui.Path(root, "List/Box/Row"), "m_HeadIcon=Head", "m_RoleName=Name", "m_RoleLvl=Lv",
-            "m_Color=Color", "m_CountDownTime=CD", "m_btnRob=Rob", "m_btnPraiseX1=P1", "m_btnPraiseX32=P32");
+            "m_Color=Color", "m_CountDownTime=CD", "m_btnRob=Rob", "m_btnPraiseX1=P1", "m_btnPraiseX32=P32", "m_HighLight=High:UISprite");
         UIFriendsContainer list = Ui.Add<UIFriendsContainer>(Ui.Path(root, "List/Box"), "m_gridItem=Row", "m_Grid=Grid");
         Ui.Path(root, "Progress").AddComponent<UISlider>();
         UIFriendPanelComponent panel = Ui.Add<UIFriendPanelComponent>(root, "m_GetLizi=Lizi", "m_btnRobAll=RobAll", "m_HeadIcon=Head",
@@ -348,12 +360,12 @@ public class G4_SocialTests : IDisposable
         var friends = new List<UIFriendItem.FriendData> { Friend("Ann", 5, UIFriendItem.EState.CanRob, true), Friend("Bob", 0, UIFriendItem.EState.CanPraise, false) };
         list.m_delegateRob = g => log.Add(g == friends[0].m_Guid ? "rob Ann" : "rob ?");
         list.m_delegatePraiseX1 = (g, name) => log.Add("x1 " + name); list.m_delegatePraiseX32 = (g, name) => log.Add("x32 " + name);
-        panel.SetData(new UIFriendPanelComponent.PanelData(3, 2, "Me", 30, 100, 60, 7200, 10, friends));
+        panel.SetData(new UIFriendPanelComponent.PanelData(3, 2, "Me", 30, 100, 60, 5400, 10, friends));
         list.SetList(friends);
         Assert.Equal("Me|30|<DANGQIANHAOYOU>2/30|icon_3|uibox_quality02", string.Join("|", Ui.Text(root, "Name"), Ui.Text(root, "Lv"),
             Ui.Text(root, "Num"), panel.m_HeadIcon.spriteName, panel.m_RoleColor.spriteName));
-        Host.RunSeconds(1.5f); // the once-a-second tick runs twice
-        Assert.Equal("[ff0000]00:00:58[-]|14", Ui.Text(root, "CD") + "|" + Ui.Text(root, "Collect"));
+        Host.RunSeconds(1.5f); // the once-a-second tick runs twice, each adding 5400/3600
+        Assert.Equal("[ff0000]00:00:58[-]|13", Ui.Text(root, "CD") + "|" + Ui.Text(root, "Collect"));
         Assert.Equal(0.42f, panel.m_CollectProgress.GetComponent<UISlider>().value, 3);
         Transform ann = list.m_Grid.transform.GetChild(0), bob = list.m_Grid.transform.GetChild(1);
         Assert.Equal("Ann|00:00:03<HOUKEQIANGDUO>", Ui.Text(ann.gameObject, "Name") + "|" + Ui.Text(ann.gameObject, "CD"));
@@ -362,6 +374,7 @@ public class G4_SocialTests : IDisposable
 
         Ui.Click(bob.gameObject);
         Ui.Click(ann.gameObject);
+        Assert.True(Ui.On(ann.gameObject, "High") && !Ui.On(bob.gameObject, "High"));
         Ui.Click(ann.gameObject, "Rob");
         Ui.Click(bob.gameObject, "P1");
         Ui.Click(bob.gameObject, "P32");
@@ -580,6 +593,7 @@ public class G4_SocialTests : IDisposable
         foreach (string k in new[] { "Close", "Daily", "Primary", "Achieve", "Sociaty", "Refresh" }) tabs[k] = (EventDelegate.Callback)(() => log.Add(k));
         ui.Init(tabs);
         grid.m_delegateGo = id => log.Add("goto " + id); grid.m_delegateRe = id => log.Add("claim " + id);
+        grid.m_delegateReDlg = d => log.Add("dialog " + d.m_guid);
         grid.m_delegateRole = () => 40; grid.m_delegateMove = id => log.Add("move " + id); grid.m_dele = id => log.Add("item " + id);
         var gold = new List<MissionItem.CMissRewardStruct> { new MissionItem.CMissRewardStruct(1, 0, 100, 1, "") };
         var exp = new List<MissionItem.CMissRewardStruct> { new MissionItem.CMissRewardStruct(6, 0, 25, 1, "") };
@@ -620,7 +634,7 @@ public class G4_SocialTests : IDisposable
         Ui.Click(rows[0].gameObject);
         foreach (string b in new[] { "Daily", "Primary", "Achieve", "Guild", "Refresh", "Close" }) Ui.Click(root, b);
         Ui.Frames(2);
-        Assert.Equal(new[] { "claim 5", "goto 6", "goto 8", "move 12", "item 21", "Daily", "Primary", "Achieve", "Sociaty", "Refresh", "Close" }, log);
+        Assert.Equal(new[] { "claim 5", "dialog 5", "goto 6", "goto 8", "move 12", "item 21", "Daily", "Primary", "Achieve", "Sociaty", "Refresh", "Close" }, log);
         Assert.Empty(Host.Errors);
     }
 
