@@ -217,11 +217,13 @@ public class UIArenaComponent : UIMaster {
                 // instead of RankValue.
                 if (_data[i].m_RankWeek == 0)
                 {
+                    m_enemy[i].labRankValue.text = string.Empty;
                     m_enemy[i].labRankValue1.text = m_weishangbang;
                 }
                 else
                 {
                     m_enemy[i].labRankValue.text = _data[i].m_RankWeek.ToString();
+                    m_enemy[i].labRankValue1.text = string.Empty;
                 }
                 
             }

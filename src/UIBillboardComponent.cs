@@ -356,8 +356,13 @@ public class UIBillboardComponent : UIMaster
                 
                 labs[15 + i].text = m_reward[i].m_acoumt.ToString();
                 // This is always true inside the loop, so it only switches the slot on. Slots left
-                // over from a longer earlier reward list are not hidden here.
+                // over from a longer earlier reward list are hidden below.
                 NGUITools.SetActive(rewards[i].gameObject, i < m_reward.Count);
+            }
+            // rewards[4] is the "got" marker, not a reward slot.
+            for (int i = m_reward.Count; i < 4; i++)
+            {
+                NGUITools.SetActive(rewards[i].gameObject, false);
             }
         }
         //排行榜数据

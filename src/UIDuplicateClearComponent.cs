@@ -64,6 +64,8 @@ public class UIDuplicateClearComponent : UIMaster
         m_mask.onClick = (UIEventListener.VoidDelegate)_args[0];
         Debug.Log("count:" + (int)_args[1]);
         _count = (int)_args[1];
+        _index = 1;
+        _timer = 0;
         if (_count == 1)
         {
             m_title.text = (string)_args[3];

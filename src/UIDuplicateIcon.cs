@@ -24,8 +24,7 @@ public class UIDuplicateIcon : MonoBehaviour {
     public UISprite[] m_stars = new UISprite[_STARSNUM];
 
     /// <summary>
-    /// Stars at or above _starNum are hidden, not set to blank; a star once hidden is never shown
-    /// again by this method.
+    /// Stars at or above _starNum are hidden, not set to blank; the stars below it are shown.
     /// </summary>
     public void SetData(uint _starNum,FriendData _fd,bool _enable,string _icon,Vector2 _pos,Vector2 _scale)
     {
@@ -39,6 +38,7 @@ public class UIDuplicateIcon : MonoBehaviour {
             if (i < _starNum)
             {
                 m_stars[i].spriteName = _star_y;
+                NGUITools.SetActive(m_stars[i].gameObject, true);
             }
             else
             {

@@ -47,6 +47,7 @@ public class UIGodBlessComponent : UIMaster
     public GameObject m_blessEffect;
     public GameObject m_CriEffect;
     public GameObject m_arr;
+    private Vector3 m_CurIconPos;
     public UILabel m_btnMFTen;
     public UILabel m_btnMf;
 
@@ -99,7 +100,7 @@ public class UIGodBlessComponent : UIMaster
       
     protected override void OnAwake()
     {
-   
+        m_CurIconPos = m_CurIcon.transform.localPosition;
 
     }
 
@@ -142,6 +143,9 @@ public class UIGodBlessComponent : UIMaster
         m_Star[0].SetStarLvVisible(_blessData.m_star);
         m_Star[1].SetStarLvVisible(_blessData.m_star);
 
+        m_CurIcon.transform.localPosition = m_CurIconPos;
+        NGUITools.SetActive(this.m_arr, true);
+        NGUITools.SetActive(m_NextIcon.gameObject, true);
         m_NextIcon.spriteName = "icon_" + _blessData.m_nextIconID;
         m_NextQuality.spriteName = ("uibox_quality0" + _blessData.m_nextColor);
         m_NextName.text = (_blessData.m_nextName);
@@ -155,8 +159,8 @@ public class UIGodBlessComponent : UIMaster
     }
 
     /// <summary>
-    /// Max-rank layout: centres the current icon and hides the arrow and next icon. Nothing here
-    /// shows them again, so a later SetPartnerData keeps that layout.
+    /// Max-rank layout: centres the current icon and hides the arrow and next icon; SetPartnerData
+    /// puts them back.
     /// </summary>
     public void SetLevelMaxUIData(BlessData _blessData, string _maxString = "")
     {

@@ -86,6 +86,7 @@ public class UIMaterialTip : MonoBehaviour
     public GameObject m_AttrBg;             // attribue image region
     public GameObject m_possess;            // possess button
     bool m_bExpand;
+    Vector3 m_DescPos;
 
     public GameObject m_MergeFormular;
 
@@ -103,7 +104,7 @@ public class UIMaterialTip : MonoBehaviour
 
     void Awake()
     {
-
+        m_DescPos = m_Desc.transform.localPosition;
     }
 
     /// <summary>
@@ -357,12 +358,17 @@ public class UIMaterialTip : MonoBehaviour
     {
         m_Attr.text = str;
 
-        // An empty attribute hides its background and moves the description into its place.
-        // Nothing here restores them when a later text is not empty.
+        // An empty attribute hides its background and moves the description into its place; a
+        // later text that is not empty puts them back.
         if (str == string.Empty)
         {
             NGUITools.SetActive(m_AttrBg, false);
             m_Desc.transform.localPosition = m_AttrBg.transform.localPosition;
+        }
+        else
+        {
+            NGUITools.SetActive(m_AttrBg, true);
+            m_Desc.transform.localPosition = m_DescPos;
         }
 
         // Desc and Attr use one scroll to scroll

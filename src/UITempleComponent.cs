@@ -108,6 +108,8 @@ public class UITempleComponent : UIMaster {
         m_curTime = (System.DateTime)_args[0];
         m_endTime = (System.DateTime)_args[1];
 
+        this.m_timer.gameObject.SetActive(true);
+        this.m_timerBG.gameObject.SetActive(true);
         InvokeRepeating("CountDown", 0, 1);
 
         Debug.Log("StartTime:" + m_curTime.ToString("HH:mm:ss"));

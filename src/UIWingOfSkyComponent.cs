@@ -128,6 +128,8 @@ public class UIWingOfSkyComponent : UIMaster
             totalTime = GetTotalTime(_list[3].strTime);
             isStart = true;
             curlist = _list;
+            m_scroll.UpdateListItem(_list.Count);
+            m_scroll.SetDelegate(OnItemChange, null);
             List<UIWidget> _childs = m_scroll.GetItemList();
             UIIconComponent icon;
             for (int i = 0; i < _childs.Count; i++)

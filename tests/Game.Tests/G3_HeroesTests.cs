@@ -76,6 +76,7 @@ public class G3_HeroesTests
             "m_possess=" + c + "possess", "m_BtnMergeFormular=" + c + "merge:UIButton",
             "m_BtnEquip=" + c + "equip:UIButton", "m_BtnOK=" + c + "ok:UIButton", "m_BtnClose=" + c + "close:UIButton",
             "m_btnDis=" + c + "dis:UILabel", "m_btnStrong=" + c + "strong:UILabel");
+        tip.m_Desc.transform.localPosition = new Vector3(0, -80, 0);
         root.SetActive(true);
         tip.Init();
         int closed = 0, expanded = 0;
@@ -105,6 +106,8 @@ public class G3_HeroesTests
         tip.SetUIData(new UIMaterialTip.ItemData(Guid.NewGuid(), 5, "Wolf", "Atk 9", "", 801, 4, 1, 1), UIMaterialTip.UIState.OK, 7);
         Assert.Equal("Atlas_Totem", tip.m_Item.atlas.name);
         Assert.True(tip.m_BtnOK.activeSelf && !tip.m_BtnEquip.activeSelf);
+        Assert.True(tip.m_AttrBg.activeSelf); // its attribute text shows again, the description below it
+        Assert.Equal(new Vector3(0, -80, 0), tip.m_Desc.transform.localPosition);
 
         // The merge tree under the tip: one dropped line per material.
         GameObject tree = Prefab("Tree", "vertical:UISprite", "horizontal:UISprite", "branch/vertical_branch:UISprite");
@@ -618,6 +621,7 @@ public class G3_HeroesTests
         GameObject root = Prefab("Bless", "cri:TweenAlpha+TweenPosition+TweenScale", "bar/ForeGround:UISprite");
         Ui.Path(root, "cri").SetActive(false);
         UIStarLv stars = Ui.Add<UIStarLv>(Ui.Path(root, "stars"), "m_grid=:UIGrid", "m_stars=s1,s2,s3");
+        Ui.Path(root, "cur").transform.localPosition = new Vector3(-150, 0, 0);
         UIGodBlessComponent bless = Ui.Add<UIGodBlessComponent>(root, "m_btnBless=bless", "m_btnBless_ten=bless10", "mask=mask", "m_CurIcon=cur:UISprite",
             "m_CurQuality=curQ:UISprite", "m_CurName=curName:UILabel", "m_NextIcon=next:UISprite", "m_NextQuality=nextQ:UISprite",
             "m_NextName=nextName:UILabel", "m_BlessSlider=bar:UISlider", "m_BlessValue=value:UILabel", "m_Tip=tip:UILabel", "m_SkillName=skill:UILabel",
@@ -652,6 +656,10 @@ public class G3_HeroesTests
         Assert.Equal("MAX", bless.m_BlessValue.text);
         Assert.Equal(1f, Ui.Get<UISlider>(root, "bar").value);
         Assert.False(Ui.On(root, "arr") || Ui.On(root, "next"));
+        Assert.Equal(Vector3.zero, bless.m_CurIcon.transform.localPosition);
+        bless.SetPartnerData(new UIGodBlessComponent.BlessData { m_curIconID = 31, m_nextIconID = 32, m_needBlessValue = 50 }); // another partner, below max
+        Assert.True(Ui.On(root, "arr") && Ui.On(root, "next"));
+        Assert.Equal(new Vector3(-150, 0, 0), bless.m_CurIcon.transform.localPosition);
         Assert.Empty(Host.Errors);
     }
 

@@ -380,6 +380,8 @@ public class G6_BattleTests : IDisposable
         Assert.True(Ui.On(page[0].m_friendIcon.gameObject, ""));
         Assert.False(Ui.On(page[1].m_friendIcon.gameObject, ""));
         Assert.False(page[1].m_button.isEnabled);
+        page[1].SetData(3, null, true, "stage_b", new Vector2(300, 80), Vector2.one); // the page's icons are reused
+        Assert.True(Ui.On(page[1].m_stars[2].gameObject, ""));
         main.SetArrowPos(1);
         Assert.True(main.m_arrow.activeSelf);
         Assert.Equal(new Vector3(300, 120, 0), main.m_arrow.transform.localPosition);
@@ -543,6 +545,12 @@ public class G6_BattleTests : IDisposable
         Assert.Equal("Done", c.m_title.text);
         Ui.Click(root, "m_mask");
         Assert.Equal(new[] { "mask" }, log);
+
+        rows[1].gameObject.SetActive(false); // the next sweep starts from its second row again
+        c.Show((VoidDelegate)(go => log.Add("mask")), 2, "Sweeping", "Done again");
+        Host.RunSeconds(0.45f);
+        Assert.True(Ui.On(rows[1].gameObject, ""));
+        Assert.Equal("Done again", c.m_title.text);
         Assert.Empty(Host.Errors);
     }
 
@@ -656,6 +664,9 @@ public class G6_BattleTests : IDisposable
         Host.RunSeconds(2f);
         Assert.False(Ui.On(c.m_timer.gameObject, ""));
         Assert.False(Ui.On(c.m_timerBG.gameObject, ""));
+        c.Show(now, now.AddSeconds(30)); // a new end time: the count-down shows again
+        Ui.Frames(1);
+        Assert.True(Ui.On(c.m_timer.gameObject, "") && Ui.On(c.m_timerBG.gameObject, ""));
 
         GameObject ch = Ui.Path(root, "Challenge");
         UiTempleChallengeComponent challenge = Ui.Add<UiTempleChallengeComponent>(ch, Named("m_item m_close"));
@@ -823,8 +834,8 @@ public class G6_BattleTests : IDisposable
         var log = new List<string>();
         UIWingOfSkyComponent c = Ui.Add<UIWingOfSkyComponent>(root, p =>
         {
-            At<UIScrollView>(root, "Scroll");
-            for (int i = 0; i < 7; i++) { Icon(root, "Scroll/Grid/s" + i + "/0"); At<UIEventListener>(root, "Scroll/Grid/s" + i + "/0"); }
+            At<UIScrollView>(root, "Scroll"); At<UIPanel>(root, "Scroll");
+            for (int i = 0; i < 5; i++) { Icon(root, "Scroll/Grid/s" + i + "/0"); At<UIEventListener>(root, "Scroll/Grid/s" + i + "/0"); }
             At<UIGrid>(root, "Scroll/Grid"); At<UICenterOnChild>(root, "Scroll/Grid");
             p.m_scroll = At<LoopScrollView_ZX>(root, "Scroll/Grid");
             At<UIEventListener>(root, "m_model");
@@ -845,6 +856,9 @@ public class G6_BattleTests : IDisposable
         c.Show();
         Ui.Frames(2);
         Assert.Equal("Raid 00:59:59", c.labs[3].text);
+        root.transform.Find("Scroll").GetComponent<UIPanel>().clipOffset = new Vector2(0, -1000); // 7 stages over 5 rows: to the end
+        Ui.Frames(1);
+        Assert.Equal("306", root.transform.Find("Scroll/Grid/6/0").GetComponent<UIIconComponent>().m_icon.spriteName);
         Assert.Equal("Wait 01:59", c.labs[6].text);
 
         c.SetItem(1);

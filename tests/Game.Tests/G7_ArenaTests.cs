@@ -93,6 +93,11 @@ public class G7_ArenaTests
         Ui.Click(root, "Ch/0/Head");
         Ui.Click(root, "Close");
         Assert.Equal(new[] { "Change", "Challenge", "HeadImg", "Close" }, got);
+
+        enemies.Reverse(); // "Change" sends them in another order: each slot shows only its own rank
+        ui.SetEnemy(15, 700, enemies, Brackets(), 1);
+        Assert.Equal(new[] { "", "s23", "12", "" }, new[] { "0/Info/RankValue", "0/Info/RankValue1", "1/Info/RankValue", "1/Info/RankValue1" }
+            .Select(p => Ui.Text(root, "Ch/" + p)));
         Assert.Empty(Host.Errors);
     }
 
@@ -277,6 +282,9 @@ public class G7_ArenaTests
         Assert.Equal(new[] { "150", "b3:", "4200", "3800 behind, top 2" }, new[] { 10, 25, 26, 27 }.Select(i => ui.labs[i].text));
         Assert.True(Ui.On(root, "L27") && !Ui.On(root, "R4") && !Ui.On(root, "L22"));
         Assert.True(Ui.On(grid, "1") && !Ui.On(grid, "2") && !Ui.On(grid, "3"));
+        ui.BindData(11, list, 3u, true, new List<byte> { 1, 2 }, new List<UIBillboardComponent.RewardItem> { new UIBillboardComponent.RewardItem
+            { m_atlasName = "button", m_spriteName = "ui_gold", m_acoumt = 50 } }, 4200); // one reward after two: the second slot goes
+        Assert.True(Ui.On(root, "R0") && !Ui.On(root, "R1") && Ui.On(root, "R4"));
 
         ui._rewardRuleList = new List<UIBillboardComponent.RewardRule> { new UIBillboardComponent.RewardRule { m_rank = 1, m_diamond = 500, m_items = new uint[] { 501, 3 } },
             new UIBillboardComponent.RewardRule { m_rank = 2, m_gold = 800, m_items = new uint[0] } };
