@@ -242,7 +242,7 @@ namespace UnityEngine
         static void Report(Exception e)
         {
             Errors.Add(e);
-            Debug.LogException(e);
+            Console.Error.WriteLine("Exception: " + e);
         }
 
         // ---- Instantiate ----
@@ -348,8 +348,6 @@ namespace UnityEngine
         internal float m_Seconds, m_Until;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
-
-    public sealed partial class WaitForEndOfFrame : YieldInstruction { }
 
     public sealed partial class Coroutine : YieldInstruction
     {

@@ -40,7 +40,6 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Host.QueueDestroy(obj, t); }
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Host.DestroyNow(obj); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -51,23 +50,15 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_GameObject; } }
         public Transform transform { get { return m_GameObject == null ? null : m_GameObject.transform; } }
         public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
-        public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { m_GameObject.SendMessage(methodName, value, options); }
-        public void SendMessage(string methodName, SendMessageOptions options) { m_GameObject.SendMessage(methodName, null, options); }
 
         // Unity 4's shortcut properties
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public Animation animation { get { return GetComponent<Animation>(); } }
     }
 
     public partial class Behaviour : Component
@@ -100,8 +91,6 @@ namespace UnityEngine
             object r = Host.CallMethod(this, methodName, value, true);
             return r is IEnumerator ? Host.StartCoroutine(this, (IEnumerator)r, methodName) : null;
         }
-        public void StopCoroutine(IEnumerator routine) { m_Coroutines.RemoveAll(c => c.Stop(c.m_Routine == routine)); }
-        public void StopCoroutine(Coroutine routine) { m_Coroutines.RemoveAll(c => c.Stop(c == routine)); }
         public void StopCoroutine(string methodName) { m_Coroutines.RemoveAll(c => c.Stop(c.m_MethodName == methodName)); }
         public void StopAllCoroutines() { m_Coroutines.RemoveAll(c => c.Stop(true)); }
 
@@ -112,9 +101,7 @@ namespace UnityEngine
         }
         public void CancelInvoke() { m_Invokes.Clear(); }
         public void CancelInvoke(string methodName) { m_Invokes.RemoveAll(i => i.m_Method == methodName); }
-        public bool IsInvoking() { return m_Invokes.Count > 0; }
         public bool IsInvoking(string methodName) { return m_Invokes.Exists(i => i.m_Method == methodName); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public sealed partial class GameObject : Object
@@ -151,7 +138,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public void SetActive(bool value)
         {
             if (m_ActiveSelf == value) return;

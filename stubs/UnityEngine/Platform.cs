@@ -18,15 +18,12 @@ namespace UnityEngine
     public static partial class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception e) { Console.Error.WriteLine("Exception: " + e); }
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { OSXEditor = 0, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
     public static partial class Application
     {
@@ -61,10 +58,7 @@ namespace UnityEngine
         public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
     }
 
-    public partial class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
-    }
+    public partial class ScriptableObject : Object { }
 
     public partial class Shader : Object
     {
@@ -82,7 +76,6 @@ namespace UnityEngine
         public int renderQueue = 3000;
         public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
         public Material(Material source) { shader = source.shader; renderQueue = source.renderQueue; name = source.name; m_Values = new Dictionary<string, object>(source.m_Values); }
-        public Texture mainTexture { get { object v; return m_Values.TryGetValue("_MainTex", out v) ? (Texture)v : null; } set { m_Values["_MainTex"] = value; } }
         public void SetColor(string n, Color c) { m_Values[n] = c; }
     }
 
@@ -105,7 +98,6 @@ namespace UnityEngine
 
     public static partial class Graphics
     {
-        public static void Blit(Texture source, RenderTexture dest) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat) { }
     }
 
@@ -113,7 +105,6 @@ namespace UnityEngine
     {
         Material[] m_Materials = new Material[0];
         bool m_Instanced;
-        public bool enabled = true;
         public Material sharedMaterial { get { return m_Materials.Length > 0 ? m_Materials[0] : null; } set { sharedMaterials = value == null ? new Material[0] : new[] { value }; } }
         public Material[] sharedMaterials { get { return m_Materials; } set { m_Materials = value; m_Instanced = false; } }
         /// <summary>The renderer's own copies of its materials, made on first use as the engine does.</summary>
@@ -133,18 +124,15 @@ namespace UnityEngine
     public partial class Collider : Component
     {
         public bool enabled = true;
-        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
     }
     public partial class BoxCollider : Collider
     {
         public Vector3 size, center;
-        public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale)); } }
     }
 
     public partial struct RaycastHit
     {
-        public Vector3 point, normal;
-        public Collider collider;
+        public Vector3 point;
     }
 
     public partial class Camera : Behaviour
@@ -180,41 +168,20 @@ namespace UnityEngine
         public void Play() { isPlaying = true; }
     }
 
-    [Serializable]
-    public partial class Keyframe { public float time, value, inTangent, outTangent; public Keyframe() { } public Keyframe(float time, float value) { this.time = time; this.value = value; } }
-
-    /// <summary>A piecewise-linear curve through its keys.</summary>
-    [Serializable]
-    public partial class AnimationCurve
-    {
-        public Keyframe[] keys;
-        public AnimationCurve() { keys = new Keyframe[0]; }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-        public float Evaluate(float t)
-        {
-            if (keys == null || keys.Length == 0) return t;
-            if (t <= keys[0].time) return keys[0].value;
-            for (int i = 1; i < keys.Length; i++)
-                if (t <= keys[i].time) { Keyframe a = keys[i - 1], b = keys[i]; return Mathf.Lerp(a.value, b.value, (t - a.time) / (b.time - a.time)); }
-            return keys[keys.Length - 1].value;
-        }
-    }
-
     // ---- Android, iOS and movie calls: none of these exist on a desktop player ----
-    public partial class AndroidJavaObject : IDisposable
+    public partial class AndroidJavaObject
     {
         public AndroidJavaObject(string className, params object[] args) { throw new Exception("AndroidJavaObject: no Java VM on this platform"); }
         public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-        public void Dispose() { }
     }
-    public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
-    public enum FullScreenMovieScalingMode { None, AspectFit, AspectFill, Fill }
+    public enum FullScreenMovieControlMode { CancelOnInput }
+    public enum FullScreenMovieScalingMode { AspectFit }
     public static partial class Handheld
     {
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode control, FullScreenMovieScalingMode scaling) { return false; }
     }
-    public enum iPhoneMovieControlMode { Full, Minimal, CancelOnTouch, Hidden }
-    public enum iPhoneMovieScalingMode { None, AspectFit, AspectFill, Fill }
+    public enum iPhoneMovieControlMode { Hidden }
+    public enum iPhoneMovieScalingMode { AspectFit }
     public static partial class iPhoneUtils
     {
         public static void PlayMovie(string path, Color bgColor, iPhoneMovieControlMode control, iPhoneMovieScalingMode scaling) { }
@@ -229,8 +196,8 @@ namespace UnityEngine
     // ---- attributes ----
     [AttributeUsage(AttributeTargets.Field)] public sealed partial class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed partial class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)] public sealed partial class ContextMenu : Attribute { public readonly string menuItem; public ContextMenu(string name) { menuItem = name; } }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed partial class RequireComponent : Attribute { public RequireComponent(Type t) { } public RequireComponent(Type a, Type b) { } }
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)] public sealed partial class ContextMenu : Attribute { public ContextMenu(string name) { } }
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed partial class RequireComponent : Attribute { public RequireComponent(Type t) { } }
     [AttributeUsage(AttributeTargets.Class)] public sealed partial class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed partial class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 }
