@@ -10,27 +10,13 @@ public class EventDelegate
 
     [SerializeField] MonoBehaviour mTarget;
     [SerializeField] string mMethodName;
-    public bool oneShot = false;
     [System.NonSerialized] Callback mCachedCallback;
 
     public EventDelegate() { }
     public EventDelegate(Callback call) { Set(call); }
     public EventDelegate(MonoBehaviour target, string methodName) { Set(target, methodName); }
 
-    public MonoBehaviour target { get { return mTarget; } set { mTarget = value; mCachedCallback = null; } }
-    public string methodName { get { return mMethodName; } set { mMethodName = value; mCachedCallback = null; } }
-
     public bool isValid { get { return mCachedCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); } }
-
-    public bool isEnabled
-    {
-        get
-        {
-            if (mCachedCallback != null && mTarget == null) return true;
-            if (mTarget == null) return false;
-            return mTarget.enabled;
-        }
-    }
 
     void Set(Callback call)
     {
@@ -101,18 +87,9 @@ public class EventDelegate
                 del.Execute();
                 if (i >= list.Count) break;
                 if (list[i] != del) continue;
-                if (del.oneShot) { list.RemoveAt(i); continue; }
             }
             ++i;
         }
-    }
-
-    public static bool IsValid(List<EventDelegate> list)
-    {
-        if (list != null)
-            foreach (EventDelegate del in list)
-                if (del != null && del.isValid) return true;
-        return false;
     }
 
     public static EventDelegate Set(List<EventDelegate> list, Callback callback)
@@ -124,29 +101,17 @@ public class EventDelegate
         return del;
     }
 
-    public static void Set(List<EventDelegate> list, EventDelegate del)
-    {
-        if (list == null) return;
-        list.Clear();
-        list.Add(del);
-    }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
         if (list == null) return null;
         foreach (EventDelegate d in list)
             if (d != null && d.Equals(callback)) return d;
         EventDelegate del = new EventDelegate(callback);
-        del.oneShot = oneShot;
         list.Add(del);
         return del;
     }
 
-    public static void Add(List<EventDelegate> list, EventDelegate ev) { Add(list, ev, ev.oneShot); }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
+    public static void Add(List<EventDelegate> list, EventDelegate ev)
     {
         if (list == null) return;
         foreach (EventDelegate d in list)
@@ -155,23 +120,6 @@ public class EventDelegate
         copy.mTarget = ev.mTarget;
         copy.mMethodName = ev.mMethodName;
         copy.mCachedCallback = ev.mCachedCallback;
-        copy.oneShot = oneShot;
         list.Add(copy);
-    }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; ++i)
-            if (list[i] != null && list[i].Equals(callback)) { list.RemoveAt(i); return true; }
-        return false;
-    }
-
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-    {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; ++i)
-            if (list[i] != null && list[i].Equals(ev)) { list.RemoveAt(i); return true; }
-        return false;
     }
 }

@@ -1,19 +1,8 @@
-// Stand-in for NGUI's NGUIMath: the pivot, spring, rectangle and widget-bounds maths the other stand-ins use.
+// Stand-in for NGUI's NGUIMath: the spring, rectangle and widget-bounds maths the other stand-ins use.
 using UnityEngine;
 
 public static class NGUIMath
 {
-    /// (0..1, 0..1) position of the pivot inside a rectangle, x from the left, y from the bottom.
-    public static Vector2 GetPivotOffset(UIWidget.Pivot pv)
-    {
-        Vector2 v = Vector2.zero;
-        if (pv == UIWidget.Pivot.Top || pv == UIWidget.Pivot.Center || pv == UIWidget.Pivot.Bottom) v.x = 0.5f;
-        else if (pv == UIWidget.Pivot.TopRight || pv == UIWidget.Pivot.Right || pv == UIWidget.Pivot.BottomRight) v.x = 1f;
-        if (pv == UIWidget.Pivot.Left || pv == UIWidget.Pivot.Center || pv == UIWidget.Pivot.Right) v.y = 0.5f;
-        else if (pv == UIWidget.Pivot.TopLeft || pv == UIWidget.Pivot.Top || pv == UIWidget.Pivot.TopRight) v.y = 1f;
-        return v;
-    }
-
     /// Frame-rate independent approach of 'from' to 'to': 0.1% × strength per millisecond.
     public static Vector3 SpringLerp(Vector3 from, Vector3 to, float strength, float deltaTime)
     {
@@ -38,15 +27,15 @@ public static class NGUIMath
         return offset;
     }
 
-    /// Bounds, in relativeTo's local space, of the widgets under content (enabled widgets on active objects unless considerInactive).
-    public static Bounds CalculateRelativeWidgetBounds(Transform relativeTo, Transform content, bool considerInactive = false)
+    /// Bounds, in relativeTo's local space, of the enabled widgets on active objects under content.
+    public static Bounds CalculateRelativeWidgetBounds(Transform relativeTo, Transform content)
     {
         if (content == null || relativeTo == null) return new Bounds(Vector3.zero, Vector3.zero);
         bool found = false;
         Vector3 min = Vector3.zero, max = Vector3.zero;
-        foreach (UIWidget w in content.GetComponentsInChildren<UIWidget>(considerInactive))
+        foreach (UIWidget w in content.GetComponentsInChildren<UIWidget>())
         {
-            if (!considerInactive && !w.enabled) continue;
+            if (!w.enabled) continue;
             foreach (Vector3 corner in w.worldCorners)
             {
                 Vector3 v = relativeTo.InverseTransformPoint(corner);
@@ -59,6 +48,4 @@ public static class NGUIMath
         b.Encapsulate(max);
         return b;
     }
-
-    public static Bounds CalculateRelativeWidgetBounds(Transform trans) { return CalculateRelativeWidgetBounds(trans, trans, false); }
 }

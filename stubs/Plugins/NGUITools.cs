@@ -20,13 +20,6 @@ public static class NGUITools
         return go;
     }
 
-    public static T AddChild<T>(GameObject parent) where T : Component
-    {
-        GameObject go = AddChild(parent);
-        go.name = typeof(T).ToString();
-        return go.AddComponent<T>();
-    }
-
     static void Attach(GameObject parent, GameObject go)
     {
         Transform t = go.transform;
@@ -40,25 +33,22 @@ public static class NGUITools
     public static bool GetActive(Behaviour mb) { return mb != null && mb.enabled && mb.gameObject.activeInHierarchy; }
     public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
 
-    public static void SetActive(GameObject go, bool state) { SetActive(go, state, true); }
-
     /// Deactivating turns off go itself. Activating turns on go and, when all of its children are
     /// inactive (the older nested scheme), each child in turn, recursively.
-    public static void SetActive(GameObject go, bool state, bool compatibilityMode)
+    public static void SetActive(GameObject go, bool state)
     {
         if (go == null) return;
-        if (state) Activate(go.transform, compatibilityMode);
+        if (state) Activate(go.transform);
         else go.SetActive(false);
     }
 
-    static void Activate(Transform t, bool compatibilityMode)
+    static void Activate(Transform t)
     {
         t.gameObject.SetActive(true);
-        if (!compatibilityMode) return;
         for (int i = 0, imax = t.childCount; i < imax; ++i)
             if (t.GetChild(i).gameObject.activeSelf) return;
         for (int i = 0, imax = t.childCount; i < imax; ++i)
-            Activate(t.GetChild(i), true);
+            Activate(t.GetChild(i));
     }
 
     public static T FindInParents<T>(GameObject go) where T : Component
@@ -67,11 +57,6 @@ public static class NGUITools
         T comp = go.GetComponent<T>();
         for (Transform t = go.transform.parent; t != null && comp == null; t = t.parent) comp = t.gameObject.GetComponent<T>();
         return comp;
-    }
-
-    public static T FindInParents<T>(Transform trans) where T : Component
-    {
-        return trans == null ? null : FindInParents<T>(trans.gameObject);
     }
 
     /// Destroys obj at the end of the frame; a GameObject leaves its parent at once.

@@ -1,15 +1,10 @@
-// Stand-in for NGUI's SpringPanel: springs a panel's object toward a target local position over frames, moving the clip offset with it, then calls onFinished.
+// Stand-in for NGUI's SpringPanel: springs a panel's object toward a target local position over frames, moving the clip offset with it, then disables itself.
 using UnityEngine;
 
 public class SpringPanel : MonoBehaviour
 {
-    public delegate void OnFinished();
-
-    public static SpringPanel current;
-
     public Vector3 target = Vector3.zero;
     public float strength = 10f;
-    public OnFinished onFinished;
 
     protected virtual void Update()
     {
@@ -17,8 +12,7 @@ public class SpringPanel : MonoBehaviour
         Transform trans = transform;
         Vector3 before = trans.localPosition;
         Vector3 after = NGUIMath.SpringLerp(before, target, strength, Time.deltaTime);
-        bool trigger = false;
-        if ((after - target).sqrMagnitude < 0.01f) { after = target; enabled = false; trigger = true; }
+        if ((after - target).sqrMagnitude < 0.01f) { after = target; enabled = false; }
         trans.localPosition = after;
         if (panel != null)
         {
@@ -28,12 +22,6 @@ public class SpringPanel : MonoBehaviour
             cr.y -= offset.y;
             panel.clipOffset = cr;
         }
-        if (trigger && onFinished != null)
-        {
-            current = this;
-            try { onFinished(); }
-            finally { current = null; }
-        }
     }
 
     public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)
@@ -42,7 +30,6 @@ public class SpringPanel : MonoBehaviour
         if (sp == null) sp = go.AddComponent<SpringPanel>();
         sp.target = pos;
         sp.strength = strength;
-        sp.onFinished = null;
         sp.enabled = true;
         return sp;
     }

@@ -4,13 +4,10 @@ using UnityEngine;
 
 public class UIButtonColor : MonoBehaviour
 {
-    public enum State { Normal, Hover, Pressed, Disabled }
+    public enum State { Normal, Pressed, Disabled }
 
-    public GameObject tweenTarget;
-    public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
     public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
     public Color disabledColor = Color.grey;
-    public float duration = 0.2f;
 
     [SerializeField] protected Color mDefaultColor = Color.white;
     [SerializeField] protected bool mInitDone = false;
@@ -20,14 +17,11 @@ public class UIButtonColor : MonoBehaviour
 
     public virtual bool isEnabled { get { return enabled; } set { enabled = value; } }
 
-    protected UIWidget targetWidget { get { GameObject go = tweenTarget != null ? tweenTarget : gameObject; return go.GetComponent<UIWidget>(); } }
-
     protected void Init()
     {
         if (mInitDone) return;
         mInitDone = true;
-        if (tweenTarget == null) tweenTarget = gameObject;
-        UIWidget w = targetWidget;
+        UIWidget w = GetComponent<UIWidget>();
         if (w != null) mDefaultColor = w.color;
     }
 
@@ -39,7 +33,6 @@ public class UIButtonColor : MonoBehaviour
         if (mState != s) SetState(s, true);
     }
 
-    protected virtual void OnHover(bool isOver) { if (isEnabled) SetState(isOver ? State.Hover : State.Normal, false); }
     protected virtual void OnPress(bool isPressed) { if (isEnabled) SetState(isPressed ? State.Pressed : State.Normal, false); }
 
     public virtual void SetState(State state, bool instant)
@@ -48,7 +41,6 @@ public class UIButtonColor : MonoBehaviour
         mState = state;
         switch (state)
         {
-            case State.Hover: ApplyColor(hover); break;
             case State.Pressed: ApplyColor(pressed); break;
             case State.Disabled: ApplyColor(disabledColor); break;
             default: ApplyColor(mDefaultColor); break;
@@ -57,7 +49,7 @@ public class UIButtonColor : MonoBehaviour
 
     void ApplyColor(Color c)
     {
-        UIWidget w = targetWidget;
+        UIWidget w = GetComponent<UIWidget>();
         if (w != null) w.color = c;
     }
 }
@@ -116,7 +108,6 @@ public class UIButton : UIButtonColor
         base.SetState(state, immediate);
         switch (state)
         {
-            case State.Hover: SetSprite(string.IsNullOrEmpty(hoverSprite) ? mNormalSprite : hoverSprite); break;
             case State.Pressed: SetSprite(string.IsNullOrEmpty(pressedSprite) ? mNormalSprite : pressedSprite); break;
             case State.Disabled: SetSprite(string.IsNullOrEmpty(disabledSprite) ? mNormalSprite : disabledSprite); break;
             default: SetSprite(mNormalSprite); break;
@@ -126,7 +117,7 @@ public class UIButton : UIButtonColor
     protected void SetSprite(string sp)
     {
         if (string.IsNullOrEmpty(sp)) return;
-        UISprite s = (tweenTarget != null ? tweenTarget : gameObject).GetComponent<UISprite>();
+        UISprite s = GetComponent<UISprite>();
         if (s != null) s.spriteName = sp;
     }
 }

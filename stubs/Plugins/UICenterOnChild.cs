@@ -3,16 +3,9 @@ using UnityEngine;
 
 public class UICenterOnChild : MonoBehaviour
 {
-    public delegate void OnCenterCallback(GameObject centeredObject);
-
     public float springStrength = 8f;
-    public SpringPanel.OnFinished onFinished;
-    public OnCenterCallback onCenter;
 
     [System.NonSerialized] UIScrollView mScrollView;
-    [System.NonSerialized] GameObject mCenteredObject;
-
-    public GameObject centeredObject { get { return mCenteredObject; } }
 
     UIScrollView scrollView
     {
@@ -56,15 +49,12 @@ public class UICenterOnChild : MonoBehaviour
         if (target != null && sv != null && sv.panel != null)
         {
             Transform panelTrans = sv.panel.transform;
-            mCenteredObject = target.gameObject;
             Vector3 offset = panelTrans.InverseTransformPoint(target.position) - panelTrans.InverseTransformPoint(panelCenter);
             if (!sv.canMoveHorizontally) offset.x = 0f;
             if (!sv.canMoveVertically) offset.y = 0f;
             offset.z = 0f;
             sv.currentMomentum = Vector3.zero;
-            SpringPanel.Begin(sv.panel.gameObject, panelTrans.localPosition - offset, springStrength).onFinished = onFinished;
+            SpringPanel.Begin(sv.panel.gameObject, panelTrans.localPosition - offset, springStrength);
         }
-        else mCenteredObject = null;
-        if (onCenter != null) onCenter(mCenteredObject);
     }
 }

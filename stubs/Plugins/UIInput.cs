@@ -1,18 +1,9 @@
-// Stand-in for NGUI's UIInput: keeps the typed value, shows it (or the default text) on its label, and runs onChange/onSubmit; no keyboard.
-using System.Collections.Generic;
+// Stand-in for NGUI's UIInput: keeps the typed value and shows it (or the default text) on its label; no keyboard.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-    public enum InputType { Standard, AutoCorrect, Password }
-
-    public static UIInput current;
-
     public UILabel label;
-    public InputType inputType = InputType.Standard;
-    public int characterLimit = 0;
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
-    public List<EventDelegate> onChange = new List<EventDelegate>();
 
     [SerializeField] protected string mValue;
     [System.NonSerialized] protected string mDefaultText = "";
@@ -41,16 +32,9 @@ public class UIInput : MonoBehaviour
         {
             Init();
             if (value == null) value = "";
-            if (characterLimit > 0 && value.Length > characterLimit) value = value.Substring(0, characterLimit);
             if (this.value == value) return;
             mValue = value;
             UpdateLabel();
-            if (current == null && EventDelegate.IsValid(onChange))
-            {
-                current = this;
-                try { EventDelegate.Execute(onChange); }
-                finally { current = null; }
-            }
         }
     }
 
@@ -61,6 +45,6 @@ public class UIInput : MonoBehaviour
         if (label == null) return;
         string v = mValue ?? "";
         if (v.Length == 0) label.text = mDefaultText;
-        else label.text = inputType == InputType.Password ? new string('*', v.Length) : v;
+        else label.text = v;
     }
 }

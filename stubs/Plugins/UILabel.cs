@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-    public enum Effect { None, Shadow, Outline, Outline8 }
+    public enum Effect { None, Outline }
 
     [SerializeField] string mText = "";
     [SerializeField] int mFontSize = 16;
@@ -51,8 +51,6 @@ public class UILabel : UIWidget
         return -1;
     }
 
-    public int GetCharacterIndexAtPosition(Vector2 worldPos) { return GetCharacterIndexAtPosition((Vector3)worldPos); }
-
     /// The url of the [url=...] span holding the character at the point, or null.
     public string GetUrlAtPosition(Vector3 worldPos)
     {
@@ -66,6 +64,4 @@ public class UILabel : UIWidget
         int end = mText.IndexOf(']', start);
         return end == -1 ? null : mText.Substring(start, end - start);
     }
-
-    public string GetUrlAtPosition(Vector2 worldPos) { return GetUrlAtPosition((Vector3)worldPos); }
 }

@@ -3,34 +3,22 @@ using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public enum Movement { Horizontal, Vertical }
 
     public Movement movement = Movement.Horizontal;
-    public bool restrictWithinPanel = true;
-    public bool disableDragIfFits = false;
-    public float scrollWheelFactor = 0.25f;
     public float momentumAmount = 35f;
-    public Vector2 customMovement = new Vector2(1f, 0f);
-    public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
     [System.NonSerialized] public Vector3 currentMomentum = Vector3.zero;
 
     [System.NonSerialized] UIPanel mPanel;
 
     public UIPanel panel { get { if (mPanel == null) mPanel = GetComponent<UIPanel>(); return mPanel; } }
 
-    public bool canMoveHorizontally
-    {
-        get { return movement == Movement.Horizontal || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.x != 0f); }
-    }
+    public bool canMoveHorizontally { get { return movement == Movement.Horizontal; } }
 
-    public bool canMoveVertically
-    {
-        get { return movement == Movement.Vertical || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.y != 0f); }
-    }
+    public bool canMoveVertically { get { return movement == Movement.Vertical; } }
 
     /// Bounds of the widgets under the scroll view, in the panel's local space.
     public Bounds bounds { get { return NGUIMath.CalculateRelativeWidgetBounds(transform, transform); } }
-
 
     public void DisableSpring()
     {
@@ -38,13 +26,12 @@ public class UIScrollView : MonoBehaviour
         if (sp != null) sp.enabled = false;
     }
 
-    /// Moves the content back to its start (the content pivot's corner at the panel's).
+    /// Moves the content back to its start (its top-left corner at the panel's).
     public void ResetPosition()
     {
         if (!NGUITools.GetActive(this)) return;
-        Vector2 pv = NGUIMath.GetPivotOffset(contentPivot);
-        SetDragAmount(pv.x, 1f - pv.y, false);
-        SetDragAmount(pv.x, 1f - pv.y, true);
+        SetDragAmount(0f, 0f, false);
+        SetDragAmount(0f, 0f, true);
     }
 
     /// Scrolls to a fraction of the content: x 0 = left edge, 1 = right; y 0 = top, 1 = bottom.
@@ -57,11 +44,6 @@ public class UIScrollView : MonoBehaviour
         Vector4 clip = panel.finalClipRegion;
         float hx = clip.z * 0.5f, hy = clip.w * 0.5f;
         float left = b.min.x + hx, right = b.max.x - hx, bottom = b.min.y + hy, top = b.max.y - hy;
-        if (panel.clipping == UIDrawCall.Clipping.SoftClip)
-        {
-            left -= panel.clipSoftness.x; right += panel.clipSoftness.x;
-            bottom -= panel.clipSoftness.y; top += panel.clipSoftness.y;
-        }
         float ox = Mathf.Lerp(left, right, x), oy = Mathf.Lerp(top, bottom, y);
         if (!updateScrollbars)
         {
@@ -101,15 +83,14 @@ public class UIScrollView : MonoBehaviour
         return true;
     }
 
-    /// A mouse-wheel step: moves the content along its axis (delta × scrollWheelFactor × 100 units, up/left for positive delta), then back within bounds.
+    /// A mouse-wheel step: moves the content along its axis (delta × 25 units, up/left for positive delta), then back within bounds.
     public void Scroll(float delta)
     {
-        if (!enabled || !NGUITools.GetActive(gameObject) || scrollWheelFactor == 0f) return;
+        if (!enabled || !NGUITools.GetActive(gameObject)) return;
         DisableSpring();
-        float d = delta * scrollWheelFactor * 100f;
+        float d = delta * 0.25f * 100f;
         Vector3 offset = canMoveVertically ? new Vector3(0f, -d, 0f) : new Vector3(d, 0f, 0f);
         MoveRelative(offset);
-        if (restrictWithinPanel) RestrictWithinBounds(true);
+        RestrictWithinBounds(true);
     }
-
 }

@@ -1,25 +1,15 @@
-// Stand-in for NGUI's UITweener: a tween factor advanced each frame by Time.deltaTime (after a delay), eased, looped or ping-ponged, applied by the subclass; a finished Once tween disables itself and runs onFinished.
+// Stand-in for NGUI's UITweener: a tween factor advanced each frame by Time.deltaTime (after a delay) and applied by the subclass; a finished tween disables itself and runs onFinished.
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
-    public enum Style { Once, Loop, PingPong }
-
     public static UITweener current;
 
-    public Method method = Method.Linear;
-    public Style style = Style.Once;
-    public AnimationCurve animationCurve;
-    public bool ignoreTimeScale = true;
     public float delay = 0f;
     public float duration = 1f;
-    public bool steeperCurves = false;
     public int tweenGroup = 0;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
-    public GameObject eventReceiver;
-    public string callWhenFinished;
 
     [System.NonSerialized] bool mStarted = false;
     [System.NonSerialized] float mStartTime = 0f;
@@ -40,9 +30,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-
-    /// Forward while the factor grows toward 1.
-
     protected virtual void Start() { Update(); }
 
     protected virtual void Update()
@@ -52,16 +39,7 @@ public abstract class UITweener : MonoBehaviour
         if (!mStarted) { mStarted = true; mStartTime = time + delay; }
         if (time < mStartTime) return;
         mFactor += amountPerDelta * delta;
-        if (style == Style.Loop)
-        {
-            if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-        }
-        else if (style == Style.PingPong)
-        {
-            if (mFactor > 1f) { mFactor = 1f - (mFactor - Mathf.Floor(mFactor)); mAmountPerDelta = -mAmountPerDelta; }
-            else if (mFactor < 0f) { mFactor = -mFactor; mFactor -= Mathf.Floor(mFactor); mAmountPerDelta = -mAmountPerDelta; }
-        }
-        if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f))
+        if (duration == 0f || mFactor > 1f || mFactor < 0f)
         {
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
@@ -75,9 +53,7 @@ public abstract class UITweener : MonoBehaviour
                     onFinished = new List<EventDelegate>();
                     EventDelegate.Execute(temp);
                     foreach (EventDelegate ed in temp)
-                        if (ed != null && !ed.oneShot) EventDelegate.Add(onFinished, ed, ed.oneShot);
-                    if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-                        eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
+                        if (ed != null) EventDelegate.Add(onFinished, ed);
                 }
                 finally { current = null; }
             }
@@ -86,45 +62,10 @@ public abstract class UITweener : MonoBehaviour
     }
 
     public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-    public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
-    public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-    public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
 
-    /// Applies the value at factor (0..1) through the easing method or animationCurve.
-    public void Sample(float factor, bool isFinished)
-    {
-        float val = Mathf.Clamp01(factor);
-        const float pi2 = Mathf.PI * 2f;
-        switch (method)
-        {
-            case Method.EaseIn:
-                val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
-                if (steeperCurves) val *= val;
-                break;
-            case Method.EaseOut:
-                val = Mathf.Sin(0.5f * Mathf.PI * val);
-                if (steeperCurves) { val = 1f - val; val = 1f - val * val; }
-                break;
-            case Method.EaseInOut:
-                val = val - Mathf.Sin(val * pi2) / pi2;
-                if (steeperCurves) { val = val * 2f - 1f; float sign = Mathf.Sign(val); val = 1f - Mathf.Abs(val); val = 1f - val * val; val = sign * val * 0.5f + 0.5f; }
-                break;
-            case Method.BounceIn: val = 1f - BounceLogic(1f - val); break;
-            case Method.BounceOut: val = BounceLogic(val); break;
-        }
-        OnUpdate(animationCurve != null ? animationCurve.Evaluate(val) : val, isFinished);
-    }
+    /// Applies the value at factor (0..1), linearly.
+    public void Sample(float factor, bool isFinished) { OnUpdate(Mathf.Clamp01(factor), isFinished); }
 
-    static float BounceLogic(float val)
-    {
-        if (val < 0.363636f) return 7.5685f * val * val;
-        if (val < 0.727272f) { val -= 0.545454f; return 7.5625f * val * val + 0.75f; }
-        if (val < 0.909090f) { val -= 0.818181f; return 7.5625f * val * val + 0.9375f; }
-        val -= 0.9545454f;
-        return 7.5625f * val * val + 0.984375f;
-    }
-
-    public void Play() { Play(true); }
     public void PlayForward() { Play(true); }
     public void PlayReverse() { Play(false); }
 
@@ -145,17 +86,9 @@ public abstract class UITweener : MonoBehaviour
         Sample(mFactor, false);
     }
 
-    public void Toggle()
-    {
-        if (mFactor > 0f) mAmountPerDelta = -amountPerDelta;
-        else mAmountPerDelta = Mathf.Abs(amountPerDelta);
-        enabled = true;
-    }
-
     protected abstract void OnUpdate(float factor, bool isFinished);
 
     public virtual void SetStartToCurrentValue() { }
-    public virtual void SetEndToCurrentValue() { }
 
     /// The tween T on go (added if missing) reset to run once, forward, over duration.
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
@@ -172,9 +105,6 @@ public abstract class UITweener : MonoBehaviour
         comp.duration = duration;
         comp.mFactor = 0f;
         comp.mAmountPerDelta = Mathf.Abs(comp.amountPerDelta);
-        comp.style = Style.Once;
-        comp.eventReceiver = null;
-        comp.callWhenFinished = null;
         comp.enabled = true;
         return comp;
     }

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIRect and UIWidget: keeps a widget's size, colour, depth, pivot and anchors; draws nothing.
+// Stand-in for NGUI's UIRect and UIWidget: keeps a widget's size, colour and anchors (the pivot is the centre); draws nothing.
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
@@ -6,13 +6,11 @@ public abstract class UIRect : MonoBehaviour
     [System.Serializable]
     public class AnchorPoint
     {
-        public Transform target;
         public float relative = 0f;
         public int absolute = 0;
         public AnchorPoint() { }
         public AnchorPoint(float relative) { this.relative = relative; }
         public void Set(float relative, float absolute) { this.relative = relative; this.absolute = Mathf.FloorToInt(absolute + 0.5f); }
-        public void Set(Transform target, float relative, float absolute) { this.target = target; Set(relative, absolute); }
     }
 
     public AnchorPoint bottomAnchor = new AnchorPoint();
@@ -26,24 +24,14 @@ public abstract class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
-
     [SerializeField] protected Color mColor = Color.white;
-    [SerializeField] protected Pivot mPivot = Pivot.Center;
     [SerializeField] protected int mWidth = 100;
     [SerializeField] protected int mHeight = 100;
-    [SerializeField] protected int mDepth = 0;
     public bool autoResizeBoxCollider = false;
-    public Vector4 drawRegion = new Vector4(0f, 0f, 1f, 1f);
     [System.NonSerialized] public UIDrawCall drawCall;
-    [System.NonSerialized] public UIPanel panel;
 
     public Color color { get { return mColor; } set { mColor = value; } }
     public override float alpha { get { return mColor.a; } set { mColor.a = value; } }
-    public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
-    public int depth { get { return mDepth; } set { mDepth = value; } }
-    public virtual int minWidth { get { return 2; } }
-    public virtual int minHeight { get { return 2; } }
 
     public int width
     {
@@ -58,12 +46,12 @@ public class UIWidget : UIRect
     }
 
     public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
-    public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
 
+    /// At least 2 × 2.
     public void SetDimensions(int w, int h)
     {
-        mWidth = Mathf.Max(w, minWidth);
-        mHeight = Mathf.Max(h, minHeight);
+        mWidth = Mathf.Max(w, 2);
+        mHeight = Mathf.Max(h, 2);
         if (autoResizeBoxCollider) ResizeCollider();
     }
 
@@ -76,13 +64,12 @@ public class UIWidget : UIRect
         box.size = new Vector3(r.z - r.x, r.w - r.y, box.size.z);
     }
 
-    /// Local rectangle (left, bottom, right, top) of the widget around its pivot.
+    /// Local rectangle (left, bottom, right, top) of the widget around its centre.
     public virtual Vector4 drawingDimensions
     {
         get
         {
-            Vector2 po = pivotOffset;
-            float x0 = -po.x * mWidth, y0 = -po.y * mHeight;
+            float x0 = -0.5f * mWidth, y0 = -0.5f * mHeight;
             return new Vector4(x0, y0, x0 + mWidth, y0 + mHeight);
         }
     }
@@ -105,6 +92,4 @@ public class UIWidget : UIRect
             return c;
         }
     }
-
-    public virtual void MakePixelPerfect() { }
 }

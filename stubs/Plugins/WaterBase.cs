@@ -1,7 +1,6 @@
-// Stand-in for Standard Assets' WaterBase: holds the water material; renders nothing.
+// Stand-in for Standard Assets' WaterBase: renders nothing.
 using UnityEngine;
 
 public class WaterBase : MonoBehaviour
 {
-    public Material sharedMaterial;
 }
