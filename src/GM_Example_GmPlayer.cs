@@ -1,13 +1,13 @@
 namespace GM_Example
 {
     /// <summary>
-    /// Player and partner qualities, on UILogicHelper.GetQualityColor's scale.
+    /// Player and partner qualities.
     /// </summary>
     public class GmPlayer
     {
         public enum EnumPlayerQuality
         {
-            ENUM_QUALITY_GREEN = 2 // GetQualityColor 2 is green; effects start at quality 3 (UITreasureBoxResult.AddEffect)
+            ENUM_QUALITY_GREEN = 2
         }
     }
 }

@@ -64,8 +64,19 @@ public class UIBagItem : MonoBehaviour {
 		Crystal = 1,
 		GodUtensil = 2
 	}
-	public enum EItemIDEnum { EJinBiID = 109006, EZiSeZhuanShiID = 109007, GodutensillZhuangBeiID = 109013, ShenQiGodutensillZhuangBeiID = 109014, GodutensillSuiPianID = 109016, EJingShiID = 109017 } // CarnivalView/UINewPlayerItem ids; no file fixes GodutensillSuiPianID
-	public enum EItemTypeEnum { EItemType_HuoBi = 5 } // no file fixes it: the type the reward views send with 109007
+	public enum EItemIDEnum
+	{
+		EJinBiID = 109006,
+		EZiSeZhuanShiID = 109007,
+		GodutensillZhuangBeiID = 109013,
+		ShenQiGodutensillZhuangBeiID = 109014,
+		GodutensillSuiPianID = 109016,
+		EJingShiID = 109017
+	}
+	public enum EItemTypeEnum
+	{
+		EItemType_HuoBi = 5
+	}
 	#endregion
 
 	#region data
