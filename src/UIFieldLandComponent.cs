@@ -182,8 +182,14 @@ public class UIFieldLandComponent : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
-        foreach (var item in m_dropItemContainer.Values) GameObject.Destroy(item as GameObject);
-        foreach (var item in m_defendItemContainer.Values) GameObject.Destroy(item as GameObject);
+        foreach (var item in m_dropItemContainer.Values)
+        {
+            GameObject.Destroy(item as GameObject);
+        }
+        foreach (var item in m_defendItemContainer.Values)
+        {
+            GameObject.Destroy(item as GameObject);
+        }
         m_dropItemContainer.Clear();       //掉落物品容器
         m_defendItemContainer.Clear();       //驻扎英雄容器
         m_addCostButton.onClick.Clear();                //增加矿石

@@ -257,7 +257,10 @@ public class UIHomeMineralComponet : MonoBehaviour
     /// </summary>
     void OnDisable()
     {
-        foreach (var item in m_defendItemContainer.Values) GameObject.Destroy(item as GameObject);
+        foreach (var item in m_defendItemContainer.Values)
+        {
+            GameObject.Destroy(item as GameObject);
+        }
         m_defendItemContainer.Clear();
     }
 }

@@ -348,8 +348,14 @@ public class UILimitTimeHeroComponent : UIMaster {
     /// </summary>
     protected override void OnClose(params object[] _args)
     {
-        foreach (var item in m_rankRewardItemContainer.Values) GameObject.Destroy(item as GameObject);
-        foreach (var item in m_rankingItemContainer.Values) GameObject.Destroy(item as GameObject);
+        foreach (var item in m_rankRewardItemContainer.Values)
+        {
+            GameObject.Destroy(item as GameObject);
+        }
+        foreach (var item in m_rankingItemContainer.Values)
+        {
+            GameObject.Destroy(item as GameObject);
+        }
         m_rankRewardItemContainer.Clear();
         m_rankingItemContainer.Clear();
     }

@@ -131,7 +131,10 @@ public class UITotem_EquipComponent : UIMaster
     }
     private void SetListData(List<UITotemComponent.CTotemData> _data)
     {
-        foreach (GameObject _old in m_clones) Destroy(_old);
+        foreach (GameObject _old in m_clones)
+        {
+            Destroy(_old);
+        }
         m_clones.Clear();
         // Clones the template once per entry and names it by index, which handlers can read back.
         for (int i = 0; i < _data.Count; i++)
