@@ -10,10 +10,10 @@ public class HUDText_LJ : MonoBehaviour
 {
     public Font trueTypeFont;
     public UILabel.Effect effect = UILabel.Effect.None;
-    public int fontSize = 24;
-    public float m_riseSpeed = 60f;   // pixels per second
-    public float m_duration = 1f;     // seconds from the end of the delay until the label goes
-    public float m_critScale = 1.5f;
+    int fontSize = 24;
+    float m_riseSpeed = 60f;   // pixels per second
+    float m_duration = 1f;     // seconds from the end of the delay until the label goes
+    float m_critScale = 1.5f;
 
     class Entry
     {
