@@ -110,7 +110,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour b in all)
             {
-                if (b.m_Destroyed || !b.isActiveAndEnabled || (needs != null && b.GetComponent(needs) == null)) continue;
+                if (b.m_Destroyed || !b.isActiveAndEnabled || (needs != null && b.gameObject.GetComponent(needs) == null)) continue;
                 if (message != "OnRenderImage") { Call(b, message); continue; }
                 for (Type t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
                 {
