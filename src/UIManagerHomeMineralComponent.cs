@@ -211,8 +211,8 @@ public class UIManagerHomeMineralComponent : MonoBehaviour
         go.GetComponent<UIEventItemComponent>().SetContent(eventStr);
     }
     /// <summary>
-    /// The hero icons are destroyed with their map; the event row map keeps its entries across
-    /// disable.
+    /// The hero icons are destroyed with their map; the event rows are kept, hidden, and
+    /// AddEventItem shows those it refills.
     /// </summary>
     void OnDisable()
     {
@@ -221,5 +221,9 @@ public class UIManagerHomeMineralComponent : MonoBehaviour
             GameObject.Destroy(item as GameObject);
         }
         m_defendItemContainer.Clear();
+        foreach (var item in m_eventItemContainer.Values)
+        {
+            NGUITools.SetActive(item as GameObject, false);
+        }
     }
 }

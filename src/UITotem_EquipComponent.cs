@@ -133,7 +133,7 @@ public class UITotem_EquipComponent : UIMaster
     {
         foreach (GameObject _old in m_clones)
         {
-            Destroy(_old);
+            NGUITools.Destroy(_old);
         }
         m_clones.Clear();
         // Clones the template once per entry and names it by index, which handlers can read back.

@@ -220,6 +220,7 @@ public class G4_SocialTests : IDisposable
         Transform scroll = panel.m_scroll.transform;
         Assert.True(equip.activeSelf);
         Assert.Equal(2, scroll.childCount);
+        Assert.Equal(Vector3.zero, scroll.Find("0").localPosition); // laid out without the earlier rows
         Assert.Equal("Water|Def+3|Use", Ui.Text(scroll.gameObject, "1/Info/Name") + "|" + Ui.Text(scroll.gameObject, "1/Info/desc1") + "|" + Ui.Text(scroll.gameObject, "0/btn_replace/Label"));
         Assert.Equal(new[] { true, false, true, false }, new[] { "1/Info/desc1", "1/Info/desc2", "1/qihun", "0/qihun" }.Select(p => Ui.On(scroll.gameObject, p)));
         Assert.False(panel.m_item.activeSelf);

@@ -535,7 +535,9 @@ public class G7_ArenaTests
         Ui.Frames(1);
         root.SetActive(true);
         ui.AddDependHeroItem(0, Hero(9, 10));
+        ui.AddEventItem(0, "Cid came"); // another point's shorter log
         Assert.Equal(new[] { "icon_9" }, Shown(root, "Grid"));
+        Assert.Equal(new[] { true, false }, ui.m_eventGrid.transform.Cast<Transform>().Select(t => t.gameObject.activeSelf));
         Assert.Empty(Host.Errors);
     }
 
