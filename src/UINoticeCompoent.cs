@@ -39,7 +39,8 @@ public class UINoticeCompoent : UIMaster
         m_lines.Clear();
         for (int i = 0; i < str.Count; i++)
         {
-            // Each line is a copy of m_item under the same parent; the earlier Show's copies are removed above.
+            // Each line is a copy of m_item under the same parent; the earlier Show's copies were
+            // removed above.
             GameObject m_obj = NGUITools.AddChild(m_item.transform.parent.gameObject,m_item);
             m_lines.Add(m_obj);
             NGUITools.SetActive(m_obj,true);
