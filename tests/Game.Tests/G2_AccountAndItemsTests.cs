@@ -7,20 +7,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class G2_AccountAndItemsTests : IDisposable
+public class G2_AccountAndItemsTests : LogicLookups
 {
-    // The logic's static look-ups that these tests set are put back afterwards.
-    readonly LogicHelper.GetUIStrById m_uiString = LogicHelper.GetUIString;
-    readonly UILogicHelper.delegateGetAtlasByName m_atlas = UILogicHelper.m_delegateGetAtlasByName;
-    readonly UILogicHelper.delegateGetUIStringById m_uiStringById = UILogicHelper.m_delegateGetUIStringById;
-
-    public void Dispose()
-    {
-        LogicHelper.GetUIString = m_uiString;
-        UILogicHelper.m_delegateGetAtlasByName = m_atlas;
-        UILogicHelper.m_delegateGetUIStringById = m_uiStringById;
-    }
-
     // The paths dir/0 … dir/n-1, as Ui.Add takes them for an array field.
     static string Row(string dir, int n) { return string.Join(",", Enumerable.Range(0, n).Select(i => dir + "/" + i)); }
 
@@ -32,7 +20,6 @@ public class G2_AccountAndItemsTests : IDisposable
         return table;
     }
 
-    static UIMaster.CloseCallback Closed(List<string> log) { return b => { log.Add("closed " + b); return true; }; }
 
     [Fact]
     public void J13_Login_ButtonsReachTheLogicAndServerShows()
@@ -167,7 +154,7 @@ public class G2_AccountAndItemsTests : IDisposable
         Assert.Equal(new[] { "show", "scrolled" }, calls);
         Assert.Equal(-370f, text.transform.localPosition.x);
 
-        banner.Close(Closed(calls));
+        banner.Close(Ui.Closed(calls));
         Ui.Frames(2);
         Assert.False(root.activeSelf);
         Assert.Equal("closed False", calls.Last());
@@ -426,7 +413,7 @@ public class G2_AccountAndItemsTests : IDisposable
         Host.RunSeconds(0.2f);
         Assert.True(map.ani.IsPlaying("qhcj_cloud_kai"));
         Assert.Equal("Chapter 2", Ui.Text(root, "Page"));
-        map.Close(Closed(new List<string>()));
+        map.Close(Ui.Closed(new List<string>()));
         Ui.Frames(2);
         Assert.False(root.activeSelf);
         Assert.Empty(Host.Errors);
@@ -444,7 +431,7 @@ public class G2_AccountAndItemsTests : IDisposable
         guide.m_Tip.text = "Tap the hero";
         Host.RunSeconds(0.6f);
         Assert.Equal(Vector3.one, root.transform.localScale);
-        guide.Close(Closed(calls));
+        guide.Close(Ui.Closed(calls));
         Host.RunSeconds(0.3f);
         Assert.True(root.activeSelf);       // the close waits for the tween in reverse
         Host.RunSeconds(0.4f);
@@ -455,7 +442,7 @@ public class G2_AccountAndItemsTests : IDisposable
         UILeadpCompoent leadp = Ui.Add<UILeadpCompoent>(lead, "m_close=Close");
         leadp.Show((EventDelegate.Callback)(() => calls.Add("leadp close")));
         Ui.Click(lead, "Close");
-        leadp.Close(Closed(calls));
+        leadp.Close(Ui.Closed(calls));
         Ui.Frames(2);
         Assert.False(lead.activeSelf);
         Assert.Equal(new[] { "closed False", "leadp close", "closed False" }, calls);
@@ -487,7 +474,7 @@ public class G2_AccountAndItemsTests : IDisposable
         Assert.Equal("uibox_itemquality04", Ui.Get<UISprite>(root, "Item0/Quality").spriteName);
         Ui.Click(root, "Bg");
         Ui.Click(root, "Mask");
-        dialog.Close(Closed(calls));
+        dialog.Close(Ui.Closed(calls));
         Ui.Frames(2);
         Assert.False(root.activeSelf);
         Assert.Equal(new[] { "tap", "tap", "closed False" }, calls);
@@ -684,7 +671,7 @@ public class G2_AccountAndItemsTests : IDisposable
         Assert.Equal("[38dd41]300[-]", merge.m_Cost.text);
         Ui.Click(root, "Merge");
         Ui.Click(root, "Close");
-        merge.Close(Closed(calls));
+        merge.Close(Ui.Closed(calls));
         Ui.Frames(2);
         Assert.False(root.activeSelf);
         Assert.Equal(new[] { "merge", "close", "closed False" }, calls);

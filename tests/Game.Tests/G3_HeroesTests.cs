@@ -23,7 +23,6 @@ public class G3_HeroesTests
     {
         return grid.GetComponentsInChildren<T>(true).Where(c => c.gameObject.activeSelf && c.transform.parent == grid).ToList();
     }
-    static UIMaster.CloseCallback Closed(List<string> calls) { return b => { calls.Add("closed " + b); return true; }; }
 
     [Fact]
     public void J26_Materials_ScrollListsIconsAndSlotShowsState()
@@ -241,7 +240,7 @@ public class G3_HeroesTests
             Assert.True(root.activeSelf);
             Ui.Frames(2);
             Ui.Click(root, "close");
-            panel.Close(Closed(calls));
+            panel.Close(Ui.Closed(calls));
             Ui.Frames(2);
             Assert.Equal(new[] { "click", "closed False" }, calls);
             Assert.False(root.activeSelf);
@@ -489,7 +488,7 @@ public class G3_HeroesTests
         Assert.Equal("Lin", result.m_NameLabel.text);
         Assert.True(Ui.On(root, "title") && Ui.On(root, "fx1") && Ui.On(root, "fx2") && !Ui.On(root, "tips"));
         Ui.Click(root, "closeModel");
-        result.Close(Closed(calls));
+        result.Close(Ui.Closed(calls));
         Ui.Frames(1);
 
         GameObject model = Ui.Make("Model");
@@ -681,7 +680,7 @@ public class G3_HeroesTests
         Assert.Equal("50", healer.m_cost.text);
         Ui.Click(root, "ok");
         Ui.Click(root, "back");
-        healer.Close(Closed(calls));
+        healer.Close(Ui.Closed(calls));
         Ui.Frames(1);
         Assert.Equal(new[] { "ok", "back", "closed False" }, calls);
         Assert.False(root.activeSelf);

@@ -7,10 +7,8 @@ using UnityEngine;
 using Xunit;
 using static CustomData_ZX;
 
-public class G4_SocialTests : IDisposable
+public class G4_SocialTests : LogicLookups
 {
-    public void Dispose() { LogicHelper.GetUIString = null; UILogicHelper.m_delegateGetAtlasByName = null; }
-
     static GameObject Scene(string name, params string[] specs)
     {
         GameObject root = Ui.Make(name, specs);
@@ -23,18 +21,12 @@ public class G4_SocialTests : IDisposable
 
     static string Spr(Transform t, string path) { return Ui.Get<UISprite>(t.gameObject, path).spriteName; }
 
-    /// An icon as the prefabs hold it: a quality frame with "icon" and "amount" children.
-    static UIIconComponent Icon(GameObject root, string path)
-    {
-        Ui.Build(root, path + ":UISprite", path + "/icon:UISprite", path + "/amount:UILabel");
-        return Ui.Path(root, path).AddComponent<UIIconComponent>();
-    }
 
     static UITotemItemComponent TotemSlot(GameObject root, int i)
     {
         string s = "Slot" + i + "/";
         Ui.Build(root, "Slot" + i + ":UISprite", s + "eq_kuang:UIWidget");
-        Icon(root, s + "Icon");
+        Ui.Icon(root, s + "Icon");
         return Ui.Add<UITotemItemComponent>(Ui.Path(root, "Slot" + i), "m_totemIcon=Icon", "m_expBar=Bar", "m_expText=Exp", "m_gold=Cost/Gold",
             "m_lv=Lv", "m_name=Name", "m_Tips=Tips", "m_add=Add", "m_sprBg=Bg", "m_sprQuality=Quality", "m_add_kzb=Kzb/Yes", "m_add_no_kzb=Kzb/No",
             "m_info=Info", "m_item=Hit", "m_highlight=High");
@@ -49,7 +41,7 @@ public class G4_SocialTests : IDisposable
     public void J39_TotemPanel_ShowsSlotsSelectsAndReportsActions()
     {
         GameObject root = Scene("TotemPanel", "BtnTunshi/Label:UILabel", "Pack/item/minus");
-        Icon(root, "Pack/item");
+        Ui.Icon(root, "Pack/item");
         UITotemComponent panel = Ui.Add<UITotemComponent>(root, "m_TotemItem=Pack/item", "m_btnTunshi=BtnTunshi", "m_btnReplace=BtnReplace", "m_labBtn=BtnList");
         for (int i = 0; i < 3; i++) panel.m_TotemData[i] = TotemSlot(root, i);
         var log = new List<string>();
@@ -88,7 +80,7 @@ public class G4_SocialTests : IDisposable
         Assert.Equal(Color.red, panel.m_TotemData[0].m_gold.color);
         panel.SetExpBar(0, 0, 4, "MAX");
         Assert.Equal("MAX", Ui.Text(root, "Slot0/Exp"));
-        Icon(root, "Bag/0");
+        Ui.Icon(root, "Bag/0");
         Ui.Build(root, "Bag/0/minus");
         panel.SetTotemBagNum(Ui.Path(root, "Bag/0"), 0, "3", false);
         Assert.Equal("3", Ui.Text(root, "Bag/0/amount"));
@@ -138,11 +130,11 @@ public class G4_SocialTests : IDisposable
         GameObject root = Scene("TotemCompound", "Frame/Btn_Close:UIButton", "Frame/Title/Label:UILabel", "BtnCompound:UIButton",
             "Scroll:UIGrid", "Name:UILabel", "Fx3", "Fx4", "Fx5", "Fx6", "Template/highLight");
         UITotemCompoundComponent view = Ui.Add<UITotemCompoundComponent>(root, "m_btnCompound=BtnCompound", "m_scroll=Scroll", "m_NameLabel=Name");
-        view.m_axis = Icon(root, "Axis");
-        for (int i = 0; i < 6; i++) view.m_icons[i] = Icon(root, "Ring/" + i);
+        view.m_axis = Ui.Icon(root, "Axis");
+        for (int i = 0; i < 6; i++) view.m_icons[i] = Ui.Icon(root, "Ring/" + i);
         Ui.Path(root, "Ring").transform.localPosition = new Vector3(0, 100, 0); // the ring sits off the axis
         for (int i = 0; i < 4; i++) view.m_Effects[i] = Ui.Path(root, "Fx" + (i + 3));
-        view.m_TotemItem = Icon(root, "Template");
+        view.m_TotemItem = Ui.Icon(root, "Template");
         var log = new List<string>();
         view.Init(() => log.Add("compound"), go => log.Add("axis"), go => log.Add("shard " + go.name), () => log.Add("close"), "Compound");
         Assert.Equal("Compound", Ui.Text(root, "Frame/Title/Label"));
@@ -202,7 +194,7 @@ public class G4_SocialTests : IDisposable
         GameObject equip = Scene("TotemEquip", "Close:UIButton", "View:UIPanel+UIScrollView", "View/Scroll:UIGrid+LoopScrollView_ZX",
             "Item/qihun", "Item/Info/Name:UILabel", "Item/btn_replace:UIButton", "Item/btn_replace/Label:UILabel");
         for (int i = 0; i < 4; i++) Ui.Build(equip, "Item/Info/desc" + i + ":UILabel");
-        Icon(equip, "Item/Icon_kuang");
+        Ui.Icon(equip, "Item/Icon_kuang");
         foreach (Transform d in equip.transform.Find("Item/Info")) if (d.name != "Name") d.gameObject.SetActive(false);
         UITotem_EquipComponent panel = Ui.Add<UITotem_EquipComponent>(equip, "m_item=Item", "m_btnClose=Close", "m_scroll=View/Scroll");
         panel.m_scroll.GetComponent<LoopScrollView_ZX>().m_scrollView = Ui.Get<UIScrollView>(equip, "View");
@@ -245,7 +237,7 @@ public class G4_SocialTests : IDisposable
             string e = "Frame/Enemy/" + i + "/";
             Ui.Build(root, e + "btnRob:UIButton", e + "btnRob_bug:UIButton", e + "BG/Level/Label:UILabel", e + "BG/Name:UILabel",
                 e + "BG/Power:UILabel", e + "BG/Probability:UILabel");
-            Icon(root, e + "BG/Icon");
+            Ui.Icon(root, e + "BG/Icon");
         }
         UITotemRobComponent rob = Ui.Add<UITotemRobComponent>(root, "m_btnClose=Close", "m_btnRefresh=Refresh", "m_power=Power",
             "m_curEnergy=Energy", "m_expendEnergy=Cost", "m_RoleHeadIcon=Head", "m_RoleName=RoleName");
@@ -431,7 +423,7 @@ public class G4_SocialTests : IDisposable
         GameObject root = Scene("FriendDetail");
         UIFriendDetailComponent card = Ui.Add<UIFriendDetailComponent>(root, "m_TotalBattleForce=Power", "m_CompeteRank=Rank",
             "m_Badge=Badge", "m_PartnerCollect=Collect", "m_UnionPosition=Post", "m_UnionName=Union");
-        card.m_BattleFormation = Enumerable.Range(0, 4).Select(i => Icon(root, "Team/" + i)).ToArray();
+        card.m_BattleFormation = Enumerable.Range(0, 4).Select(i => Ui.Icon(root, "Team/" + i)).ToArray();
         Guid ann = Guid.NewGuid();
         var M = EIconType.MONSTER;
         card.SetUIData(new UIFriendDetailComponent.DetailData(new List<IconData> { new IconData(1, 31, 2, M),
@@ -445,7 +437,7 @@ public class G4_SocialTests : IDisposable
         Ui.Get<UILabel>(add, "Err").text = "old error";
         add.SetActive(false);
         UIAddFriendComponent panel = Ui.Add<UIAddFriendComponent>(add, "m_InputBox=Input", "m_btnAddAll=AddAll", "m_ErrStr=Err", "btn_MaskClose=Mask");
-        panel.items = Enumerable.Range(0, 3).Select(i => Icon(Ui.Build(add, "Items/" + i + "/btn_add:UIButton", "Items/" + i + "/Name:UILabel",
+        panel.items = Enumerable.Range(0, 3).Select(i => Ui.Icon(Ui.Build(add, "Items/" + i + "/btn_add:UIButton", "Items/" + i + "/Name:UILabel",
             "Items/" + i + "/Vip:UILabel"), "Items/" + i)).ToArray();
         add.SetActive(true);
         Assert.Equal("", Ui.Text(add, "Err"));
@@ -506,7 +498,7 @@ public class G4_SocialTests : IDisposable
         UIInviteFriendsComponent panel = Ui.Add<UIInviteFriendsComponent>(root, "m_btnStart=Start", "m_btnStr=Start/Label");
         for (int i = 0; i < 5; i++)
         {
-            Icon(root, "Items/" + i + "/Icon");
+            Ui.Icon(root, "Items/" + i + "/Icon");
             panel.m_items[i] = Ui.Add<UIInviteFriendsItem>(Ui.Path(root, "Items/" + i), "m_icon=Icon", "m_job=Job",
                 "m_name=Name", "m_lv=Lv", "m_buff=B0,B1,B2", "m_listener=Hit", "m_highlight=High");
         }

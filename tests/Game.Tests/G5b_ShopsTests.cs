@@ -8,17 +8,9 @@ using UnityEngine;
 using Xunit;
 using static CustomData_ZX;
 
-public class G5b_ShopsTests : IDisposable
+public class G5b_ShopsTests : LogicLookups
 {
     readonly List<string> log = new List<string>();
-
-    public void Dispose()
-    {
-        LogicHelper.GetUIString = null;
-        UILogicHelper.m_delegateGetUIStringById = null;
-        UILogicHelper.m_delegateGetAtlasByName = null;
-        UILogicHelper.m_SetIcon = null;
-    }
 
     // The logic's string table (key -> text, the key itself when absent) and atlas look-up.
     static void Strings(params string[] kv)

@@ -8,19 +8,8 @@ using static CustomData_ZX;
 using VoidDelegate = UIEventListener.VoidDelegate;
 using Callback = EventDelegate.Callback;
 
-public class G6_BattleTests : IDisposable
+public class G6_BattleTests : LogicLookups
 {
-    readonly LogicHelper.GetUIStrById m_strings = LogicHelper.GetUIString;
-    readonly UILogicHelper.delegateGetUIStringById m_uiStrings = UILogicHelper.m_delegateGetUIStringById;
-    readonly UILogicHelper.delegateGetAtlasByName m_atlases = UILogicHelper.m_delegateGetAtlasByName;
-
-    public void Dispose()
-    {
-        LogicHelper.GetUIString = m_strings;
-        UILogicHelper.m_delegateGetUIStringById = m_uiStrings;
-        UILogicHelper.m_delegateGetAtlasByName = m_atlases;
-    }
-
     static T At<T>(GameObject root, string path) where T : Component
     {
         GameObject go = Ui.Path(root, path);
@@ -33,13 +22,6 @@ public class G6_BattleTests : IDisposable
     /// <summary>Ui.Add specs for fields held by children named after them: "m_title m_bar=Bar" gives "m_title=m_title", "m_bar=Bar".</summary>
     static string[] Named(string fields) { return Array.ConvertAll(fields.Split(' '), f => f.Contains('=') ? f : f + "=" + f); }
 
-    /// <summary>An icon as UIIconComponent finds it: a quality sprite with an "icon" child.</summary>
-    static UIIconComponent Icon(GameObject root, string path)
-    {
-        At<UISprite>(root, path + "/icon");
-        At<UISprite>(root, path);
-        return At<UIIconComponent>(root, path);
-    }
 
     static void Strings()
     {
@@ -48,7 +30,6 @@ public class G6_BattleTests : IDisposable
         LogicHelper.GetUIString = k => k == "CHILESE_NUMS" ? "零|一|二|三|四|五|六|七|八|九|十" : k == "BATTLEREWARDTIPS" ? "Wave {0}" : k;
     }
 
-    static UIMaster.CloseCallback Closed(List<string> log) { return b => { log.Add("closed:" + b); return true; }; }
 
     const string InBattle = "m_FlyEffect m_baozha auto m_dialog text_dialog m_Skilldialog skilltext_dialog m_money_hurt m_moeny_txt m_hurt_txt QTEDes "
         + "BadgeBossIcon m_bossicon fg_hp m_slider m_ItemRewaredStart m_battlerewardtips m_skillEffectTexture m_skillBigEffectTexture";
@@ -157,7 +138,7 @@ public class G6_BattleTests : IDisposable
             p.m_icons = Many(heroes, i =>
             {
                 GameObject h = Ui.Path(root, "hero" + i);
-                Icon(h, "icon");
+                Ui.Icon(h, "icon");
                 return Ui.Add<UIBattleResultItemComponent>(h, item =>
                 {
                     item.m_expBarStr.gameObject.SetActive(false);
@@ -275,10 +256,10 @@ public class G6_BattleTests : IDisposable
         Assert.Equal("45/100", Ui.Text(zroot, "bar/text"));
         Assert.Equal("uibox_collect_red", Ui.Get<UISprite>(zroot, "bar/front").spriteName);
         Ui.Click(zroot, "m_mask");
-        zdl.Close(Closed(log));
+        zdl.Close(Ui.Closed(log));
         Ui.Frames(2);
         Assert.False(zroot.activeSelf);
-        Assert.Equal(new[] { "quit", "quit", "retry", "zdl", "closed:False" }, log);
+        Assert.Equal(new[] { "quit", "quit", "retry", "zdl", "closed False" }, log);
         Assert.Empty(Host.Errors);
     }
 
@@ -387,10 +368,10 @@ public class G6_BattleTests : IDisposable
         Assert.Equal(new Vector3(300, 120, 0), main.m_arrow.transform.localPosition);
 
         Ui.Click(root, "Frame/btn_Close");
-        main.Close(Closed(log));
+        main.Close(Ui.Closed(log));
         Ui.Frames(2);
         Assert.False(root.activeSelf);
-        Assert.Equal(new[] { "close", "closed:False" }, log);
+        Assert.Equal(new[] { "close", "closed False" }, log);
         Assert.Empty(Host.Errors);
     }
 
@@ -403,7 +384,7 @@ public class G6_BattleTests : IDisposable
             p.m_stars = Many(3, i => At<UISprite>(root, "BG/star" + i));
             p.m_items = Many(6, i => { At<UIEventListener>(root, "BG/items/" + i); return Reward(root, "BG/items/" + i); });
             Ui.Path(root, "BG/titan/tag");
-            p.m_titanBossIcon = Icon(root, "BG/titan");
+            p.m_titanBossIcon = Ui.Icon(root, "BG/titan");
         }, Named("m_bossinfo m_bossIcon m_normalDupBtn m_factionDupBtn m_labPlayerInfo m_labFactionTip m_labBtnQuanli "
                 + "m_labBtnNormal m_btnQuanLi m_btnNormal m_description m_title m_Boss_hp m_Boss_hp_text m_tishi m_power m_count "
                 + "m_countLabel m_ClearOnce m_Clear m_ClearBtn_Text m_btnBack m_monsterStr m_titanName m_titanState "
@@ -504,7 +485,7 @@ public class G6_BattleTests : IDisposable
         GameObject go = Ui.Path(root, path);
         return Ui.Add<UIDuplicateClearItemComponent>(go, row => row.m_icon = Many(10, i =>
         {
-            string p = "icon" + i; At<UISprite>(go, p + "/tag"); At<UISprite>(go, p + "/BG"); return Icon(go, p);
+            string p = "icon" + i; At<UISprite>(go, p + "/tag"); At<UISprite>(go, p + "/BG"); return Ui.Icon(go, p);
         }), "m_label=label", "m_exp=exp", "m_gold=gold", "m_item2=line2");
     }
 
@@ -567,10 +548,10 @@ public class G6_BattleTests : IDisposable
         Assert.False(root.activeSelf);
         c.Show();
         Assert.True(c.GetActiveSelf());
-        c.Close(Closed(log));
+        c.Close(Ui.Closed(log));
         Ui.Frames(2);
         Assert.False(root.activeSelf);
-        Assert.Equal(new[] { "closed:False" }, log);
+        Assert.Equal(new[] { "closed False" }, log);
     }
 
     [Fact]
@@ -672,9 +653,9 @@ public class G6_BattleTests : IDisposable
         UiTempleChallengeComponent challenge = Ui.Add<UiTempleChallengeComponent>(ch, Named("m_item m_close"));
         challenge.Show((Callback)(() => log.Add("challenge close")));
         Ui.Click(ch, "m_close");
-        challenge.Close(Closed(log));
+        challenge.Close(Ui.Closed(log));
         Ui.Frames(2);
-        Assert.Equal(new[] { "temple:temple0", "close", "closed", "challenge close", "closed:False" }, log);
+        Assert.Equal(new[] { "temple:temple0", "close", "closed", "challenge close", "closed False" }, log);
         Assert.Empty(Host.Errors);
     }
 
@@ -692,7 +673,7 @@ public class G6_BattleTests : IDisposable
         GameObject box = Ui.Path(root, "Enemy");
         UITbcEnemyInfoBoxComponent info = Ui.Add<UITbcEnemyInfoBoxComponent>(box, p =>
         {
-            p.m_monsters = Many(4, i => { At<UISlider>(box, "m" + i + "/hp"); return Icon(box, "m" + i); });
+            p.m_monsters = Many(4, i => { At<UISlider>(box, "m" + i + "/hp"); return Ui.Icon(box, "m" + i); });
         }, Named("m_monsterLv m_name m_level m_zdl m_challenge m_close m_clear"));
         var enemy = new TBCEnemyInfo { m_name = "Raider", m_zdl = 5400, m_level = "Stage 3", m_iconList = new List<IconData> { new(1, 41, 3, EIconType.MONSTER, 12), new(2, 42, 2, EIconType.MONSTER, 11) } };
         info.Show(enemy, (Callback)(() => log.Add("fight")), (Callback)(() => log.Add("close")));
@@ -720,7 +701,7 @@ public class G6_BattleTests : IDisposable
             for (int i = 0; i < 3; i++)
             {
                 string r = "Scroll/Grid/r" + i;
-                Icon(root, r + "/icon");
+                Ui.Icon(root, r + "/icon");
                 Ui.Add<UITbcRewardBoxItemComponent>(Ui.Path(root, r), "m_icon=icon", "m_counter=count", "m_pic=pic");
             }
             p.m_scroll = At<LoopScrollView_ZX>(root, "Scroll/Grid");
@@ -758,7 +739,7 @@ public class G6_BattleTests : IDisposable
             p.weikaiqi = new Texture { name = "closed" }; p.taitan = new Texture { name = "titan" }; p.gift = new Texture { name = "gift" };
             p.m_tween = At<TweenScale>(root, "m_tips");
             p.m_tween.duration = 0.2f; p.m_tween.enabled = false;
-            p.m_tipsitems = Many(3, i => Icon(root, "m_tips/item" + i));
+            p.m_tipsitems = Many(3, i => Ui.Icon(root, "m_tips/item" + i));
             foreach (string o in new[] { "btn0/time/label", "btn0/content", "btn1/content", "m_bossBg", "m_invite" }) Ui.Path(root, o).SetActive(false);
         }, Named("m_btnClose m_three m_three_copy m_title m_bossName m_bossBg m_invite m_inviteStr m_tips m_tipstitle m_tipsContent m_tipsContentEX m_des m_rank"));
     }
@@ -835,7 +816,7 @@ public class G6_BattleTests : IDisposable
         UIWingOfSkyComponent c = Ui.Add<UIWingOfSkyComponent>(root, p =>
         {
             At<UIScrollView>(root, "Scroll"); At<UIPanel>(root, "Scroll");
-            for (int i = 0; i < 5; i++) { Icon(root, "Scroll/Grid/s" + i + "/0"); At<UIEventListener>(root, "Scroll/Grid/s" + i + "/0"); }
+            for (int i = 0; i < 5; i++) { Ui.Icon(root, "Scroll/Grid/s" + i + "/0"); At<UIEventListener>(root, "Scroll/Grid/s" + i + "/0"); }
             At<UIGrid>(root, "Scroll/Grid"); At<UICenterOnChild>(root, "Scroll/Grid");
             p.m_scroll = At<LoopScrollView_ZX>(root, "Scroll/Grid");
             At<UIEventListener>(root, "m_model");
@@ -891,7 +872,7 @@ public class G6_BattleTests : IDisposable
         UILEVEL_TISHIComponent c = Ui.Add<UILEVEL_TISHIComponent>(root, Named("m_saodang m_messge m_mission m_mask"));
         c.Show((Callback)(() => log.Add("mask")), (Callback)(() => log.Add("mission")), (Callback)(() => log.Add("sweep")));
         foreach (string b in new[] { "m_saodang", "m_mission", "m_mask" }) Ui.Click(root, b);
-        c.Close(Closed(log));
+        c.Close(Ui.Closed(log));
         Ui.Frames(2);
         Assert.False(root.activeSelf);
 
@@ -903,7 +884,7 @@ public class G6_BattleTests : IDisposable
         Host.RunSeconds(0.2f);
         t.SetVisible(box, false);
         Assert.False(box.activeSelf);
-        Assert.Equal(new[] { "sweep", "mission", "mask", "closed:False", "shown" }, log);
+        Assert.Equal(new[] { "sweep", "mission", "mask", "closed False", "shown" }, log);
         Assert.Empty(Host.Errors);
     }
 }

@@ -2,6 +2,7 @@
 // that a test touches, from child paths with the components they carry, and delivers NGUI input.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -91,9 +92,31 @@ static class Ui
 
     public static void Frames(int count) { for (int i = 0; i < count; i++) Host.Frame(); }
 
+    /// <summary>A panel's close callback that logs "closed" and its argument.</summary>
+    public static UIMaster.CloseCallback Closed(List<string> log) { return b => { log.Add("closed " + b); return true; }; }
+
+    /// <summary>An icon as the prefabs hold it: a quality sprite with "icon" and "amount" children.</summary>
+    public static UIIconComponent Icon(GameObject root, string path)
+    {
+        Build(root, path + ":UISprite", path + "/icon:UISprite", path + "/amount:UILabel");
+        return Path(root, path).AddComponent<UIIconComponent>();
+    }
+
     static Type TypeOf(string name)
     {
         return new[] { typeof(UILabel).Assembly, typeof(UIMaster).Assembly }.Select(a => a.GetType(name)).FirstOrDefault(t => t != null)
             ?? typeof(GameObject).Assembly.GetType("UnityEngine." + name, true);
+    }
+}
+
+/// <summary>A test class that sets the logic's static look-ups; they are unset again after each test.</summary>
+public abstract class LogicLookups : IDisposable
+{
+    public void Dispose()
+    {
+        LogicHelper.GetUIString = null;
+        UILogicHelper.m_delegateGetUIStringById = null;
+        UILogicHelper.m_delegateGetAtlasByName = null;
+        UILogicHelper.m_SetIcon = null;
     }
 }
