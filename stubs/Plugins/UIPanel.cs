@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIPanel: keeps alpha and the clip region and offset it is given; it clips nothing, so its region and corners are the screen's; draws nothing.
+// Stand-in for NGUI's UIPanel: keeps alpha and the clip region and offset it is given; it clips nothing, so its region and corners are the screen's, moved by the clip offset; draws nothing.
 using UnityEngine;
 
 public class UIPanel : UIRect
@@ -11,8 +11,8 @@ public class UIPanel : UIRect
     public Vector2 clipOffset { get { return mClipOffset; } set { mClipOffset = value; } }
     public Vector4 baseClipRegion { get { return mClipRange; } set { mClipRange = value; } }
 
-    /// With nothing clipped, a screen-sized region.
-    public Vector4 finalClipRegion { get { return new Vector4(0f, 0f, Screen.width, Screen.height); } }
+    /// With nothing clipped, a screen-sized region moved by the clip offset.
+    public Vector4 finalClipRegion { get { return new Vector4(mClipOffset.x, mClipOffset.y, Screen.width, Screen.height); } }
 
     public Vector3[] localCorners
     {

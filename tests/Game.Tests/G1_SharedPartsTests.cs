@@ -386,7 +386,7 @@ public class G1_SharedPartsTests
         Assert.Equal(Color.gray, card1.Find("face").GetComponent<UISprite>().color);
         Assert.False(card1.GetComponent<BoxCollider>().enabled);
 
-        grid.transform.localPosition = new Vector3(-0.8f, 0, 0); // the list has scrolled by one card
+        center.mScrollView.MoveRelative(new Vector3(-0.8f, 0, 0)); // the list has scrolled by one card
         center.mScrollView.currentMomentum = new Vector3(0.01f, 0, 0);
         center.OnScrollEffect();
         Assert.Same(grid.transform.GetChild(1), center.SelectedItem);
