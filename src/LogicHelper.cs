@@ -72,7 +72,7 @@ public class LogicHelper
 
 			if(File.Exists(strFullPath))
 			{
-				FileStream file = File.OpenRead(strFullPath);
+				using (FileStream file = File.OpenRead(strFullPath))
 				if (file != null)
 				{
 					if (file.Length > 0)

@@ -129,6 +129,11 @@ public class UIBagItem : MonoBehaviour {
 				break;
 			}
 		}
+		else if ( _data.m_flag == global::UIBagItem.EItemFalgType.Stone )
+		{
+			m_item.atlas = UILogicHelper.GetAtlasByName("Atlas_Monsters");
+			strIconName = "icon_";
+		}
 		
 		if(m_Star!=null)
 		{

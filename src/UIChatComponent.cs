@@ -16,14 +16,15 @@ public class UIChatComponent : MonoBehaviour
     public UILabel m_labPrivate;
 
     /// <summary>
-    /// callbackDic must hold EventDelegate.Callback values under "SendMessage" and "Close". _uiStr
-    /// replaces the hint list and needs two entries.
+    /// callbackDic must hold EventDelegate.Callback values under "SendMessage" and "Close". _uiStr,
+    /// when given, replaces the hint list and needs two entries.
     /// </summary>
     public void Init(Hashtable callbackDic, List<string> _uiStr = null)
     {
         EventDelegate.Add(btn_Send.onClick, (EventDelegate.Callback)callbackDic["SendMessage"]);
         EventDelegate.Add(btn_Close.onClick, (EventDelegate.Callback)callbackDic["Close"]);
-        m_uiListStr = _uiStr;
+        if (_uiStr != null)
+            m_uiListStr = _uiStr;
     }
 
     /// <summary>

@@ -38,6 +38,7 @@ public class UIContent : MonoBehaviour
 			{
 				Destroy(child);
 			}
+			m_clones.Clear();
 		}
 		else
 		{

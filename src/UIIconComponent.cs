@@ -88,7 +88,7 @@ public class UIIconComponent : MonoBehaviour
                 m_count = GetComponentInChildren<UILabel>();
             }
         }
-        if (m_ranklv == null)
+        if (m_ranklv == null || m_ranklv.Length == 0)
         {
             Transform ranklv = m_quality.transform.Find(_RANKLV);
             if (ranklv != null)
@@ -133,7 +133,7 @@ public class UIIconComponent : MonoBehaviour
     public void SetIconData(CustomData_ZX.IconData _data, bool _b)
     {
         UILogicHelper.m_SetIcon(_data.m_serverTypeid, _data.m_defineid, _data.m_num, this);
-        if (m_ranklv != null)
+        if (m_ranklv != null && m_ranklv.Length > 0)
         {
             for (int i = 0; i < m_ranklv.Length; ++i)
             {

@@ -103,8 +103,8 @@ public class UIItemTip : MonoBehaviour
         m_Item.atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
         m_Star.SetStarLvVisible(_data.m_star);
 
-        // When the flag sprite is absent, the switch is skipped. A Stone item then keeps the item
-        // atlas and plain icon id set above.
+        // When the flag sprite is absent, the switch is skipped, but a Stone item still takes the
+        // monster atlas icon.
         if(m_iconFlag != null)
         {
             switch(_data.m_flag)
@@ -132,6 +132,11 @@ public class UIItemTip : MonoBehaviour
 
                     break;
             }
+        }
+        else if (_data.m_flag == UIBagItem.EItemFalgType.Stone)
+        {
+            m_Item.atlas = UILogicHelper.GetAtlasByName("Atlas_Monsters");
+            m_Item.spriteName = "icon_" + _data.m_iconid.ToString();
         }
         
         SetItemNameText(_data.m_itemname, _data.m_quality);

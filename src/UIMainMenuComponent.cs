@@ -341,7 +341,8 @@ public class UIMainMenuComponent : UIMaster {
 		m_countDownLabel.m_OnCounterDone = OnWeekOnlineEnable;
 	}
 	protected override void OnBeginDestroy () {
-	
+		// The model camera's texture from InitModelCamera goes with the menu.
+		Destroy(m_renderTexture.mainTexture);
 	}
 
 	protected override void OnClose (params object[] _args) {

@@ -74,9 +74,10 @@ public class UIMultipleLabel : MonoBehaviour
     {
         if (characterIndex != -1 && characterIndex < m_bindLabel.text.Length)
         {
-            // LastIndexOf returns -1 when no separator is found, so the +1 puts the word start at
-            // 0.
-            int left = m_bindLabel.text.LastIndexOf(splitSymbol, characterIndex) + 1;
+            // LastIndexOf returns -1 when no separator is found, so the word starts at 0; otherwise
+            // it starts after the whole separator.
+            int left = m_bindLabel.text.LastIndexOf(splitSymbol, characterIndex);
+            left = left == -1 ? 0 : left + splitSymbol.Length;
             int right = m_bindLabel.text.IndexOf(splitSymbol, characterIndex);
             if (right == -1)
             {

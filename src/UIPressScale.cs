@@ -53,6 +53,7 @@ public class UIPressScale : MonoBehaviour
                 {
                     // Counters the shrink so the on-screen hit area keeps its size: 0.9 makes the
                     // box about 1.11× larger.
+                    m_OrglocalBoxSize = collider.size;
                     collider.size = collider.size / m_Scale;
                 }
             }
@@ -69,7 +70,7 @@ public class UIPressScale : MonoBehaviour
                 
                 if (collider != null)
                 {
-                    // Restores the size captured in Awake, not the size just before the press.
+                    // Restores the size captured when the press began.
                     collider.size = m_OrglocalBoxSize;
                 }
 

@@ -40,7 +40,7 @@ public class UIRootScale_ZX : MonoBehaviour
         // 如果当前屏幕的分辨率限制
         // 比当前设备提供的真实分辨率有更大的宽高比(1024 / 768 = 1.333)
         // 那么这种屏幕比较"胖", 应该采用UIRoot.Scaling.FixedSizeOfWidth的适配策略
-        float aspectRatioLimited = m_aspectRatioHeight * 1.0f / m_aspectRatioWidth;
+        float aspectRatioLimited = m_aspectRatioWidth * 1.0f / m_aspectRatioHeight;
         float aspectRatioReal = Screen.width * 1.0f / Screen.height;
         // The real ratio is width over height, e.g. 1.78 for 1920x1080; fixed-width scaling is
         // used only when the reference ratio is larger.
@@ -80,7 +80,7 @@ public class UIRootScale_ZX : MonoBehaviour
 
     private void Update ()
     {
-        float aspectRatioLimited = m_aspectRatioHeight * 1.0f / m_aspectRatioWidth;
+        float aspectRatioLimited = m_aspectRatioWidth * 1.0f / m_aspectRatioHeight;
         float aspectRatioReal = Screen.width * 1.0f / Screen.height;
         if (aspectRatioLimited > aspectRatioReal)
         {

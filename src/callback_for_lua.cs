@@ -169,10 +169,10 @@ public class ScreenColorEffect : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Destroys the assigned material itself, so the same asset cannot be reused after this
-	/// component is disabled once.
+	/// Destroys the assigned material itself when this component is destroyed; a disabled effect
+	/// keeps it for when it is enabled again.
 	/// </summary>
-	void OnDisable() {
+	void OnDestroy() {
 		if(m_Material)
 			DestroyImmediate(m_Material);
 	}

@@ -59,10 +59,12 @@ public class G1_SharedPartsTests
         Assert.True(Ui.Get<Animation>(go, "Wing").IsPlaying("fly"));
         Assert.False(Ui.Get<Animation>(go, "Body/Anim").IsPlaying("fly"));
 
-        fx.enabled = false; // the effect takes its material with it
-        Assert.True(colour == null);
+        fx.enabled = false; // a hidden effect shown again keeps its material
+        fx.enabled = true;
+        Assert.True(colour != null);
         UnityEngine.Object.Destroy(go);
         Ui.Frames(1);
+        Assert.True(colour == null); // the effect takes its material with it
         Assert.Equal("destroy", calls[calls.Count - 1]);
         Assert.Empty(Host.Errors);
     }
@@ -311,6 +313,12 @@ public class G1_SharedPartsTests
         Assert.Same(atlases["Atlas_Skills"], Ui.Get<UISprite>(root, "icon").atlas);
         Assert.True(Ui.On(root, "ranklv/s3"));
         Assert.Equal(400f, Ui.Path(root, "ranklv/s3").transform.localPosition.x);
+        UIIconComponent plain = Ui.Icon(root, "Plain");
+        plain.m_ranklv = new UISprite[0];   // Unity serializes no stars as an empty array
+        plain.SetIconData(new CustomData_ZX.IconData(55, 0, 0, CustomData_ZX.EIconType.DEFAULT, 1, 3), true);
+        Ui.Build(root, "Ranked:UISprite", "Ranked/icon:UISprite", "Ranked/ranklv:UIGrid", "Ranked/ranklv/a:UISprite", "Ranked/ranklv/b:UISprite");
+        Ui.Add<UIIconComponent>(Ui.Path(root, "Ranked"), c => c.m_ranklv = new UISprite[0]).SetIconData(new CustomData_ZX.IconData(1, 2, 3, CustomData_ZX.EIconType.ITEM, 1, 1));
+        Assert.Equal(new[] { true, false }, new[] { "a", "b" }.Select(n => Ui.On(root, "Ranked/ranklv/" + n)));
 
         GameObject head = Ui.Make("Head", "icon:UISprite", "color:UISprite", "lv:UILabel", "stars:UIGrid", "stars/1:UISprite", "stars/2:UISprite", "stars/3:UISprite");
         UIStarLv stars = Ui.Add<UIStarLv>(Ui.Path(head, "stars"), "m_grid=", "m_stars=1,2,3");
@@ -452,7 +460,7 @@ public class G1_SharedPartsTests
             Screen.width = 1920; Screen.height = 1080;
             GameObject root = Ui.Make("UI Root", "Loading:UITexture+BoxCollider");
             root.AddComponent<UIRoot>();
-            UIRootScale_ZX fit = Ui.Add<UIRootScale_ZX>(root, f => { f.m_aspectRatioHeight = 1024; f.m_aspectRatioWidth = 768; });
+            UIRootScale_ZX fit = Ui.Add<UIRootScale_ZX>(root, f => { f.m_aspectRatioHeight = 768; f.m_aspectRatioWidth = 1024; });
             Ui.Frames(1);
             UIRoot ui = root.GetComponent<UIRoot>();
             Assert.Equal(UIRoot.Scaling.FixedSize, ui.scalingStyle);

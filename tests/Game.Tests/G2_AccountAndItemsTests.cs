@@ -263,6 +263,10 @@ public class G2_AccountAndItemsTests : LogicLookups
         Ui.Click(root, "Send");
         Ui.Click(root, "Close");
         Assert.Equal(new[] { "SendMessage", "Close" }, calls);
+        chat.m_uiListStr = new List<string> { "Hint", "Secret" };   // the prefab's own hints, kept when Init gets none
+        chat.Init(Callbacks(calls, "SendMessage", "Close"));
+        channel.value = "Private";
+        Assert.Equal("Secret", chat.m_inputField.defaultText);
         Assert.Empty(Host.Errors);
     }
 
@@ -554,6 +558,11 @@ public class G2_AccountAndItemsTests : LogicLookups
         byType[3] = Items(6, 5, 500);
         bag.RefreshData();
         Assert.True(Ui.On(root, grid + "1/0"));
+        var atlases = new List<string>();
+        UILogicHelper.m_delegateGetAtlasByName = n => { atlases.Add(n); return null; };
+        Ui.Get<UIBagItem>(root, grid + "0/0").SetItemData(new UIBagItem.ItemData("", 7, 7, 2, "1", 0, UIBagItem.EItemFalgType.Stone));
+        Assert.Equal("icon_7", Ui.Get<UISprite>(root, grid + "0/0/icon").spriteName);   // no flag sprite wired: still a monster icon
+        Assert.Equal(new[] { "Atlas_Items", "Atlas_Monsters" }, atlases);
         Assert.Empty(Host.Errors);
     }
 
