@@ -75,7 +75,7 @@ public class UIMaterialsScroll : MonoBehaviour {
     }
 
     /// <summary>
-    /// Destroyed objects stay in m_clones, so the list keeps growing across calls.
+    /// Destroys the icons and empties m_clones.
     /// </summary>
     public void RemoveAll()
     {
@@ -85,6 +85,7 @@ public class UIMaterialsScroll : MonoBehaviour {
             {
                 Destroy(tran);
             }
+            m_clones.Clear();
 
             m_Grid.keepWithinPanel = true;
             m_Grid.Reposition();

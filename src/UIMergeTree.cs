@@ -53,6 +53,7 @@ public class UIMergeTree : MonoBehaviour
         {
             Destroy(obj);
         }
+        m_clones.Clear();
 
         transform.localScale = new Vector3(1f,1f,1f);
 

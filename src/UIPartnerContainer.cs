@@ -59,9 +59,12 @@ public class UIPartnerContainer : MonoBehaviour
 			{
 				clone.gameObject.AddComponent<UIEventListener>();
 			}
-			// This runs on every reuse, so a pooled card gains another UIPressScale each time the
-			// list is reset.
-			clone.gameObject.AddComponent<UIPressScale>();
+			// Added only if missing, so a pooled card keeps one UIPressScale however often the list
+			// is reset.
+			if(clone.GetComponent<UIPressScale>() == null)
+			{
+				clone.gameObject.AddComponent<UIPressScale>();
+			}
 			clone.GetComponent<UIEventListener>().onClick = new UIEventListener.VoidDelegate(PopCharPanel);
 			
 			// The names are one-based and zero-padded ("001", "002"), so sorting by name keeps the
@@ -116,7 +119,10 @@ public class UIPartnerContainer : MonoBehaviour
 			{
 				clone.gameObject.AddComponent<UIEventListener>();
 			}
-			clone.gameObject.AddComponent<UIPressScale>();
+			if(clone.GetComponent<UIPressScale>() == null)
+			{
+				clone.gameObject.AddComponent<UIPressScale>();
+			}
 			// Here the names are zero-based ("000" first), unlike the one-based names in the
 			// recruited list.
 			clone.name = index.ToString("000");

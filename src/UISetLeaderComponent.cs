@@ -79,6 +79,11 @@ public class UISetLeaderComponent : UIMaster  {
             m_leaderIcons[i].GetComponent<BoxCollider>().enabled =  true;  
             m_leaderIcons[i].m_index = i;  
         }
+        // Icons past the data keep their old index, so they take no click.
+        for (int i = _data.Count; i < m_leaderIcons.Length; i++)
+        {
+            m_leaderIcons[i].GetComponent<BoxCollider>().enabled = false;
+        }
         SelLeader(_selIndex);
     }
 
@@ -142,6 +147,11 @@ public class UISetLeaderComponent : UIMaster  {
         {
             if(i < 4)
             {
+                // Slots left empty in the inspector are skipped.
+                if (m_Skills[i] == null)
+                {
+                    continue;
+                }
                 if (m_Skills[i] != null && DownLoadImg != null)
                 {
                     DownLoadImg(i, _datas[i].m_iconid.ToString());
@@ -170,6 +180,11 @@ public class UISetLeaderComponent : UIMaster  {
         {
             // Skill objects must be named "1" to "4"; the name minus one is the skill index.
             int _index = int.Parse(obj.name) - 1;
+            // A leader without a skill list, or without this skill, has no tip.
+            if (m_selectIndex >= m_SkillDataList.Count || _index >= m_SkillDataList[(int)m_selectIndex].Count)
+            {
+                return;
+            }
             string _datastr = m_SkillDataList[(int)m_selectIndex][_index].m_desc;
             Color color = obj.GetComponent<UITexture>().color;
             if (color.r == 0)

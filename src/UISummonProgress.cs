@@ -56,8 +56,8 @@ public class UISummonProgress : MonoBehaviour
 	
 	public bool GatherAll()
 	{
-		// This is exact equality, so an overshoot (current > max) returns false.
-		return m_current == m_max;
+		// An overshoot (current > max) counts as gathered, as the label shows.
+		return m_current >= m_max;
 	}
 	
 	private void Start()

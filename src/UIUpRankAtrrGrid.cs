@@ -83,6 +83,7 @@ public class UIUpRankAtrrGrid : MonoBehaviour {
             {
                 Destroy(tran);
             }
+            m_clones.Clear();
 
             m_Grid.keepWithinPanel = true;
             m_Grid.Reposition();

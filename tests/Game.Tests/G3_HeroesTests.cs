@@ -360,6 +360,12 @@ public class G3_HeroesTests
         Assert.False(Ui.Get<TweenAlpha>(root, "platform").enabled);
         Assert.True(Ui.On(root, "stars/s1") && !Ui.On(root, "stars/s2"));
         Assert.False(Ui.On(root, "fx1") || Ui.On(root, "fx2"));
+
+        // A summon bar past its requirement reads as ready, as its label says.
+        Ui.Build(root, "bar/ProgressValue:UILabel", "bar/Foreground:UISprite", "bar:UISlider+UISummonProgress");
+        Ui.Get<UISummonProgress>(root, "bar").SetProgress(12, 10);
+        Assert.Equal("KEZHAOHUAN", Ui.Text(root, "bar/ProgressValue"));
+        Assert.True(Ui.Get<UISummonProgress>(root, "bar").GatherAll());
         Assert.Empty(Host.Errors);
     }
 
@@ -471,6 +477,9 @@ public class G3_HeroesTests
         Assert.Equal(35u, ready.GetPartnerID());
         Assert.Equal(Color.white, ready.m_HeadImg.m_PartnerIcon.color);
         Assert.Equal(Color.white, ready.m_HeadImg.m_StarLv.m_stars[0].GetComponent<UISprite>().color);
+        calledBox.ResetData(data.m_summonList); // reused cards keep one press scale each
+        Assert.Single(ready.gameObject.GetComponents<UIPressScale>());
+        Assert.Single(first.gameObject.GetComponents<UIPressScale>());
         Assert.Empty(Host.Errors);
     }
 
@@ -554,9 +563,10 @@ public class G3_HeroesTests
         leader.DownLoadImg = (i, img) => calls.Add(i + "=" + img);
         leader.Show((EventDelegate.Callback)(() => calls.Add("mask")), (EventDelegate.Callback)(() => calls.Add("start")), " lv", (EventDelegate.Callback)(() => calls.Add("picked")));
         var skills = Enumerable.Range(0, 2).Select(l => Enumerable.Range(0, 4).Select(i => new UISkillComponent.CSkillData { m_iconid = (uint)(100 * l + i), m_desc = "D" + i }).ToList()).ToList();
-        leader.SetItemData(new List<UISetLeaderComponent.LeaderIconData> {
+        var leaders = new List<UISetLeaderComponent.LeaderIconData> {
             new UISetLeaderComponent.LeaderIconData(1, 21, 3, 2, new[] { "Rally", "" }, 30),
-            new UISetLeaderComponent.LeaderIconData(2, 22, 4, 1, new[] { "", "" }, 5) }, skills);
+            new UISetLeaderComponent.LeaderIconData(2, 22, 4, 1, new[] { "", "" }, 5) };
+        leader.SetItemData(leaders, skills);
 
         Assert.Equal("Rally", leader.m_DescText.text);
         Assert.True(icons[0].m_Framel.gameObject.activeSelf && !icons[1].m_Framel.gameObject.activeSelf);
@@ -575,6 +585,14 @@ public class G3_HeroesTests
         Assert.False(leader.m_Tip.gameObject.activeSelf);
         Ui.Click(root, "start");
         Assert.Equal(new[] { "picked", "0=100", "1=101", "2=102", "3=103", "start" }, calls);
+
+        leader.SetItemData(leaders, skills.Take(1).ToList(), 1); // the second leader has no skill list: no tip
+        Ui.Press(leader.m_Skills[0].gameObject, true);
+        Assert.False(leader.m_Tip.gameObject.activeSelf);
+        leader.SetItemData(leaders.Take(1).ToList(), skills); // the leftover icon takes no click
+        Assert.False(icons[1].GetComponent<BoxCollider>().enabled);
+        leader.m_Skills[3] = null; // a slot left empty in the prefab
+        leader.SelLeader(0);
         Assert.Empty(Host.Errors);
     }
 
