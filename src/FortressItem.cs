@@ -106,6 +106,7 @@ public class FortressItem : MonoBehaviour {
 		for (int i = 0; i < m_rewardIcon.Count; i++) {
 			NGUITools.SetActive(m_rewardIcon[i].gameObject, false);
 			m_rewardName[i].text = string.Empty;
+			m_rewardName[i].color = Color.white;
 		}
 
 		//奖励

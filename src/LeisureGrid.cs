@@ -20,8 +20,7 @@ public class LeisureGrid : MonoBehaviour {
 	}
 
     /// <summary>
-    /// RemoveAll destroys old clones but does not clear m_clones, so the list keeps destroyed
-    /// entries and grows with each call.
+    /// RemoveAll destroys the old clones and empties m_clones before the new rows are built.
     /// </summary>
     public void AddGridItem(List<LeisureItem.CElementStruct> datas)
     {
@@ -63,6 +62,7 @@ public class LeisureGrid : MonoBehaviour {
             {
                 Destroy(item);
             }
+            m_clones.Clear();
             m_Grid.keepWithinPanel = true;
             m_Grid.repositionNow = true;
         }

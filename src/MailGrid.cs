@@ -87,8 +87,7 @@ public class MailGrid : MonoBehaviour
         m_delegate(obj.GetComponent<MailItem>().GetData().m_guid);
     }
     /// <summary>
-    /// Destroys the clones but does not clear the list, so later calls destroy the same objects
-    /// again.
+    /// Destroys the clones and empties the list.
     /// </summary>
     public void RemoveAll()
     {
@@ -98,6 +97,7 @@ public class MailGrid : MonoBehaviour
             {
                 GameObject.Destroy(child);
             }
+            m_clones.Clear();
         }
         else
         {

@@ -170,6 +170,11 @@ public class MissionGrid : MonoBehaviour
                 clone.name = element.guid.ToString();
                 NGUITools.SetActive(clone, true);
             }
+            else if (element.estate == MainMissItem.EState.EFinished)
+            {
+                // Finished entries are not listed.
+                NGUITools.SetActive(clone, false);
+            }
         }
 
         m_Grid.keepWithinPanel = true;

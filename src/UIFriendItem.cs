@@ -180,12 +180,12 @@ public class UIFriendItem : MonoBehaviour
     {
         m_RoleLvl.text = data.m_level.ToString();
 
-        // Both values are uint, so the difference is never negative; if m_harvestTime exceeds
-        // m_endTime it wraps to a huge positive countdown instead of hiding the label.
-        if (data.m_endTime - data.m_harvestTime > 0)
+        // Both values are uint, so a harvest time past the end time counts as no time left.
+        uint cd = data.m_endTime > data.m_harvestTime ? data.m_endTime - data.m_harvestTime : 0;
+        if (cd > 0)
         {
             m_CountDownTime.gameObject.SetActive(true);
-            m_CountDownTime.text = ConvertToTimeFormat(data.m_endTime - data.m_harvestTime);
+            m_CountDownTime.text = ConvertToTimeFormat(cd);
         }
         else
         {
@@ -196,7 +196,7 @@ public class UIFriendItem : MonoBehaviour
         if (m_FriendData != null)
         {
             // CollectData is cleared here, so a refreshed row loses the text set by SetData.
-            m_FriendData.UpdateBufferData(data.m_level, data.m_Color, string.Empty, data.m_endTime - data.m_harvestTime, m_State, data.m_RobedCount);
+            m_FriendData.UpdateBufferData(data.m_level, data.m_Color, string.Empty, cd, m_State, data.m_RobedCount);
         }
     }
 

@@ -212,19 +212,20 @@ public class UIFriendPanelComponent : MonoBehaviour
     public void UpdateMyselfBuffer(FriendBuffData data)
     {
         this.m_RoleLvl.text = data.m_level.ToString();
+        // A harvest time past the end time counts as no time left, not a wrapped uint.
+        uint cd = data.m_endTime > data.m_harvestTime ? data.m_endTime - data.m_harvestTime : 0;
         // Uses m_totalCD from the last SetData; calling this first divides by zero.
-        if ((float)(m_totalCD - (data.m_endTime - data.m_harvestTime)) / m_totalCD != 0)
+        if ((float)(m_totalCD - cd) / m_totalCD != 0)
         {
             NGUITools.SetActive(m_CollectProgress.gameObject, true);
-            m_CollectProgress.gameObject.GetComponent<UISlider>().value = (float)(m_totalCD - (data.m_endTime - data.m_harvestTime)) / m_totalCD;
+            m_CollectProgress.gameObject.GetComponent<UISlider>().value = (float)(m_totalCD - cd) / m_totalCD;
         }
         else
         {
             NGUITools.SetActive(m_CollectProgress.gameObject, false);
         }
-        this.m_CountDownTime.text = ConvertToTimeFormat(data.m_endTime - data.m_harvestTime);
-        // Same uint wrap as elsewhere if m_harvestTime is past m_endTime.
-        m_cdTime = data.m_endTime - data.m_harvestTime;
+        this.m_CountDownTime.text = ConvertToTimeFormat(cd);
+        m_cdTime = cd;
         this.m_CurrCollect.text = HarvestMoneyFormat(data.m_harvestMoney);
         this.m_Speed = data.m_harvestspeed;
         this.m_Collect = data.m_harvestMoney;

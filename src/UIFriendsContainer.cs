@@ -115,9 +115,10 @@ public class UIFriendsContainer : MonoBehaviour
 
             NGUITools.SetActive(clone, true);
 
-            // The first row counts as selected, but it is not highlighted here.
+            // The first row counts as selected and is highlighted.
             if (ii == 0)
             {
+                clone.GetComponent<UIFriendItem>().SetHighLight(true);
                 m_SelectedFriend = clone;
             }
         }

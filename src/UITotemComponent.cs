@@ -191,8 +191,8 @@ public class UITotemComponent : MonoBehaviour
         {
             NGUITools.SetActive(m_TotemData[m_srcIndex].m_highlight.gameObject, false);
             NGUITools.SetActive(m_TotemData[m_srcIndex].m_gold.gameObject, false);
-            m_btnTunshi.isEnabled = true;
-            m_btnReplace.isEnabled = true;
+            m_btnTunshi.isEnabled = false;
+            m_btnReplace.isEnabled = false;
         }
     }
 

@@ -91,6 +91,8 @@ public class UITotemItemComponent : MonoBehaviour
         }
         if (m_clones != null && m_clones.Count > 0)
         {
+            // A chain still waiting is stopped, so only the new one advances the labels.
+            StopCoroutine("ShowAttr");
             _index = 0;
             bShowAttr = true;
         }

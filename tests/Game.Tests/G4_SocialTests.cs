@@ -73,6 +73,8 @@ public class G4_SocialTests : LogicLookups
         Assert.False(Ui.On(root, "Slot1/High"));
         Ui.Click(root, "BtnTunshi");
         Ui.Click(root, "BtnReplace");
+        panel.SelItem(-1); // deselected: both actions are off again, as at the start
+        Assert.False(panel.m_btnTunshi.isEnabled || panel.m_btnReplace.isEnabled);
         panel.SetExpBar(90, 120, 3);
         panel.SetCost(150, false);
         Assert.Equal("90/120", Ui.Text(root, "Slot0/Exp"));
@@ -378,6 +380,11 @@ public class G4_SocialTests : LogicLookups
         panel.UpdatePlayerData(new UIFriendPanelComponent.FriendBuffData(friends[1].m_Guid, true, 21, 2, 3600, 50, 70, 100, 0, 0, 3));
         Assert.Equal("21|00:00:30", Ui.Text(bob.gameObject, "Lv") + "|" + Ui.Text(bob.gameObject, "CD"));
         Assert.True(Ui.On(bob.gameObject, "Rob"));
+        // Harvests already past their end time: no time left, for Ann's row and for my own.
+        panel.UpdatePlayerData(new UIFriendPanelComponent.FriendBuffData(friends[0].m_Guid, true, 20, 2, 3600, 50, 120, 100, 0, 0, 3));
+        Assert.False(Ui.On(ann.gameObject, "CD"));
+        panel.UpdatePlayerData(new UIFriendPanelComponent.FriendBuffData(Guid.Empty, true, 30, 2, 3600, 60, 120, 100, 0, 0, 3), true);
+        Assert.Equal("[00ff00]<KELINGQU>[-]", Ui.Text(root, "CD"));
         panel.ShowNewRequestIcon(true);
         Assert.True(Ui.On(root, "Apply/cue"));
         Assert.Empty(Host.Errors);
@@ -618,6 +625,9 @@ public class G4_SocialTests : LogicLookups
         Assert.Equal("300|ui_golds|Chapter 2", Ui.Text(rows[0].gameObject, "R0/Text") + "|" + Spr(rows[0], "R0/Gold")
             + "|" + Ui.Text(rows[0].gameObject, "Title"));
         Ui.Click(rows[0].gameObject, "Goto");
+        // A finished quest is not listed, on a reused row as on a new one.
+        ui.SetGridL(new List<MainMissItem.CElementStruct> { new MainMissItem.CElementStruct(13, "Chapter 3", "Beat the boss", MainMissItem.EState.EFinished, null, null) });
+        Assert.False(rows[0].gameObject.activeSelf);
 
         ui.setGridListt(new List<Item.CElementStruct> { new Item.CElementStruct(21, "Collect", "10 gems", "10/10", new Hashtable { { "GEM", 50 } }, Item.EReceive.EReceived, true, null),
             new Item.CElementStruct(22, "Collect", "20 gems", "12/20", null, Item.EReceive.ENoReceive, false, null) });
@@ -669,6 +679,10 @@ public class G4_SocialTests : LogicLookups
         Assert.Equal("", Ui.Text(a.gameObject, "R1/Text"));
         Assert.False(b.gameObject.activeSelf);
         Ui.Click(a.gameObject, "Go");
+        // The row that showed a coloured title shows plain gold next.
+        grid.AddGridItem(new List<FortressItem.CElementStruct> { new FortressItem.CElementStruct(4, "Hunt", "", 0, null, FortressItem.EState.EAccept, Q),
+            new FortressItem.CElementStruct(5, "Scout", "", 0, new List<FortressItem.CRewardStruct> { F(1, "50") }, FortressItem.EState.EAccept, Q) });
+        Assert.Equal(Color.white, Ui.Get<UILabel>(b.gameObject, "R0/Text").color);
 
         GameObject dlg = Scene("Dialogs");
         var sure = new Hashtable { { "Sure", (EventDelegate.Callback)(() => log.Add("sure " + UIButton.current.transform.parent.name)) } };
