@@ -558,6 +558,7 @@ public class UICarnivalProjectGrid : MonoBehaviour
                 // during the same frame.
                 GameObject.Destroy(item);
             }
+            m_clones.Clear();
 
             m_Grid.keepWithinPanel = true;
             m_Grid.repositionNow = true;

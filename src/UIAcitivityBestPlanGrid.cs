@@ -62,6 +62,7 @@ public class UIAcitivityBestPlanGrid : MonoBehaviour {
 			{
 				Destroy(clone);
 			}
+			m_clones.Clear();
 			m_Grid.keepWithinPanel = true;
 			m_Grid.repositionNow = true;
 		}

@@ -59,7 +59,7 @@ public class UICarnivalGrid : MonoBehaviour
             go.GetComponent<UICarnivalItem>().m_delegateReceive = m_Receive;
             go.GetComponent<UICarnivalItem>().m_delegateRecharge = m_Recharge;
             go.GetComponent<UICarnivalItem>().m_delegateClick = m_Click;
-            // Names decide the UIGrid sort order; the format strings and the 500 offset group
+            // Names decide the UIGrid sort order; the format strings and the 50000 offset group
             // receivable, finished and other missions separately.
             if (data.m_state == UICarnivalItem.EBtnState.EReceive)
             {
@@ -67,8 +67,8 @@ public class UICarnivalGrid : MonoBehaviour
             }
             else if (data.m_state == UICarnivalItem.EBtnState.EFinished)
             {
-                // For example, guid 12 in the finished state is named "512".
-                go.name = (500u + data.m_guid).ToString();
+                // For example, guid 12 in the finished state is named "50012".
+                go.name = (50000u + data.m_guid).ToString();
             }
             else
             {

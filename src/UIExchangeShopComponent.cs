@@ -227,7 +227,7 @@ public class UIExchangeShopComponent : UIMaster
 		{
 			for (int j = 0; j < 2; j++)
 			{
-				SetSellItem(itemList[i].transform, i, j);
+				SetSellItem(itemList[i].transform, int.Parse(itemList[i].name), j);
 			}
 		}
 	}

@@ -81,11 +81,11 @@ public class UINewPlayerGrid : MonoBehaviour
     {
         if (m_clones != null)
         {
-            // Destroyed objects stay in m_clones; the list is never cleared.
             foreach (GameObject go in m_clones)
             {
                 UnityEngine.Object.Destroy(go);
             }
+            m_clones.Clear();
             m_Grid.keepWithinPanel = true;
             m_Grid.repositionNow = true;
         }

@@ -144,7 +144,8 @@ public class UINewPlayerItem : MonoBehaviour
         {
             for (int i = 0; i < data.m_RewardList.Count; i++)
             {
-                // Reward types outside 1 to 10 fall through with no change to that tile.
+                m_ItemFlags[i].gameObject.SetActive(false);
+                // Reward types outside 1 to 10 fall through with no other change to that tile.
                 switch (data.m_RewardList[i].m_itemtype)
                 {
                     case 1:
@@ -161,7 +162,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemFrame[i].name = 109006 + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
                     case 2:
-                        // Flag values other than these three leave the tile unchanged for type 2.
+                        // Other flag values leave the rest of the tile unchanged for type 2.
                         switch (data.m_RewardList[i].m_flag)
                         {
                             case UIBagItem.EItemFalgType.Normal:
@@ -181,8 +182,8 @@ public class UINewPlayerItem : MonoBehaviour
                                 m_ItemIcon[i].spriteName = "icon_" + data.m_RewardList[i].m_itemicon;
                                 m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                                 m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+data.m_RewardList[i].m_itemquality;
-                                // The flag overlay is only ever turned on here, never off, so a
-                                // reused tile keeps an overlay from an earlier reward.
+                                // The flag overlay, hidden above for every tile, is turned on
+                                // only for piece rewards.
                                 m_ItemFlags[i].gameObject.SetActive(true);
                                 m_ItemFlags[i].atlas = UILogicHelper.GetAtlasByName("UIButton");
                                 m_ItemFlags[i].spriteName = "piece3";

@@ -92,13 +92,13 @@ public class G5b_ShopsTests : LogicLookups
         Ui.Frames(1);
 
         // Receivable rows sort first, finished ones last.
-        Assert.Equal(new[] { "00001", "20002", "503" }, new[] { 0f, -200f, -400f }.Select(y =>
+        Assert.Equal(new[] { "00001", "20002", "50003" }, new[] { 0f, -200f, -400f }.Select(y =>
             grid.transform.Cast<Transform>().Single(t => t.gameObject.activeSelf && t.localPosition.y == y).name));
         Assert.Equal("Get", Ui.Text(root, "Missions/Grid/00001/Btn/Text"));
         Assert.Equal("uibox_itemquality04", Sprite(root, "Missions/Grid/00001/501+2"));
         Assert.Equal("VIP5", Ui.Text(root, "Missions/Grid/00001/item1/Vip"));
-        Assert.False(Ui.On(root, "Missions/Grid/503/Btn"));
-        Assert.Equal("ui_newplayer_done", Sprite(root, "Missions/Grid/503/Done"));
+        Assert.False(Ui.On(root, "Missions/Grid/50003/Btn"));
+        Assert.Equal("ui_newplayer_done", Sprite(root, "Missions/Grid/50003/Done"));
         Assert.True(Ui.On(root, "Days/Grid/7/Sel") && Ui.On(root, "Days/Grid/7/Free") && Ui.On(root, "Days/Grid/7/Red"));
         Assert.True(Ui.On(root, "Days/Grid/2/Five") && !Ui.On(root, "Days/Grid/2/Sel") && !Ui.On(root, "Days/Grid/Day"));
         Assert.False(root.transform.Find("Days/Grid/7/Btn").GetComponent<Collider>().enabled);
@@ -240,7 +240,8 @@ public class G5b_ShopsTests : LogicLookups
     {
         Strings("LIMIT_COLOR", "green,blue", "LIMIT_BUY_DAYTIME", "Daily {0}", "LIMIT_ARENA_CONDITION", "Rank {0}");
         UILogicHelper.m_SetIcon = (type, id, count, icon) => icon.m_icon.spriteName = id.ToString();
-        GameObject root = Scene("ExchangeShop", "Close:UIButton", "Title:UILabel", "Pic:UISprite", "Money/Value:UILabel", "Timer:UILabel", "Scroll/Grid:UIGrid");
+        GameObject root = Scene("ExchangeShop", "Close:UIButton", "Title:UILabel", "Pic:UISprite", "Money/Value:UILabel", "Timer:UILabel",
+            "Scroll:UIPanel+UIScrollView", "Scroll/Grid:UIGrid");
         string tip = "UIArenaRewardTip/";
         Ui.Build(root, tip + "Mask:UIEventTrigger", tip + "Buy:UIButton", tip + "Buy/Text:UILabel", tip + "BuyTxt:UILabel", tip + "Add:UIButton",
             tip + "Reduce:UIButton", tip + "Max:UIButton", tip + "Max/Text:UILabel", tip + "Num:UILabel", tip + "Desc:UILabel", tip + "Sum:UILabel",
@@ -303,6 +304,13 @@ public class G5b_ShopsTests : LogicLookups
         Assert.True(ui.CanBuy());
         Ui.Click(root, tip + "Mask");
         Assert.False(Ui.On(root, "UIArenaRewardTip"));
+
+        // Scrolled down a line, pool row 0 shows line 2; a refilled list keeps each row on its line.
+        ui.m_scroll.UpdateListItem(3);
+        Ui.Get<UIPanel>(root, "Scroll").clipOffset = new Vector2(0, -200);
+        Ui.Frames(1);
+        ui.SetItemList(Enumerable.Range(0, 5).Select(i => new SellItemData("Ware " + i, "", 10, 1, new IconData(), 0, 1, 4, 0, true)).ToList());
+        Assert.Equal(new[] { "Ware 4", "Ware 2" }, new[] { "2/0", "1/0" }.Select(p => Ui.Text(root, "Scroll/Grid/" + p + "/Name")));
 
         ui.Close((UIMaster.CloseCallback)(b => { log.Add("closed"); return b; }));
         Ui.Frames(3);
