@@ -172,6 +172,7 @@ public class UIDuplicateInfoBox : UIMaster
 		if(!_dupData.m_monsterName.Equals(string.Empty))
 		{
             m_monsterStr.text = _dupData.m_monsterName;
+            NGUITools.SetActive(m_monsterStr.gameObject, true);
 		}
 		else
 		{
@@ -200,7 +201,7 @@ public class UIDuplicateInfoBox : UIMaster
 			}
 			
  			// When _args[4] is false, the _args[3] tip is shown. Otherwise a stage without three
- 			// stars shows the _args[2] tip.
+ 			// stars shows the _args[2] tip, and a three-star stage hides it.
  			if (!(bool)_args[4])
 			{
 				NGUITools.SetActive(m_tishi.gameObject, true);
@@ -210,6 +211,10 @@ public class UIDuplicateInfoBox : UIMaster
 			{
 				NGUITools.SetActive(m_tishi.gameObject, true);
 				m_tishi.GetComponent<UILabel>().text = (string)_args[2];
+			}
+			else
+			{
+				NGUITools.SetActive(m_tishi.gameObject, false);
 			}
 			
             // Stars fill from the left, for example starNum 2 gives yellow, yellow, blank.

@@ -30,12 +30,12 @@ public class UIHeadInfoComponent : MonoBehaviour
         if (m_onHideHp != null) m_onHideHp.Invoke();
     }
     /// <summary>
-    /// The bar hides after _time seconds. Each call schedules its own hide, so overlapping calls
-    /// may hide it earlier than the latest call asked.
+    /// The bar hides after _time seconds. Each call replaces the hide an earlier call scheduled.
     /// </summary>
     public void ShowHpbar(float _time)
     {
         NGUITools.SetActive(m_hpbar.gameObject, true);
+        CancelInvoke("HideHpbar");
         Invoke("HideHpbar", _time);
     }
 

@@ -134,9 +134,9 @@ public class UIWingOfSkyComponent : UIMaster
             UIIconComponent icon;
             for (int i = 0; i < _childs.Count; i++)
             {
-                // Returning here also skips the centering and SetItem below.
+                // Rows past the last stage are skipped; the centering and SetItem below still run.
                 if (i >= _list.Count)
-                    return;
+                    break;
 
                 // Child objects must be named by their integer stage index.
                 int _num = int.Parse(_childs[i].name);
@@ -188,6 +188,7 @@ public class UIWingOfSkyComponent : UIMaster
                 }
                 else
                 {
+                    lastSecond = int.MaxValue;
                     labs[3].text = strList[5].Replace("%d", Format(_hour) + ":" + Format(_mintue) + ":" + Format(_second));//洗劫文本内容
                     if (tolWait > 0)
                     {

@@ -451,6 +451,8 @@ public class G6_BattleTests : LogicLookups
         Assert.Equal("UIDUPLICATE_BUYCOUNT", Ui.Text(root, "BG/normaldup/btn_Start/Label"));
         Assert.Equal("Need 3 stars", box.m_tishi.text);
         Assert.Equal("ui_star_blank", box.m_stars[2].spriteName);
+        box.Show(new UIDuplicateInfoBox.DuplicateData("1-2", "", 3, 0, 3, 1, true, none, null, "Boss"), UIDuplicateInfoBox.EInfoBoxType.DUP, "Need 3 stars", "Locked", true);
+        Assert.False(Ui.On(box.m_tishi.gameObject, "")); // three stars: no stale tip
         Assert.Empty(Host.Errors);
     }
 
