@@ -113,16 +113,15 @@ public class UIArenaRankComponent : UIMaster
                 // Only as many pooled rows as there are players get filled; UpdateListItem has
                 // hidden the remaining rows.
                 if (i >= _itemList.Count)
-                    return;
+                    break;
                 // Pooled rows are named by their data index, so the row name, not i, selects the
                 // player.
                 int idx = int.Parse(zinfo[i].name);
 
                 int iNum = _itemList[idx].m_Partner.Count;
-                // A player with no partners stops the whole fill, not just that row, and also
-                // skips ResetPosition below.
+                // A player with no partners is skipped; that row is left as it was.
                 if (iNum == 0)
-                    return;
+                    continue;
 
                 UIIconComponent temp = null;
                 // Four formation slots; slots beyond the partner count are hidden, so a team of 2

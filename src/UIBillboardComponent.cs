@@ -377,11 +377,11 @@ public class UIBillboardComponent : UIMaster
 
             for (int i = 0; i < itemList.Count; i++)
             {
-                // Stops the whole method, not just the loop. The grid reposition and scroll reset
-                // at the end are then skipped when the list is shorter than the row pool.
+                // Rows past the list are left to UpdateListItem, which hides them; the grid
+                // reposition and scroll reset at the end still run.
                 if (i >= m_List.Count)
                 {
-                    return;
+                    break;
                 }
                 // The row's GameObject name is its data index, so the row pool must be named "0",
                 // "1", … to match list positions.

@@ -79,9 +79,8 @@ public class UIManagerHomeMineralComponent : MonoBehaviour
         m_QuitButton.onClick.Clear();
         m_productTimeLabel.text = "0";
 
-        // This adds the close handler on every enable without clearing the confirm button's list
-        // first, so repeated enables register it more than once.
-        m_tipPanel.GetComponent<UITipPanel>().m_beSure.onClick.Add(new EventDelegate(CloseTipPanel));
+        // The close handler is added once; EventDelegate.Add skips it when already in the list.
+        EventDelegate.Add(m_tipPanel.GetComponent<UITipPanel>().m_beSure.onClick, CloseTipPanel);
         // Starts in normal mode: the primary collect and give-up buttons are visible and the
         // second collect button is hidden.
         ShowCollectPanel(false);

@@ -117,6 +117,7 @@ public class G7_ArenaTests
         for (int r = 0; r < 4; r++) specs.AddRange(RankRow("Frame/Scroll View/Grid/0" + r + "/"));
         root = Ui.Make("ArenaRank", specs.ToArray());
         Ui.Get<UIGrid>(root, "Frame/Scroll View/Grid").cellHeight = 100;
+        Ui.Get<UIScrollView>(root, "Frame/Scroll View").movement = UIScrollView.Movement.Vertical;
         UIArenaRankComponent ui = Ui.Add<UIArenaRankComponent>(root, "labs=" + Seq("L", 13), "iconItems=Item0,Item1", "btnClose=Close",
             "labTitle=Title", "m_scroll=Frame/Scroll View/Grid");
         ui.Init(new Hashtable { { "Close", Say(got, "close") } }, new List<string> { "Rank", "Points", "Stone", "Next at %d", "Team", "Ranking", "Time" });
@@ -148,13 +149,24 @@ public class G7_ArenaTests
         Assert.True(Ui.On(grid, "0/0/Formation/1") && !Ui.On(grid, "0/0/Formation/2"));
 
         // the player drags the list up two rows: the two top rows come round as lines 4 and 5
-        Ui.Get<UIScrollView>(root, "Frame/Scroll View").MoveRelative(new Vector3(0, 200, 0));
+        UIScrollView view = Ui.Get<UIScrollView>(root, "Frame/Scroll View");
+        view.MoveRelative(new Vector3(0, 200, 0));
         Ui.Frames(1);
         Assert.Equal(new[] { "5", "P4" }, Texts(grid, "4/0/", "RankNum", "BG/Name"));
         Assert.Equal(new[] { "6", "P5" }, Texts(grid, "5/0/", "RankNum", "BG/Name"));
+        // a list shorter than the pool brings the view back to its start
+        ui.SetRankList(players.Take(3).ToList(), 5, 700, new List<UIArenaRankComponent.RewardInfo> { tier });
+        Vector2 at = view.panel.clipOffset;
+        view.ResetPosition();
+        Assert.Equal(at, view.panel.clipOffset);
 
         Ui.Click(root, "Close");
         Assert.Equal(new[] { "close" }, got);
+        // a new list whose second player has no team: that row is skipped, the next ones still fill
+        ui = ArenaRank(got, out root);
+        players[1].m_Partner = new List<IconData>();
+        ui.SetRankList(players, 5, 700, new List<UIArenaRankComponent.RewardInfo> { tier });
+        Assert.Equal(new[] { "A3", "P2" }, Texts(Ui.Path(root, "Frame/Scroll View/Grid"), "2/0/", "RankNum", "BG/Name"));
         Assert.Empty(Host.Errors);
     }
 
