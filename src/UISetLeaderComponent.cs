@@ -142,16 +142,12 @@ public class UISetLeaderComponent : UIMaster  {
 
     public void SetSkillData(List<UISkillComponent.CSkillData> _datas)
     {
-        // Only the first four skills are shown; entries past four are skipped.
+        // Only the first four skills are shown; entries past four, and slots left empty in the
+        // inspector, are skipped.
         for(int i = 0; i < _datas.Count; i++)
         {
-            if(i < 4)
+            if(i < 4 && m_Skills[i] != null)
             {
-                // Slots left empty in the inspector are skipped.
-                if (m_Skills[i] == null)
-                {
-                    continue;
-                }
                 if (m_Skills[i] != null && DownLoadImg != null)
                 {
                     DownLoadImg(i, _datas[i].m_iconid.ToString());
