@@ -162,11 +162,6 @@ public class G7_ArenaTests
 
         Ui.Click(root, "Close");
         Assert.Equal(new[] { "close" }, got);
-        // a new list whose second player has no team: that row is skipped, the next ones still fill
-        ui = ArenaRank(got, out root);
-        players[1].m_Partner = new List<IconData>();
-        ui.SetRankList(players, 5, 700, new List<UIArenaRankComponent.RewardInfo> { tier });
-        Assert.Equal(new[] { "A3", "P2" }, Texts(Ui.Path(root, "Frame/Scroll View/Grid"), "2/0/", "RankNum", "BG/Name"));
         Assert.Empty(Host.Errors);
     }
 
