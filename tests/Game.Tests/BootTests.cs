@@ -18,7 +18,7 @@ public class BootTests
     }
 
     [Fact]
-    public void J01_Boot_LoadsGameDllAndHandsOverToMainLoop()
+    public void Boot_LoadsGameDllAndHandsOverToMainLoop()
     {
         GameObject launcher = StartLauncher(System.IO.Path.Combine(AppContext.BaseDirectory, "data"));
         GameObject model = new GameObject("Hero");
@@ -38,7 +38,7 @@ public class BootTests
     }
 
     [Fact]
-    public void J01_Boot_WithoutGameDllStaysInErrorState()
+    public void Boot_WithoutGameDllStaysInErrorState()
     {
         string empty = Directory.CreateTempSubdirectory().FullName;
         GameObject launcher = StartLauncher(empty);

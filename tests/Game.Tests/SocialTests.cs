@@ -1,4 +1,4 @@
-// Jobs J39–J52: totems, mail, friends, invitations, missions, achievements and leisure.
+// Totems, mail, friends, invitations, missions, achievements and leisure.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using static CustomData_ZX;
 
-public class G4_SocialTests : LogicLookups
+public class SocialTests : LogicLookups
 {
     static GameObject Scene(string name, params string[] specs)
     {
@@ -38,7 +38,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J39_TotemPanel_ShowsSlotsSelectsAndReportsActions()
+    public void TotemPanel_ShowsSlotsSelectsAndReportsActions()
     {
         GameObject root = Scene("TotemPanel", "BtnTunshi/Label:UILabel", "Pack/item/minus");
         Ui.Icon(root, "Pack/item");
@@ -127,7 +127,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J40_TotemCompound_ListsTargetsAndRingsShards()
+    public void TotemCompound_ListsTargetsAndRingsShards()
     {
         GameObject root = Scene("TotemCompound", "Frame/Btn_Close:UIButton", "Frame/Title/Label:UILabel", "BtnCompound:UIButton",
             "Scroll:UIGrid", "Name:UILabel", "Fx3", "Fx4", "Fx5", "Fx6", "Template/highLight");
@@ -179,7 +179,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J41_TotemTipAndEquip_ConfirmsAndListsReplacements()
+    public void TotemTipAndEquip_ConfirmsAndListsReplacements()
     {
         GameObject root = Scene("TotemTip", "Cur:UILabel", "Tar:UILabel", "Cost:UILabel", "Ok/Label:UILabel", "No/Label:UILabel");
         UITotemTipComponent tip = Ui.Add<UITotemTipComponent>(root, "m_curLvl=Cur/Value", "m_tarLvl=Tar/Value", "m_cost=Cost/Value",
@@ -231,7 +231,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J42_TotemRob_ShowsOpponentsReportsRobsAndResults()
+    public void TotemRob_ShowsOpponentsReportsRobsAndResults()
     {
         GameObject root = Scene("TotemRob");
         for (int i = 0; i < 3; i++)
@@ -298,7 +298,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J43_Mail_ListsUnreadMailAndReportsTheTappedOne()
+    public void Mail_ListsUnreadMailAndReportsTheTappedOne()
     {
         GameObject root = Scene("Mail", "List/Grid:UIGrid", "List/Grid/Sprite0:UIEventListener");
         Ui.Add<MailItem>(Ui.Path(root, "List/Grid/Sprite0"), "m_Mail=Title", "m_bName=Sender", "m_Day=Day", "m_read=Read", "m_notread=NotRead");
@@ -333,7 +333,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J44_Friends_ShowsFriendsTicksAndReportsActions()
+    public void Friends_ShowsFriendsTicksAndReportsActions()
     {
         string r = "List/Box/Row/";
         GameObject root = Scene("Friends", "Apply/cue", "List/Box/Row:UIEventListener", r + "Rob:UIButton");
@@ -391,7 +391,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J45_FriendRequests_ListsRequestsAndReportsAnswers()
+    public void FriendRequests_ListsRequestsAndReportsAnswers()
     {
         GameObject root = Scene("FriendApply");
         root.SetActive(false);
@@ -425,7 +425,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J46_FriendDetailAndAddFriend_ShowCardAndSuggestions()
+    public void FriendDetailAndAddFriend_ShowCardAndSuggestions()
     {
         GameObject root = Scene("FriendDetail");
         UIFriendDetailComponent card = Ui.Add<UIFriendDetailComponent>(root, "m_TotalBattleForce=Power", "m_CompeteRank=Rank",
@@ -466,7 +466,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J47_RobLog_ListsEntriesAndClears()
+    public void RobLog_ListsEntriesAndClears()
     {
         GameObject root = Scene("RobLog", "List/Box/Grid:UIGrid");
         UIRobLogItem row = Ui.Add<UIRobLogItem>(Ui.Path(root, "List/Box/Row"), "m_Action=Act/Won,Act/Lost", "m_ActionType=T0,T1,T2,T3,T4,T5",
@@ -498,7 +498,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J48_InviteFriends_ShowsCandidatesAndReturnsTheSelectedOne()
+    public void InviteFriends_ShowsCandidatesAndReturnsTheSelectedOne()
     {
         GameObject root = Scene("Invite", "Start/Label:UILabel");
         root.SetActive(false);
@@ -541,7 +541,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J49_Sharing_SharesAndReportsTheResult()
+    public void Sharing_SharesAndReportsTheResult()
     {
         GameObject root = Scene("Share");
         UISharedComponent panel = Ui.Add<UISharedComponent>(root, "m_btns=Friends,Moments");
@@ -580,7 +580,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J50_Missions_ListsDailyMainAndItemMissionsAndClaims()
+    public void Missions_ListsDailyMainAndItemMissionsAndClaims()
     {
         GameObject root = Scene("Missions");
         root.SetActive(false);
@@ -642,7 +642,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J51_Achievements_ListsMissionsTicksAndClaims()
+    public void Achievements_ListsMissionsTicksAndClaims()
     {
         string r = "Fort/Grid/BG/";
         GameObject root = Scene("Achievements", "Fort/Grid:UIGrid", r + "Go:UISprite+UIEventListener", r + "R0/Q:UISprite", r + "R1/Q:UISprite");
@@ -695,7 +695,7 @@ public class G4_SocialTests : LogicLookups
     }
 
     [Fact]
-    public void J52_Leisure_ListsEntriesAndReportsTheTappedOne()
+    public void Leisure_ListsEntriesAndReportsTheTappedOne()
     {
         string r = "List/Grid/Leisure/";
         GameObject root = Scene("Leisure", "List/Grid:UIGrid", "List/Grid/Leisure:UIEventListener");

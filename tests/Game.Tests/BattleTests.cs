@@ -1,4 +1,4 @@
-// Jobs J66–J79: battle, results, head bars, dungeons, sweep, trial tower, badge boss, temple, TBC,
+// Battle, results, head bars, dungeons, sweep, trial tower, badge boss, temple, TBC,
 // lost canyon, wing of sky and level tips.
 using System;
 using System.Collections.Generic;
@@ -8,7 +8,7 @@ using static CustomData_ZX;
 using VoidDelegate = UIEventListener.VoidDelegate;
 using Callback = EventDelegate.Callback;
 
-public class G6_BattleTests : LogicLookups
+public class BattleTests : LogicLookups
 {
     static T At<T>(GameObject root, string path) where T : Component
     {
@@ -35,7 +35,7 @@ public class G6_BattleTests : LogicLookups
         + "BadgeBossIcon m_bossicon fg_hp m_slider m_ItemRewaredStart m_battlerewardtips m_skillEffectTexture m_skillBigEffectTexture";
 
     [Fact]
-    public void J66_InBattle_ButtonsCountersBarsAndLoot()
+    public void InBattle_ButtonsCountersBarsAndLoot()
     {
         var root = Ui.Make("InBattle");
         var log = new List<string>();
@@ -99,7 +99,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J66_InBattle_RewardTipsShareTwoSeconds()
+    public void InBattle_RewardTipsShareTwoSeconds()
     {
         Strings();
         var root = Ui.Make("InBattle");
@@ -151,7 +151,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J67_BattleResult_RewardsHeroesStarsAndButtons()
+    public void BattleResult_RewardsHeroesStarsAndButtons()
     {
         Strings();
         var root = Ui.Make("BattleResult");
@@ -195,7 +195,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J67_BattleResult_NoStarsDefeatBannerAndSingleMode()
+    public void BattleResult_NoStarsDefeatBannerAndSingleMode()
     {
         Strings();
         var root = Ui.Make("BattleResult");
@@ -223,7 +223,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J68_DefeatAndPowerShortage_BarsAndButtons()
+    public void DefeatAndPowerShortage_BarsAndButtons()
     {
         var root = Ui.Make("Bad");
         var log = new List<string>();
@@ -264,7 +264,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J69_HeadBarsAndFloatingText()
+    public void HeadBarsAndFloatingText()
     {
         var root = Ui.Make("Head");
         int hidden = 0;
@@ -300,7 +300,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J70_ChallengeResultAndRockBar()
+    public void ChallengeResultAndRockBar()
     {
         var root = Ui.Make("Challenge");
         var log = new List<string>();
@@ -334,7 +334,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J71_Dungeons_MapStagesAndArrow()
+    public void Dungeons_MapStagesAndArrow()
     {
         var root = Ui.Make("Dup");
         var log = new List<string>();
@@ -392,7 +392,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J71_Dungeons_StageInfoBox()
+    public void Dungeons_StageInfoBox()
     {
         Strings();
         var root = Ui.Make("InfoBox");
@@ -428,7 +428,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J71_Dungeons_InfoBoxModes()
+    public void Dungeons_InfoBoxModes()
     {
         Strings();
         var root = Ui.Make("InfoBox");
@@ -457,7 +457,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J71_Dungeons_ChooseDifficulty()
+    public void Dungeons_ChooseDifficulty()
     {
         Strings();
         var root = Ui.Make("Difficulty");
@@ -492,7 +492,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J72_Sweep_RevealsRowsOneByOne()
+    public void Sweep_RevealsRowsOneByOne()
     {
         Strings();
         var root = Ui.Make("Sweep");
@@ -538,7 +538,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J73_TrialTower_ShowsAndCloses()
+    public void TrialTower_ShowsAndCloses()
     {
         var root = Ui.Make("Trial");
         var log = new List<string>();
@@ -557,7 +557,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J74_BadgeBoss_ActivateChallengeAndTips()
+    public void BadgeBoss_ActivateChallengeAndTips()
     {
         var root = Ui.Make("Badge");
         var log = new List<string>();
@@ -613,7 +613,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J75_Temple_CountdownStatesAndButtons()
+    public void Temple_CountdownStatesAndButtons()
     {
         var root = Ui.Make("Temple");
         var log = new List<string>();
@@ -662,7 +662,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J76_Tbc_MainAndEnemyInfo()
+    public void Tbc_MainAndEnemyInfo()
     {
         Strings();
         var root = Ui.Make("Tbc");
@@ -691,7 +691,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J76_Tbc_RewardBoxList()
+    public void Tbc_RewardBoxList()
     {
         Strings();
         var root = Ui.Make("TbcReward");
@@ -747,7 +747,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J77_LostCanyon_EventsBossCardAndTips()
+    public void LostCanyon_EventsBossCardAndTips()
     {
         Strings();
         var root = Ui.Make("Canyon");
@@ -789,7 +789,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J77_LostCanyon_ChangedBossStateFlipsTheCard()
+    public void LostCanyon_ChangedBossStateFlipsTheCard()
     {
         Strings();
         var root = Ui.Make("Canyon");
@@ -810,7 +810,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J78_WingOfSky_StagesCountdownAndButtons()
+    public void WingOfSky_StagesCountdownAndButtons()
     {
         Strings();
         var root = Ui.Make("Wing");
@@ -867,7 +867,7 @@ public class G6_BattleTests : LogicLookups
     }
 
     [Fact]
-    public void J79_LevelTips_ButtonsAndDelayedNotice()
+    public void LevelTips_ButtonsAndDelayedNotice()
     {
         var root = Ui.Make("LevelTips");
         var log = new List<string>();

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class MissingClassesTests
+public class LoopScrollAndHudTextTests
 {
     [Fact]
     public void LoopScrollView_ClonesTheRowsTheViewNeedsAndRecyclesBackUp()

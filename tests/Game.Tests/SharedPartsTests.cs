@@ -1,4 +1,4 @@
-// Jobs J02–J12: frame hooks, helpers, panel life cycle, count-downs, editor helpers, icons, scaling,
+// Frame hooks, helpers, panel life cycle, count-downs, editor helpers, icons, scaling,
 // centred lists, screen fit and render order, effect helpers, links in text.
 using System;
 using System.Collections;
@@ -9,7 +9,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-public class G1_SharedPartsTests
+public class SharedPartsTests
 {
     // Runs a private method the editor's context menu or the engine's render pass calls by name.
     static object Call(object target, string method, params object[] args)
@@ -18,7 +18,7 @@ public class G1_SharedPartsTests
     }
 
     [Fact]
-    public void J02_FrameHooks_CallTheLogicOnEngineEvents()
+    public void FrameHooks_CallTheLogicOnEngineEvents()
     {
         GameObject go = Ui.Make("LuaHooks", ":Camera+MeshRenderer", "Body/Anim:Animation", "Wing:Animation");
         List<string> calls = new List<string>();
@@ -70,7 +70,7 @@ public class G1_SharedPartsTests
     }
 
     [Fact]
-    public void J03_TextAndItemHelpers_AnswerFromTheLogicsTables()
+    public void TextAndItemHelpers_AnswerFromTheLogicsTables()
     {
         Dictionary<string, string> strings = new Dictionary<string, string>
         {
@@ -122,7 +122,7 @@ public class G1_SharedPartsTests
     }
 
     // A panel as the logic's screens derive it from UIMaster, recording the calls it gets.
-    class G1Panel : UIMaster
+    class TestPanel : UIMaster
     {
         public List<string> Log = new List<string>();
         protected override void OnAwake() { Log.Add("awake"); }
@@ -135,11 +135,11 @@ public class G1_SharedPartsTests
     }
 
     [Fact]
-    public void J04_PanelLifeCycle_ShowCloseReShowRunTweensAndCallbacks()
+    public void PanelLifeCycle_ShowCloseReShowRunTweensAndCallbacks()
     {
         GameObject root = Ui.Make("UIBagPanel", "Frame");
         TweenScale tween = Ui.Add<TweenScale>(Ui.Path(root, "Frame"), t => { t.from = Vector3.one * 0.5f; t.to = Vector3.one; t.duration = 0.5f; t.enabled = false; });
-        G1Panel panel = Ui.Add<G1Panel>(root, p => p.m_Tweeners = new UITweener[] { tween, null });
+        TestPanel panel = Ui.Add<TestPanel>(root, p => p.m_Tweeners = new UITweener[] { tween, null });
         Ui.Frames(2);
         Assert.False(root.activeSelf);
         Assert.Equal(new[] { "awake" }, panel.Log);
@@ -178,9 +178,9 @@ public class G1_SharedPartsTests
     }
 
     [Fact]
-    public void J04_PanelWithoutTweeners_ClosesWithoutWaiting()
+    public void PanelWithoutTweeners_ClosesWithoutWaiting()
     {
-        G1Panel panel = Ui.Make("UITipPanel").AddComponent<G1Panel>();
+        TestPanel panel = Ui.Make("UITipPanel").AddComponent<TestPanel>();
         panel.Show();
         Assert.True(panel.GetActiveSelf());
         panel.Close();
@@ -190,7 +190,7 @@ public class G1_SharedPartsTests
     }
 
     [Fact]
-    public void J05_CountDownLabels_TickEachSecondAndReportTheEnd()
+    public void CountDownLabels_TickEachSecondAndReportTheEnd()
     {
         GameObject root = Ui.Make("MainMenu", "Time/lbl:UILabel");
         List<bool> done = new List<bool>();
@@ -218,7 +218,7 @@ public class G1_SharedPartsTests
     }
 
     [Fact]
-    public void J06_EditorHelpers_BindLabelsToKeysExportAndRestore()
+    public void EditorHelpers_BindLabelsToKeysExportAndRestore()
     {
         GameObject root = Ui.Make("Shop", "Title:UILabel", "Btn/lbl:UILabel", "Note:UILabel", "Blank:UILabel", "Copy:UILabel");
         Ui.Get<UILabel>(root, "Title").text = "商店";
@@ -273,7 +273,7 @@ public class G1_SharedPartsTests
     static UIAtlas Atlas(string name) { return new GameObject(name).AddComponent<UIAtlas>(); }
 
     [Fact]
-    public void J07_IconsAndStars_ShowItemMonsterAndPartnerData()
+    public void IconsAndStars_ShowItemMonsterAndPartnerData()
     {
         Dictionary<string, UIAtlas> atlases = new Dictionary<string, UIAtlas>();
         foreach (string n in new[] { "Atlas_Items", "Atlas_Monsters", "Atlas_Skills" }) atlases[n] = Atlas(n);
@@ -336,7 +336,7 @@ public class G1_SharedPartsTests
     }
 
     [Fact]
-    public void J08_PopAndPressScaling_PopOnFirstShowAndShrinkWhilePressed()
+    public void PopAndPressScaling_PopOnFirstShowAndShrinkWhilePressed()
     {
         GameObject root = Ui.Make("Popup", "Window", "Btn:UISprite+BoxCollider");
         GameObject window = Ui.Path(root, "Window");
@@ -375,7 +375,7 @@ public class G1_SharedPartsTests
     }
 
     [Fact]
-    public void J09_CentredLists_ScaleTheCentreCardAndSpreadActiveItems()
+    public void CentredLists_ScaleTheCentreCardAndSpreadActiveItems()
     {
         GameObject root = Ui.Make("Cards", "SV:UIPanel+UIScrollView", "SV/Grid:UICenterOnChild");
         for (int i = 0; i < 3; i++)
@@ -416,7 +416,7 @@ public class G1_SharedPartsTests
     }
 
     [Fact]
-    public void J09_AnimatedGrid_RowsCloseUpSlideInAndScrollToTheOffset()
+    public void AnimatedGrid_RowsCloseUpSlideInAndScrollToTheOffset()
     {
         GameObject root = Ui.Make("Missions", "Scroll:UIPanel", "Scroll/Grid:UIGrid", "Scroll/Grid/0", "Scroll/Grid/1", "Scroll/Grid/2");
         GameObject grid = Ui.Path(root, "Scroll/Grid");
@@ -452,7 +452,7 @@ public class G1_SharedPartsTests
     }
 
     [Fact]
-    public void J10_ScreenFitAndRenderOrder_SizeTheRootAndQueueEffectsAboveWidgets()
+    public void ScreenFitAndRenderOrder_SizeTheRootAndQueueEffectsAboveWidgets()
     {
         int w = Screen.width, h = Screen.height;
         try
@@ -523,7 +523,7 @@ public class G1_SharedPartsTests
     }
 
     [Fact]
-    public void J11_EffectAndWaterHelpers_PassSpeedOnDropMarkedObjectsAndSetWaterKeywords()
+    public void EffectAndWaterHelpers_PassSpeedOnDropMarkedObjectsAndSetWaterKeywords()
     {
         GameObject effect = Ui.Make("Fx_Fire", "Trail");
         GameObject trail = Ui.Path(effect, "Trail");
@@ -557,7 +557,7 @@ public class G1_SharedPartsTests
     }
 
     [Fact]
-    public void J12_LinksInText_ReportTheLinkOrWordUnderTheTouch()
+    public void LinksInText_ReportTheLinkOrWordUnderTheTouch()
     {
         // Labels are 16 px high, centred: each Latin letter is 8 px wide, starting at x = -200.
         GameObject root = Ui.Make("Notice", "txt:UILabel+OpenMyURLFuncComponent", "names:UILabel+UIMultipleLabel");

@@ -1,5 +1,5 @@
-// Jobs J13–J25 (account, main screens, bag and items): each test builds the part of the screen's prefab
-// that the job touches, drives it as the logic and the player do, and reads what the screen shows.
+// Account, main screens, bag and items: each test builds the part of the screen's prefab
+// that the test touches, drives it as the logic and the player do, and reads what the screen shows.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +7,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class G2_AccountAndItemsTests : LogicLookups
+public class AccountAndItemsTests : LogicLookups
 {
     // The paths dir/0 … dir/n-1, as Ui.Add takes them for an array field.
     static string Row(string dir, int n) { return string.Join(",", Enumerable.Range(0, n).Select(i => dir + "/" + i)); }
@@ -22,7 +22,7 @@ public class G2_AccountAndItemsTests : LogicLookups
 
 
     [Fact]
-    public void J13_Login_ButtonsReachTheLogicAndServerShows()
+    public void Login_ButtonsReachTheLogicAndServerShows()
     {
         GameObject root = Ui.Make("UILogin",
             "Login/btn_Accout Management:UIButton", "Login/btn_Accout Management/Label:UILabel",
@@ -54,7 +54,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J14_Register_HandsIdAndPasswordToTheLogic()
+    public void Register_HandsIdAndPasswordToTheLogic()
     {
         GameObject root = Ui.Make("Register", "BG/Title/Label:UILabel", "BG/id:UILabel", "BG/id/Input:UIInput",
             "BG/id/Label:UILabel", "BG/pass:UILabel", "BG/pass/Input:UIInput", "BG/pass/Label:UILabel",
@@ -84,7 +84,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J15_ServerList_RecentServerRowsShowTheirData()
+    public void ServerList_RecentServerRowsShowTheirData()
     {
         GameObject root = Ui.Make("ServerList", "Recent/Row/ServerName:UILabel", "Recent/Row/State:UILabel",
             "Recent/Row/RoleName:UILabel", "Recent/Row/RoleHead:UISprite", "Recent/Row:UIServerItem");
@@ -102,7 +102,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J16_Loading_CurtainClosesThenOpensAndHides()
+    public void Loading_CurtainClosesThenOpensAndHides()
     {
         GameObject uiRoot = Ui.Make("UI Root", ":UIRoot+UIRootScale_ZX", "Loading/left:UITexture", "Loading/right:UITexture");
         Ui.Frames(1);   // the root's Start fixes the UI size the curtain reads: 1024 high, 1817 wide on 1136x640
@@ -132,7 +132,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J17_Announcement_TextScrollsAcrossAndReportsBack()
+    public void Announcement_TextScrollsAcrossAndReportsBack()
     {
         GameObject root = Ui.Make("Announcement", "Frame:UISprite", "Frame/Clip:UIPanel", "Frame/Clip/Text:UILabel+TweenPosition");
         UILabel text = Ui.Get<UILabel>(root, "Frame/Clip/Text");
@@ -162,7 +162,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J17_Notice_StacksLinesDownwardAndHandsLinksBack()
+    public void Notice_StacksLinesDownwardAndHandsLinksBack()
     {
         GameObject root = Ui.Make("Notice", "Title:UILabel", "Close:UIButton", "Scroll View:UIScrollView+UIPanel",
             "Scroll View/Content/line:UILabel+OpenMyURLFuncComponent");
@@ -191,7 +191,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J18_MainMenu_ButtonsCallTheLogicAndTheCountdownShowsTheReward()
+    public void MainMenu_ButtonsCallTheLogicAndTheCountdownShowsTheReward()
     {
         var specs = new List<string> { "Cam:Camera", "Tex:UITexture", "Models:UIRenderQueue_v2", "Mult:UILabel" };
         for (int i = 0; i < 28; i++) specs.Add("func/" + i + ":UIButton" + (i == 14 || i == 17 || i == 19 ? "+UIEventListener" : ""));
@@ -244,7 +244,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J19_Chat_SendsAndSwitchesTheHintWithTheChannel()
+    public void Chat_SendsAndSwitchesTheHintWithTheChannel()
     {
         GameObject root = Ui.Make("Chat", "Send:UIButton", "Close:UIButton", "Channel:UIPopupList", "Input:UIInput");
         UIPopupList channel = Ui.Get<UIPopupList>(root, "Channel");
@@ -271,7 +271,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J20_RoleInformation_ButtonsAndMasksReachTheLogic()
+    public void RoleInformation_ButtonsAndMasksReachTheLogic()
     {
         string[] keys = { "ExChange", "Resetname", "Notice", "VIP", "Instal", "Association", "Service", "Close" };
         GameObject root = Ui.Make("Profile", keys.Select(k => k + ":UIButton").Concat(new[] { "Mask", "Settings/Mask",
@@ -301,7 +301,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J20_Settings_ButtonsReachTheLogicAndTextsFillTheirLabels()
+    public void Settings_ButtonsReachTheLogicAndTextsFillTheirLabels()
     {
         string[] paths = { "BG/Title/Label", "BG/Sound setting", "BG/Sound setting/effect/title1", "BG/Sound setting/music/title2",
             "BG/Display setting", "BG/Display setting/performance/title", "BG/Display setting/performance/check_1/title",
@@ -332,7 +332,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J20_RoleInfo_PartnerDetailsEquipsAndAttributes()
+    public void RoleInfo_PartnerDetailsEquipsAndAttributes()
     {
         var specs = new List<string> { "Model:UITexture", "Name:UILabel", "Job:UILabel", "Lv:UILabel", "Badge:UILabel",
             "Notice:UISprite", "Notice/Label:UILabel", "Red" };
@@ -374,7 +374,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J20_RoleAttribute_ShowsTextsAndTheRoleIcon()
+    public void RoleAttribute_ShowsTextsAndTheRoleIcon()
     {
         const string c = "Frame/Scroll View/Grid/Container/";
         UILogicHelper.m_delegateGetAtlasByName = name => null;
@@ -404,7 +404,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J21_WorldMap_OpensTheCloudsAfterAShortDelay()
+    public void WorldMap_OpensTheCloudsAfterAShortDelay()
     {
         GameObject root = Ui.Make("WorldMap", "Clouds:Animation", "Page:UILabel");
         UIWorldMapComponent map = Ui.Add<UIWorldMapComponent>(root, "ani=Clouds", "m_pageName=Page");
@@ -424,7 +424,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J22_Guide_ShowsAndClosesAfterItsTweenWithCallbacks()
+    public void Guide_ShowsAndClosesAfterItsTweenWithCallbacks()
     {
         GameObject root = Ui.Make("Guide", "Tip:UILabel", "Arrow");
         TweenScale pop = root.AddComponent<TweenScale>();
@@ -454,7 +454,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J23_Dialog_ShowsRewardsAndClosesOnTap()
+    public void Dialog_ShowsRewardsAndClosesOnTap()
     {
         GameObject root = Ui.Make("Dialog", "Bg:UIButton", "Mask:UIButton", "R1:UILabel", "R2:UILabel", "R3:UILabel", "R4:UILabel",
             "Icon0:UISprite", "Icon1:UISprite", "Item0/Icon:UISprite", "Item0/Quality:UISprite", "Item1/Icon:UISprite", "Item1/Quality:UISprite");
@@ -514,7 +514,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J24_Bag_FiltersListItemsInRowsOfFiveAndTapsPopTheTip()
+    public void Bag_FiltersListItemsInRowsOfFiveAndTapsPopTheTip()
     {
         GameObject root = MakeBag();
         var byType = new Dictionary<uint, List<UIBagItem.ItemData>> { { 4, Items(0, 1, 100) }, { 1, Items(7, 3, 300) }, { 3, Items(3, 5, 500) }, { 5, Items(1, 2, 700) } };
@@ -567,7 +567,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J24_Bag_ScrollingRefillsTheRecycledRows()
+    public void Bag_ScrollingRefillsTheRecycledRows()
     {
         GameObject root = MakeBag();
         UIBagPanel bag = root.AddComponent<UIBagPanel>();
@@ -586,7 +586,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J25_ItemTip_ShowsTheItemAndHidesAnEmptyAttributeBlock()
+    public void ItemTip_ShowsTheItemAndHidesAnEmptyAttributeBlock()
     {
         GameObject root = Ui.Make("ItemTip", "Quality:UISprite", "Item:UISprite", "Flag:UISprite", "Attr:UILabel", "AttrBg", "Desc:UILabel",
             "Name:UILabel", "Price:UILabel", "possess/num:UILabel", "Detail/Label:UILabel", "Sell", "Stars:UIStarLv+UIGrid", "Stars/0", "Stars/1", "Stars/2");
@@ -619,7 +619,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J25_ItemSell_CountsByTapAndHoldAndSells()
+    public void ItemSell_CountsByTapAndHoldAndSells()
     {
         GameObject root = Ui.Make("ItemSell", "Quality:UISprite", "Item:UISprite", "Flag:UISprite", "Name:UILabel", "Price:UILabel",
             "Container/possess/num:UILabel", "Count:UILabel", "Money:UILabel", "Sell", "Close", "Sub", "Add", "Max");
@@ -655,7 +655,7 @@ public class G2_AccountAndItemsTests : LogicLookups
     }
 
     [Fact]
-    public void J25_ItemMerge_ShowsCostAndShortfallAndCallsBack()
+    public void ItemMerge_ShowsCostAndShortfallAndCallsBack()
     {
         GameObject root = Ui.Make("ItemMerge", "From:UISprite", "FromQuality:UISprite", "FromCount:UILabel", "FromFlag:UISprite", "Target:UISprite",
             "TargetQuality:UISprite", "TargetName:UILabel", "TargetFlag:UISprite", "Cost:UILabel", "Merge", "Close", "Title:UILabel", "Tip:UILabel");

@@ -1,4 +1,4 @@
-// Jobs J58–J65: carnival, recharge and VIP, Midas and half price, exchange and mysterious shops,
+// Carnival, recharge and VIP, Midas and half price, exchange and mysterious shops,
 // treasure box, limited-time hero, panda and secret order.
 using System;
 using System.Collections;
@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 using static CustomData_ZX;
 
-public class G5b_ShopsTests : LogicLookups
+public class ShopsTests : LogicLookups
 {
     readonly List<string> log = new List<string>();
 
@@ -35,10 +35,10 @@ public class G5b_ShopsTests : LogicLookups
     EventDelegate.Callback Log(string s) { return () => log.Add(s); }
     Hashtable Calls(params string[] keys) { var h = new Hashtable(); foreach (string k in keys) h[k] = Log(k); return h; }
 
-    // J58: the logic fills missions, day tabs and the shop item; the player claims, goes, presses
+    // The logic fills missions, day tabs and the shop item; the player claims, goes, presses
     // rewards and picks a tab.
     [Fact]
-    public void J58_Carnival_FillsMissionsTabsAndShopAndForwardsInput()
+    public void Carnival_FillsMissionsTabsAndShopAndForwardsInput()
     {
         Strings("CARNIVAL_REMAINCOUNT", "Left {0}", "CARNIVAL_RECEIVE", "Get", "CARNIVAL_GOTO", "Go");
         GameObject root = Scene("Carnival", "Missions:UIScrollView", "Missions/Grid:UIGrid",
@@ -114,10 +114,10 @@ public class G5b_ShopsTests : LogicLookups
         Assert.Empty(Host.Errors);
     }
 
-    // J59: close and recharge go back to the logic; the prefab's recharge object has no listener,
+    // Close and recharge go back to the logic; the prefab's recharge object has no listener,
     // which Awake adds.
     [Fact]
-    public void J59_Recharge_CloseAndGotoReachTheLogic()
+    public void Recharge_CloseAndGotoReachTheLogic()
     {
         GameObject root = Scene("Recharge", "Close:UIButton", "Recharge");
         UIRechargeComponent ui = Ui.Add<UIRechargeComponent>(root, "m_Close=Close", "m_Recharge=Recharge");
@@ -150,9 +150,9 @@ public class G5b_ShopsTests : LogicLookups
 
     static GameObject Row(UIVIPComponent ui, int i) { return ui.m_grid.transform.Find("Grid").GetChild(i + 1).gameObject; }
 
-    // J59: the logic wires the page and fills the shop; the player pages and buys a card.
+    // The logic wires the page and fills the shop; the player pages and buys a card.
     [Fact]
-    public void J59_VIP_ShowsShopCardsAndReportsTheClickedOne()
+    public void VIP_ShowsShopCardsAndReportsTheClickedOne()
     {
         UIVIPComponent ui = Vip();
         GameObject root = ui.gameObject;
@@ -177,7 +177,7 @@ public class G5b_ShopsTests : LogicLookups
     // Rows are reused by position: a month-card row turned VIP item shows its name again, and a VIP
     // row turned month card shows its price again.
     [Fact]
-    public void J59_VIP_ReusedRowsShowNameAndPriceAgain()
+    public void VIP_ReusedRowsShowNameAndPriceAgain()
     {
         UIVIPComponent ui = Vip();
         ui.setGridList(new List<VIPShopItem.CElementStruct> { MonthCard, VipGift });
@@ -189,10 +189,10 @@ public class G5b_ShopsTests : LogicLookups
         Assert.Equal("30", Ui.Text(Row(ui, 1), "Price/Value"));
     }
 
-    // J60: a Midas use floats the gain (with a crit badge for a multiplier) that clears itself
+    // A Midas use floats the gain (with a crit badge for a multiplier) that clears itself
     // when its tween ends; the mask, which the prefab gives no listener, closes.
     [Fact]
-    public void J60_Midas_FloatsGainAndCritThenClearsThem()
+    public void Midas_FloatsGainAndCritThenClearsThem()
     {
         GameObject root = Scene("Midas", "Mask", "Use:UIButton", "Vip:UIButton",
             "Fx/Show:UILabel+TweenAlpha+TweenPosition+TweenScale", "Fx/Crit:TweenAlpha+TweenScale", "Fx/Crit/num1:UISprite", "Fx/Crit/num2:UISprite");
@@ -223,9 +223,9 @@ public class G5b_ShopsTests : LogicLookups
         Assert.Empty(Host.Errors);
     }
 
-    // J60: the half-price dialog closes through its mask, which Awake gives a listener.
+    // The half-price dialog closes through its mask, which Awake gives a listener.
     [Fact]
-    public void J60_HalfPrice_MaskCloses()
+    public void HalfPrice_MaskCloses()
     {
         GameObject root = Scene("HalfPrice", "Mask");
         UIHalfPriceComponent ui = Ui.Add<UIHalfPriceComponent>(root, "m_Mask=Mask");
@@ -268,10 +268,10 @@ public class G5b_ShopsTests : LogicLookups
 
     static readonly List<string> ShopTexts = new List<string> { "Arena shop", "Exchange", "Buy", "Total", "Max" };
 
-    // J61: the logic opens the shop and lists three wares; the player picks one, sets a count in the
+    // The logic opens the shop and lists three wares; the player picks one, sets a count in the
     // tip and buys, and the logic reads the count back.
     [Fact]
-    public void J61_ExchangeShop_ListsWaresAndBuysThroughTheTip()
+    public void ExchangeShop_ListsWaresAndBuysThroughTheTip()
     {
         UIExchangeShopComponent ui = ExchangeShop();
         GameObject root = ui.gameObject;
@@ -322,7 +322,7 @@ public class G5b_ShopsTests : LogicLookups
     // The timed shop counts down to two hours after its opening and prices each ware in its own
     // currency, marking sold-out wares.
     [Fact]
-    public void J61_ExchangeShop_TimedShopCountsDownAndPricesPerWare()
+    public void ExchangeShop_TimedShopCountsDownAndPricesPerWare()
     {
         UIExchangeShopComponent ui = ExchangeShop();
         GameObject root = ui.gameObject;
@@ -342,10 +342,10 @@ public class G5b_ShopsTests : LogicLookups
         Assert.Empty(Host.Errors);
     }
 
-    // J62: the logic opens the shop with its texts and handlers; the player switches tabs, clicks
+    // The logic opens the shop with its texts and handlers; the player switches tabs, clicks
     // the bound buttons and closes the tip; the refresh count-down asks the logic once for new wares.
     [Fact]
-    public void J62_MysteriousShop_TabsHandlersAndRefreshCountDown()
+    public void MysteriousShop_TabsHandlersAndRefreshCountDown()
     {
         GameObject root = Scene("MysteriousShop", "B0:UIButton", "S0:UISprite", "S1:UISprite", "S2:UISprite+UIEventTrigger", "Tip:UIPanel");
         string[] labs = Enumerable.Range(0, 20).Select(i => "L" + i).ToArray();
@@ -383,10 +383,10 @@ public class G5b_ShopsTests : LogicLookups
         Assert.Empty(Host.Errors);
     }
 
-    // J63: the box screen shows costs, free timers and button texts and hands the four draws and
+    // The box screen shows costs, free timers and button texts and hands the four draws and
     // the close back to the logic.
     [Fact]
-    public void J63_TreasureBox_ShowsCostsAndButtonTextsAndForwardsDraws()
+    public void TreasureBox_ShowsCostsAndButtonTextsAndForwardsDraws()
     {
         string[] labels = { "GoldOne", "GoldTen", "DiaOne", "DiaTen", "CdGold", "CdDia", "BtnGold", "BtnDia" };
         GameObject root = Scene("TreasureBox", "BuyGoldOne:UIButton", "BuyGoldTen:UIButton", "BuyDiaOne:UIButton", "BuyDiaTen:UIButton", "Close:UIEventListener");
@@ -417,10 +417,10 @@ public class G5b_ShopsTests : LogicLookups
         Assert.Empty(Host.Errors);
     }
 
-    // J63: a ten draw: the result asks the logic for its data, reveals the slots one by one (a
+    // A ten draw: the result asks the logic for its data, reveals the slots one by one (a
     // partner waits for its model to close), adds quality effects and then shows OK and Retry.
     [Fact]
-    public void J63_TreasureBoxResult_RevealsSlotsOneByOneThenShowsButtons()
+    public void TreasureBoxResult_RevealsSlotsOneByOneThenShowsButtons()
     {
         Strings("AGAIN_TEN", "Ten again", "TRIAL_HUOBI", "w");
         GameObject root = Scene("BoxResult", "OK:UIButton", "Retry:UIButton", "Retry/Label:UILabel", "Cost/Value:UILabel", "Cost/Dia", "Cost/Gold",
@@ -501,10 +501,10 @@ public class G5b_ShopsTests : LogicLookups
         return ui;
     }
 
-    // J64: the logic opens the event, fills rewards, ranking, hero, costs and timers and adds the
+    // The logic opens the event, fills rewards, ranking, hero, costs and timers and adds the
     // button handlers; the player summons and reads the rules.
     [Fact]
-    public void J64_LimitTimeHero_ShowsEventAndRanksAndForwardsSummons()
+    public void LimitTimeHero_ShowsEventAndRanksAndForwardsSummons()
     {
         UILimitTimeHeroComponent ui = LimitHero();
         GameObject root = ui.gameObject;
@@ -549,7 +549,7 @@ public class G5b_ShopsTests : LogicLookups
 
     // Closing drops the rows with their caches, so a reopened event shows only the rows filled again.
     [Fact]
-    public void J64_LimitTimeHero_ReopenedEventShowsOnlyTheNewRows()
+    public void LimitTimeHero_ReopenedEventShowsOnlyTheNewRows()
     {
         UILimitTimeHeroComponent ui = LimitHero();
         ui.Show();
@@ -566,10 +566,10 @@ public class G5b_ShopsTests : LogicLookups
         Assert.Equal(new[] { "Bob" }, ui.m_scroeRankGrid.transform.Cast<Transform>().Select(t => Ui.Text(t.gameObject, "Name")));
     }
 
-    // J65: the panda screen shows the logic's demand text and hands quit and enter back; the secret
+    // The panda screen shows the logic's demand text and hands quit and enter back; the secret
     // order's four tabs and close go back to the logic.
     [Fact]
-    public void J65_PandaAndSecretOrder_ForwardTheirButtons()
+    public void PandaAndSecretOrder_ForwardTheirButtons()
     {
         GameObject root = Scene("Panda", "Quit:UIButton", "Enter:UIButton", "Demand:UILabel",
             "Order/Login:UIButton", "Order/Double:UIButton", "Order/Goal:UIButton", "Order/Half:UIButton", "Order/Close:UIButton");

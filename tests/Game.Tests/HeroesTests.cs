@@ -1,4 +1,4 @@
-// Jobs J26–J38: materials, item sources, god utensils, equipment notices, heroes, partners, skills,
+// Materials, item sources, god utensils, equipment notices, heroes, partners, skills,
 // leader, formation, god bless and spirit healer, run as the logic and the player drive them.
 using System;
 using System.Collections;
@@ -7,9 +7,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class G3_HeroesTests
+public class HeroesTests
 {
-    public G3_HeroesTests()
+    public HeroesTests()
     {
         LogicHelper.GetUIString = k => k == "UIMSSHOP_HAS" ? "Has %d" : k == "FACDUPRANK_TIMER" ? "T{0}" : k;
         UILogicHelper.m_delegateGetUIStringById = k => k;
@@ -25,7 +25,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J26_Materials_ScrollListsIconsAndSlotShowsState()
+    public void Materials_ScrollListsIconsAndSlotShowsState()
     {
         GameObject root = Prefab("Materials", "Scroll View:UIPanel+UIScrollView");
         Ui.Add<UIMaterialIcon>(Ui.Path(root, "Scroll View/Grid/Icon"), "m_quality=q:UISprite", "m_item=item:UISprite", "m_select=sel", "arr=arr");
@@ -65,7 +65,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J26_Materials_TipShowsItemAndButtonsCallBack()
+    public void Materials_TipShowsItemAndButtonsCallBack()
     {
         string c = "Container/Sprite/";
         GameObject root = Prefab("Tip", ":TweenScale", c + ":UISprite", c + "Scroll View:UIPanel+UIScrollView", c + "possess/num:UILabel", c + "merge/Label:UILabel");
@@ -128,7 +128,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J27_ItemSources_DetailShowsSectionsAndRowsJump()
+    public void ItemSources_DetailShowsSectionsAndRowsJump()
     {
         GameObject root = Prefab("Detail");
         Section(root, "Table/Items"); Section(root, "Table/Dups"); Section(root, "Table/Gods");
@@ -160,7 +160,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J27_ItemSources_GotProcessListsSourcesInIdOrder()
+    public void ItemSources_GotProcessListsSourcesInIdOrder()
     {
         string row = "Sprite/Scroll View/Grid/Duplicate";
         GameObject root = Prefab("Got", "Sprite/Scroll View/Grid:UIGrid", row + "/dupCount:UILabel");
@@ -185,7 +185,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J28_GodUtensils_SlotShowsItemAndAttributesOneByOne()
+    public void GodUtensils_SlotShowsItemAndAttributesOneByOne()
     {
         GameObject root = Prefab("God", "attr:UILabel+TweenPosition+TweenAlpha");
         Ui.Path(root, "attr").SetActive(false);
@@ -227,7 +227,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J29_Notices_CloseButtonAndCloseCallBack()
+    public void Notices_CloseButtonAndCloseCallBack()
     {
         Notice<UISmelterCompoent>(); Notice<UIShowDoneEquipInfo>(); Notice<UIPropertyFontCompoent>();
         void Notice<T>() where T : UIMaster
@@ -274,7 +274,7 @@ public class G3_HeroesTests
     static List<Guid> Guids(params char[] first) { return first.Select(c => Guid.Parse(new string(c, 8) + "-0000-0000-0000-000000000000")).ToList(); }
 
     [Fact]
-    public void J30_CharPanel_CyclesHeroesAndShowsExpPanel()
+    public void CharPanel_CyclesHeroesAndShowsExpPanel()
     {
         GameObject root = Prefab("CharPanel");
         List<string> calls = new List<string>();
@@ -311,7 +311,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J30_CharPanel_ExpCountUpEndsOnLargeGapsAndRestarts()
+    public void CharPanel_ExpCountUpEndsOnLargeGapsAndRestarts()
     {
         GameObject root = Prefab("CharPanel");
         UICharPanel panel = CharPanel(root, new List<string>());
@@ -339,7 +339,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J30_Character_HeadClicksUpgradeGlowAndStars()
+    public void Character_HeadClicksUpgradeGlowAndStars()
     {
         GameObject root = Prefab("Character", "platform:UIEventListener+TweenAlpha");
         Ui.Add<UIStarLv>(Ui.Path(root, "stars"), "m_grid=:UIGrid", "m_stars=s1,s2");
@@ -370,7 +370,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J31_RankUp_ResultShowsBeforeAfterAndAttributeRows()
+    public void RankUp_ResultShowsBeforeAfterAndAttributeRows()
     {
         GameObject root = Prefab("Result", "attrs:UIPanel+UIScrollView+UIUpRankAtrrGrid", "attrs/grid:UIGrid", "attrs/grid/property/before:UILabel",
             "attrs/grid/property/after:UILabel", "attrs/grid/property/name:UILabel", "attrs/grid/property/to:UISprite", "ok:UIEventListener");
@@ -417,7 +417,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J32_Partners_ListsCalledAndUncalledCardsAndRoutesClicks()
+    public void Partners_ListsCalledAndUncalledCardsAndRoutesClicks()
     {
         string t = "Container/partner/Scroll View/Table/";
         GameObject root = Prefab("Partners", t + ":UITable", t + "CalledPartner/Card", t + "NonCalledPartner/Card/bar:UISlider+UISummonProgress",
@@ -484,7 +484,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J33_CallResult_ShowsModelTextsAndCloses()
+    public void CallResult_ShowsModelTextsAndCloses()
     {
         GameObject root = Prefab("CallResult", "tips:UILabel", "title", "fx1", "fx2");
         foreach (string p in new[] { "tips", "title", "fx1", "fx2" }) Ui.Path(root, p).SetActive(false);
@@ -515,7 +515,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J34_Skills_SlotsShowLockLevelAndCost()
+    public void Skills_SlotsShowLockLevelAndCost()
     {
         string slot = "Frame/Grid_skill/";
         GameObject root = Prefab("Skills", Enumerable.Range(1, 4).SelectMany(i => new[] { slot + i + "/Icon:UISprite+UIEventListener",
@@ -549,7 +549,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J35_Leader_SelectingMovesFrameFlagAndGreysSkills()
+    public void Leader_SelectingMovesFrameFlagAndGreysSkills()
     {
         GameObject root = Prefab("Leader", "descView:UIPanel+UIScrollView");
         UISetLeaderItem[] icons = Enumerable.Range(0, 3).Select(i => Ui.Add<UISetLeaderItem>(Ui.Build(Ui.Path(root, "i" + i), ":UIEventListener+BoxCollider"),
@@ -597,7 +597,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J36_Formation_TimerCountsDownAndRestarts_OverlayKeepsDeadHeroes()
+    public void Formation_TimerCountsDownAndRestarts_OverlayKeepsDeadHeroes()
     {
         GameObject root = Prefab("Formation", "timer:UILabel");
         Ui.Path(root, "timer").SetActive(false);
@@ -633,7 +633,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J37_GodBless_ShowsNextRankProgressCostAndCritical()
+    public void GodBless_ShowsNextRankProgressCostAndCritical()
     {
         GameObject root = Prefab("Bless", "cri:TweenAlpha+TweenPosition+TweenScale", "bar/ForeGround:UISprite");
         Ui.Path(root, "cri").SetActive(false);
@@ -681,7 +681,7 @@ public class G3_HeroesTests
     }
 
     [Fact]
-    public void J38_SpiritHealer_ShowsTextsCostAndButtons()
+    public void SpiritHealer_ShowsTextsCostAndButtons()
     {
         GameObject root = Prefab("Healer", "ok/Label:UILabel", "back/Label:UILabel");
         UISpiritHealerComponent healer = Ui.Add<UISpiritHealerComponent>(root, "m_ok=ok:UIButton", "m_back=back:UIButton", "m_cost=cost:UILabel",

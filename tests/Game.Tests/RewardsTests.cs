@@ -1,4 +1,4 @@
-// Jobs J53–J57: new-player rewards, reward pop-ups, sign-in, activities, growth plans and level gifts.
+// New-player rewards, reward pop-ups, sign-in, activities, growth plans and level gifts.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using Act = UIActivityItem;
 
-public class G5a_RewardsTests
+public class RewardsTests
 {
     /// The logic's string and atlas look-ups; returns the list the callbacks write to.
     static List<string> Logic()
@@ -26,7 +26,7 @@ public class G5a_RewardsTests
     static EventDelegate.Callback Say(List<string> got, string what) { return () => got.Add(what); }
 
     [Fact]
-    public void J53_NewPlayer_ShowsDaysAndReportsReceiveGotoAndPress()
+    public void NewPlayer_ShowsDaysAndReportsReceiveGotoAndPress()
     {
         List<string> got = Logic();
         GameObject root = Ui.Make("NewPlayer", "Scroll/Grid:UIGrid", "Scroll/Grid/Project/Ok1:UISprite", "Scroll/Grid/Project/Ok2:UISprite",
@@ -82,7 +82,7 @@ public class G5a_RewardsTests
     }
 
     [Fact]
-    public void J54_RewardPopups_SureCallsBackAndPanelsShowAndClose()
+    public void RewardPopups_SureCallsBackAndPanelsShowAndClose()
     {
         List<string> got = Logic();
         GameObject root = Ui.Make("Popups");
@@ -130,7 +130,7 @@ public class G5a_RewardsTests
     }
 
     [Fact]
-    public void J55_Sign_DayCellsReportInputAndGridShowsSignedDays()
+    public void Sign_DayCellsReportInputAndGridShowsSignedDays()
     {
         List<string> got = Logic();
         GameObject root = Ui.Make("Sign", "Act/Grid:UIGrid");
@@ -168,7 +168,7 @@ public class G5a_RewardsTests
         Assert.Empty(Host.Errors);
     }
 
-    // ---- J56: the activity panel ----
+    // ---- The activity panel ----
 
     static Act.CElementStruct Row(int guid, string title, Act.EState state, params Act.CRewardStruct[] rewards)
     {
@@ -205,7 +205,7 @@ public class G5a_RewardsTests
     }
 
     [Fact]
-    public void J56_Activities_ListsRowsAndProjectsAndReportsClicks()
+    public void Activities_ListsRowsAndProjectsAndReportsClicks()
     {
         List<string> got = Logic();
         UIActivityComponent ui = BuildActivity(Ui.Make("Activity"));
@@ -255,7 +255,7 @@ public class G5a_RewardsTests
     }
 
     [Fact]
-    public void J56_Activities_ShareAndMonthCardRowsAndRefillAfterRemoveAll()
+    public void Activities_ShareAndMonthCardRowsAndRefillAfterRemoveAll()
     {
         List<string> got = Logic();
         UILogicHelper.m_delegateGetUIStringById = k => k == "UIVIPCOUNT_MONTHCARD" ? "%d days left" : "#" + k;
@@ -295,7 +295,7 @@ public class G5a_RewardsTests
     }
 
     [Fact]
-    public void J57_GrowthPlans_ShowStagesClaimAndBuy_LevelGiftSwapsFlag()
+    public void GrowthPlans_ShowStagesClaimAndBuy_LevelGiftSwapsFlag()
     {
         List<string> got = Logic();
         GameObject root = Ui.Make("Grow");

@@ -1,4 +1,4 @@
-// Jobs J80–J90: arena, ranks and records, billboard, reset, minerals, hero occupation, message box and tips.
+// Arena, ranks and records, billboard, reset, minerals, hero occupation, message box and tips.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 using static CustomData_ZX;
 
-public class G7_ArenaTests
+public class ArenaTests
 {
     /// The logic's string and atlas look-ups; returns the list the callbacks write to.
     static List<string> Logic()
@@ -65,7 +65,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J80_Arena_ShowsTeamsRewardsCountdownAndReportsClicks()
+    public void Arena_ShowsTeamsRewardsCountdownAndReportsClicks()
     {
         List<string> got = Logic();
         UIArenaComponent ui = Arena(got, out GameObject root);
@@ -125,7 +125,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J81_ArenaRank_ShowsRewardStagesAndRefillsRowsAsTheListScrolls()
+    public void ArenaRank_ShowsRewardStagesAndRefillsRowsAsTheListScrolls()
     {
         List<string> got = Logic();
         UIArenaRankComponent ui = ArenaRank(got, out GameObject root);
@@ -166,7 +166,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J80_J81_Rewards_FollowEachRefreshOfPointsAndStages()
+    public void Rewards_FollowEachRefreshOfPointsAndStages()
     {
         List<string> got = Logic();
         UIArenaComponent arena = Arena(got, out GameObject root);
@@ -201,7 +201,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J81_BattleRecord_ListsFightsAndRowClickPlaysTheReplay()
+    public void BattleRecord_ListsFightsAndRowClickPlaysTheReplay()
     {
         List<string> got = Logic();
         var specs = new List<string> { "Scroll:UIPanel+UIScrollView", "Scroll/Grid:UIGrid+LoopScrollView_ZX", "Close:UIEventListener" };
@@ -235,7 +235,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J82_Billboard_TabAsksForARankingAndShowsRowsRewardsAndBands()
+    public void Billboard_TabAsksForARankingAndShowsRowsRewardsAndBands()
     {
         List<string> got = Logic();
         var specs = new List<string> { "Scroll:UIPanel+UIScrollView", "Scroll/Grid:UIGrid+LoopScrollView_ZX", "Close:UIButton", "Tabs/1/On", "Tabs/1/Off",
@@ -307,7 +307,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J83_Reset_ShowsHonourAndBossHpAndReportsOkAndCancel()
+    public void Reset_ShowsHonourAndBossHpAndReportsOkAndCancel()
     {
         List<string> got = Logic();
         GameObject root = Ui.Make("Reset", "Ok:UISprite", "Cancel:UIEventListener", "Hp:UISlider");
@@ -332,7 +332,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J87_MessageBox_AsksYesOrNoAndClosesItselfAfterTheGivenSeconds()
+    public void MessageBox_AsksYesOrNoAndClosesItselfAfterTheGivenSeconds()
     {
         List<string> got = Logic();
         UIMessageBoxComponent box = MessageBox(out GameObject root);
@@ -366,7 +366,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J88_CommonTip_ShowsTheItemOnTheChosenSideAndRunsTheShowCallback()
+    public void CommonTip_ShowsTheItemOnTheChosenSideAndRunsTheShowCallback()
     {
         List<string> got = Logic();
         GameObject root = Ui.Make("Tip", "Bg0:UISprite", "Bg1:UISprite", "Price/Sprite:UISprite", "Desc:UILabel", "Level:UILabel", "Mask:UIButton");
@@ -401,7 +401,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J89_PopTips_AddsOneLinePerTipAndHandsLinkClicksToTheLogic()
+    public void PopTips_AddsOneLinePerTipAndHandsLinkClicksToTheLogic()
     {
         List<string> got = Logic();
         GameObject root = Ui.Make("PopTips", "Grid:UIGrid", "Grid/Tmp/txt:UILabel+OpenMyURLFuncComponent", "Bg:UISprite");
@@ -426,7 +426,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J90_ShowInfo_ShowsAPlayersTeamAndReportsTheButtons()
+    public void ShowInfo_ShowsAPlayersTeamAndReportsTheButtons()
     {
         List<string> got = Logic();
         var specs = new List<string> { "Friend:UIEventListener", "Mask:UIEventListener", "Message:UIEventListener" };
@@ -458,7 +458,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J84_HomeMineral_ShowsARivalPointAndStartsAfreshEachShowing()
+    public void HomeMineral_ShowsARivalPointAndStartsAfreshEachShowing()
     {
         List<string> got = Logic();
         GameObject root = Ui.Make("HomeMineral", Icon("Tpl"));
@@ -502,7 +502,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J84_ManagerHomeMineral_ShowsOwnPointEventsAndTheReportPanel()
+    public void ManagerHomeMineral_ShowsOwnPointEventsAndTheReportPanel()
     {
         List<string> got = Logic();
         GameObject root = Ui.Make("OwnMineral", Icon("Tpl").Concat(new[] { "EventTpl/Text:UILabel", "Tip/Text:UILabel", "Tip/Ok:UIButton" }).ToArray());
@@ -549,7 +549,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J85_FieldAndUnownedMineral_ShowDropsCostsAndTheOccupiedList()
+    public void FieldAndUnownedMineral_ShowDropsCostsAndTheOccupiedList()
     {
         List<string> got = Logic();
         GameObject root = Ui.Make("Field", Icon("Tpl", "+UIButton"));
@@ -618,7 +618,7 @@ public class G7_ArenaTests
     }
 
     [Fact]
-    public void J86_HeroOccupation_ShowsCostTimePointsAndReportsMineClicks()
+    public void HeroOccupation_ShowsCostTimePointsAndReportsMineClicks()
     {
         List<string> got = Logic();
         var specs = new List<string>();
