@@ -49,10 +49,10 @@ public abstract class UITweener : MonoBehaviour
                 current = this;
                 try
                 {
-                    List<EventDelegate> temp = onFinished;
+                    List<EventDelegate> callbacks = onFinished;
                     onFinished = new List<EventDelegate>();
-                    EventDelegate.Execute(temp);
-                    foreach (EventDelegate ed in temp)
+                    EventDelegate.Execute(callbacks);
+                    foreach (EventDelegate ed in callbacks)
                         if (ed != null) EventDelegate.Add(onFinished, ed);
                 }
                 finally { current = null; }
