@@ -20,7 +20,7 @@ public class AutoCountDownUILabel : MonoBehaviour {
 			// Hours are not wrapped at a day, e.g. 90061 seconds displays as 25:01:01.
 			System.TimeSpan ts = new System.TimeSpan(0,0,m_countSeconds);
 			m_LabelObject.SetActive(true);
-			SetTime( string.Format("{0}:{1}:{2}",((int)ts.TotalHours).ToString("00"),((int)ts.Minutes).ToString("00"),((int)ts.Seconds).ToString("00")));
+			SetTime( string.Format("{0}:{1}:{2}",((int)ts.TotalHours).ToString("00"),ts.Minutes.ToString("00"),ts.Seconds.ToString("00")));
 			// Every set, tick by tick included, calls the callback with true only when the value
 			// is 0, and hides the label at 0.
 			TriggerWhenCounterDone(value);
