@@ -194,7 +194,7 @@ public class UICarnivalItem : MonoBehaviour
                         }
                         // Every background kind maps to the same sprite, so m_bg does not change
                         // what is shown.
-                        switch ((UIBagItem.EItemBgType)data.m_RewardList[i].m_bg)
+                        switch (data.m_RewardList[i].m_bg)
                         {
                             case UIBagItem.EItemBgType.Normal:
                                 m_ItemBg[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
@@ -280,7 +280,7 @@ public class UICarnivalItem : MonoBehaviour
                                 m_ItemQuality[i].name = data.m_RewardList[i].m_itemid.ToString() + "+" + data.m_RewardList[i].m_itemtype;
                                 break;
                         }
-                        switch ((UIBagItem.EItemBgType)data.m_RewardList[i].m_bg)
+                        switch (data.m_RewardList[i].m_bg)
                         {
                             case UIBagItem.EItemBgType.Normal:
                                 m_ItemBg[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
