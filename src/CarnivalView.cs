@@ -135,7 +135,7 @@ public class UICarnivalItem : MonoBehaviour
                 // unchanged.
                 switch (data.m_RewardList[i].m_itemtype)
                 {
-                    case 1:
+                    case (uint)CSCommon.ItemType.ItemType_Money:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -150,7 +150,7 @@ public class UICarnivalItem : MonoBehaviour
                         // COnPress forwards this name to the click handler.
                         m_ItemQuality[i].name = 109006.ToString() + "+" + data.m_RewardList[i].m_itemtype;
                         break;
-                    case 2:
+                    case (uint)CSCommon.ItemType.ItemType_Equip:
                         // A flag with no case here leaves the slot's icon and name as they were
                         // before.
                         switch (data.m_RewardList[i].m_flag)
@@ -211,7 +211,7 @@ public class UICarnivalItem : MonoBehaviour
                         }
 
                         break;
-                    case 3:
+                    case (uint)CSCommon.ItemType.ItemType_Crystal:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -221,7 +221,7 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemQuality[i].name = 109017.ToString() + "+" + data.m_RewardList[i].m_itemtype;
                         break;
-                    case 4:
+                    case (uint)CSCommon.ItemType.ItemType_Monster:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Monsters");
                         m_ItemIcon[i].spriteName = "icon_" + data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -231,7 +231,7 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemQuality[i].name = data.m_RewardList[i].m_itemid.ToString() + "+" + data.m_RewardList[i].m_itemtype;
                         break;
-                    case 5:
+                    case (uint)CSCommon.ItemType.ItemType_JingHuaShi:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -241,7 +241,7 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemQuality[i].name = 109007.ToString() + "+" + data.m_RewardList[i].m_itemtype;
                         break;
-                    case 7:
+                    case (uint)CSCommon.ItemType.ItemType_GodBody:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -252,7 +252,7 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemQuality[i].name = 109013.ToString() + "+" + data.m_RewardList[i].m_itemtype;
                         break;
                         
-                    case 15:
+                    case (uint)CSCommon.ItemType.ItemType_Equip_God:
                         // Type 15 handles only Normal and Fragment; a Stone flag leaves the slot
                         // untouched.
                         switch (data.m_RewardList[i].m_flag)
@@ -299,7 +299,7 @@ public class UICarnivalItem : MonoBehaviour
 
                     // No press handler or name is set here, so pressing a VIP slot still fires
                     // whatever handler and name were set by earlier data.
-                    case 16:
+                    case (uint)CSCommon.ItemType.ItemType_VIP:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("UIButton");
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = string.Empty;
