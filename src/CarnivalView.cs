@@ -148,7 +148,7 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         // The name carries a fixed id instead of m_itemid, e.g. "109006+1", and
                         // COnPress forwards this name to the click handler.
-                        m_ItemQuality[i].name = 109006.ToString() + "+" + data.m_RewardList[i].m_itemtype;
+                        m_ItemQuality[i].name = (int)UIBagItem.EItemIDEnum.EJinBiID + "+" + data.m_RewardList[i].m_itemtype;
                         break;
                     case (uint)CSCommon.ItemType.ItemType_Equip:
                         // A flag with no case here leaves the slot's icon and name as they were
@@ -219,7 +219,7 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 4;
                         m_ItemFlag[i].gameObject.SetActive(false);
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemQuality[i].name = 109017.ToString() + "+" + data.m_RewardList[i].m_itemtype;
+                        m_ItemQuality[i].name = (int)UIBagItem.EItemIDEnum.EJingShiID + "+" + data.m_RewardList[i].m_itemtype;
                         break;
                     case (uint)CSCommon.ItemType.ItemType_Monster:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Monsters");
@@ -239,7 +239,7 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 5;
                         m_ItemFlag[i].gameObject.SetActive(false);
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemQuality[i].name = 109007.ToString() + "+" + data.m_RewardList[i].m_itemtype;
+                        m_ItemQuality[i].name = (int)UIBagItem.EItemIDEnum.EZiSeZhuanShiID + "+" + data.m_RewardList[i].m_itemtype;
                         break;
                     case (uint)CSCommon.ItemType.ItemType_GodBody:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
@@ -249,7 +249,7 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 4;
                         m_ItemFlag[i].gameObject.SetActive(false);
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemQuality[i].name = 109013.ToString() + "+" + data.m_RewardList[i].m_itemtype;
+                        m_ItemQuality[i].name = (int)UIBagItem.EItemIDEnum.GodutensillZhuangBeiID + "+" + data.m_RewardList[i].m_itemtype;
                         break;
                         
                     case (uint)CSCommon.ItemType.ItemType_Equip_God:
