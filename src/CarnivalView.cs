@@ -216,7 +216,7 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                         m_ItemQuality[i].gameObject.SetActive(true);
-                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 4;
+                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + (int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFlag[i].gameObject.SetActive(false);
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemQuality[i].name = (int)UIBagItem.EItemIDEnum.EJingShiID + "+" + data.m_RewardList[i].m_itemtype;
@@ -236,7 +236,7 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                         m_ItemQuality[i].gameObject.SetActive(true);
-                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 5;
+                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + (int)CSCommon.ItemQuality.ItemQuality_Orange;
                         m_ItemFlag[i].gameObject.SetActive(false);
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemQuality[i].name = (int)UIBagItem.EItemIDEnum.EZiSeZhuanShiID + "+" + data.m_RewardList[i].m_itemtype;
@@ -246,7 +246,7 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                         m_ItemQuality[i].gameObject.SetActive(true);
-                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 4;
+                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + (int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFlag[i].gameObject.SetActive(false);
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemQuality[i].name = (int)UIBagItem.EItemIDEnum.GodutensillZhuangBeiID + "+" + data.m_RewardList[i].m_itemtype;
@@ -304,7 +304,7 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = string.Empty;
                         m_ItemQuality[i].gameObject.SetActive(true);
-                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 4;
+                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + (int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFlag[i].gameObject.SetActive(false);
                         // The amount is shown as a VIP level, e.g. m_itemnum 5 gives "VIP5", and
                         // the count label is blanked.
