@@ -155,14 +155,14 @@ public class CustomData_ZX
             // equal entries in any order.
             int tag = 0;
 
-            // A null or non-SocialItemData argument makes tmp null, and the next comparison throws
+            // A null or non-SocialItemData argument makes other null, and the next comparison throws
             // NullReferenceException.
-            SocialItemData tmp = obj as SocialItemData;
-            if (m_ZhanLi > tmp.m_ZhanLi)
+            SocialItemData other = obj as SocialItemData;
+            if (m_ZhanLi > other.m_ZhanLi)
             {
                 tag = 1;
             }
-            else if (m_ZhanLi < tmp.m_ZhanLi)
+            else if (m_ZhanLi < other.m_ZhanLi)
             {
                 tag = -1;
             }
