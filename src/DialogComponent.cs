@@ -63,14 +63,14 @@ public class DialogComponent : UIMaster {
     {
         if (resultList.Count > 0)
         {
-            string[] tempStr = resultList[0].Split(':');
-            SetIcon(0, tempStr[0]);
-            m_TextTaskResult1.text = tempStr[1];
+            string[] firstReward = resultList[0].Split(':');
+            SetIcon(0, firstReward[0]);
+            m_TextTaskResult1.text = firstReward[1];
             if (resultList.Count > 1)
             {
-                string[] tempStr1 = resultList[1].Split(':');
-                SetIcon(1, tempStr1[0]);
-                m_TextTaskResult2.text = tempStr1[1];
+                string[] secondReward = resultList[1].Split(':');
+                SetIcon(1, secondReward[0]);
+                m_TextTaskResult2.text = secondReward[1];
             }
         }
 
