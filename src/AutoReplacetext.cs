@@ -49,16 +49,16 @@ public class AutoReplacetext : MonoBehaviour {
 			}
 
 		Debug.Log ("找到了"+m_text.Count+"个文本");
-		string temptext = string.Empty;
+		string exportText = string.Empty;
 
-		Hashtable temp2 = new Hashtable ();  
+		Hashtable keyByText = new Hashtable ();  
 		for (int i=0; i<m_content.Count; i++) {
 			Debug.Log(m_content[i]);
 			// A text already seen reuses its first key, so identical strings share one
 			// localization entry and are not exported twice.
-			if (temp2.Contains (m_content[i])) {
+			if (keyByText.Contains (m_content[i])) {
 
-					m_mark.Add ((string)temp2[m_content[i]]);
+					m_mark.Add ((string)keyByText[m_content[i]]);
 				
 				continue;
 			}
@@ -71,7 +71,7 @@ public class AutoReplacetext : MonoBehaviour {
 				txtCode =(string)staticText[m_content[i]]; 
 			}else
 			{
-				temptext += (m_str.Replace("%s",txtCode).Replace("%t",m_content[i])+"\n");
+				exportText += (m_str.Replace("%s",txtCode).Replace("%t",m_content[i])+"\n");
 			}
 			// OldName keeps the label text, CodeName shows the key, NullName blanks the label so
 			// Awake fills it at runtime.
@@ -86,10 +86,10 @@ public class AutoReplacetext : MonoBehaviour {
 				m_text[i].text = string.Empty;
 			}
 			m_mark.Add(txtCode);
-			temp2.Add(m_content[i],txtCode);
+			keyByText.Add(m_content[i],txtCode);
 		}
 
-		File.WriteAllText ("D://text.txt", temptext);
+		File.WriteAllText ("D://text.txt", exportText);
 		m_verify = true;
 }
 
@@ -238,8 +238,8 @@ public class AutoReplacetext : MonoBehaviour {
 					alltext.Add(item.text,1);
 				}else
 				{
-					int com = (int)alltext[item.text];
-					alltext[item.text] = ++com;
+					int count = (int)alltext[item.text];
+					alltext[item.text] = ++count;
 				}
 			}
 		}
@@ -261,8 +261,8 @@ public class AutoReplacetext : MonoBehaviour {
 		m_mark.Clear();
 		foreach(DictionaryEntry dic in table)
 		{
-			UILabel temp = (UILabel)dic.Key;
-			temp.text = dic.Value.ToString();
+			UILabel label = (UILabel)dic.Key;
+			label.text = dic.Value.ToString();
 		}
 		table.Clear();
 	}
