@@ -135,7 +135,7 @@ public class UICarnivalItem : MonoBehaviour
                 // unchanged.
                 switch (data.m_RewardList[i].m_itemtype)
                 {
-                    case 1:
+                    case (uint)CSCommon.ItemType.ItemType_Money:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -148,9 +148,9 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         // The name carries a fixed id instead of m_itemid, e.g. "109006+1", and
                         // COnPress forwards this name to the click handler.
-                        m_ItemQuality[i].name = 109006.ToString() + "+" + data.m_RewardList[i].m_itemtype;
+                        m_ItemQuality[i].name = (int)UIBagItem.EItemIDEnum.EJinBiID + "+" + data.m_RewardList[i].m_itemtype;
                         break;
-                    case 2:
+                    case (uint)CSCommon.ItemType.ItemType_Equip:
                         // A flag with no case here leaves the slot's icon and name as they were
                         // before.
                         switch (data.m_RewardList[i].m_flag)
@@ -194,7 +194,7 @@ public class UICarnivalItem : MonoBehaviour
                         }
                         // Every background kind maps to the same sprite, so m_bg does not change
                         // what is shown.
-                        switch ((UIBagItem.EItemBgType)data.m_RewardList[i].m_bg)
+                        switch (data.m_RewardList[i].m_bg)
                         {
                             case UIBagItem.EItemBgType.Normal:
                                 m_ItemBg[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
@@ -211,17 +211,17 @@ public class UICarnivalItem : MonoBehaviour
                         }
 
                         break;
-                    case 3:
+                    case (uint)CSCommon.ItemType.ItemType_Crystal:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                         m_ItemQuality[i].gameObject.SetActive(true);
-                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 4;
+                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + (int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFlag[i].gameObject.SetActive(false);
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemQuality[i].name = 109017.ToString() + "+" + data.m_RewardList[i].m_itemtype;
+                        m_ItemQuality[i].name = (int)UIBagItem.EItemIDEnum.EJingShiID + "+" + data.m_RewardList[i].m_itemtype;
                         break;
-                    case 4:
+                    case (uint)CSCommon.ItemType.ItemType_Monster:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Monsters");
                         m_ItemIcon[i].spriteName = "icon_" + data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -231,28 +231,28 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemQuality[i].name = data.m_RewardList[i].m_itemid.ToString() + "+" + data.m_RewardList[i].m_itemtype;
                         break;
-                    case 5:
+                    case (uint)CSCommon.ItemType.ItemType_JingHuaShi:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                         m_ItemQuality[i].gameObject.SetActive(true);
-                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 5;
+                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + (int)CSCommon.ItemQuality.ItemQuality_Orange;
                         m_ItemFlag[i].gameObject.SetActive(false);
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemQuality[i].name = 109007.ToString() + "+" + data.m_RewardList[i].m_itemtype;
+                        m_ItemQuality[i].name = (int)UIBagItem.EItemIDEnum.EZiSeZhuanShiID + "+" + data.m_RewardList[i].m_itemtype;
                         break;
-                    case 7:
+                    case (uint)CSCommon.ItemType.ItemType_GodBody:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                         m_ItemQuality[i].gameObject.SetActive(true);
-                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 4;
+                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + (int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFlag[i].gameObject.SetActive(false);
                         m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemQuality[i].name = 109013.ToString() + "+" + data.m_RewardList[i].m_itemtype;
+                        m_ItemQuality[i].name = (int)UIBagItem.EItemIDEnum.GodutensillZhuangBeiID + "+" + data.m_RewardList[i].m_itemtype;
                         break;
                         
-                    case 15:
+                    case (uint)CSCommon.ItemType.ItemType_Equip_God:
                         // Type 15 handles only Normal and Fragment; a Stone flag leaves the slot
                         // untouched.
                         switch (data.m_RewardList[i].m_flag)
@@ -280,7 +280,7 @@ public class UICarnivalItem : MonoBehaviour
                                 m_ItemQuality[i].name = data.m_RewardList[i].m_itemid.ToString() + "+" + data.m_RewardList[i].m_itemtype;
                                 break;
                         }
-                        switch ((UIBagItem.EItemBgType)data.m_RewardList[i].m_bg)
+                        switch (data.m_RewardList[i].m_bg)
                         {
                             case UIBagItem.EItemBgType.Normal:
                                 m_ItemBg[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
@@ -299,12 +299,12 @@ public class UICarnivalItem : MonoBehaviour
 
                     // No press handler or name is set here, so pressing a VIP slot still fires
                     // whatever handler and name were set by earlier data.
-                    case 16:
+                    case (uint)CSCommon.ItemType.ItemType_VIP:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("UIButton");
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = string.Empty;
                         m_ItemQuality[i].gameObject.SetActive(true);
-                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 4;
+                        m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + (int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFlag[i].gameObject.SetActive(false);
                         // The amount is shown as a VIP level, e.g. m_itemnum 5 gives "VIP5", and
                         // the count label is blanked.
