@@ -419,7 +419,7 @@ public class UIActivityItem : MonoBehaviour
                         if (Retain_Start <= data.m_RewardList[i].m_itemid && data.m_RewardList[i].m_itemid <= Retain_End)
                         {
 
-                            m_itemIcon[i].atlas = GameObject.Find("Atlas_Totem(Clone)").GetComponent<UIAtlas>() as UIAtlas;
+                            m_itemIcon[i].atlas = GameObject.Find("Atlas_Totem(Clone)").GetComponent<UIAtlas>();
                             m_itemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                             uint TotemItem_Count = data.m_RewardList[i].m_itemnum;
                             string TotemItem_Count_Str = TotemItem_Count.ToString();
@@ -444,7 +444,7 @@ public class UIActivityItem : MonoBehaviour
                         }
                         else
                         {
-                            m_itemIcon[i].atlas = GameObject.Find("Atlas_Totem(Clone)").GetComponent<UIAtlas>() as UIAtlas;
+                            m_itemIcon[i].atlas = GameObject.Find("Atlas_Totem(Clone)").GetComponent<UIAtlas>();
                             m_itemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                             uint TotemFrag_Count = data.m_RewardList[i].m_itemnum;
                             string TotemFrag_Count_Str = TotemFrag_Count.ToString();
@@ -769,7 +769,7 @@ public class UIActivityItem : MonoBehaviour
                     case (uint)CSCommon.ItemType.ItemType_HunHuan:
                         if (Retain_Start <= data.m_RewardList[i].m_itemid && data.m_RewardList[i].m_itemid <= Retain_End)
                         {
-                            m_itemIcon[i].atlas = GameObject.Find("Atlas_Totem(Clone)").GetComponent<UIAtlas>() as UIAtlas;
+                            m_itemIcon[i].atlas = GameObject.Find("Atlas_Totem(Clone)").GetComponent<UIAtlas>();
                             m_itemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                             m_itemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                             m_itemframe[i].gameObject.SetActive(true);
@@ -779,7 +779,7 @@ public class UIActivityItem : MonoBehaviour
                         }
                         else
                         {
-                            m_itemIcon[i].atlas = GameObject.Find("Atlas_Totem(Clone)").GetComponent<UIAtlas>() as UIAtlas;
+                            m_itemIcon[i].atlas = GameObject.Find("Atlas_Totem(Clone)").GetComponent<UIAtlas>();
                             m_itemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                             m_itemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                             m_itemframe[i].gameObject.SetActive(true);
