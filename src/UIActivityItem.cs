@@ -289,22 +289,22 @@ public class UIActivityItem : MonoBehaviour
                             case UIBagItem.EItemFalgType.Fragment:
                                 m_itemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                                 m_itemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
-                                uint Jinbi_Count = data.m_RewardList[i].m_itemnum;
-                                string Jinbi_Count_Str = Jinbi_Count.ToString();
-                                if (Jinbi_Count > 10000)
+                                uint EquipFrag_Count = data.m_RewardList[i].m_itemnum;
+                                string EquipFrag_Count_Str = EquipFrag_Count.ToString();
+                                if (EquipFrag_Count > 10000)
                                 {
-                                    if (Jinbi_Count % 10000 == 0)
+                                    if (EquipFrag_Count % 10000 == 0)
                                     {
-                                        Jinbi_Count = Jinbi_Count / 10000;
-                                        Jinbi_Count_Str = Jinbi_Count.ToString() + UILogicHelper.m_delegateGetUIStringById("TRIAL_HUOBI");
+                                        EquipFrag_Count = EquipFrag_Count / 10000;
+                                        EquipFrag_Count_Str = EquipFrag_Count.ToString() + UILogicHelper.m_delegateGetUIStringById("TRIAL_HUOBI");
                                     }
                                     else
                                     {
-                                        float temJinbi_Count = Jinbi_Count / (float)10000;
-                                        Jinbi_Count_Str = temJinbi_Count.ToString() + UILogicHelper.m_delegateGetUIStringById("TRIAL_HUOBI");
+                                        float temEquipFrag_Count = EquipFrag_Count / (float)10000;
+                                        EquipFrag_Count_Str = temEquipFrag_Count.ToString() + UILogicHelper.m_delegateGetUIStringById("TRIAL_HUOBI");
                                     }
                                 }
-                                m_itemNum[i].text = Jinbi_Count_Str;
+                                m_itemNum[i].text = EquipFrag_Count_Str;
                                 m_itemframe[i].gameObject.SetActive(true);
                                 m_itemframe[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + data.m_RewardList[i].m_quality;
                                 m_itemframe[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
