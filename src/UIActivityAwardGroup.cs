@@ -94,17 +94,17 @@ public class UIActivityAwardGroup : MonoBehaviour {
 		// and 0 (CanNotGet) shows not yet. Any other value leaves the buttons as they were.
 		switch(model.m_stage)
 		{
-		case 1:
+		case (byte)PlayerGrowStage.CanGet:
 			m_canGetAwardButton.gameObject.SetActive(true);
 			m_noGetAwardButton.gameObject.SetActive(false);
 			m_hasGetAwardButton.gameObject.SetActive(false);
 			break;
-		case 3:
+		case (byte)PlayerGrowStage.HasGet:
 			m_canGetAwardButton.gameObject.SetActive(false);
 			m_noGetAwardButton.gameObject.SetActive(false);
 			m_hasGetAwardButton.gameObject.SetActive(true);
 			break;
-		case 0:
+		case (byte)PlayerGrowStage.CanNotGet:
 			m_canGetAwardButton.gameObject.SetActive(false);
 			m_noGetAwardButton.gameObject.SetActive(true);
 			m_hasGetAwardButton.gameObject.SetActive(false);
