@@ -157,8 +157,8 @@ public class UIActivityGrid  : MonoBehaviour
 		// hidden and kept for later.
 		if (_count > m_clones.Count)
 		{
-			int a = _count - m_clones.Count;
-			for (int i = 0; i < a; i++)
+			int missing = _count - m_clones.Count;
+			for (int i = 0; i < missing; i++)
 			{
 				var clone = Instantiate(m_gridItem) as GameObject;
 				clone.transform.parent = m_Grid.transform; //新建隶属 
@@ -169,8 +169,8 @@ public class UIActivityGrid  : MonoBehaviour
 		}
 		else if (_count < m_clones.Count)
 		{
-			int a = m_clones.Count - _count;
-			for (int i = 0; i < a; i++)
+			int surplus = m_clones.Count - _count;
+			for (int i = 0; i < surplus; i++)
 			{
 				NGUITools.SetActive(m_clones[m_clones.Count - 1 - i], false);
 			}
