@@ -77,16 +77,16 @@ public class UIActivityProjectGrid : MonoBehaviour {
 	/// </summary>
 	public void SelectActive(uint id){
 		List<uint> guids = new List<uint>();
-		uint guid2=0;
+		uint selectedGuid=0;
 		for(int i=0;i<m_clones.Count;i++){
-			GameObject temp = m_clones[i];
-			if(temp == null) continue;
-		   UIActivityProject acpro = temp.GetComponent<UIActivityProject>();
+			GameObject clone = m_clones[i];
+			if(clone == null) continue;
+		   UIActivityProject acpro = clone.GetComponent<UIActivityProject>();
 			guids.Add(acpro.GetData().m_Guid);
 		   if(acpro.GetData().m_Guid==id){
 
 				NGUITools.SetActive(acpro.m_select.gameObject, true);
-				guid2 = id;
+				selectedGuid = id;
 			}
 			else{
                 
@@ -100,7 +100,7 @@ public class UIActivityProjectGrid : MonoBehaviour {
 			// The spring index is the selected guid's position in ascending guid order, so it
 			// matches the rows only when they are laid out by guid.
 			guids.Sort();
-			SpringByObject(guids.IndexOf(guid2));
+			SpringByObject(guids.IndexOf(selectedGuid));
 		}
 	}
 
