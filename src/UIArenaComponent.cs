@@ -69,7 +69,7 @@ public class UIArenaComponent : UIMaster {
     public UIIconComponent[] iconList = new UIIconComponent[4];
     private string m_weishangbang = string.Empty;
     private DateTime m_startTime;
-    private DateTime _temp;
+    private DateTime _hourLater;
     private DateTime _next;
     private DateTime lastTime;
     private TimeSpan _diff;
@@ -129,8 +129,8 @@ public class UIArenaComponent : UIMaster {
         if (m_startTime > lastTime.AddSeconds(1))
         {
             lastTime = m_startTime;
-            _temp = m_startTime.AddHours(1);
-            _next = new DateTime(_temp.Year, _temp.Month, _temp.Day, _temp.Hour, 0, 0);
+            _hourLater = m_startTime.AddHours(1);
+            _next = new DateTime(_hourLater.Year, _hourLater.Month, _hourLater.Day, _hourLater.Hour, 0, 0);
             _diff = (_next.Subtract(m_startTime)).Duration();
             labs[10].text = _diff.Minutes.ToString("00") + ":" + (_diff.Seconds ).ToString("00");
         }
