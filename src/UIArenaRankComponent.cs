@@ -123,20 +123,20 @@ public class UIArenaRankComponent : UIMaster
                 if (iNum == 0)
                     continue;
 
-                UIIconComponent temp = null;
+                UIIconComponent icon = null;
                 // Four formation slots; slots beyond the partner count are hidden, so a team of 2
                 // shows slots 0 and 1.
-                for ( int tmp = 0; tmp < 4; tmp++)
+                for ( int slot = 0; slot < 4; slot++)
                 {
-                    temp = zinfo[i].transform.Find("0/Formation/" + tmp).GetComponent<UIIconComponent>();
-                    if(tmp < iNum)
-                        temp.SetIconData(_itemList[idx].m_Partner[tmp],"Lv.");
-                    NGUITools.SetActive(temp.gameObject, tmp < iNum);
+                    icon = zinfo[i].transform.Find("0/Formation/" + slot).GetComponent<UIIconComponent>();
+                    if(slot < iNum)
+                        icon.SetIconData(_itemList[idx].m_Partner[slot],"Lv.");
+                    NGUITools.SetActive(icon.gameObject, slot < iNum);
                 }
                 // Slot 4 always shows the first partner, which is why at least one partner is
                 // needed before this point.
-                temp = zinfo[i].transform.Find("0/Formation/4").GetComponent<UIIconComponent>();
-                temp.SetIconData(_itemList[idx].m_Partner[0], "Lv.");
+                icon = zinfo[i].transform.Find("0/Formation/4").GetComponent<UIIconComponent>();
+                icon.SetIconData(_itemList[idx].m_Partner[0], "Lv.");
 
                 // Ranks 1 to 3 get an "A" prefix (rank 2 shows "A2"); rank 0 and ranks above 3
                 // show the plain number.
@@ -168,16 +168,16 @@ public class UIArenaRankComponent : UIMaster
             if (iNum == 0)
                 return;
 
-            UIIconComponent temp = null;
-            for (int tmp = 0; tmp < 4; tmp++)
+            UIIconComponent icon = null;
+            for (int slot = 0; slot < 4; slot++)
             {
-                temp = go.transform.Find("0/Formation/" + tmp).GetComponent<UIIconComponent>();
-                if (tmp < iNum)
-                    temp.SetIconData(_itemList[idx].m_Partner[tmp], "Lv.");
-                NGUITools.SetActive(temp.gameObject, tmp < iNum);
+                icon = go.transform.Find("0/Formation/" + slot).GetComponent<UIIconComponent>();
+                if (slot < iNum)
+                    icon.SetIconData(_itemList[idx].m_Partner[slot], "Lv.");
+                NGUITools.SetActive(icon.gameObject, slot < iNum);
             }
-            temp = go.transform.Find("0/Formation/4").GetComponent<UIIconComponent>();
-            temp.SetIconData(_itemList[idx].m_Partner[0], "Lv.");
+            icon = go.transform.Find("0/Formation/4").GetComponent<UIIconComponent>();
+            icon.SetIconData(_itemList[idx].m_Partner[0], "Lv.");
 
             if (0 < _itemList[idx].m_RankAll && _itemList[idx].m_RankAll <= 3)
                 go.transform.Find("0/RankNum").GetComponent<UILabel>().text = "A" + _itemList[idx].m_RankAll;
