@@ -242,10 +242,10 @@ public class UIArenaRankComponent : UIMaster
                             iconItems[0].SetIconData(new IconData(0, itemID, color, (EIconType)System.Enum.Parse(
                                                 typeof(EIconType), typeID.ToString()), infoList[i].m_RewardItems[j].m_stoneNum),"Lv.");
                             iconItems[0].transform.Find("Sprite").GetComponent<UISprite>().spriteName = bgName;
-                            UISprite sptTemp = iconItems[0].transform.Find("tag").GetComponent<UISprite>();
-                            sptTemp.spriteName = sptName;
+                            UISprite sptTag = iconItems[0].transform.Find("tag").GetComponent<UISprite>();
+                            sptTag.spriteName = sptName;
                             // An empty sprite name hides the tag.
-                            NGUITools.SetActive(sptTemp.gameObject, sptName == string.Empty ? false : true);
+                            NGUITools.SetActive(sptTag.gameObject, sptName == string.Empty ? false : true);
                             labs[4].transform.Find("LabStoneNum").GetComponent<UILabel>().text = "x" + infoList[i].m_RewardItems[j].m_stoneNum;
                             NGUITools.SetActive(iconItems[0].gameObject, true);
                             NGUITools.SetActive(labs[4].transform.Find("LabStoneNum").gameObject, true);
@@ -268,9 +268,9 @@ public class UIArenaRankComponent : UIMaster
                             iconItems[1].SetIconData(new IconData(0, itemID, color, (EIconType)System.Enum.Parse(
                                                 typeof(EIconType), typeID.ToString()), infoList[i].m_RewardItems[j+1].m_stoneNum),"Lv.");
                             iconItems[1].transform.Find("Sprite").GetComponent<UISprite>().spriteName = bgName;
-                            UISprite sptTemp2 = iconItems[1].transform.Find("tag").GetComponent<UISprite>();
-                            sptTemp2.spriteName = sptName;
-                            NGUITools.SetActive(sptTemp2.gameObject, sptName == string.Empty ? false : true);
+                            UISprite sptNextTag = iconItems[1].transform.Find("tag").GetComponent<UISprite>();
+                            sptNextTag.spriteName = sptName;
+                            NGUITools.SetActive(sptNextTag.gameObject, sptName == string.Empty ? false : true);
                             labs[8].transform.Find("LabStoneNum").GetComponent<UILabel>().text = "x" + infoList[i].m_RewardItems[j+1].m_stoneNum;
                         }
                         else
