@@ -123,20 +123,20 @@ public class UIArenaRankComponent : UIMaster
                 if (iNum == 0)
                     continue;
 
-                UIIconComponent temp = null;
+                UIIconComponent icon = null;
                 // Four formation slots; slots beyond the partner count are hidden, so a team of 2
                 // shows slots 0 and 1.
-                for ( int tmp = 0; tmp < 4; tmp++)
+                for ( int slot = 0; slot < 4; slot++)
                 {
-                    temp = zinfo[i].transform.Find("0/Formation/" + tmp).GetComponent<UIIconComponent>();
-                    if(tmp < iNum)
-                        temp.SetIconData(_itemList[idx].m_Partner[tmp],"Lv.");
-                    NGUITools.SetActive(temp.gameObject, tmp < iNum);
+                    icon = zinfo[i].transform.Find("0/Formation/" + slot).GetComponent<UIIconComponent>();
+                    if(slot < iNum)
+                        icon.SetIconData(_itemList[idx].m_Partner[slot],"Lv.");
+                    NGUITools.SetActive(icon.gameObject, slot < iNum);
                 }
                 // Slot 4 always shows the first partner, which is why at least one partner is
                 // needed before this point.
-                temp = zinfo[i].transform.Find("0/Formation/4").GetComponent<UIIconComponent>();
-                temp.SetIconData(_itemList[idx].m_Partner[0], "Lv.");
+                icon = zinfo[i].transform.Find("0/Formation/4").GetComponent<UIIconComponent>();
+                icon.SetIconData(_itemList[idx].m_Partner[0], "Lv.");
 
                 // Ranks 1 to 3 get an "A" prefix (rank 2 shows "A2"); rank 0 and ranks above 3
                 // show the plain number.
@@ -168,16 +168,16 @@ public class UIArenaRankComponent : UIMaster
             if (iNum == 0)
                 return;
 
-            UIIconComponent temp = null;
-            for (int tmp = 0; tmp < 4; tmp++)
+            UIIconComponent icon = null;
+            for (int slot = 0; slot < 4; slot++)
             {
-                temp = go.transform.Find("0/Formation/" + tmp).GetComponent<UIIconComponent>();
-                if (tmp < iNum)
-                    temp.SetIconData(_itemList[idx].m_Partner[tmp], "Lv.");
-                NGUITools.SetActive(temp.gameObject, tmp < iNum);
+                icon = go.transform.Find("0/Formation/" + slot).GetComponent<UIIconComponent>();
+                if (slot < iNum)
+                    icon.SetIconData(_itemList[idx].m_Partner[slot], "Lv.");
+                NGUITools.SetActive(icon.gameObject, slot < iNum);
             }
-            temp = go.transform.Find("0/Formation/4").GetComponent<UIIconComponent>();
-            temp.SetIconData(_itemList[idx].m_Partner[0], "Lv.");
+            icon = go.transform.Find("0/Formation/4").GetComponent<UIIconComponent>();
+            icon.SetIconData(_itemList[idx].m_Partner[0], "Lv.");
 
             if (0 < _itemList[idx].m_RankAll && _itemList[idx].m_RankAll <= 3)
                 go.transform.Find("0/RankNum").GetComponent<UILabel>().text = "A" + _itemList[idx].m_RankAll;
@@ -242,10 +242,10 @@ public class UIArenaRankComponent : UIMaster
                             iconItems[0].SetIconData(new IconData(0, itemID, color, (EIconType)System.Enum.Parse(
                                                 typeof(EIconType), typeID.ToString()), infoList[i].m_RewardItems[j].m_stoneNum),"Lv.");
                             iconItems[0].transform.Find("Sprite").GetComponent<UISprite>().spriteName = bgName;
-                            UISprite sptTemp = iconItems[0].transform.Find("tag").GetComponent<UISprite>();
-                            sptTemp.spriteName = sptName;
+                            UISprite sptTag = iconItems[0].transform.Find("tag").GetComponent<UISprite>();
+                            sptTag.spriteName = sptName;
                             // An empty sprite name hides the tag.
-                            NGUITools.SetActive(sptTemp.gameObject, sptName == string.Empty ? false : true);
+                            NGUITools.SetActive(sptTag.gameObject, sptName == string.Empty ? false : true);
                             labs[4].transform.Find("LabStoneNum").GetComponent<UILabel>().text = "x" + infoList[i].m_RewardItems[j].m_stoneNum;
                             NGUITools.SetActive(iconItems[0].gameObject, true);
                             NGUITools.SetActive(labs[4].transform.Find("LabStoneNum").gameObject, true);
@@ -268,9 +268,9 @@ public class UIArenaRankComponent : UIMaster
                             iconItems[1].SetIconData(new IconData(0, itemID, color, (EIconType)System.Enum.Parse(
                                                 typeof(EIconType), typeID.ToString()), infoList[i].m_RewardItems[j+1].m_stoneNum),"Lv.");
                             iconItems[1].transform.Find("Sprite").GetComponent<UISprite>().spriteName = bgName;
-                            UISprite sptTemp2 = iconItems[1].transform.Find("tag").GetComponent<UISprite>();
-                            sptTemp2.spriteName = sptName;
-                            NGUITools.SetActive(sptTemp2.gameObject, sptName == string.Empty ? false : true);
+                            UISprite sptNextTag = iconItems[1].transform.Find("tag").GetComponent<UISprite>();
+                            sptNextTag.spriteName = sptName;
+                            NGUITools.SetActive(sptNextTag.gameObject, sptName == string.Empty ? false : true);
                             labs[8].transform.Find("LabStoneNum").GetComponent<UILabel>().text = "x" + infoList[i].m_RewardItems[j+1].m_stoneNum;
                         }
                         else
