@@ -13,7 +13,7 @@ public class UIBattleRecordComponent : UIMaster
     public UILabel[] labs;
     List<ItemData> curList;
 
-    List<string> _temp;
+    List<string> _strList;
 
     #region Cache resources
     public UIEventListener btnClose;
@@ -49,8 +49,8 @@ public class UIBattleRecordComponent : UIMaster
     /// </summary>
     protected override void OnShow(params object[] _args)
     {
-        _temp = (List<string>)_args[0];
-        labTitle.text = _temp[0];
+        _strList = (List<string>)_args[0];
+        labTitle.text = _strList[0];
         btnClose.onClick = (UIEventListener.VoidDelegate)_args[1];
     }
 
