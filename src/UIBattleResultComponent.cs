@@ -84,8 +84,8 @@ public class UIBattleResultComponent : UIMaster
         }
     }
 
-    List<UITreasureBoxItem.TreasureBoxItemData> _list;
-    List<UITreasureBoxItem.TreasureBoxItemData> _list2;
+    List<UITreasureBoxItem.TreasureBoxItemData> _normalList;
+    List<UITreasureBoxItem.TreasureBoxItemData> _skillList;
 	/// <summary>
 	/// Set only once the quit button's tween finishes, marking the end of the animations.
 	/// </summary>
@@ -138,31 +138,31 @@ public class UIBattleResultComponent : UIMaster
         EventDelegate.Add(m_btn_next.onClick, call[1]);
         EventDelegate.Add(m_btn_again.onClick, call[2]);
 
-        _list = (List<UITreasureBoxItem.TreasureBoxItemData>)_args[1];
-        _list2 = (List<UITreasureBoxItem.TreasureBoxItemData>)_args[10];
+        _normalList = (List<UITreasureBoxItem.TreasureBoxItemData>)_args[1];
+        _skillList = (List<UITreasureBoxItem.TreasureBoxItemData>)_args[10];
         // Slots past the list length are hidden, but a list longer than six only shows its first
         // six entries.
         for (int i = 0; i < _MAXITEMNUM; i++)
         {
-            if (i < _list.Count)
+            if (i < _normalList.Count)
             {
-                m_normalitems[i].SetItemData(_list[i]);
+                m_normalitems[i].SetItemData(_normalList[i]);
                 m_normalitems[i].m_EventListener.onPress = OnPressNormal;
             }
-            if (i < _list2.Count)
+            if (i < _skillList.Count)
             {
-                m_skillitems[i].SetItemData(_list2[i]);
+                m_skillitems[i].SetItemData(_skillList[i]);
                 m_skillitems[i].gameObject.GetComponent<UIEventListener>().onPress = OnPressSkill;
             }
             // Slots whose data list runs out are hidden, so leftovers from an earlier showing do
             // not stay visible.
-            NGUITools.SetActive(m_normalitems[i].gameObject, i < _list.Count ? true : false);
-            NGUITools.SetActive(m_skillitems[i].gameObject, i < _list2.Count ? true : false);
+            NGUITools.SetActive(m_normalitems[i].gameObject, i < _normalList.Count ? true : false);
+            NGUITools.SetActive(m_skillitems[i].gameObject, i < _skillList.Count ? true : false);
         }
 
-        if (_list.Count == 0)
+        if (_normalList.Count == 0)
             m_normalitem.SetActive(false);
-        if (_list2.Count == 0)
+        if (_skillList.Count == 0)
             m_skillitem.SetActive(false);
 
         // Argument 2 is a boxed int and the other amounts are boxed uint; unboxing to a different
@@ -368,9 +368,9 @@ public class UIBattleResultComponent : UIMaster
         {
             if (obj == m_normalitems[i].gameObject)
             {
-                // The pressed slot's index also indexes _list; only shown slots have listeners, so
+                // The pressed slot's index also indexes _normalList; only shown slots have listeners, so
                 // i stays within the list.
-                m_delegateShowTips(_list[i].m_defineid, b);
+                m_delegateShowTips(_normalList[i].m_defineid, b);
             }
         }
     }
@@ -381,7 +381,7 @@ public class UIBattleResultComponent : UIMaster
         {
             if (obj == m_skillitems[i].gameObject)
             {
-                m_delegateShowTips(_list2[i].m_defineid, b);
+                m_delegateShowTips(_skillList[i].m_defineid, b);
             }
         }
     }
