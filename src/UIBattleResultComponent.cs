@@ -278,9 +278,9 @@ public class UIBattleResultComponent : UIMaster
         // 1 hides next and retry; any other value leaves all buttons as they are.
         switch (mutil)
         {
-            case (byte)0:
+            case 0:
                 break;
-            case (byte)1:
+            case 1:
                 NGUITools.SetActive(m_btn_again.gameObject, false);
                 NGUITools.SetActive(m_btn_next.gameObject, false);
                 break;
