@@ -308,17 +308,17 @@ public class UIBillboardComponent : UIMaster
                 // Gap to the last listed entry, clamped at zero because the values are unsigned.
                 // For example, a last value of 5000 and a player value of 4200 give 800, while a
                 // player value of 6000 leaves 0 rather than wrapping.
-                uint temp = 0;
+                uint gap = 0;
                 if (m_List[m_List.Count - 1].m_Value > m_value)
                 {
-                    temp = m_List[m_List.Count - 1].m_Value - m_value;
+                    gap = m_List[m_List.Count - 1].m_Value - m_value;
                 }
-                // temp is a uint, so this check never changes it; the real clamp is the comparison
+                // gap is a uint, so this check never changes it; the real clamp is the comparison
                 // above.
-                temp = temp > 0 ? temp : 0;
+                gap = gap > 0 ? gap : 0;
                 // %s1 becomes the gap and %s2 the list length. The same list is rendered further
                 // down.
-                labs[27].text = _strList[23].Replace("%s1", temp.ToString()).Replace("%s2", m_List.Count.ToString());
+                labs[27].text = _strList[23].Replace("%s1", gap.ToString()).Replace("%s2", m_List.Count.ToString());
             }
             NGUITools.SetActive(rewards[4].gameObject, false);
             NGUITools.SetActive(labs[27].gameObject, true);
@@ -346,10 +346,10 @@ public class UIBillboardComponent : UIMaster
                 // other name falls back to the item atlas.
                 rewards[i].atlas = m_reward[i].m_atlasName == "button" ? m_button : m_itemIcon;
                 rewards[i].spriteName = m_reward[i].m_spriteName;
-                int temp = 0;
+                int itemId = 0;
                 // A sprite name that parses as an integer is taken as an item id and always drawn
                 // from the item atlas, overriding the atlas choice above.
-                if (int.TryParse(m_reward[i].m_spriteName, out temp))
+                if (int.TryParse(m_reward[i].m_spriteName, out itemId))
                 {
                     rewards[i].atlas = GameObject.Find("Atlas_Items(Clone)").GetComponent<UIAtlas>();
                 }
@@ -618,16 +618,16 @@ public class UIBillboardComponent : UIMaster
     /// </summary>
     private string FormatStr(byte _index)
     {
-        string temp = string.Empty;
+        string rankText = string.Empty;
         if (0 <= _index && _index <= 2 )
         {
-            temp = _rewardRuleList[_index].m_rank.ToString();
+            rankText = _rewardRuleList[_index].m_rank.ToString();
         }
         else
         {
-            temp = (_rewardRuleList[_index - 1].m_rank + 1) + "-" + _rewardRuleList[_index].m_rank;
+            rankText = (_rewardRuleList[_index - 1].m_rank + 1) + "-" + _rewardRuleList[_index].m_rank;
         }
-        return temp;
+        return rankText;
     }
 
     /// <summary>
