@@ -119,8 +119,8 @@ public class UICarnivalComponent : MonoBehaviour
             m_ItemName.text = data.m_itemname;
             m_ItemName.color = UILogicHelper.GetQualityColor(data.m_itemList.m_quality);
        
-            string str001 = LogicHelper.GetUIStringById("CARNIVAL_REMAINCOUNT");
-            m_ItemReMainNum.text = string.Format(str001, data.m_remaincount);
+            string remainFormat = LogicHelper.GetUIStringById("CARNIVAL_REMAINCOUNT");
+            m_ItemReMainNum.text = string.Format(remainFormat, data.m_remaincount);
 
             m_OriginalPrice.text = data.m_fullprice.ToString();
             m_NowPrice.text = data.m_nowprice.ToString();
