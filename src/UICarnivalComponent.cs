@@ -157,7 +157,7 @@ public class UICarnivalComponent : MonoBehaviour
                         m_ItemQuality.transform.GetComponent<UIEventListener>().onPress = COnPress;
                         // The name carries the id and type for the press callback; type 1 always
                         // reports 109006 instead of m_itemid, giving for example "109006+1".
-                        m_ItemQuality.name = 109006 + "+" + data.m_itemList.m_itemtype;
+                        m_ItemQuality.name = (int)UIBagItem.EItemIDEnum.EJinBiID + "+" + data.m_itemList.m_itemtype;
                     }
                     break;
                 case 2:
@@ -234,7 +234,7 @@ public class UICarnivalComponent : MonoBehaviour
                         m_ItemBg.spriteName = "uibox_bg2";
                         NGUITools.SetActive(m_ItemFlag.gameObject, false);
                         m_ItemQuality.transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemQuality.name = 109013 + "+" + data.m_itemList.m_itemtype;
+                        m_ItemQuality.name = (int)UIBagItem.EItemIDEnum.GodutensillZhuangBeiID + "+" + data.m_itemList.m_itemtype;
                     }
                     break;
             }
