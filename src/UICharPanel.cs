@@ -142,9 +142,9 @@ public class UICharPanel : UIMaster
 
     IEnumerator Init1()
     {
-        foreach (UIToggle _god in m_toggle)
+        foreach (UIToggle toggle in m_toggle)
         {
-            NGUITools.SetActive(_god.gameObject, true);
+            NGUITools.SetActive(toggle.gameObject, true);
         }
         Debug.Log("reset Toggle!");
         yield return true;
@@ -499,16 +499,16 @@ public class UICharPanel : UIMaster
 
                 while (data.m_CurExp < data.m_AddExp)
                 {
-                    int tempNum = data.m_AddExp - data.m_CurExp;
-                    if (tempNum <= 100)
+                    int gap = data.m_AddExp - data.m_CurExp;
+                    if (gap <= 100)
                     {
                         data.m_CurExp += 11;
                     }
-                    else if (tempNum <= 1000)
+                    else if (gap <= 1000)
                     {
                         data.m_CurExp += 111;
                     }
-                    else if (tempNum <= 10000)
+                    else if (gap <= 10000)
                     {
                         data.m_CurExp += 1111;
                     }
