@@ -421,7 +421,7 @@ public class UICharPanel : UIMaster
         if (_LevelUpList == null)
         {
             SetLv(roleLv);
-            SetExpProgress((uint)possnum, require, _str);
+            SetExpProgress(possnum, require, _str);
         }
         else
         {
