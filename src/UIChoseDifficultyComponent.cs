@@ -37,35 +37,35 @@ public class UIChoseDifficultyComponent : UIMaster
         // to the same buttons.
         EventDelegate.Add(m_mask.onClick, m_closeWindow);
         EventDelegate.Add(m_buy.onClick, (EventDelegate.Callback)_args[4]);
-        List<string> _str1 = (List<string>)_args[1];
+        List<string> _strList = (List<string>)_args[1];
         
-        m_title.text = _str1[0];
-        m_buyTxt.text = _str1[4];
-        m_content.text = _str1[5];
-        _str = _str1[1];
+        m_title.text = _strList[0];
+        m_buyTxt.text = _strList[4];
+        m_content.text = _strList[5];
+        _str = _strList[1];
         Debug.LogError(_args[5].ToString());
         // With attempts left the buy button is hidden; at zero it is shown with the
         // out-of-attempts text.
         if(int.Parse( _args[5].ToString())>0)
         { 
-            m_count.text = _str1[1]+_args[5].ToString();
+            m_count.text = _strList[1]+_args[5].ToString();
             NGUITools.SetActive(m_buy.gameObject,false);
         }else
         {
-            m_count.text = _str1[3];
+            m_count.text = _strList[3];
             NGUITools.SetActive(m_buy.gameObject, true);
         }
-        uint[] _strArray = (uint[])_args[6];
+        uint[] _unlockLevels = (uint[])_args[6];
         
-        int _i = (int)_args[3];
+        int _unlockCount = (int)_args[3];
         EventDelegate.Callback _action = (EventDelegate.Callback)_args[2];
         for(int _j = 0;_j < m_btnSel.Length;_j++)
         {
             // Buttons below the unlocked count are enabled; the rest show their unlock level in
             // red, so _args[6] needs an entry per button.
-            bool _b = _j<_i;
+            bool _b = _j<_unlockCount;
             m_btnSel[_j].isEnabled = _b;
-            m_btnSelStr[_j].text = _b ? _str1[2] + (_j+1) : _strArray[_j] + LogicHelper.GetUIStringById("LVL_OPEN");
+            m_btnSelStr[_j].text = _b ? _strList[2] + (_j+1) : _unlockLevels[_j] + LogicHelper.GetUIStringById("LVL_OPEN");
             m_btnSelStr[_j].color = _b ? Color.white : red;
             EventDelegate.Add(m_btnSel[_j].onClick,_action);
         }
