@@ -82,7 +82,7 @@ public class UICommonTipComponent : UIMaster
     /// <summary>
     /// Null data leaves the tooltip unchanged. A null or empty name keeps the previous name text.
     /// </summary>
-    public void SetItemData(ItemTipData _data, ETipStateLR _stateLR = ETipStateLR.RIGHT, ETipStateDU _stateDU = 0)
+    public void SetItemData(ItemTipData _data, ETipStateLR _stateLR = ETipStateLR.RIGHT, ETipStateDU _stateDU = ETipStateDU.DOWN)
     {
         if (_data == null) return;
 
