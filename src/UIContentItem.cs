@@ -79,10 +79,10 @@ public class UIContentItem : MonoBehaviour
 		{
 			if (_data.m_iconid.ToString().StartsWith("1"))
 			{
-				string[] temp_array = _data.m_itemname.Split('+');
-				if (temp_array.Length > 1)
+				string[] nameParts = _data.m_itemname.Split('+');
+				if (nameParts.Length > 1)
 				{
-					quality.spriteName = "uibox_sqquality0"+_data.m_color.ToString()+"_"+temp_array[1];
+					quality.spriteName = "uibox_sqquality0"+_data.m_color.ToString()+"_"+nameParts[1];
 				}
 				else 
 				{
