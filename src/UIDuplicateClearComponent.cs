@@ -23,7 +23,7 @@ public class UIDuplicateClearComponent : UIMaster
     private int _count;
     private float _timer;
 
-    private int num;
+    private int _tallRowCount;
 
     /// <summary>
     /// The parameter shadows the _count field; it is the row index to reveal, not the total.
@@ -38,11 +38,11 @@ public class UIDuplicateClearComponent : UIMaster
         {
             if (m_cleardupitems[_count].m_item2.activeSelf)
             {
-                num += 1;
+                _tallRowCount += 1;
             }
             // Each row adds 245 and each tall row seen so far adds 175 more. Example: index 3 with
             // one tall row gives 2*245+175+175 = 840.
-            SpringPanel.Begin(m_scroll.gameObject, new Vector2(0,(_count-1)*(245)+num*(175)+175), 8);
+            SpringPanel.Begin(m_scroll.gameObject, new Vector2(0,(_count-1)*(245)+_tallRowCount*(175)+175), 8);
         }
     }
 
@@ -96,8 +96,8 @@ public class UIDuplicateClearComponent : UIMaster
                 if(_index == _count)
                 {
                     m_title.text = _strDone;
-                    // num must be reset here, or a reused panel would add stale tall-row offsets.
-                    num = 0;
+                    // _tallRowCount must be reset here, or a reused panel would add stale tall-row offsets.
+                    _tallRowCount = 0;
                     // The last row is out, so the view jumps back to the top.
                     m_scroll.SetDragAmount(0f, 1f, false);
                 }
