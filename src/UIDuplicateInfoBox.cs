@@ -309,7 +309,7 @@ public class UIDuplicateInfoBox : UIMaster
         m_count.text = _cur.ToString() + "/" + _max.ToString();
         // Only the button text maps zero to 3. The count label still shows the real value, for
         // example 0 and 5 give "0/5".
-        _cur = _cur == 0 ? (uint)3 : _cur;
+        _cur = _cur == 0 ? 3 : _cur;
         m_ClearBtn_Text.text = _clear.Replace("?", UILogicHelper.GetZhongWenShuZi((int)_cur));
     }
 
