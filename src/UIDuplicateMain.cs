@@ -75,7 +75,6 @@ public class UIDuplicateMain : UIMaster {
         {
             NGUITools.SetActive(m_arrow, true);
         }
-        UnityEngine.Vector3 _delta = _t.transform.localPosition + new UnityEngine.Vector3(0, m_arrow.GetComponent<UISprite>().height);
-        m_arrow.transform.localPosition = _delta;
+        m_arrow.transform.localPosition = _t.transform.localPosition + new UnityEngine.Vector3(0, m_arrow.GetComponent<UISprite>().height);
     }
 }
