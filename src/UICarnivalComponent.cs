@@ -119,8 +119,8 @@ public class UICarnivalComponent : MonoBehaviour
             m_ItemName.text = data.m_itemname;
             m_ItemName.color = UILogicHelper.GetQualityColor(data.m_itemList.m_quality);
        
-            string str001 = LogicHelper.GetUIStringById("CARNIVAL_REMAINCOUNT");
-            m_ItemReMainNum.text = string.Format(str001, data.m_remaincount);
+            string remainFormat = LogicHelper.GetUIStringById("CARNIVAL_REMAINCOUNT");
+            m_ItemReMainNum.text = string.Format(remainFormat, data.m_remaincount);
 
             m_OriginalPrice.text = data.m_fullprice.ToString();
             m_NowPrice.text = data.m_nowprice.ToString();
@@ -157,7 +157,7 @@ public class UICarnivalComponent : MonoBehaviour
                         m_ItemQuality.transform.GetComponent<UIEventListener>().onPress = COnPress;
                         // The name carries the id and type for the press callback; type 1 always
                         // reports 109006 instead of m_itemid, giving for example "109006+1".
-                        m_ItemQuality.name = 109006 + "+" + data.m_itemList.m_itemtype;
+                        m_ItemQuality.name = (int)UIBagItem.EItemIDEnum.EJinBiID + "+" + data.m_itemList.m_itemtype;
                     }
                     break;
                 case 2:
@@ -234,7 +234,7 @@ public class UICarnivalComponent : MonoBehaviour
                         m_ItemBg.spriteName = "uibox_bg2";
                         NGUITools.SetActive(m_ItemFlag.gameObject, false);
                         m_ItemQuality.transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemQuality.name = 109013 + "+" + data.m_itemList.m_itemtype;
+                        m_ItemQuality.name = (int)UIBagItem.EItemIDEnum.GodutensillZhuangBeiID + "+" + data.m_itemList.m_itemtype;
                     }
                     break;
             }
