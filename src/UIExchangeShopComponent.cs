@@ -208,7 +208,7 @@ public class UIExchangeShopComponent : UIMaster
 		{
 			// With two items per row, row 3 holds list entries 6 and 7.
 			int line = int.Parse(go.name);
-			for (int i = 0; i < 2; i++)
+			for (int i = 0; i < __MAXLINE; i++)
 			{
 				SetSellItem(go.transform, line, i);
 			}
@@ -225,7 +225,7 @@ public class UIExchangeShopComponent : UIMaster
 		List<UIWidget> itemList = m_scroll.GetItemList();
 		for (int i = 0; i < itemList.Count; i++)
 		{
-			for (int j = 0; j < 2; j++)
+			for (int j = 0; j < __MAXLINE; j++)
 			{
 				SetSellItem(itemList[i].transform, int.Parse(itemList[i].name), j);
 			}
@@ -237,7 +237,7 @@ public class UIExchangeShopComponent : UIMaster
 	/// </summary>
 	private void SetSellItem(Transform _tr, int _line, int _column)
 	{
-		int num = _line * 2 + _column;
+		int num = _line * __MAXLINE + _column;
 		UIExchangeShopItemComponent component = _tr.Find(_column.ToString()).GetComponent<UIExchangeShopItemComponent>();
 		// The listener is added only once per cell, because cells are reused as the list scrolls.
 		if (component.m_EventListener == null)
