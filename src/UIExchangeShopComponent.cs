@@ -237,7 +237,7 @@ public class UIExchangeShopComponent : UIMaster
 	/// </summary>
 	private void SetSellItem(Transform _tr, int _line, int _column)
 	{
-		int num = _line * __MAXLINE + _column;
+		int index = _line * __MAXLINE + _column;
 		UIExchangeShopItemComponent component = _tr.Find(_column.ToString()).GetComponent<UIExchangeShopItemComponent>();
 		// The listener is added only once per cell, because cells are reused as the list scrolls.
 		if (component.m_EventListener == null)
@@ -247,186 +247,186 @@ public class UIExchangeShopComponent : UIMaster
 		component.m_EventListener.onClick = m_clickIcon;
 		// Stays true unless an unmet unlock condition has already disabled the buy button, so the
 		// limit checks below cannot enable it again.
-		bool flag = true;
-		if (num < m_sellList.Count)
+		bool conditionMet = true;
+		if (index < m_sellList.Count)
 		{
-			component.m_index = m_sellList[num].m_index;
-			component.m_icon.SetIconData(m_sellList[num].m_icon, true);
-			component.m_name.text = m_sellList[num].m_name;
+			component.m_index = m_sellList[index].m_index;
+			component.m_icon.SetIconData(m_sellList[index].m_icon, true);
+			component.m_name.text = m_sellList[index].m_name;
 			// Shop types 2, 4, 5, 7, 8 and 9 follow the same pattern: limit type 1 has no limit, 2
 			// is a daily limit, anything else is a one-time limit. They differ only in the
 			// unlock-condition text.
-			if (m_sellList[num].m_shoptype == 2)
+			if (m_sellList[index].m_shoptype == 2)
 			{
-				if (m_sellList[num].m_condition)
+				if (m_sellList[index].m_condition)
 				{
-					if (m_sellList[num].m_limittype == 1)
+					if (m_sellList[index].m_limittype == 1)
 					{
 						component.m_limitbuy.text = string.Empty;
 					}
-					else if (m_sellList[num].m_limittype == 2)
+					else if (m_sellList[index].m_limittype == 2)
 					{
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_DAYTIME"), m_sellList[num].m_limitnum);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_DAYTIME"), m_sellList[index].m_limitnum);
 					}
 					else
 					{
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_ONETIME"), m_sellList[num].m_limitnum);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_ONETIME"), m_sellList[index].m_limitnum);
 					}
 				}
 				else
 				{
-					flag = false;
+					conditionMet = false;
 					component.m_btnBuy.GetComponent<UISprite>().spriteName = "uibtn2_disabled";
 					component.m_btnBuy.GetComponent<BoxCollider>().enabled = false;
-					if (m_sellList[num].m_buycondition == 0)
+					if (m_sellList[index].m_buycondition == 0)
 					{
 						// Conditions 0 and 1 both use the first color entry; condition n uses
 						// entry n-1.
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_TBC_CONDITION"), color[m_sellList[num].m_buycondition]);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_TBC_CONDITION"), color[m_sellList[index].m_buycondition]);
 					}
 					else
 					{
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_TBC_CONDITION"), color[m_sellList[num].m_buycondition - 1]);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_TBC_CONDITION"), color[m_sellList[index].m_buycondition - 1]);
 					}
 				}
 			}
-			else if (m_sellList[num].m_shoptype == 4)
+			else if (m_sellList[index].m_shoptype == 4)
 			{
-				if (m_sellList[num].m_condition)
+				if (m_sellList[index].m_condition)
 				{
-					if (m_sellList[num].m_limittype == 1)
+					if (m_sellList[index].m_limittype == 1)
 					{
 						component.m_limitbuy.text = string.Empty;
 					}
-					else if (m_sellList[num].m_limittype == 2)
+					else if (m_sellList[index].m_limittype == 2)
 					{
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_DAYTIME"), m_sellList[num].m_limitnum);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_DAYTIME"), m_sellList[index].m_limitnum);
 					}
 					else
 					{
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_ONETIME"), m_sellList[num].m_limitnum);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_ONETIME"), m_sellList[index].m_limitnum);
 					}
 				}
 				else
 				{
-					flag = false;
+					conditionMet = false;
 					component.m_btnBuy.GetComponent<UISprite>().spriteName = "uibtn2_disabled";
 					component.m_btnBuy.GetComponent<BoxCollider>().enabled = false;
-					component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_ARENA_CONDITION"), m_sellList[num].m_buycondition);
+					component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_ARENA_CONDITION"), m_sellList[index].m_buycondition);
 				}
 			}
-			else if (m_sellList[num].m_shoptype == 5)
+			else if (m_sellList[index].m_shoptype == 5)
 			{
-				if (m_sellList[num].m_condition)
+				if (m_sellList[index].m_condition)
 				{
-					if (m_sellList[num].m_limittype == 1)
+					if (m_sellList[index].m_limittype == 1)
 					{
 						component.m_limitbuy.text = string.Empty;
 					}
-					else if (m_sellList[num].m_limittype == 2)
+					else if (m_sellList[index].m_limittype == 2)
 					{
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_DAYTIME"), m_sellList[num].m_limitnum);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_DAYTIME"), m_sellList[index].m_limitnum);
 					}
 					else
 					{
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_ONETIME"), m_sellList[num].m_limitnum);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_ONETIME"), m_sellList[index].m_limitnum);
 					}
 				}
 				else
 				{
-					flag = false;
+					conditionMet = false;
 					component.m_btnBuy.GetComponent<UISprite>().spriteName = "uibtn2_disabled";
 					component.m_btnBuy.GetComponent<BoxCollider>().enabled = false;
-					component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_FACTION_CONDITION"), m_sellList[num].m_buycondition);
+					component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_FACTION_CONDITION"), m_sellList[index].m_buycondition);
 				}
 			}
-			else if (m_sellList[num].m_shoptype == 7)
+			else if (m_sellList[index].m_shoptype == 7)
 			{
-				if (m_sellList[num].m_condition)
+				if (m_sellList[index].m_condition)
 				{
-					if (m_sellList[num].m_limittype == 1)
+					if (m_sellList[index].m_limittype == 1)
 					{
 						component.m_limitbuy.text = string.Empty;
 					}
-					else if (m_sellList[num].m_limittype == 2)
+					else if (m_sellList[index].m_limittype == 2)
 					{
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_DAYTIME"), m_sellList[num].m_limitnum);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_DAYTIME"), m_sellList[index].m_limitnum);
 					}
 					else
 					{
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_ONETIME"), m_sellList[num].m_limitnum);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_ONETIME"), m_sellList[index].m_limitnum);
 					}
 				}
 				else
 				{
-					flag = false;
+					conditionMet = false;
 					component.m_btnBuy.GetComponent<UISprite>().spriteName = "uibtn2_disabled";
 					component.m_btnBuy.GetComponent<BoxCollider>().enabled = false;
-					component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_WORLDBOSS_CONDITION"), m_sellList[num].m_buycondition);
+					component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_WORLDBOSS_CONDITION"), m_sellList[index].m_buycondition);
 				}
 			}
-			else if (m_sellList[num].m_shoptype == 8)
+			else if (m_sellList[index].m_shoptype == 8)
 			{
-				if (m_sellList[num].m_condition)
+				if (m_sellList[index].m_condition)
 				{
-					if (m_sellList[num].m_limittype == 1)
+					if (m_sellList[index].m_limittype == 1)
 					{
 						component.m_limitbuy.text = string.Empty;
 					}
-					else if (m_sellList[num].m_limittype == 2)
+					else if (m_sellList[index].m_limittype == 2)
 					{
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_DAYTIME"), m_sellList[num].m_limitnum);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_DAYTIME"), m_sellList[index].m_limitnum);
 					}
 					else
 					{
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_ONETIME"), m_sellList[num].m_limitnum);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_ONETIME"), m_sellList[index].m_limitnum);
 					}
 				}
 				else
 				{
-					flag = false;
+					conditionMet = false;
 					component.m_btnBuy.GetComponent<UISprite>().spriteName = "uibtn2_disabled";
 					component.m_btnBuy.GetComponent<BoxCollider>().enabled = false;
 					// The VIP text can hold a "%d" placeholder, filled here before string.Format
 					// fills any "{0}".
-					component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_VIP_CONDITION").Replace("%d", m_sellList[num].m_buycondition.ToString()), m_sellList[num].m_buycondition);
+					component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_VIP_CONDITION").Replace("%d", m_sellList[index].m_buycondition.ToString()), m_sellList[index].m_buycondition);
 				}
 			}
-			else if (m_sellList[num].m_shoptype == 9)
+			else if (m_sellList[index].m_shoptype == 9)
 			{
-				if (m_sellList[num].m_condition)
+				if (m_sellList[index].m_condition)
 				{
-					if (m_sellList[num].m_limittype == 1)
+					if (m_sellList[index].m_limittype == 1)
 					{
 						component.m_limitbuy.text = string.Empty;
 					}
-					else if (m_sellList[num].m_limittype == 2)
+					else if (m_sellList[index].m_limittype == 2)
 					{
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_DAYTIME"), m_sellList[num].m_limitnum);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_DAYTIME"), m_sellList[index].m_limitnum);
 					}
 					else
 					{
-						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_ONETIME"), m_sellList[num].m_limitnum);
+						component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_BUY_ONETIME"), m_sellList[index].m_limitnum);
 					}
 				}
 				else
 				{
-					flag = false;
+					conditionMet = false;
 					component.m_btnBuy.GetComponent<UISprite>().spriteName = "uibtn2_disabled";
 					component.m_btnBuy.GetComponent<BoxCollider>().enabled = false;
-					component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_ARENA_CONDITION"), m_sellList[num].m_buycondition);
+					component.m_limitbuy.text = string.Format(LogicHelper.GetUIStringById("LIMIT_ARENA_CONDITION"), m_sellList[index].m_buycondition);
 				}
 			}
-			if (flag)
+			if (conditionMet)
 			{
 				// A remaining count of 0 disables buying for daily and one-time limits; with limit
 				// type 1 the count is ignored.
-				if (m_sellList[num].m_limitnum == 0 && m_sellList[num].m_limittype == 2)
+				if (m_sellList[index].m_limitnum == 0 && m_sellList[index].m_limittype == 2)
 				{
 					component.m_btnBuy.GetComponent<UISprite>().spriteName = "uibtn2_disabled";
 					component.m_btnBuy.GetComponent<BoxCollider>().enabled = false;
 				}
-				else if (m_sellList[num].m_limitnum == 0 && m_sellList[num].m_limittype == 3)
+				else if (m_sellList[index].m_limitnum == 0 && m_sellList[index].m_limittype == 3)
 				{
 					component.m_btnBuy.GetComponent<UISprite>().spriteName = "uibtn2_disabled";
 					component.m_btnBuy.GetComponent<BoxCollider>().enabled = false;
@@ -440,26 +440,26 @@ public class UIExchangeShopComponent : UIMaster
 			// A cost type outside 0 to 2 compares against 0, so the price shows red unless it is
 			// 0.
 			_tempMoney = 0uL;
-			if (m_sellList[num].m_costType == 0)
+			if (m_sellList[index].m_costType == 0)
 			{
 				_tempMoney = m_curMoney;
 			}
-			else if (m_sellList[num].m_costType == 1)
+			else if (m_sellList[index].m_costType == 1)
 			{
 				_tempMoney = m_curGold;
 			}
-			else if (m_sellList[num].m_costType == 2)
+			else if (m_sellList[index].m_costType == 2)
 			{
 				_tempMoney = m_curDiamond;
 			}
 			// The price is green when affordable and red when not, using NGUI color tags.
-			if (_tempMoney >= m_sellList[num].m_cost)
+			if (_tempMoney >= m_sellList[index].m_cost)
 			{
-				component.m_cost.text = "[20E329]" + m_sellList[num].m_cost + "[-]";
+				component.m_cost.text = "[20E329]" + m_sellList[index].m_cost + "[-]";
 			}
 			else
 			{
-				component.m_cost.text = "[FF0000]" + m_sellList[num].m_cost + "[-]";
+				component.m_cost.text = "[FF0000]" + m_sellList[index].m_cost + "[-]";
 			}
 			if (m_clickBuy != null)
 			{
@@ -484,7 +484,7 @@ public class UIExchangeShopComponent : UIMaster
 				component.m_moneyPic.spriteName = "ui_insignia";
 				break;
 			case EExchangeShopType.CANYOUSHOP:
-				switch (m_sellList[num].m_costType)
+				switch (m_sellList[index].m_costType)
 				{
 				case 1:
 					component.m_moneyPic.spriteName = "ui_gold";
@@ -495,7 +495,7 @@ public class UIExchangeShopComponent : UIMaster
 				}
 				// Only the timed shop shows the sold-out overlay; other shop types never change it
 				// here.
-				NGUITools.SetActive(component.m_soldOut, !m_sellList[num].m_enable);
+				NGUITools.SetActive(component.m_soldOut, !m_sellList[index].m_enable);
 				break;
 			case EExchangeShopType.LIMIT_TIME_HERO_SHOP:
 				component.m_moneyPic.spriteName = "ui_zhb";
@@ -510,7 +510,7 @@ public class UIExchangeShopComponent : UIMaster
 		}
 		// Cells past the end of the list are hidden, so an odd count leaves the second cell of the
 		// last row empty.
-		NGUITools.SetActive(component.gameObject, (num < m_sellList.Count) ? true : false);
+		NGUITools.SetActive(component.gameObject, (index < m_sellList.Count) ? true : false);
 	}
 
 	/// <summary>
