@@ -115,10 +115,10 @@ public class UIFieldLandComponent : MonoBehaviour
     public void AddDependHeroItem(uint index, CustomData_ZX.IconData data)
     {
         GameObject go = null;
-        GameObject dbj = m_iconItem;
+        GameObject template = m_iconItem;
         if (!m_defendItemContainer.ContainsKey(index))
         {
-            go = NGUITools.AddChild(m_dependHeroGrid.gameObject, dbj);
+            go = NGUITools.AddChild(m_dependHeroGrid.gameObject, template);
             m_defendItemContainer[index] = go;
         }
         else
@@ -137,10 +137,10 @@ public class UIFieldLandComponent : MonoBehaviour
     public void AddDropItem(uint index, CustomData_ZX.IconData data)
     {
         GameObject go = null;
-        GameObject dbj = m_iconItem;
+        GameObject template = m_iconItem;
         if (!m_dropItemContainer.ContainsKey(index))
         {
-            go = NGUITools.AddChild(m_dropItems.gameObject, dbj);
+            go = NGUITools.AddChild(m_dropItems.gameObject, template);
             m_dropItemContainer[index] = go;
             go.GetComponent<UIButton>().onClick.Add(new EventDelegate(() =>
             {
