@@ -116,8 +116,7 @@ public class UIFriendItem : MonoBehaviour
     /// </summary>
     private string ConvertToTimeFormat(uint seconds)
     {
-        string stc = ((seconds / 60 - seconds / 60 / 60 / 24 * 24 * 60) / 60).ToString("00") + ":" + (seconds / 60 % 60).ToString("00") + ":" + (seconds % 60).ToString("00");
-        return stc;
+        return ((seconds / 60 - seconds / 60 / 60 / 24 * 24 * 60) / 60).ToString("00") + ":" + (seconds / 60 % 60).ToString("00") + ":" + (seconds % 60).ToString("00");
     }
     public void SetData(FriendData data)
     {
