@@ -150,18 +150,18 @@ public class UIFriendPanelComponent : MonoBehaviour
     /// </summary>
     private string ConvertToTimeFormat(uint seconds)
     {
-        string stc = ((seconds / 60 - seconds / 60 / 60 / 24 * 24 * 60) / 60).ToString("00") + ":" + (seconds / 60 % 60).ToString("00") + ":" + (seconds % 60).ToString("00");
-        if (stc == "00:00:00")
+        string timeText = ((seconds / 60 - seconds / 60 / 60 / 24 * 24 * 60) / 60).ToString("00") + ":" + (seconds / 60 % 60).ToString("00") + ":" + (seconds % 60).ToString("00");
+        if (timeText == "00:00:00")
         {
-            stc = "[00ff00]" + LogicHelper.GetUIStringById("KELINGQU") + "[-]";
+            timeText = "[00ff00]" + LogicHelper.GetUIStringById("KELINGQU") + "[-]";
             m_GetLizi.SetActive(true);
         }
         else
         {
-            stc = "[ff0000]" + stc + "[-]";
+            timeText = "[ff0000]" + timeText + "[-]";
             m_GetLizi.SetActive(false);
         }
-        return stc;
+        return timeText;
     }
     public void ShowNewRequestIcon(bool bSet)
     {
