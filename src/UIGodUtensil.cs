@@ -56,11 +56,11 @@ public class UIGodUtensil : MonoBehaviour
     /// </summary>
     public void SetItemData(ItemData _data, bool bEnhance = false)
     {
-		string[] tempStr = _data.m_itemname.Split ('+');
+		string[] nameParts = _data.m_itemname.Split ('+');
 
-		if (tempStr.Length > 1) 
+		if (nameParts.Length > 1) 
 		{
-			m_ItemBG.spriteName = "uibox_sqquality0" + _data.m_quality.ToString()+"_"+tempStr[1].ToString();
+			m_ItemBG.spriteName = "uibox_sqquality0" + _data.m_quality.ToString()+"_"+nameParts[1].ToString();
 		} 
 		else 
 		{
