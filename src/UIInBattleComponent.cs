@@ -142,12 +142,12 @@ public class UIInBattleComponent : UIMaster {
     /// parsing. An empty label reads as 0.
     /// </summary>
     private uint GetValue() {
-        string curValue = labs[5].text;
+        string text = labs[5].text;
 
-        if (curValue != string.Empty)
+        if (text != string.Empty)
         {
-            curValue = curValue.Replace("A", string.Empty);
-            return System.Convert.ToUInt32(curValue);
+            text = text.Replace("A", string.Empty);
+            return System.Convert.ToUInt32(text);
         }
         else
         {
@@ -156,17 +156,17 @@ public class UIInBattleComponent : UIMaster {
     }
 
     private void SetValue(uint _Value) {
-        string curValue = System.Convert.ToString(_Value);
-        string op = string.Empty;
+        string digits = System.Convert.ToString(_Value);
+        string text = string.Empty;
 
         // Builds the label from each digit prefixed by "A", e.g. 305 becomes "A3A0A5"; GetValue
         // relies on this exact format.
-        for (int i = 0; i < curValue.Length; ++i)
+        for (int i = 0; i < digits.Length; ++i)
         {
-            op += ("A" + curValue[i]);
+            text += ("A" + digits[i]);
 		}
 
-        labs[5].text = op;
+        labs[5].text = text;
     }
 
     /// <summary>
