@@ -61,7 +61,7 @@ public abstract class UIMaster : MonoBehaviour
 		float _duration = 0f;
 		for (int i = 0; i < m_Tweeners.Length; i++)
 		{
-			UITweener _tweener = (UITweener)m_Tweeners[i];
+			UITweener _tweener = m_Tweeners[i];
 			if (_tweener == null)
 			{
 				continue;
