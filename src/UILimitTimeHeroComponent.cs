@@ -154,7 +154,7 @@ public class UILimitTimeHeroComponent : UIMaster {
         if (!m_rankRewardItemContainer.ContainsKey(id))
         {
             item = NGUITools.AddChild(m_rankRewardGrid.gameObject, cloneGo);
-            m_rankRewardItemContainer[id] = item as GameObject;
+            m_rankRewardItemContainer[id] = item;
         }
         else
         {
@@ -175,7 +175,7 @@ public class UILimitTimeHeroComponent : UIMaster {
         if (!m_rankingItemContainer.ContainsKey(id))
         {
             item = NGUITools.AddChild(m_scroeRankGrid.gameObject, cloneGo);
-            m_rankingItemContainer[id] = item as GameObject;
+            m_rankingItemContainer[id] = item;
         }
         else
         {
@@ -307,9 +307,9 @@ public class UILimitTimeHeroComponent : UIMaster {
     /// </summary>
     public static string GetFormatTime(uint secondTime)
     {
-        uint day = (uint)secondTime / 3600;
-        uint min = ((uint)secondTime % 3600) / 60;
-        uint sec = ((uint)secondTime % 3600) % 60;
+        uint day = secondTime / 3600;
+        uint min = (secondTime % 3600) / 60;
+        uint sec = (secondTime % 3600) % 60;
 
         // Hours and minutes are omitted when zero, while seconds always show, so 45 gives just the
         // seconds part.
@@ -322,9 +322,9 @@ public class UILimitTimeHeroComponent : UIMaster {
 
     public static string GetFormatHMSTime(uint secondTime) 
     {
-        uint h = (uint)secondTime / 3600;
-        uint m = ((uint)secondTime % 3600) / 60;
-        uint s = ((uint)secondTime % 3600) % 60;
+        uint h = secondTime / 3600;
+        uint m = (secondTime % 3600) / 60;
+        uint s = (secondTime % 3600) % 60;
 
         return h.ToString("00") + ":" + m.ToString("00") + ":" + s.ToString("00");
     }
