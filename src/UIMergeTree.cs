@@ -62,7 +62,7 @@ public class UIMergeTree : MonoBehaviour
         // is centred at y 25.
         int verticalheight = len_v / 2;
         m_vertical.SetDimensions(verticalheight, LINEWIDTH);
-        m_vertical.transform.localPosition = new Vector3(0, (int)(verticalheight / 2), 0);            //主干之间位移
+        m_vertical.transform.localPosition = new Vector3(0, verticalheight / 2, 0);            //主干之间位移
         m_horizontal.SetDimensions(len_h, LINEWIDTH);
 
         GameObject go;
