@@ -302,22 +302,22 @@ public class UILimitTimeHeroComponent : UIMaster {
     }
 
     /// <summary>
-    /// The first value is a count of hours despite its name, e.g. 3725 becomes hours 1, minutes 2,
+    /// The first value is a count of hours, e.g. 3725 becomes hours 1, minutes 2,
     /// seconds 5.
     /// </summary>
     public static string GetFormatTime(uint secondTime)
     {
-        uint day = secondTime / 3600;
+        uint hour = secondTime / 3600;
         uint min = (secondTime % 3600) / 60;
         uint sec = (secondTime % 3600) % 60;
 
         // Hours and minutes are omitted when zero, while seconds always show, so 45 gives just the
         // seconds part.
-        string dayStr = day > 0 ? day + LogicHelper.GetUIStringById("STR_HOUR") : string.Empty;
-        string hmsStr = min > 0 ? min + LogicHelper.GetUIStringById("STR_MIN") : string.Empty;
+        string hourStr = hour > 0 ? hour + LogicHelper.GetUIStringById("STR_HOUR") : string.Empty;
+        string minStr = min > 0 ? min + LogicHelper.GetUIStringById("STR_MIN") : string.Empty;
         string sStr = sec + LogicHelper.GetUIStringById("STR_SECEND");
 
-        return dayStr + hmsStr + sStr;
+        return hourStr + minStr + sStr;
     }
 
     public static string GetFormatHMSTime(uint secondTime) 
