@@ -52,19 +52,19 @@ public class UILogicHelper : MonoBehaviour
     /// </summary>
     public static uint GetPartnerQuality(uint _color)
     {
-        uint tmp = _color;
+        uint remaining = _color;
         uint i = 1;
 
         while (true)
         {
-            if (tmp >= i)
+            if (remaining >= i)
             {
-                tmp -= i;
+                remaining -= i;
                 i++;
                 continue;
             }
 
-            if (tmp == 0)
+            if (remaining == 0)
             {
                 return i - 1;
             }
