@@ -152,11 +152,11 @@ public class UILostCanyonComponent : UIMaster {
 						}
 					
 
-						bool a1 = _time[i]>0;
-						byte a2 = (byte)_args[9];
+						bool hasTime = _time[i]>0;
+						byte inviteFlag = (byte)_args[9];
 						// The invite button shows only when boss time remains, the boss state is 1
 						// and argument 9 is 1.
-						_isopen = a1 && m_isopen[i]==1 && a2==1;
+						_isopen = hasTime && m_isopen[i]==1 && inviteFlag==1;
 
 					Debug.LogError("qian" + m_isopen[2] + "old_state" + old_state);
 					    // When the state is unchanged the card texture is set at once, with no
