@@ -39,8 +39,8 @@ public class UIInviteFriendsItem : MonoBehaviour
             if (i < _data.m_buffs.Length)
             {
                 // Buff names are offset by one: buff type 0 uses _str[1].
-                string _temp = _str[(int)_data.m_buffs[i].m_type + 1];
-                m_buff[i].text = _temp + "+" + _data.m_buffs[i].m_num + "%";
+                string _buffName = _str[(int)_data.m_buffs[i].m_type + 1];
+                m_buff[i].text = _buffName + "+" + _data.m_buffs[i].m_num + "%";
             }
             NGUITools.SetActive(m_buff[i].gameObject, i < _data.m_buffs.Length);
         }
