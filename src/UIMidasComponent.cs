@@ -68,55 +68,55 @@ public class UIMidasComponent : MonoBehaviour
     /// </summary>
     public void ShowTextEffect(uint cri)
     {
-		GameObject mine1 = Instantiate(m_show.gameObject) as GameObject;
+		GameObject showClone = Instantiate(m_show.gameObject) as GameObject;
         // Clones are queued in creation order; ClearClones removes from the front, so each
         // finished tween destroys the oldest one.
-        m_clones.Add(mine1);
-        mine1.transform.parent = m_show.transform.parent.transform;
-        mine1.transform.localPosition = new Vector3(0, 0, 0);
-        mine1.transform.localScale = new Vector3(1, 1, 1);
-        mine1.GetComponent<UILabel>().text = m_ShowStr;
+        m_clones.Add(showClone);
+        showClone.transform.parent = m_show.transform.parent.transform;
+        showClone.transform.localPosition = new Vector3(0, 0, 0);
+        showClone.transform.localScale = new Vector3(1, 1, 1);
+        showClone.GetComponent<UILabel>().text = m_ShowStr;
 
         // The finish callback is set before the reset and play so the end of this tween always
         // triggers cleanup.
-        mine1.GetComponent<TweenAlpha>().SetOnFinished(ClearClones);
-        mine1.GetComponent<TweenAlpha>().ResetToBeginning();
-        mine1.GetComponent<TweenAlpha>().Play(true);
+        showClone.GetComponent<TweenAlpha>().SetOnFinished(ClearClones);
+        showClone.GetComponent<TweenAlpha>().ResetToBeginning();
+        showClone.GetComponent<TweenAlpha>().Play(true);
 
-        mine1.GetComponent<TweenPosition>().ResetToBeginning();
-        mine1.GetComponent<TweenPosition>().Play(true);
+        showClone.GetComponent<TweenPosition>().ResetToBeginning();
+        showClone.GetComponent<TweenPosition>().Play(true);
 		if(cri != 1)
 		{
-			GameObject mine2 = Instantiate(m_crit.gameObject) as GameObject;
-			m_critclones.Add(mine2);
-			mine2.transform.parent = m_crit.transform.parent.transform;
-			mine2.transform.localPosition = new Vector3(-60, 120, 0);
-			mine2.transform.localScale = new Vector3(1, 1, 1);
+			GameObject critClone = Instantiate(m_crit.gameObject) as GameObject;
+			m_critclones.Add(critClone);
+			critClone.transform.parent = m_crit.transform.parent.transform;
+			critClone.transform.localPosition = new Vector3(-60, 120, 0);
+			critClone.transform.localScale = new Vector3(1, 1, 1);
 
-			mine2.GetComponent<TweenAlpha>().SetOnFinished(ClearCrits);
-			mine2.GetComponent<TweenAlpha>().ResetToBeginning();
-			mine2.GetComponent<TweenAlpha>().Play(true);
+			critClone.GetComponent<TweenAlpha>().SetOnFinished(ClearCrits);
+			critClone.GetComponent<TweenAlpha>().ResetToBeginning();
+			critClone.GetComponent<TweenAlpha>().Play(true);
 
-			mine2.GetComponent<TweenScale>().ResetToBeginning();
-			mine2.GetComponent<TweenScale>().to = new Vector3(1.5f, 1.5f, 1.5f);
-			mine2.GetComponent<TweenScale>().enabled = true;
-			mine2.GetComponent<TweenScale>().Play(true);
+			critClone.GetComponent<TweenScale>().ResetToBeginning();
+			critClone.GetComponent<TweenScale>().to = new Vector3(1.5f, 1.5f, 1.5f);
+			critClone.GetComponent<TweenScale>().enabled = true;
+			critClone.GetComponent<TweenScale>().Play(true);
 
-			NGUITools.SetActive(mine2.gameObject, true);
+			NGUITools.SetActive(critClone.gameObject, true);
 
 			// Single sprites show the digit directly; 10 needs two sprites, num1 set to "1" and
 			// num2 left as the prebuilt second digit.
 			if(cri != 10)
 			{
-				NGUITools.SetActive(mine2.transform.Find("num1").gameObject, true);
-				NGUITools.SetActive(mine2.transform.Find("num2").gameObject, false);
-				mine2.transform.Find("num1").GetComponent<UISprite>().spriteName = cri.ToString();
+				NGUITools.SetActive(critClone.transform.Find("num1").gameObject, true);
+				NGUITools.SetActive(critClone.transform.Find("num2").gameObject, false);
+				critClone.transform.Find("num1").GetComponent<UISprite>().spriteName = cri.ToString();
 			}
 			else
 			{
-				NGUITools.SetActive(mine2.transform.Find("num1").gameObject, true);
-				NGUITools.SetActive(mine2.transform.Find("num2").gameObject, true);
-				mine2.transform.Find("num1").GetComponent<UISprite>().spriteName = "1";
+				NGUITools.SetActive(critClone.transform.Find("num1").gameObject, true);
+				NGUITools.SetActive(critClone.transform.Find("num2").gameObject, true);
+				critClone.transform.Find("num1").GetComponent<UISprite>().spriteName = "1";
 			}
 		}
 
@@ -125,34 +125,34 @@ public class UIMidasComponent : MonoBehaviour
 		{
 			case 2:
 			{
-				mine1.GetComponent<TweenScale>().ResetToBeginning();
-				mine1.GetComponent<TweenScale>().to = new Vector3(1.5f, 1.5f, 1.5f);
-				mine1.GetComponent<TweenScale>().enabled = true;
-				mine1.GetComponent<TweenScale>().Play(true);
+				showClone.GetComponent<TweenScale>().ResetToBeginning();
+				showClone.GetComponent<TweenScale>().to = new Vector3(1.5f, 1.5f, 1.5f);
+				showClone.GetComponent<TweenScale>().enabled = true;
+				showClone.GetComponent<TweenScale>().Play(true);
 			}
 			break;
 			case 3:
 			{
-				mine1.GetComponent<TweenScale>().ResetToBeginning();
-				mine1.GetComponent<TweenScale>().to = new Vector3(1.5f, 1.5f, 1.5f);
-				mine1.GetComponent<TweenScale>().enabled = true;
-				mine1.GetComponent<TweenScale>().Play(true);
+				showClone.GetComponent<TweenScale>().ResetToBeginning();
+				showClone.GetComponent<TweenScale>().to = new Vector3(1.5f, 1.5f, 1.5f);
+				showClone.GetComponent<TweenScale>().enabled = true;
+				showClone.GetComponent<TweenScale>().Play(true);
 			}
 			break;
 			case 5:
 			{
-				mine1.GetComponent<TweenScale>().ResetToBeginning();
-				mine1.GetComponent<TweenScale>().to = new Vector3(2f, 2f, 2f);
-				mine1.GetComponent<TweenScale>().enabled = true;
-				mine1.GetComponent<TweenScale>().Play(true);
+				showClone.GetComponent<TweenScale>().ResetToBeginning();
+				showClone.GetComponent<TweenScale>().to = new Vector3(2f, 2f, 2f);
+				showClone.GetComponent<TweenScale>().enabled = true;
+				showClone.GetComponent<TweenScale>().Play(true);
 			}
 			break;
 			case 10:
 			{
-				mine1.GetComponent<TweenScale>().ResetToBeginning();
-				mine1.GetComponent<TweenScale>().to = new Vector3(2f, 2f, 2f);
-				mine1.GetComponent<TweenScale>().enabled = true;
-				mine1.GetComponent<TweenScale>().Play(true);
+				showClone.GetComponent<TweenScale>().ResetToBeginning();
+				showClone.GetComponent<TweenScale>().to = new Vector3(2f, 2f, 2f);
+				showClone.GetComponent<TweenScale>().enabled = true;
+				showClone.GetComponent<TweenScale>().Play(true);
 			}
 			break;
 		}
