@@ -36,33 +36,33 @@ public class UIMaterialsScroll : MonoBehaviour {
         uint id = 0;
         foreach (var data in _list)
         {
-            GameObject trans = Instantiate(m_gridItem) as GameObject;
-            m_clones.Add(trans);
-            trans.transform.parent = m_Grid.transform;
-            trans.transform.localPosition = new Vector3(0f, 0f, 0f);
-            trans.transform.localScale = new Vector3(1f, 1f, 1f);
+            GameObject clone = Instantiate(m_gridItem) as GameObject;
+            m_clones.Add(clone);
+            clone.transform.parent = m_Grid.transform;
+            clone.transform.localPosition = new Vector3(0f, 0f, 0f);
+            clone.transform.localScale = new Vector3(1f, 1f, 1f);
             if (id == _list.Count - 1)
             {
-                trans.GetComponent<UIMaterialIcon>().SetItemData(data, true);
-                trans.GetComponent<UIMaterialIcon>().SetArrVisible(false);
+                clone.GetComponent<UIMaterialIcon>().SetItemData(data, true);
+                clone.GetComponent<UIMaterialIcon>().SetArrVisible(false);
             }
             else
             {
-                trans.GetComponent<UIMaterialIcon>().SetItemData(data, false);
-                trans.GetComponent<UIMaterialIcon>().SetArrVisible(true);
+                clone.GetComponent<UIMaterialIcon>().SetItemData(data, false);
+                clone.GetComponent<UIMaterialIcon>().SetArrVisible(true);
             }
 
-            if (trans.GetComponent<UIEventListener>() == null)
+            if (clone.GetComponent<UIEventListener>() == null)
             {
-                trans.AddComponent<UIEventListener>();
+                clone.AddComponent<UIEventListener>();
             }
             // The delegate is read when each icon is created, so SetDelegateFunc must run before
             // this call to take effect.
             if (m_Func != null)
             {
-                trans.GetComponent<UIEventListener>().onClick = m_Func;
+                clone.GetComponent<UIEventListener>().onClick = m_Func;
             }
-			NGUITools.SetActive(trans, true);
+			NGUITools.SetActive(clone, true);
             id++;
         }
         m_Grid.keepWithinPanel = true;
@@ -81,9 +81,9 @@ public class UIMaterialsScroll : MonoBehaviour {
     {
         if (m_clones != null)
         {
-            foreach (GameObject tran in m_clones)
+            foreach (GameObject clone in m_clones)
             {
-                Destroy(tran);
+                Destroy(clone);
             }
             m_clones.Clear();
 
