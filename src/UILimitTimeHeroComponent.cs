@@ -154,7 +154,7 @@ public class UILimitTimeHeroComponent : UIMaster {
         if (!m_rankRewardItemContainer.ContainsKey(id))
         {
             item = NGUITools.AddChild(m_rankRewardGrid.gameObject, cloneGo);
-            m_rankRewardItemContainer[id] = item as GameObject;
+            m_rankRewardItemContainer[id] = item;
         }
         else
         {
@@ -175,7 +175,7 @@ public class UILimitTimeHeroComponent : UIMaster {
         if (!m_rankingItemContainer.ContainsKey(id))
         {
             item = NGUITools.AddChild(m_scroeRankGrid.gameObject, cloneGo);
-            m_rankingItemContainer[id] = item as GameObject;
+            m_rankingItemContainer[id] = item;
         }
         else
         {
@@ -302,29 +302,29 @@ public class UILimitTimeHeroComponent : UIMaster {
     }
 
     /// <summary>
-    /// The first value is a count of hours despite its name, e.g. 3725 becomes hours 1, minutes 2,
+    /// The first value is a count of hours, e.g. 3725 becomes hours 1, minutes 2,
     /// seconds 5.
     /// </summary>
     public static string GetFormatTime(uint secondTime)
     {
-        uint day = (uint)secondTime / 3600;
-        uint min = ((uint)secondTime % 3600) / 60;
-        uint sec = ((uint)secondTime % 3600) % 60;
+        uint hour = secondTime / 3600;
+        uint min = (secondTime % 3600) / 60;
+        uint sec = (secondTime % 3600) % 60;
 
         // Hours and minutes are omitted when zero, while seconds always show, so 45 gives just the
         // seconds part.
-        string dayStr = day > 0 ? day + LogicHelper.GetUIStringById("STR_HOUR") : string.Empty;
-        string hmsStr = min > 0 ? min + LogicHelper.GetUIStringById("STR_MIN") : string.Empty;
+        string hourStr = hour > 0 ? hour + LogicHelper.GetUIStringById("STR_HOUR") : string.Empty;
+        string minStr = min > 0 ? min + LogicHelper.GetUIStringById("STR_MIN") : string.Empty;
         string sStr = sec + LogicHelper.GetUIStringById("STR_SECEND");
 
-        return dayStr + hmsStr + sStr;
+        return hourStr + minStr + sStr;
     }
 
     public static string GetFormatHMSTime(uint secondTime) 
     {
-        uint h = (uint)secondTime / 3600;
-        uint m = ((uint)secondTime % 3600) / 60;
-        uint s = ((uint)secondTime % 3600) % 60;
+        uint h = secondTime / 3600;
+        uint m = (secondTime % 3600) / 60;
+        uint s = (secondTime % 3600) % 60;
 
         return h.ToString("00") + ":" + m.ToString("00") + ":" + s.ToString("00");
     }
