@@ -159,7 +159,7 @@ public class UINewPlayerItem : MonoBehaviour
                         // The frame name is "id+type" and is what COnPress passes to
                         // m_delegateClick; for fixed types the id is a constant rather than
                         // m_itemid.
-                        m_ItemFrame[i].name = 109006 + "+" + (data.m_RewardList[i].m_itemtype);
+                        m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.EJinBiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
                     case 2:
                         // Other flag values leave the rest of the tile unchanged for type 2.
@@ -210,7 +210,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                         m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemFrame[i].name = 109017 + "+" + (data.m_RewardList[i].m_itemtype);
+                        m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.EJingShiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
                     case 4:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Monsters");
@@ -226,7 +226,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
 						m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+5;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemFrame[i].name = 109007 + "+" + (data.m_RewardList[i].m_itemtype);
+                        m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.EZiSeZhuanShiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
                     case 6:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Totem");
@@ -245,7 +245,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                         m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemFrame[i].name = 109016 + "+" + (data.m_RewardList[i].m_itemtype);
+                        m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.GodutensillSuiPianID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
                     case 8:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
@@ -253,7 +253,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                         m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemFrame[i].name = 109013 + "+" + (data.m_RewardList[i].m_itemtype);
+                        m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.GodutensillZhuangBeiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
                     case 9:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
@@ -261,7 +261,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                         m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemFrame[i].name = 109014 + "+" + (data.m_RewardList[i].m_itemtype);
+                        m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.ShenQiGodutensillZhuangBeiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
                     case 10:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
