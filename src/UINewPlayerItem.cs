@@ -148,7 +148,7 @@ public class UINewPlayerItem : MonoBehaviour
                 // Reward types outside 1 to 10 fall through with no other change to that tile.
                 switch (data.m_RewardList[i].m_itemtype)
                 {
-                    case 1:
+                    case (uint)CSCommon.ItemType.ItemType_Money:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -161,7 +161,7 @@ public class UINewPlayerItem : MonoBehaviour
                         // m_itemid.
                         m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.EJinBiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 2:
+                    case (uint)CSCommon.ItemType.ItemType_Equip:
                         // Other flag values leave the rest of the tile unchanged for type 2.
                         switch (data.m_RewardList[i].m_flag)
                         {
@@ -204,7 +204,7 @@ public class UINewPlayerItem : MonoBehaviour
                                 break;
                         }
                         break;
-                    case 3:
+                    case (uint)CSCommon.ItemType.ItemType_Crystal:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -212,7 +212,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.EJingShiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 4:
+                    case (uint)CSCommon.ItemType.ItemType_Monster:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Monsters");
                         m_ItemIcon[i].spriteName = "icon_" + data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -220,7 +220,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = data.m_RewardList[i].m_itemid.ToString() + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 5:
+                    case (uint)CSCommon.ItemType.ItemType_JingHuaShi:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -228,7 +228,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.EZiSeZhuanShiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 6:
+                    case (uint)CSCommon.ItemType.ItemType_HunHuan:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Totem");
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -239,7 +239,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = data.m_RewardList[i].m_itemid.ToString() + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 7:
+                    case (uint)CSCommon.ItemType.ItemType_GodBody:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -247,7 +247,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.GodutensillSuiPianID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 8:
+                    case (uint)CSCommon.ItemType.ItemType_GodPiece:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -255,7 +255,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.GodutensillZhuangBeiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 9:
+                    case (uint)CSCommon.ItemType.ItemType_GodTool:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -263,7 +263,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.ShenQiGodutensillZhuangBeiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 10:
+                    case (uint)CSCommon.ItemType.ItemType_GodToolPiece:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
