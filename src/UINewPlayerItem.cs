@@ -208,7 +208,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
+                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+(int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.EJingShiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
@@ -224,7 +224,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-						m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+5;
+						m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+(int)CSCommon.ItemQuality.ItemQuality_Orange;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.EZiSeZhuanShiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
@@ -243,7 +243,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
+                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+(int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.GodutensillSuiPianID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
@@ -251,7 +251,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
+                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+(int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.GodutensillZhuangBeiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
@@ -259,7 +259,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
+                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+(int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.ShenQiGodutensillZhuangBeiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
@@ -267,7 +267,7 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
+                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+(int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = 109015 + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
