@@ -26,13 +26,13 @@ public class UISetFormationComponent : UIMaster
     /// </summary>
     public void SetDieLabel(string _str)
     {
-        List<UISetFormationLine> tmpLines = new List<UISetFormationLine>();
-        tmpLines = m_scrollView.GetItemList<UISetFormationLine>();
-        for (int i = 0; i < tmpLines.Count; i++)
+        List<UISetFormationLine> lines = new List<UISetFormationLine>();
+        lines = m_scrollView.GetItemList<UISetFormationLine>();
+        for (int i = 0; i < lines.Count; i++)
         {
             for (int j = 0; j < 3; j++)
             {
-                tmpLines[i].m_items[j].m_dielabel.text = _str;
+                lines[i].m_items[j].m_dielabel.text = _str;
             }
         }
         
