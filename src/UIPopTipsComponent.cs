@@ -45,13 +45,13 @@ public class UIPopTipsComponent : UIMaster
 	/// </summary>
 	public void InitControls(byte _type,string  _str = "")
 	{
-		GameObject temp = null;
-		temp = Clone(_type,m_Tmp);
+		GameObject line = null;
+		line = Clone(_type,m_Tmp);
 		// The template must have a child named "txt" carrying both a UILabel and an
 		// OpenMyURLFuncComponent.
-		temp.transform.Find("txt").GetComponent<UILabel>().text = _str;
-		temp.transform.Find("txt").GetComponent<OpenMyURLFuncComponent>().onClick = this.m_analyzeFunc;
-		NGUITools.SetActive(temp,true);
+		line.transform.Find("txt").GetComponent<UILabel>().text = _str;
+		line.transform.Find("txt").GetComponent<OpenMyURLFuncComponent>().onClick = this.m_analyzeFunc;
+		NGUITools.SetActive(line,true);
 		m_SptBg.height = m_SptBg.height + 80;
 
 	}
