@@ -41,17 +41,17 @@ public class UINoticeCompoent : UIMaster
         {
             // Each line is a copy of m_item under the same parent; the earlier Show's copies were
             // removed above.
-            GameObject m_obj = NGUITools.AddChild(m_item.transform.parent.gameObject,m_item);
-            m_lines.Add(m_obj);
-            NGUITools.SetActive(m_obj,true);
-            m_obj.transform.localScale = Vector3.one;
+            GameObject line = NGUITools.AddChild(m_item.transform.parent.gameObject,m_item);
+            m_lines.Add(line);
+            NGUITools.SetActive(line,true);
+            line.transform.localScale = Vector3.one;
             // Negating total moves each line further down.
-            m_obj.transform.localPosition = new Vector3(-543,-total);
-            m_obj.GetComponent<UILabel>().text = str[i];
-            m_obj.GetComponent<OpenMyURLFuncComponent>().onClick = onClick;
+            line.transform.localPosition = new Vector3(-543,-total);
+            line.GetComponent<UILabel>().text = str[i];
+            line.GetComponent<OpenMyURLFuncComponent>().onClick = onClick;
             total += m_space;
             // Height is read after the text is set so that wrapped lines push the next one down.
-            total += m_obj.GetComponent<UILabel>().localSize.y;
+            total += line.GetComponent<UILabel>().localSize.y;
         }
     }
 
