@@ -34,7 +34,7 @@ public class UIMysteriousShopComponent : UIMaster
 
 	private string myName;
 
-	private List<string> _temp;
+	private List<string> _texts;
 
 	public GameObject m_shownumSelect;
 
@@ -134,23 +134,23 @@ public class UIMysteriousShopComponent : UIMaster
 			listener[11].onClick = (UIEventListener.VoidDelegate)_args[3];
 			EventDelegate.Add(spts[2].GetComponent<UIEventTrigger>().onClick, CloseTip);
 			listener[16].onClick = (UIEventListener.VoidDelegate)_args[5];
-			_temp = (List<string>)_args[1];
-			labs[2].text = _temp[0];
-			labs[3].text = _temp[1];
-			labs[5].text = _temp[4];
-			labs[6].text = _temp[5];
-			labs[0].text = _temp[9];
-			labs[18].text = _temp[9];
-			labs[1].text = _temp[10];
-			labs[19].text = _temp[10];
-			labs[14].text = _temp[13];
-			labs[16].text = _temp[16];
+			_texts = (List<string>)_args[1];
+			labs[2].text = _texts[0];
+			labs[3].text = _texts[1];
+			labs[5].text = _texts[4];
+			labs[6].text = _texts[5];
+			labs[0].text = _texts[9];
+			labs[18].text = _texts[9];
+			labs[1].text = _texts[10];
+			labs[19].text = _texts[10];
+			labs[14].text = _texts[13];
+			labs[16].text = _texts[16];
 		}
 		else
 		{
 			// Setting index to 0 turns on the Time_late display in OnUpdate.
 			index = 0;
-			_temp = (List<string>)_args[1];
+			_texts = (List<string>)_args[1];
 			EventDelegate.Add(btns[0].onClick, (EventDelegate.Callback)_args[0]);
 			EventDelegate.Add(spts[2].GetComponent<UIEventTrigger>().onClick, CloseTip);
 		}
