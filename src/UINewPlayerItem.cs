@@ -148,7 +148,7 @@ public class UINewPlayerItem : MonoBehaviour
                 // Reward types outside 1 to 10 fall through with no other change to that tile.
                 switch (data.m_RewardList[i].m_itemtype)
                 {
-                    case 1:
+                    case (uint)CSCommon.ItemType.ItemType_Money:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -159,9 +159,9 @@ public class UINewPlayerItem : MonoBehaviour
                         // The frame name is "id+type" and is what COnPress passes to
                         // m_delegateClick; for fixed types the id is a constant rather than
                         // m_itemid.
-                        m_ItemFrame[i].name = 109006 + "+" + (data.m_RewardList[i].m_itemtype);
+                        m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.EJinBiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 2:
+                    case (uint)CSCommon.ItemType.ItemType_Equip:
                         // Other flag values leave the rest of the tile unchanged for type 2.
                         switch (data.m_RewardList[i].m_flag)
                         {
@@ -204,15 +204,15 @@ public class UINewPlayerItem : MonoBehaviour
                                 break;
                         }
                         break;
-                    case 3:
+                    case (uint)CSCommon.ItemType.ItemType_Crystal:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
+                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+(int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemFrame[i].name = 109017 + "+" + (data.m_RewardList[i].m_itemtype);
+                        m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.EJingShiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 4:
+                    case (uint)CSCommon.ItemType.ItemType_Monster:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Monsters");
                         m_ItemIcon[i].spriteName = "icon_" + data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -220,15 +220,15 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = data.m_RewardList[i].m_itemid.ToString() + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 5:
+                    case (uint)CSCommon.ItemType.ItemType_JingHuaShi:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-						m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+5;
+						m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+(int)CSCommon.ItemQuality.ItemQuality_Orange;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemFrame[i].name = 109007 + "+" + (data.m_RewardList[i].m_itemtype);
+                        m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.EZiSeZhuanShiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 6:
+                    case (uint)CSCommon.ItemType.ItemType_HunHuan:
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Totem");
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
@@ -239,35 +239,35 @@ public class UINewPlayerItem : MonoBehaviour
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = data.m_RewardList[i].m_itemid.ToString() + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 7:
+                    case (uint)CSCommon.ItemType.ItemType_GodBody:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
+                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+(int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemFrame[i].name = 109016 + "+" + (data.m_RewardList[i].m_itemtype);
+                        m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.GodutensillSuiPianID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 8:
+                    case (uint)CSCommon.ItemType.ItemType_GodPiece:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
+                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+(int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemFrame[i].name = 109013 + "+" + (data.m_RewardList[i].m_itemtype);
+                        m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.GodutensillZhuangBeiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 9:
+                    case (uint)CSCommon.ItemType.ItemType_GodTool:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
+                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+(int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
-                        m_ItemFrame[i].name = 109014 + "+" + (data.m_RewardList[i].m_itemtype);
+                        m_ItemFrame[i].name = (int)UIBagItem.EItemIDEnum.ShenQiGodutensillZhuangBeiID + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
-                    case 10:
+                    case (uint)CSCommon.ItemType.ItemType_GodToolPiece:
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+4;
+                        m_ItemFrame[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0"+(int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemFrame[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
                         m_ItemFrame[i].name = 109015 + "+" + (data.m_RewardList[i].m_itemtype);
                         break;
