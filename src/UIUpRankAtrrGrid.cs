@@ -41,25 +41,25 @@ public class UIUpRankAtrrGrid : MonoBehaviour {
                 m_Grid = transform.Find("grid").GetComponent<UIGrid>();
             }
 
-            GameObject trans = Instantiate(m_gridItem) as GameObject;
-            m_clones.Add(trans);
-            trans.transform.parent = m_Grid.transform;
-            trans.transform.localPosition = new Vector3(0f, 0f, 0f);
-            trans.transform.localScale = new Vector3(1f, 1f, 1f);
+            GameObject clone = Instantiate(m_gridItem) as GameObject;
+            m_clones.Add(clone);
+            clone.transform.parent = m_Grid.transform;
+            clone.transform.localPosition = new Vector3(0f, 0f, 0f);
+            clone.transform.localScale = new Vector3(1f, 1f, 1f);
 
-            trans.transform.Find("before").GetComponent<UILabel>().text = str[0];
-            trans.transform.Find("after").GetComponent<UILabel>().text = str[1];
-            trans.transform.Find("name").GetComponent<UILabel>().text = str[2];
+            clone.transform.Find("before").GetComponent<UILabel>().text = str[0];
+            clone.transform.Find("after").GetComponent<UILabel>().text = str[1];
+            clone.transform.Find("name").GetComponent<UILabel>().text = str[2];
 
 			// An "after" value that starts with 0 and has no decimal point, such as "0", hides
 			// both the arrow and the after label.
 			if(str[1].StartsWith("0") && !str[1].Contains(".") )
 			{
-				NGUITools.SetActive(trans.transform.Find("to").gameObject,false);
-				NGUITools.SetActive(trans.transform.Find("after").gameObject,false);
+				NGUITools.SetActive(clone.transform.Find("to").gameObject,false);
+				NGUITools.SetActive(clone.transform.Find("after").gameObject,false);
 			}
 
-            NGUITools.SetActive(trans, true);
+            NGUITools.SetActive(clone, true);
         }
 
         m_Grid.keepWithinPanel = true;
@@ -79,9 +79,9 @@ public class UIUpRankAtrrGrid : MonoBehaviour {
     {
         if (m_clones != null)
         {
-            foreach (GameObject tran in m_clones)
+            foreach (GameObject clone in m_clones)
             {
-                Destroy(tran);
+                Destroy(clone);
             }
             m_clones.Clear();
 
