@@ -52,13 +52,13 @@ public class UITbcRewardBoxComponent : UIMaster
         m_scroll.UpdateListItem(m_rewardList.Count);
         // The delegate is set after the first fill, so visible items get filled by the loop below.
         m_scroll.SetDelegate(OnItemChange, null);
-        List<UITbcRewardBoxItemComponent> tmpList = new List<UITbcRewardBoxItemComponent>();
-        tmpList = m_scroll.GetItemList<UITbcRewardBoxItemComponent>();
-        for (int i = 0; i < tmpList.Count; i++) 
+        List<UITbcRewardBoxItemComponent> items = new List<UITbcRewardBoxItemComponent>();
+        items = m_scroll.GetItemList<UITbcRewardBoxItemComponent>();
+        for (int i = 0; i < items.Count; i++) 
         {
             if(i < m_rewardList.Count)
             {
-                tmpList[i].SetItemData(m_rewardList[i]);
+                items[i].SetItemData(m_rewardList[i]);
             }
         }
 
@@ -93,8 +93,8 @@ public class UITbcRewardBoxComponent : UIMaster
     /// </summary>
     void OnItemChange(GameObject go)
     {
-        int tmpIndex = int.Parse(go.name);
-        go.GetComponent<UITbcRewardBoxItemComponent>().SetItemData(m_rewardList[tmpIndex]);
+        int index = int.Parse(go.name);
+        go.GetComponent<UITbcRewardBoxItemComponent>().SetItemData(m_rewardList[index]);
     }
 
     #endregion 重写函数
