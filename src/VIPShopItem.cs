@@ -125,7 +125,7 @@ public class VIPShopItem : MonoBehaviour
             m_itembuynum.text = data.text_itembuynum;
         }
         // Types 3, 4 and 5 show the m_zs sprite numbered by m_index.
-        bool one = false;
+        bool showZs = false;
         switch (data.m_itemtype)
         {
             //month card1
@@ -146,18 +146,18 @@ public class VIPShopItem : MonoBehaviour
                 m_itemBg.spriteName = "Zs1";
                 // These types always clear the buy count, overriding the value set above.
                 m_itembuynum.text = string.Empty;
-                one = true;
+                showZs = true;
                 break;
             case 4:
                 m_itemname.gameObject.SetActive(true);
                 m_itemname.text = data.text_itemname;
                 m_itemBg.spriteName = "Zs1";
                 m_itembuynum.text = string.Empty;
-                one = true;
+                showZs = true;
                 break;
             //vipshop 
             case 5:
-                one = true;
+                showZs = true;
                 m_itemname.gameObject.SetActive(true);
                 m_itemname.text = data.text_itemname;
                 // Hides the whole price group; the top of this method shows it again for other types.
@@ -167,7 +167,7 @@ public class VIPShopItem : MonoBehaviour
             default:
                 break;
         }
-        if (one)
+        if (showZs)
         {
             NGUITools.SetActive(m_zs.gameObject, true);
             // Clamps the index to the sprites "1" to "6": 9 shows "6" and 0 shows "1".
