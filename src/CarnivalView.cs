@@ -140,7 +140,7 @@ public class UICarnivalItem : MonoBehaviour
                         m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
                         m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
                         m_ItemQuality[i].gameObject.SetActive(true);
-                        // Fixed-quality types append a literal digit, e.g. "uibox_itemquality0" +
+                        // Fixed-quality types append a fixed digit, e.g. "uibox_itemquality0" +
                         // 3 gives "uibox_itemquality03"; other types append m_itemquality as a
                         // string.
                         m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 3;

@@ -144,7 +144,7 @@ public class UICarnivalComponent : MonoBehaviour
             // previous item in place.
             switch (data.m_itemList.m_itemtype)
             {
-                case 1:
+                case (uint)CSCommon.ItemType.ItemType_Money:
                     {
                         m_ItemIcon.atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemIcon.spriteName = data.m_itemList.m_icon;
@@ -160,7 +160,7 @@ public class UICarnivalComponent : MonoBehaviour
                         m_ItemQuality.name = (int)UIBagItem.EItemIDEnum.EJinBiID + "+" + data.m_itemList.m_itemtype;
                     }
                     break;
-                case 2:
+                case (uint)CSCommon.ItemType.ItemType_Equip:
                     // A flag value not listed here leaves the icon unchanged but still applies the
                     // background below.
                     switch (data.m_itemList.m_flag)
@@ -224,13 +224,13 @@ public class UICarnivalComponent : MonoBehaviour
                             break;
                     }
                     break;
-                  case 7:
+                  case (uint)CSCommon.ItemType.ItemType_GodBody:
                     {
                         m_ItemIcon.atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                         m_ItemIcon.spriteName = data.m_itemList.m_icon;
                         m_ItemNum.text = data.m_itemList.m_itemnum.ToString();
                         // Type 7 always uses quality frame 4 and reports id 109013 on press.
-                        m_ItemQuality.GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 4;
+                        m_ItemQuality.GetComponent<UISprite>().spriteName = "uibox_itemquality0" + (int)CSCommon.ItemQuality.ItemQuality_Purple;
                         m_ItemBg.spriteName = "uibox_bg2";
                         NGUITools.SetActive(m_ItemFlag.gameObject, false);
                         m_ItemQuality.transform.GetComponent<UIEventListener>().onPress = COnPress;
